@@ -1,0 +1,28 @@
+using System.Text;
+using System.Collections.Generic;
+
+public partial class ScrollItemTemplate
+{
+    protected static Dictionary<string, ScrollItemTemplate> msData = new Dictionary<string, ScrollItemTemplate>();
+    protected static bool msIsInit = false;
+
+    /// <summary>
+    /// Looks up one entry by composite key: the parts are joined with ':' in order, so Tem("a", 2)
+    /// looks for "a:2". Needs at least one key, and returns null when no entry matches.
+    /// </summary>
+    public static ScrollItemTemplate Tem(params object[] keys) {
+        Dic();//判断是否实例化
+        StringBuilder key = new StringBuilder(keys[0].ToString());
+        if (keys.Length > 1) {
+            for (int i = 1; i < keys.Length; i++) {
+                key.Append(":").Append(keys[i].ToString());
+            }
+        }
+        ScrollItemTemplate tem;
+        if (msData.TryGetValue(key.ToString(), out tem)) {
+            return tem;
+        } else {
+            return null;
+        }
+    }
+}
