@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI.Extensions;
-using Artngame.SKYBOX;
 using DG.Tweening;
 
 public class BrushData : MonoBehaviour

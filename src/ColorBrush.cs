@@ -1,6 +1,5 @@
 using UnityEngine;
 using Spine.Unity;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Shows matching left and right brush skeletons for 1.2 seconds, then hides them again.

@@ -432,7 +432,7 @@ public class Common
             return;
         }
 
-        PlaySoundEffect3D(go, soundKey, audioSourceIndex);
+        PlaySoundEffect3D(go, soundKey, st.IsLoop, 1f, 500f, st.Volume, st.Delay, audioSourceIndex);
     }
 
     /// <summary>
@@ -505,7 +505,7 @@ public class Common
         return PlaySoundEffect(soundKey, st.Delay, st.IsLoop, st.Volume, false, st);
     }
 
-    static public int PlaySoundEffect(string soundKey, float delay, bool isLoop, float volume, bool bOneShot = false, SoundTemplate st = null)
+    static public int PlaySoundEffect(string soundKey, float delay = 0f, bool isLoop = false, float volume = 1f, bool bOneShot = false, SoundTemplate st = null)
     {
         int soundId = -1;
         if (st == null)

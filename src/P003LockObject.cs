@@ -1,4 +1,3 @@
-using WJ11;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using TORVILOR;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WJ11;
 using TORVILOR;
 
 public class P003PrinceRole : PrinceRole

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WJ11;
 
 public class P003PrincessRole : TORVILOR.PrincessRole
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using TORVILOR;
 using DG.Tweening;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Princess for the hair scene: wears a bathrobe, can be spun by dragging, taps play animations and

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 
 using TORVILOR;
 using DG.Tweening;
-using TorviLor.Common;
 using System;
 using UnityEngine.EventSystems;
 

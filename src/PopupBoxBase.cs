@@ -285,7 +285,7 @@ public class PopupBoxBase : MonoBehaviour
 		});
 	}
 
-	public void Show(ED_Void onshowed, PopupMode mode = PopupMode.ScaleOutback)
+	public void Show(ED_Void onshowed = null, PopupMode mode = PopupMode.ScaleOutback)
 	{
 		EventPopupModeCallback eventPopupModeCallback = null;
 		// The mode is stored so that Hide plays the matching exit animation.
@@ -313,7 +313,7 @@ public class PopupBoxBase : MonoBehaviour
 		});
 	}
 
-	public void Hide(ED_Void onhide, bool autoDestroy = false)
+	public void Hide(ED_Void onhide = null, bool autoDestroy = false)
 	{
 		EventPopupModeCallback eventPopupModeCallback = null;
 		switch (mPopupMode)

@@ -29,7 +29,7 @@ public class ScreenFade : MonoBehaviour
     /// <param name="mode">mode.</param>
     /// <param name="color">Color.</param>
     /// <param name="time">Time (in seconds).</param>
-    public static ScreenFade ShowScreenFade(FadeMode mode, Color color, float time, OnCompleteDelegate onComplete, float cameraDepth = 100)
+    public static ScreenFade ShowScreenFade(FadeMode mode, Color color, float time, OnCompleteDelegate onComplete = null, float cameraDepth = 100)
     {
         // No texture, no rotation and no wait after the fade.
         return ShowScreenFade(mode, color, null, 0f, time, 0f, onComplete, cameraDepth);

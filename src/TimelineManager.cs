@@ -22,7 +22,7 @@ public class TimelineManager : MonoBehaviour
         mPlayableDirector = this.gameObject.GetComponent<PlayableDirector>();
     }
 
-    public void PlayTimeline(string timeLineName, TimelineCallBack callBack, UnityEngine.Playables.DirectorWrapMode _wrapMode)
+    public void PlayTimeline(string timeLineName, TimelineCallBack callBack = null, UnityEngine.Playables.DirectorWrapMode _wrapMode = UnityEngine.Playables.DirectorWrapMode.None)
     {
         // Fetched again in case PlayTimeline is called before Awake has run.
         if (mPlayableDirector == null)

@@ -35,7 +35,7 @@ namespace TORVILOR
         /// <summary>
         /// 播放动画
         /// </summary>
-        public void PlayAnimation(string name, float value, AnimatorCallBack callBack)
+        public void PlayAnimation(string name, float value, AnimatorCallBack callBack = null)
         {
             animator.SetFloat(name, value);
 
@@ -44,14 +44,14 @@ namespace TORVILOR
         /// <summary>
         /// 播放动画
         /// </summary>
-        public void PlayAnimation(string name, bool value, AnimatorCallBack callBack)
+        public void PlayAnimation(string name, bool value, AnimatorCallBack callBack = null)
         {
             animator.SetBool(name, value);
 
             Check(name, callBack);
         }
 
-        public void PlayAnimation(string name, int value, AnimatorCallBack callBack)
+        public void PlayAnimation(string name, int value, AnimatorCallBack callBack = null)
         {
             animator.SetInteger(name, value);
 

@@ -142,7 +142,7 @@ namespace TORVILOR
         /// Stores the chosen order, resets the cameras and shows the entrance; 20 seconds later the
         /// show moves to the low stage.
         /// </summary>
-        public override void StartDance(List<int> temp, int video)
+        public override void StartDance(List<int> temp, int video = 0)
         {
             roleXML.saveType.orderList = temp;
 

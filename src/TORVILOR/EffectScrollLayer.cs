@@ -1,5 +1,4 @@
 using UnityEngine.UI;
-using OnePF;
 
 namespace TORVILOR
 {

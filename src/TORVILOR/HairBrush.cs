@@ -2,7 +2,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using NS_Choice_P01.Spine.V2.Runtime;
 using System;
 
 namespace TORVILOR{

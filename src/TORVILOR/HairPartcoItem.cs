@@ -1,5 +1,4 @@
 using System;
-using TORVILOR.GSDK;
 using UnityEngine;
 using UnityEngine.UI;
 

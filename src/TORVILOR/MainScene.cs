@@ -415,7 +415,7 @@ namespace TORVILOR{
 			// over the bubble.
 			Vector3 p = Camera.main.WorldToScreenPoint (bubble.transform.position);
 			p = uiCamera.ScreenToWorldPoint (p);
-			GameObject part = Common.ShowParticles ("Particles/p000_Main/gfx107_clickgame", UI_Root);
+			GameObject part = Common.ShowParticles ("Particles/p000_Main/gfx107_clickgame", UI_Root).gameObject;
 			part.transform.position = p;
 			TimelineManager manager = bubble.GetComponent<TimelineManager> ();
 			manager.PlayTimeline ("game_clickTimeline", (TimelineManager m) => {
@@ -447,7 +447,7 @@ namespace TORVILOR{
 					Common.PlaySoundEffect("general:012");
 					bubble.gameObject.GetComponent<TimelineManager>().PlayTimeline (bubble.gameObject.name + "Timeline",(TimelineManager m) => {
 						bubble.gameObject.GetComponent<TweenScale>().enabled = true;
-						GameObject part = Common.ShowParticles ("Particles/p000_Main/gfx10_" + bubble.gameObject.name, bubble);
+						GameObject part = Common.ShowParticles ("Particles/p000_Main/gfx10_" + bubble.gameObject.name, bubble).gameObject;
 					}, DirectorWrapMode.None);
 					// The click handler is added only after the bubble appears. Every call to
 					// ShowGameBubble adds it again.
@@ -615,7 +615,7 @@ namespace TORVILOR{
 			p = UICamera.ScreenToWorldPoint (p);
 			// Z is set to 0 so the particles sit on the UI plane.
 			p.z = 0;
-			GameObject part = Common.ShowParticles ("Particles/p000_Main/gfx106_clicksalon", UI_Root);
+			GameObject part = Common.ShowParticles ("Particles/p000_Main/gfx106_clicksalon", UI_Root).gameObject;
 			part.transform.position = p;
 			Schedule.scheduleOnce (gameObject, (float t) => {
 				SpacGotoScnen ();

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Calleno;
-using Calleno.UI;
-using ObritorInfo;
 using DG.Tweening;
 using UnityEngine.UI;
 
@@ -49,7 +46,7 @@ namespace TORVILOR
         public override void Init(params object[] parmas)
         {
             base.Init(parmas);
-            pageType = APageBase.PageType.PopBox;
+            pageType = PageType.PopBox;
             mCloseBtn.onClick.AddListener(()=>{
                  OnClosePage();
             });

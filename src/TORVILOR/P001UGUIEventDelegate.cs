@@ -1,16 +1,5 @@
 using UnityEngine;
-using Calleno;
-using Calleno.Media;
-using TORVILOR.LIBMusic;
-using Calleno.Res;
 using UnityEngine.UI;
-using Calleno.Net;
-using Calleno.Pool;
-using Calleno.IAP;
-using UnityEngine.SocialPlatforms;
-using ObritorInfo;
-using Calleno.Notify;
-using Calleno.UI;
 using UnityEngine.EventSystems;
 
 namespace TORVILOR

@@ -3,7 +3,6 @@ using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using AppEvents;
 
 namespace TORVILOR
 {
@@ -138,6 +137,15 @@ namespace TORVILOR
             point02 = WJUtils.FindGameObjectByNameInAllChildren(mUIRoot, "point02");
 
             mFoodRoot = WJUtils.FindGameObjectByName(mArt, "Food");
+            foreach (FoodItem food in mFoodRoot.GetComponentsInChildren<FoodItem>(true))
+            {
+                string foodType = food.foodType.ToString();
+                if (!FoodTypeDic.ContainsKey(foodType))
+                {
+                    FoodTypeDic[foodType] = new List<FoodItem>();
+                }
+                FoodTypeDic[foodType].Add(food);
+            }
 
             mUICamera = WJUtils.FindComponent<Camera>(mUIRoot, "Camera");
             mArtCamera = WJUtils.FindGameObjectByName(mArt, "Camera").GetComponent<Camera>();
@@ -714,8 +722,8 @@ namespace TORVILOR
         }
 
         /// <summary>
-        /// Polled every 0.1 s from OnFinishLoading. Reads FoodTypeDic, which this class only ever
-        /// sets to an empty dictionary, so any refilling depends on entries added from outside.
+        /// Polled every 0.1 s from OnFinishLoading. Reads FoodTypeDic, filled in Initialize with the
+        /// FoodItems under "Food" grouped by their foodType.
         /// </summary>
         public void CheckFood()
         {

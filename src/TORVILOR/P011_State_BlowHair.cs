@@ -1,6 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using NS_Choice_P01.Spine.V2.Runtime;
 using UnityEngine.EventSystems;
 using System;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using TORVILOR;
 using DG.Tweening;
 using UnityEngine.EventSystems;
-using WjSwing;
 
 namespace TORVILOR
 {

@@ -4,9 +4,6 @@ using TORVILOR;
 using System;
 using UnityEngine.UI;
 using DG.Tweening;
-using WjSwing;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Core;
 
 namespace TORVILOR
 {

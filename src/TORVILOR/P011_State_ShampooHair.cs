@@ -7,7 +7,6 @@ using UnityEngine.UI;
 
 using DG.Tweening;
 
-using TorviLor.Common;
 using TORVILOR;
 using UnityEngine.EventSystems;
 

@@ -285,7 +285,7 @@ namespace TORVILOR
 				// P011, the second restores the current hair key and refreshes the list.
 				HintDialog.CreateDialog(this, mUIRoot, "tips_001_002", () =>
 				{
-					GotoScene(PageName.P011, LoadingSceneName.LoadingScene);
+					GotoScene(PageNumber.P011.ToString(), LoadingSceneName.LoadingScene);
 				}, () =>
 				{
 					MFDressUpDic[PrincessRole.E_DressUpType.Fhair.ToString()] = mPrincessRole.GetCurDressUpByType(PrincessRole.E_DressUpType.Fhair.ToString());
@@ -296,7 +296,7 @@ namespace TORVILOR
 			{
 				HintDialog.CreateDialog(this, mUIRoot, "tips_001", () =>
 				{
-					GotoScene(PageName.P011, LoadingSceneName.LoadingScene);
+					GotoScene(PageNumber.P011.ToString(), LoadingSceneName.LoadingScene);
 				}, () =>
 				{
 					MFDressUpDic[PrincessRole.E_DressUpType.Fhair.ToString()] = mPrincessRole.GetCurDressUpByType(PrincessRole.E_DressUpType.Fhair.ToString());

@@ -758,8 +758,8 @@ namespace TORVILOR
         /// <param name="makeUpItem">广告栏物品实体</param>
         /// <param name="brushPos">刷子位置</param>
         /// <param name="brushRotate">刷子旋转</param>
-        /// <param name="isClick">是否是点击，如果是点击则不能拖动，需要吸附住鼠标滞后点击，如果非点击则需要监听拖动事件</param>
-        public void SetBrush(MakeUpItem makeUpItem, Vector3 brushPos, Quaternion brushRotate, bool isClick)
+        /// <param name="bool_IsFromItem">是否是点击，如果是点击则不能拖动，需要吸附住鼠标滞后点击，如果非点击则需要监听拖动事件</param>
+        public void SetBrush(MakeUpItem makeUpItem, Vector3 brushPos, Quaternion brushRotate, bool bool_IsFromItem)
         {
             // The brush is created once and reused. Its drag stays disabled until it is placed on
             // BrushRoot or its return tween finishes.
@@ -779,7 +779,7 @@ namespace TORVILOR
             }
             // A click puts the brush on BrushRoot with drag on. Otherwise it rides on the item
             // icon with drag off, for showing only.
-            if (isClick)
+            if (bool_IsFromItem)
             {
                 mBrush.transform.SetParent(mBrushRoot.transform);
                 mBrush.GetComponent<DragObject>().enabled = true;

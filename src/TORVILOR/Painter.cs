@@ -160,7 +160,7 @@ namespace TORVILOR
                 Vector2 drawUV = Vector2.zero;
 
                 // The brush picks which mesh UV set maps the hit point into the texture.
-                if (brush.brushUV == Brush.UVType.主纹理UV通道)
+                if (brush.brushUV == Brush.BrushUvType.UV1)
                 {
                     drawUV = hitInfo.textureCoord;
                 }
@@ -180,7 +180,7 @@ namespace TORVILOR
             {
                 Vector2 drawUV = Vector2.zero;
 
-                if (brush.brushUV == Brush.UVType.主纹理UV通道)
+                if (brush.brushUV == Brush.BrushUvType.UV1)
                 {
                     drawUV = hit.textureCoord;
                 }

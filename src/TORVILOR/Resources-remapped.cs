@@ -24,8 +24,8 @@ namespace TORVILOR {
         private System.Collections.Generic.Dictionary<string, string> mMDressUpDic = new System.Collections.Generic.Dictionary<string, string>();
         protected FingerTip mScrollContainerFingerTipe;
         
-        public event TORVILOR.PBase.ClickGetFree OnClickGetFree;
-        public event TORVILOR.PBase.ClickGetFree OnClickStoreHide;
+        public event PBase.ClickGetFree OnClickGetFree;
+        public event PBase.ClickGetFree OnClickStoreHide;
         
         public System.Collections.Generic.Dictionary<string, string> MMDressUpDic {
             get { return mMDressUpDic; }
@@ -559,7 +559,7 @@ namespace TORVILOR {
             Art_Root = UnityEngine.GameObject.Find("Art");
             crownRoot = WJUtils.FindGameObjectByName(Art_Root, "CrownRoot");
             curCorwn = WJUtils.FindComponent<TORVILOR.CrownData>(crownRoot, "P017_PR_Crown_01");
-            crownRoot.GetComponent<TORVILOR.DragObject>().OnMoving += OnMovingCrown;
+            crownRoot.GetComponent<DragObject>().OnMoving += OnMovingCrown;
         }
 
         protected void InitUIPage() {
@@ -578,7 +578,7 @@ namespace TORVILOR {
         /// lowers the angle. Killing by the "crown" id first leaves only the newest 0.15 s tween
         /// driving the rotation, with a fixed 180° offset added.
         /// </summary>
-        protected bool OnMovingCrown(TORVILOR.DragObject drag, UnityEngine.Vector2 delta) {
+        protected bool OnMovingCrown(DragObject drag, UnityEngine.Vector2 delta) {
             delta.x = UnityEngine.Mathf.Clamp(delta.x, -60f, 60f);
             mCrownAngle -= delta.x / 4f;
             DOTween.Kill("crown", false);
@@ -633,7 +633,7 @@ namespace TORVILOR {
             mAnimator = gameObject.GetComponent<UnityEngine.Animator>();
             mAnimator.runtimeAnimatorController = GameUtils.ResourcesLoadAnimatorController("Entities/Character/Animation/Horse");
             mCustomAnimator = mAnimator.gameObject.AddComponent<CustomAnimator>();
-            TORVILOR.DragObject drag = gameObject.AddComponent<TORVILOR.DragObject>();
+            DragObject drag = gameObject.AddComponent<DragObject>();
             drag.CanDragMove = false;
             drag.NoTouchEffect = true;
             drag.haveGoBack = false;
@@ -647,7 +647,7 @@ namespace TORVILOR {
         /// Clicking cancels the timer and plays one animation. The 5 s / 15 s cycle restarts from
         /// that animation's completion.
         /// </summary>
-        protected bool OnDragClick(TORVILOR.DragObject sender) {
+        protected bool OnDragClick(DragObject sender) {
             CancelInvoke("PlayRandomAni");
             UnityEngine.Debug.Log("点击小马");
             PlayRandomAni(() => {
@@ -742,7 +742,7 @@ namespace TORVILOR {
             mAnimator = gameObject.GetComponent<UnityEngine.Animator>();
             mAnimator.runtimeAnimatorController = GameUtils.ResourcesLoadAnimatorController("Entities/Character/Animation/Prince");
             mCustomAnimator = mAnimator.gameObject.AddComponent<CustomAnimator>();
-            TORVILOR.DragObject drag = gameObject.AddComponent<TORVILOR.DragObject>();
+            DragObject drag = gameObject.AddComponent<DragObject>();
             drag.CanDragMove = false;
             drag.NoTouchEffect = true;
             drag.haveGoBack = false;
@@ -755,7 +755,7 @@ namespace TORVILOR {
         /// <summary>
         /// The timer restarts from the end of the click-triggered animation, not from the click.
         /// </summary>
-        protected bool OnDragClick(TORVILOR.DragObject sender) {
+        protected bool OnDragClick(DragObject sender) {
             CancelInvoke("PlayRandomAni");
             UnityEngine.Debug.Log("点击男主");
             PlayRandomAni(() => {

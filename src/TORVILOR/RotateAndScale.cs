@@ -1,5 +1,4 @@
 using UnityEngine;
-using ObritorInfo;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 

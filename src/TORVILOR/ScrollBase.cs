@@ -21,7 +21,8 @@ public class ScrollBase : MonoBehaviour
 		HairCut=5,
 		TakePhoto=6,
 		PhotoShop=7,
-		Dance=8
+		Dance=8,
+		ManPantDress=9
 
 	}
 

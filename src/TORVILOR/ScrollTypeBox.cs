@@ -6,9 +6,7 @@ using System;
 using DG.Tweening;
 using Spine;
 using Spine.Unity;
-using NORRABEX;
 using UnityEngine.Playables;
-using NewCore;
 
 namespace TORVILOR
 {

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine.Events;
-using TORVILOR.Device;
 
 namespace TORVILOR
 {
@@ -101,6 +100,11 @@ namespace TORVILOR
 
 
         }
+        void OnClickClose()
+        {
+            CloseSelf();
+        }
+
         /// <summary>
         /// 关闭的时候.
         /// </summary>

@@ -227,7 +227,7 @@ namespace TORVILOR
                 else
                 {
                     mPrice.text = Common.GetProductPriceByIapId(storeTem.IapId);
-                    if (originPrice && Common.GetProductPriceByIapId(storeTem.IapId) != "unknow")
+                    if (originPrice && Common.GetProductPriceByIapId(storeTem.IapId) != "unknown")
                     {                        
                         string lastPrice = mPrice.text;
                         char symbol = GetSymbol(lastPrice);

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ObritorInfo;
-using Calleno.IAP;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using DG.Tweening;

@@ -1,0 +1,452 @@
+// Stand-in for DOTween's static API and its settings, control and shortcut extension methods.
+using System;
+using UnityEngine;
+
+namespace DG.Tweening
+{
+    public static class DOTween
+    {
+        internal static T Register<T>(T t) where T : Tween
+        {
+            TweenManager.Add(t);
+            return t;
+        }
+
+        public static Sequence Sequence()
+        {
+            return Register(new Sequence());
+        }
+
+        public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
+        {
+            return Register(new ValueTweener<float>(getter, setter, endValue, duration, Lerps.F, (a, b) => a + b));
+        }
+
+        // Ints move through the float in between and are rounded.
+        public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
+        {
+            return Register(new ValueTweener<int>(getter, setter, endValue, duration,
+                (a, b, t) => (int)Math.Round(Lerps.F(a, b, t)), (a, b) => a + b));
+        }
+
+        public static Tweener To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
+        {
+            return Register(new ValueTweener<Vector2>(getter, setter, endValue, duration, Lerps.V2, Lerps.AddV2));
+        }
+
+        public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
+        {
+            return Register(new ValueTweener<Vector3>(getter, setter, endValue, duration, Lerps.V3, Lerps.AddV3));
+        }
+
+        public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
+        {
+            return Register(new ValueTweener<Color>(getter, setter, endValue, duration, Lerps.C, Lerps.AddC));
+        }
+
+        // Rotation given as Euler angles; takes the shortest way on each axis.
+        public static Tweener To(DOGetter<Quaternion> getter, DOSetter<Quaternion> setter, Vector3 endValue, float duration)
+        {
+            return Rotation(getter, setter, endValue, duration, RotateMode.Fast);
+        }
+
+        internal static Tweener Rotation(DOGetter<Quaternion> getter, DOSetter<Quaternion> setter, Vector3 endValue, float duration, RotateMode mode)
+        {
+            return Register(new ValueTweener<Vector3>(() => getter().eulerAngles, v => setter(Quaternion.Euler(v)), endValue, duration,
+                Lerps.V3, Lerps.AddV3, mode == RotateMode.Fast ? Lerps.ShortestEuler : (Func<Vector3, Vector3, Vector3>)null));
+        }
+
+        // Tweens only the alpha of a color; the other channels are read back each step.
+        public static Tweener ToAlpha(DOGetter<Color> getter, DOSetter<Color> setter, float endValue, float duration)
+        {
+            return Register(new ValueTweener<float>(() => getter().a, a =>
+            {
+                Color c = getter();
+                c.a = a;
+                setter(c);
+            }, endValue, duration, Lerps.F, (a, b) => a + b));
+        }
+
+        // Kills the running tweens whose id or target is targetOrId; returns how many.
+        public static int Kill(object targetOrId, bool complete = false)
+        {
+            if (targetOrId == null)
+            {
+                return 0;
+            }
+            int n = 0;
+            foreach (Tween t in TweenManager.Snapshot())
+            {
+                if (t.active && Matches(t, targetOrId))
+                {
+                    t.Kill(complete);
+                    n++;
+                }
+            }
+            return n;
+        }
+
+        public static int KillAll(bool complete = false)
+        {
+            int n = 0;
+            foreach (Tween t in TweenManager.Snapshot())
+            {
+                if (t.active)
+                {
+                    t.Kill(complete);
+                    n++;
+                }
+            }
+            return n;
+        }
+
+        internal static int Pause(object targetOrId)
+        {
+            int n = 0;
+            foreach (Tween t in TweenManager.Snapshot())
+            {
+                if (t.active && t.playing && Matches(t, targetOrId))
+                {
+                    t.playing = false;
+                    n++;
+                }
+            }
+            return n;
+        }
+
+        internal static int Play(object targetOrId)
+        {
+            int n = 0;
+            foreach (Tween t in TweenManager.Snapshot())
+            {
+                if (t.active && !t.playing && !t.complete && Matches(t, targetOrId))
+                {
+                    t.playing = true;
+                    n++;
+                }
+            }
+            return n;
+        }
+
+        private static bool Matches(Tween t, object targetOrId)
+        {
+            return Equals(t.id, targetOrId) || (t.target != null && ReferenceEquals(t.target, targetOrId));
+        }
+    }
+
+    public static class TweenSettingsExtensions
+    {
+        public static T SetId<T>(this T t, object id) where T : Tween
+        {
+            t.id = id;
+            return t;
+        }
+
+        public static T SetTarget<T>(this T t, object target) where T : Tween
+        {
+            t.target = target;
+            return t;
+        }
+
+        public static T SetDelay<T>(this T t, float delay) where T : Tween
+        {
+            if (!t.started)
+            {
+                t.delay = delay;
+                t.delayElapsed = 0f;
+            }
+            return t;
+        }
+
+        // -1 loops forever; 0 is taken as 1.
+        public static T SetLoops<T>(this T t, int loops) where T : Tween
+        {
+            if (!t.started)
+            {
+                t.loops = loops == 0 ? 1 : loops;
+            }
+            return t;
+        }
+
+        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
+        {
+            if (!t.started)
+            {
+                t.loops = loops == 0 ? 1 : loops;
+                t.loopType = loopType;
+            }
+            return t;
+        }
+
+        public static T SetEase<T>(this T t, Ease ease) where T : Tween
+        {
+            t.easeType = ease;
+            t.useCurve = false;
+            return t;
+        }
+
+        public static T SetEase<T>(this T t, AnimationCurve animCurve) where T : Tween
+        {
+            t.easeCurve = animCurve;
+            t.useCurve = true;
+            return t;
+        }
+
+        public static T SetRelative<T>(this T t, bool isRelative = true) where T : Tween
+        {
+            if (!t.started)
+            {
+                t.isRelative = isRelative;
+            }
+            return t;
+        }
+
+        public static T OnStart<T>(this T t, TweenCallback action) where T : Tween
+        {
+            t.onStart = action;
+            return t;
+        }
+
+        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween
+        {
+            t.onUpdate = action;
+            return t;
+        }
+
+        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
+        {
+            t.onComplete = action;
+            return t;
+        }
+
+        public static Sequence Append(this Sequence s, Tween t)
+        {
+            s.Add(s.End, t);
+            return s;
+        }
+
+        public static Sequence Join(this Sequence s, Tween t)
+        {
+            s.Add(s.LastStart, t);
+            return s;
+        }
+
+        public static Sequence Insert(this Sequence s, float atPosition, Tween t)
+        {
+            s.Add(atPosition, t);
+            return s;
+        }
+
+        public static Sequence AppendInterval(this Sequence s, float interval)
+        {
+            s.AddInterval(interval);
+            return s;
+        }
+
+        public static Sequence AppendCallback(this Sequence s, TweenCallback callback)
+        {
+            s.AddCallback(s.End, callback);
+            return s;
+        }
+    }
+
+    public static class TweenExtensions
+    {
+        public static void Kill(this Tween t, bool complete = false)
+        {
+            t.Kill(complete);
+        }
+
+        public static void Complete(this Tween t)
+        {
+            t.Complete();
+        }
+
+        public static T Pause<T>(this T t) where T : Tween
+        {
+            if (t.active)
+            {
+                t.playing = false;
+            }
+            return t;
+        }
+
+        public static T Play<T>(this T t) where T : Tween
+        {
+            if (t.active && !t.complete)
+            {
+                t.playing = true;
+            }
+            return t;
+        }
+
+        public static void Restart(this Tween t, bool includeDelay = true, float changeDelayTo = -1f)
+        {
+            t.Restart(includeDelay, changeDelayTo);
+        }
+
+        public static bool IsActive(this Tween t)
+        {
+            return t != null && t.active;
+        }
+
+        public static bool IsPlaying(this Tween t)
+        {
+            return t.active && t.playing;
+        }
+
+        public static bool IsComplete(this Tween t)
+        {
+            return t.complete;
+        }
+
+        public static float Duration(this Tween t, bool includeLoops = true)
+        {
+            return includeLoops ? t.FullDuration : t.LoopDuration;
+        }
+    }
+
+    public static class ShortcutExtensions
+    {
+        private static Tweener On(Tweener t, object target)
+        {
+            t.target = target;
+            return t;
+        }
+
+        private static Vector3 Snap(Vector3 v, bool snapping)
+        {
+            return snapping ? new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z)) : v;
+        }
+
+        private static float Snap(float v, bool snapping)
+        {
+            return snapping ? (float)Math.Round(v) : v;
+        }
+
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        {
+            return On(DOTween.To(() => target.position, v => target.position = Snap(v, snapping), endValue, duration), target);
+        }
+
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        {
+            return On(DOTween.To(() => target.localPosition, v => target.localPosition = Snap(v, snapping), endValue, duration), target);
+        }
+
+        // The single-axis moves leave the other axes to whatever else moves them.
+        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
+        {
+            return On(DOTween.To(() => target.localPosition.x, v =>
+            {
+                Vector3 p = target.localPosition;
+                p.x = Snap(v, snapping);
+                target.localPosition = p;
+            }, endValue, duration), target);
+        }
+
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        {
+            return On(DOTween.To(() => target.localPosition.y, v =>
+            {
+                Vector3 p = target.localPosition;
+                p.y = Snap(v, snapping);
+                target.localPosition = p;
+            }, endValue, duration), target);
+        }
+
+        public static Tweener DOLocalMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
+        {
+            return On(DOTween.To(() => target.localPosition.z, v =>
+            {
+                Vector3 p = target.localPosition;
+                p.z = Snap(v, snapping);
+                target.localPosition = p;
+            }, endValue, duration), target);
+        }
+
+        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        {
+            return On(DOTween.Rotation(() => target.localRotation, q => target.localRotation = q, endValue, duration, mode), target);
+        }
+
+        public static Tweener DOLocalRotateQuaternion(this Transform target, Quaternion endValue, float duration)
+        {
+            return On(DOTween.Register(new ValueTweener<Quaternion>(() => target.localRotation, q => target.localRotation = q,
+                endValue, duration, Lerps.Slerp, (a, b) => a * b)), target);
+        }
+
+        public static Tweener DORotateQuaternion(this Transform target, Quaternion endValue, float duration)
+        {
+            return On(DOTween.Register(new ValueTweener<Quaternion>(() => target.rotation, q => target.rotation = q,
+                endValue, duration, Lerps.Slerp, (a, b) => a * b)), target);
+        }
+
+        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
+        {
+            return On(DOTween.To(() => target.localScale, v => target.localScale = v, endValue, duration), target);
+        }
+
+        public static Tweener DOScale(this Transform target, float endValue, float duration)
+        {
+            return target.DOScale(new Vector3(endValue, endValue, endValue), duration);
+        }
+
+        public static Tweener DOScaleY(this Transform target, float endValue, float duration)
+        {
+            return On(DOTween.To(() => target.localScale.y, v =>
+            {
+                Vector3 s = target.localScale;
+                s.y = v;
+                target.localScale = s;
+            }, endValue, duration), target);
+        }
+
+        // Goes through the waypoints from the transform's position at start; resolution and gizmo color only shape drawing.
+        public static Tweener DOPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear,
+            PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
+        {
+            return On(DOTween.Register(new PathTweener(target, path, duration)), target);
+        }
+
+        public static Tweener DOColor(this Material target, Color endValue, float duration)
+        {
+            return On(DOTween.To(() => target.color, c => target.color = c, endValue, duration), target);
+        }
+
+        public static Tweener DOFade(this Material target, float endValue, float duration)
+        {
+            return On(DOTween.ToAlpha(() => target.color, c => target.color = c, endValue, duration), target);
+        }
+
+        public static int DOKill(this Component target, bool complete = false)
+        {
+            return DOTween.Kill(target, complete);
+        }
+
+        public static int DOKill(this Material target, bool complete = false)
+        {
+            return DOTween.Kill(target, complete);
+        }
+
+        public static int DOPause(this Component target)
+        {
+            return DOTween.Pause(target);
+        }
+
+        public static int DOPause(this Material target)
+        {
+            return DOTween.Pause(target);
+        }
+
+        public static int DOPlay(this Component target)
+        {
+            return DOTween.Play(target);
+        }
+
+        public static int DOPlay(this Material target)
+        {
+            return DOTween.Play(target);
+        }
+    }
+}

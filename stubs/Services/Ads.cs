@@ -1,0 +1,87 @@
+// Stand-in for the phone's ad services (banner, interstitials, cross-promotion): each call is recorded and logged; no ad is loaded or shown.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace NativeServices
+{
+    public static class Ads
+    {
+        // Every call, e.g. "ShowBanner(id, 5, -2, -1)", "HideBanner()", "ShowInterstitial(Startup)".
+        public static readonly List<string> Calls = new List<string>();
+
+        // Whether the game asked for the banner to be shown (and has not hidden it since).
+        public static bool BannerVisible { get; private set; }
+
+        // Size in pixels of the loaded banner; zero: no banner was received (the default).
+        public static Vector2 BannerSize { get; set; }
+
+        // Raised by the test hooks below, as the ad network would report them.
+        public static event Action<int> Clicked;
+        public static event Action InterstitialStopped;
+
+        static Ads()
+        {
+            Player.Resetting += () =>
+            {
+                Calls.Clear();
+                BannerVisible = false;
+                BannerSize = Vector2.zero;
+            };
+        }
+
+        static void Record(string call)
+        {
+            Calls.Add(call);
+            Debug.Log("[Ads] " + call);
+        }
+
+        public static void ShowBanner(string adId, char size, int x, int y)
+        {
+            BannerVisible = true;
+            Record("ShowBanner(" + adId + ", " + size + ", " + x + ", " + y + ")");
+        }
+
+        public static void HideBanner()
+        {
+            BannerVisible = false;
+            Record("HideBanner()");
+        }
+
+        public static void RemoveBanner()
+        {
+            BannerVisible = false;
+            Record("RemoveBanner()");
+        }
+
+        public static void ShowInterstitial(string location)
+        {
+            Record("ShowInterstitial(" + location + ")");
+        }
+
+        public static void ShowCrossPromotion()
+        {
+            Record("ShowCrossPromotion()");
+        }
+
+        // Test-only: the user taps an ad (1 banner, 2 interstitial, 3 video).
+        public static void Click(int kind)
+        {
+            Debug.Log("[Ads] clicked " + kind);
+            if (Clicked != null)
+            {
+                Clicked(kind);
+            }
+        }
+
+        // Test-only: the interstitial being shown ends.
+        public static void StopInterstitial()
+        {
+            Debug.Log("[Ads] interstitial stopped");
+            if (InterstitialStopped != null)
+            {
+                InterstitialStopped();
+            }
+        }
+    }
+}

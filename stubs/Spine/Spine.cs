@@ -1,0 +1,416 @@
+// Stand-in for the Spine runtime (spine-csharp): skeleton data, animation state with timed tracks, slots and attachments.
+using System;
+using System.Collections.Generic;
+
+namespace Spine
+{
+    public class Animation
+    {
+        public string name;
+        public float duration;
+
+        public Animation(string name, float duration)
+        {
+            this.name = name;
+            this.duration = duration;
+        }
+
+        public string Name
+        {
+            get { return name; }
+        }
+
+        public float Duration
+        {
+            get { return duration; }
+            set { duration = value; }
+        }
+    }
+
+    public class Skin
+    {
+        public Skin(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
+    }
+
+    public class SlotData
+    {
+        public SlotData(string name, Attachment setupAttachment)
+        {
+            Name = name;
+            SetupAttachment = setupAttachment;
+        }
+
+        public string Name { get; private set; }
+        public Attachment SetupAttachment { get; set; }
+    }
+
+    // The data of one skeleton. Animations and skins have no source file here: asking for a name
+    // creates it (animations last DefaultDuration seconds); the host sizes them with AddAnimation.
+    public class SkeletonData
+    {
+        public const float DefaultDuration = 1f;
+
+        private readonly List<Animation> animations = new List<Animation>();
+        private readonly List<Skin> skins = new List<Skin>();
+        private readonly List<SlotData> slots = new List<SlotData>();
+
+        public List<Animation> Animations
+        {
+            get { return animations; }
+        }
+
+        public List<SlotData> Slots
+        {
+            get { return slots; }
+        }
+
+        // Adds the animation, or sets the duration of the one with that name.
+        public Animation AddAnimation(string name, float duration)
+        {
+            Animation a = animations.Find(x => x.name == name);
+            if (a == null)
+            {
+                a = new Animation(name, duration);
+                animations.Add(a);
+            }
+            a.duration = duration;
+            return a;
+        }
+
+        public Animation FindAnimation(string animationName)
+        {
+            if (string.IsNullOrEmpty(animationName))
+            {
+                return null;
+            }
+            return animations.Find(x => x.name == animationName) ?? AddAnimation(animationName, DefaultDuration);
+        }
+
+        public Skin FindSkin(string skinName)
+        {
+            Skin s = skins.Find(x => x.Name == skinName);
+            if (s == null)
+            {
+                s = new Skin(skinName);
+                skins.Add(s);
+            }
+            return s;
+        }
+
+        public SlotData AddSlot(string name, Attachment setupAttachment = null)
+        {
+            SlotData s = new SlotData(name, setupAttachment);
+            slots.Add(s);
+            return s;
+        }
+    }
+
+    public class Slot
+    {
+        public Slot(SlotData data, Skeleton skeleton)
+        {
+            Data = data;
+            Skeleton = skeleton;
+            Attachment = data.SetupAttachment;
+        }
+
+        public SlotData Data { get; private set; }
+        public Skeleton Skeleton { get; private set; }
+        public Attachment Attachment { get; set; }
+    }
+
+    public class Skeleton
+    {
+        public float r = 1f, g = 1f, b = 1f, a = 1f;
+        private readonly List<Slot> slots = new List<Slot>();
+
+        public Skeleton(SkeletonData data)
+        {
+            Data = data;
+            foreach (SlotData s in data.Slots)
+            {
+                slots.Add(new Slot(s, this));
+            }
+        }
+
+        public SkeletonData Data { get; private set; }
+        public Skin Skin { get; set; }
+
+        public List<Slot> Slots
+        {
+            get { return slots; }
+        }
+
+        public float R { get { return r; } set { r = value; } }
+        public float G { get { return g; } set { g = value; } }
+        public float B { get { return b; } set { b = value; } }
+        public float A { get { return a; } set { a = value; } }
+
+        public Slot FindSlot(string slotName)
+        {
+            return slots.Find(s => s.Data.Name == slotName);
+        }
+
+        public void SetSkin(string skinName)
+        {
+            Skin = Data.FindSkin(skinName);
+        }
+    }
+
+    public class TrackEntry
+    {
+        public Animation animation;
+        public bool loop;
+        internal float trackTime;
+        internal int completions;
+
+        internal TrackEntry(int trackIndex, Animation animation, bool loop)
+        {
+            TrackIndex = trackIndex;
+            this.animation = animation;
+            this.loop = loop;
+        }
+
+        public int TrackIndex { get; private set; }
+
+        public Animation Animation
+        {
+            get { return animation; }
+        }
+
+        public bool Loop
+        {
+            get { return loop; }
+            set { loop = value; }
+        }
+
+        public float TrackTime
+        {
+            get { return trackTime; }
+            set { trackTime = value; }
+        }
+    }
+
+    // Plays one animation per track; Update advances them and raises Complete each time an
+    // animation's duration passes (once if not looping, every round if looping).
+    public class AnimationState
+    {
+        public delegate void TrackEntryDelegate(TrackEntry trackEntry);
+
+        public event TrackEntryDelegate Start;
+        public event TrackEntryDelegate End;
+        public event TrackEntryDelegate Complete;
+
+        private readonly SkeletonData data;
+        private readonly List<TrackEntry> tracks = new List<TrackEntry>();
+
+        public AnimationState(SkeletonData data)
+        {
+            this.data = data;
+        }
+
+        public TrackEntry GetCurrent(int trackIndex)
+        {
+            return trackIndex < tracks.Count ? tracks[trackIndex] : null;
+        }
+
+        public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
+        {
+            Animation animation = data.FindAnimation(animationName);
+            if (animation == null)
+            {
+                throw new ArgumentException("Animation not found: " + animationName, "animationName");
+            }
+            return SetAnimation(trackIndex, animation, loop);
+        }
+
+        public TrackEntry SetAnimation(int trackIndex, Animation animation, bool loop)
+        {
+            if (animation == null)
+            {
+                throw new ArgumentNullException("animation");
+            }
+            TrackEntry entry = new TrackEntry(trackIndex, animation, loop);
+            Replace(trackIndex, entry);
+            if (Start != null)
+            {
+                Start(entry);
+            }
+            return entry;
+        }
+
+        public void ClearTrack(int trackIndex)
+        {
+            Replace(trackIndex, null);
+        }
+
+        public void ClearTracks()
+        {
+            for (int i = 0; i < tracks.Count; i++)
+            {
+                Replace(i, null);
+            }
+        }
+
+        private void Replace(int trackIndex, TrackEntry entry)
+        {
+            while (tracks.Count <= trackIndex)
+            {
+                tracks.Add(null);
+            }
+            TrackEntry old = tracks[trackIndex];
+            tracks[trackIndex] = entry;
+            if (old != null && End != null)
+            {
+                End(old);
+            }
+        }
+
+        public void Update(float delta)
+        {
+            for (int i = 0; i < tracks.Count; i++)
+            {
+                TrackEntry entry = tracks[i];
+                if (entry == null)
+                {
+                    continue;
+                }
+                entry.trackTime += delta;
+                float d = entry.animation.duration;
+                int due;
+                if (entry.loop)
+                {
+                    // A zero-length loop completes once per update.
+                    due = d > 0f ? (int)(entry.trackTime / d) : entry.completions + 1;
+                }
+                else
+                {
+                    due = entry.trackTime >= d ? 1 : 0;
+                }
+                while (entry.completions < due && tracks[i] == entry)
+                {
+                    entry.completions++;
+                    if (Complete != null)
+                    {
+                        Complete(entry);
+                    }
+                }
+            }
+        }
+    }
+
+    public abstract class Attachment
+    {
+        protected Attachment(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
+    }
+
+    public class RegionAttachment : Attachment
+    {
+        public RegionAttachment(string name) : base(name)
+        {
+        }
+
+        public object RendererObject { get; set; }
+        public float[] UVs { get; private set; } = new float[8];
+
+        // Texture coordinates of the four corners (bottom-left, top-left, top-right, bottom-right);
+        // a rotated region is stored turned a quarter.
+        public void SetUVs(float u, float v, float u2, float v2, bool rotate)
+        {
+            UVs = rotate
+                ? new[] { u2, v2, u, v2, u, v, u2, v }
+                : new[] { u, v2, u, v, u2, v, u2, v2 };
+        }
+    }
+
+    public class VertexAttachment : Attachment
+    {
+        public VertexAttachment(string name) : base(name)
+        {
+        }
+
+        public int[] Bones { get; set; }
+        public float[] Vertices { get; set; }
+        public int WorldVerticesLength { get; set; }
+    }
+
+    public class MeshAttachment : VertexAttachment
+    {
+        public int[] triangles;
+
+        public MeshAttachment(string name) : base(name)
+        {
+        }
+
+        public object RendererObject { get; set; }
+        public string Path { get; set; }
+        public int[] Edges { get; set; }
+        public int HullLength { get; set; }
+        public bool RegionRotate { get; set; }
+        public float RegionU { get; set; }
+        public float RegionV { get; set; }
+        public float RegionU2 { get; set; }
+        public float RegionV2 { get; set; }
+        public float[] RegionUVs { get; set; }
+        public float[] UVs { get; private set; }
+
+        public int[] Triangles
+        {
+            get { return triangles; }
+            set { triangles = value; }
+        }
+
+        // Maps RegionUVs (0..1 inside the region) to texture coordinates of the region's bounds.
+        public void UpdateUVs()
+        {
+            float[] src = RegionUVs ?? new float[0];
+            float[] uvs = new float[src.Length];
+            float w = RegionU2 - RegionU, h = RegionV2 - RegionV;
+            for (int i = 0; i + 1 < src.Length; i += 2)
+            {
+                if (RegionRotate)
+                {
+                    uvs[i] = RegionU + src[i + 1] * w;
+                    uvs[i + 1] = RegionV + h - src[i] * h;
+                }
+                else
+                {
+                    uvs[i] = RegionU + src[i] * w;
+                    uvs[i + 1] = RegionV + src[i + 1] * h;
+                }
+            }
+            UVs = uvs;
+        }
+    }
+
+    public enum TextureWrap
+    {
+        ClampToEdge
+    }
+
+    public class AtlasPage
+    {
+        public string name;
+        public int width, height;
+        public TextureWrap uWrap, vWrap;
+        public object rendererObject;
+    }
+
+    public class AtlasRegion
+    {
+        public AtlasPage page;
+        public int width, height;
+        public int originalWidth, originalHeight;
+        public bool rotate;
+    }
+}

@@ -1,0 +1,243 @@
+// Stand-in for UnityEngine's Component, Behaviour and MonoBehaviour: forwarding to the GameObject, enabled, Invoke and coroutines.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject m_GameObject;
+        internal MessageInfo m_Info;
+        internal bool m_Awoken;        // Awake has run
+        internal bool m_Live;          // OnEnable has run and OnDisable not since: active and enabled
+        internal bool m_Started;       // Start has run
+
+        internal override string GetName()
+        {
+            return (object)m_GameObject != null ? m_GameObject.name : base.GetName();
+        }
+
+        internal override void SetName(string value)
+        {
+            if ((object)m_GameObject != null)
+            {
+                m_GameObject.name = value;
+            }
+            else
+            {
+                base.SetName(value);
+            }
+        }
+
+        internal virtual bool IsEnabledFlag
+        {
+            get { return true; }
+        }
+
+        public GameObject gameObject
+        {
+            get { return m_GameObject; }
+        }
+
+        public Transform transform
+        {
+            get { return m_GameObject.m_Transform; }
+        }
+
+        public string tag
+        {
+            get { return m_GameObject.tag; }
+            set { m_GameObject.tag = value; }
+        }
+
+        public bool CompareTag(string tag)
+        {
+            return m_GameObject.CompareTag(tag);
+        }
+
+        public T GetComponent<T>()
+        {
+            return m_GameObject.GetComponent<T>();
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return m_GameObject.GetComponent(type);
+        }
+
+        public Component GetComponent(string type)
+        {
+            return m_GameObject.GetComponent(type);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return m_GameObject.GetComponents<T>();
+        }
+
+        public Component[] GetComponents(Type type)
+        {
+            return m_GameObject.GetComponents(type);
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return m_GameObject.GetComponentInChildren<T>(false);
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return m_GameObject.GetComponentInChildren<T>(includeInactive);
+        }
+
+        public Component GetComponentInChildren(Type t)
+        {
+            return m_GameObject.GetComponentInChildren(t);
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return m_GameObject.GetComponentsInChildren<T>(false);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return m_GameObject.GetComponentsInChildren<T>(includeInactive);
+        }
+
+        public Component[] GetComponentsInChildren(Type t, bool includeInactive)
+        {
+            return m_GameObject.GetComponentsInChildren(t, includeInactive);
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            return m_GameObject.GetComponentInParent<T>();
+        }
+
+        public Component GetComponentInParent(Type t)
+        {
+            return m_GameObject.GetComponentInParent(t);
+        }
+
+        public void SendMessage(string methodName)
+        {
+            m_GameObject.SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        }
+
+        public void SendMessage(string methodName, object value)
+        {
+            m_GameObject.SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+        }
+
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            m_GameObject.SendMessage(methodName, null, options);
+        }
+
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            m_GameObject.SendMessage(methodName, value, options);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        internal bool m_Enabled = true;
+
+        internal override bool IsEnabledFlag
+        {
+            get { return m_Enabled; }
+        }
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set
+            {
+                if (m_Enabled == value)
+                {
+                    return;
+                }
+                m_Enabled = value;
+                EngineCore.EnabledChanged(this);
+            }
+        }
+
+        public bool isActiveAndEnabled
+        {
+            get { return m_Enabled && (object)m_GameObject != null && m_GameObject.activeInHierarchy; }
+        }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        // Invoke: calls the method by name after a delay in scaled time, also on disabled behaviours.
+        public void Invoke(string methodName, float time)
+        {
+            Scheduler.AddInvoke(this, methodName, time, 0f);
+        }
+
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        {
+            Scheduler.AddInvoke(this, methodName, time, repeatRate);
+        }
+
+        public void CancelInvoke()
+        {
+            Scheduler.CancelInvoke(this, null);
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Scheduler.CancelInvoke(this, methodName);
+        }
+
+        // Coroutines run until the GameObject is deactivated or the behaviour destroyed.
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            if (routine == null)
+            {
+                throw new NullReferenceException("routine is null");
+            }
+            return Scheduler.Start(this, routine, null);
+        }
+
+        public Coroutine StartCoroutine(string methodName)
+        {
+            return StartCoroutine(methodName, null);
+        }
+
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            IEnumerator routine = MessageInfo.CallForEnumerator(this, methodName, value);
+            if (routine == null)
+            {
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+                return null;
+            }
+            return Scheduler.Start(this, routine, methodName);
+        }
+
+        public void StopCoroutine(IEnumerator routine)
+        {
+            Scheduler.Stop(this, c => c.m_Routine == routine);
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            Scheduler.Stop(this, c => c == routine);
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            Scheduler.Stop(this, c => c.m_MethodName == methodName);
+        }
+
+        public void StopAllCoroutines()
+        {
+            Scheduler.Stop(this, c => true);
+        }
+    }
+}

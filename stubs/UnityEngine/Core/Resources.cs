@@ -1,0 +1,129 @@
+// Stand-in for UnityEngine's Resources: what the host registered under a path; unregistered art is a blank placeholder, a missing prefab is null.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly Dictionary<string, GameObject> s_Built = new Dictionary<string, GameObject>();
+        static readonly Dictionary<(string, Type), Object> s_Placeholders = new Dictionary<(string, Type), Object>();
+
+        public static Object Load(string path)
+        {
+            return Load(path, typeof(Object));
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return (T)Load(path, typeof(T));
+        }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            Type type = systemTypeInstance ?? typeof(Object);
+            Object found = Find(path);
+            if (found)
+            {
+                if (type.IsInstanceOfType(found))
+                {
+                    return found;
+                }
+                if (found is GameObject go && typeof(Component).IsAssignableFrom(type))
+                {
+                    return go.GetComponent(type);
+                }
+            }
+            if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                return null;
+            }
+            return Placeholder(path, type);
+        }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            var op = new AsyncOperation();
+            op.SetDone();
+            return op;
+        }
+
+        static Object Find(string path)
+        {
+            if (path == null)
+            {
+                return null;
+            }
+            if (Player.s_Assets.TryGetValue(path, out Object asset))
+            {
+                return asset;
+            }
+            if (s_Built.TryGetValue(path, out GameObject built) && built)
+            {
+                return built;
+            }
+            if (!Player.s_Prefabs.TryGetValue(path, out Func<GameObject> build))
+            {
+                return null;
+            }
+            EngineCore.s_AssetDepth++;
+            try
+            {
+                built = build();
+            }
+            finally
+            {
+                EngineCore.s_AssetDepth--;
+            }
+            s_Built[path] = built;
+            return built;
+        }
+
+        // A blank asset of the requested type (a concrete stand-in subclass for an abstract one), named after the path.
+        static Object Placeholder(string path, Type type)
+        {
+            if (s_Placeholders.TryGetValue((path, type), out Object made) && made)
+            {
+                return made;
+            }
+            Type concrete = type.IsAbstract ? ConcreteFor(type) : type;
+            if (concrete == null)
+            {
+                return null;
+            }
+            made = (Object)Activator.CreateInstance(concrete, true);
+            int slash = path.LastIndexOf('/');
+            made.name = slash >= 0 ? path.Substring(slash + 1) : path;
+            s_Placeholders[(path, type)] = made;
+            return made;
+        }
+
+        static Type ConcreteFor(Type type)
+        {
+            Type best = null;
+            foreach (Type t in type.Assembly.GetTypes())
+            {
+                if (t.IsAbstract || !type.IsAssignableFrom(t) || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
+                {
+                    continue;
+                }
+                if (t.Name == type.Name + "2D")
+                {
+                    return t;
+                }
+                if (best == null || string.CompareOrdinal(t.Name, best.Name) < 0)
+                {
+                    best = t;
+                }
+            }
+            return best;
+        }
+
+        internal static void Reset()
+        {
+            s_Built.Clear();
+            s_Placeholders.Clear();
+        }
+    }
+}

@@ -1,0 +1,141 @@
+// Stand-in for UnityEngine.SceneManagement: scenes built by the host's registered builders, loaded single or additive at the next frame.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode
+    {
+        Single = 0,
+        Additive = 1,
+    }
+
+    internal sealed class SceneData
+    {
+        internal readonly string name;
+
+        internal SceneData(string name)
+        {
+            this.name = name;
+        }
+    }
+
+    public struct Scene
+    {
+        readonly SceneData m_Data;
+
+        internal Scene(SceneData data)
+        {
+            m_Data = data;
+        }
+
+        public string name
+        {
+            get { return m_Data?.name; }
+        }
+
+        public static bool operator ==(Scene lhs, Scene rhs)
+        {
+            return lhs.m_Data == rhs.m_Data;
+        }
+
+        public static bool operator !=(Scene lhs, Scene rhs)
+        {
+            return lhs.m_Data != rhs.m_Data;
+        }
+
+        public override bool Equals(object other)
+        {
+            return other is Scene s && s == this;
+        }
+
+        public override int GetHashCode()
+        {
+            return m_Data != null ? m_Data.GetHashCode() : 0;
+        }
+    }
+
+    public static class SceneManager
+    {
+        sealed class PendingLoad
+        {
+            public string Name;
+            public LoadSceneMode Mode;
+            public AsyncOperation Op;
+        }
+
+        static readonly List<PendingLoad> s_Pending = new List<PendingLoad>();
+
+        public static Scene GetActiveScene()
+        {
+            return new Scene(EngineCore.s_ActiveScene);
+        }
+
+        public static void LoadScene(string sceneName)
+        {
+            LoadSceneAsync(sceneName, LoadSceneMode.Single);
+        }
+
+        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        {
+            LoadSceneAsync(sceneName, mode);
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName)
+        {
+            return LoadSceneAsync(sceneName, LoadSceneMode.Single);
+        }
+
+        // Loads at the start of the next frame; an unknown scene logs Unity's error and returns null.
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            if (sceneName == null || !Player.s_Scenes.ContainsKey(sceneName))
+            {
+                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.\nTo add a scene to the build settings use the menu File->Build Settings...");
+                return null;
+            }
+            var op = new AsyncOperation();
+            s_Pending.Add(new PendingLoad { Name = sceneName, Mode = mode, Op = op });
+            return op;
+        }
+
+        // Called by the frame driver at the start of a frame: loads what was requested before it.
+        internal static void RunPendingLoads()
+        {
+            int count = s_Pending.Count;
+            for (int i = 0; i < count && s_Pending.Count > 0; i++)
+            {
+                PendingLoad p = s_Pending[0];
+                if (!p.Op.allowSceneActivation)
+                {
+                    p.Op.progress = 0.9f;
+                    break;
+                }
+                s_Pending.RemoveAt(0);
+                Load(p.Name, p.Mode);
+                p.Op.SetDone();
+            }
+        }
+
+        static void Load(string name, LoadSceneMode mode)
+        {
+            if (mode == LoadSceneMode.Single)
+            {
+                EngineCore.UnloadScenes();
+            }
+            var scene = new SceneData(name);
+            EngineCore.s_LoadedScenes.Add(scene);
+            if (mode == LoadSceneMode.Single)
+            {
+                EngineCore.s_ActiveScene = scene;
+            }
+            EngineCore.BuildScene(scene, Player.s_Scenes[name]);
+            Player.RaiseSceneLoaded(name);
+        }
+
+        internal static void Reset()
+        {
+            s_Pending.Clear();
+        }
+    }
+}

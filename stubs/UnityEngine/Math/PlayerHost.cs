@@ -1,0 +1,141 @@
+// Stand-in host controls for the engine's frame driver (the other part of UnityEngine.Player): screen, input, paths, prefs and permissions as the host sets them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static partial class Player
+    {
+        private static string dataPath;
+        private static string streamingAssetsPath;
+        internal static readonly HashSet<UserAuthorization> grantedAuthorizations = new HashSet<UserAuthorization>();
+
+        // Runs with Player's static initialisation, so before Resetting is first raised.
+        private static readonly bool hostStateHooked = HookHostState();
+
+        private static bool HookHostState()
+        {
+            Resetting += ClearHostState;
+            return true;
+        }
+
+        // A new app: no input held, prefs read again from the file on next use.
+        private static void ClearHostState()
+        {
+            Input.Clear();
+            GUI.pressed.Clear();
+            PlayerPrefs.Unload();
+        }
+
+        // Size in pixels; the orientation follows the shape (landscape left or portrait).
+        public static void SetScreen(int width, int height)
+        {
+            Screen.screenWidth = width;
+            Screen.screenHeight = height;
+            Screen.screenOrientation = width >= height ? ScreenOrientation.LandscapeLeft : ScreenOrientation.Portrait;
+        }
+
+        // The touches Input reports until the host sets others or clears them.
+        public static void SetTouches(params Touch[] touches)
+        {
+            Input.touchList = touches != null ? (Touch[])touches.Clone() : new Touch[0];
+        }
+
+        public static void ClearTouches()
+        {
+            Input.touchList = new Touch[0];
+        }
+
+        // Moves the mouse and sets the left button; a change of the button raises its down or up
+        // flag for the next frame.
+        public static void SetMouse(Vector2 position, bool down)
+        {
+            Input.mouse = new Vector3(position.x, position.y, 0f);
+            if (down && !Input.mouseHeld)
+            {
+                Input.mouseDown = true;
+            }
+            if (!down && Input.mouseHeld)
+            {
+                Input.mouseUp = true;
+            }
+            Input.mouseHeld = down;
+        }
+
+        // Key down (and held) on the next frame, key up on the frame after.
+        public static void PressKey(KeyCode key)
+        {
+            Input.keysDown.Add(key);
+            Input.keysHeld.Add(key);
+            Input.keysToRelease.Add(key);
+        }
+
+        // The next GUI.Button drawn with this label returns true, once.
+        public static void PressGuiButton(string text)
+        {
+            GUI.pressed.Add(text ?? string.Empty);
+        }
+
+        // Whether the user allows a permission asked with Application.RequestUserAuthorization.
+        public static void SetUserAuthorization(UserAuthorization mode, bool granted)
+        {
+            if (granted)
+            {
+                grantedAuthorizations.Add(mode);
+            }
+            else
+            {
+                grantedAuthorizations.Remove(mode);
+            }
+        }
+
+        // Application.persistentDataPath: a fresh folder under the system temp dir unless set.
+        public static string DataPath
+        {
+            get
+            {
+                if (dataPath == null)
+                {
+                    dataPath = Path.Combine(Path.GetTempPath(), "player-data-" + Guid.NewGuid().ToString("N"));
+                }
+                Directory.CreateDirectory(dataPath);
+                return dataPath;
+            }
+            set
+            {
+                dataPath = value;
+                PlayerPrefs.Unload();
+            }
+        }
+
+        // Application.streamingAssetsPath: DataPath + "/StreamingAssets" unless set.
+        public static string StreamingAssetsPath
+        {
+            get { return streamingAssetsPath ?? DataPath + "/StreamingAssets"; }
+            set { streamingAssetsPath = value; }
+        }
+
+        // Forgets the prefs in memory; the next read loads PlayerPrefs.json, as a new launch would.
+        public static void ReloadPlayerPrefs()
+        {
+            PlayerPrefs.Unload();
+        }
+
+        // Called by the frame driver at the end of each frame: one-frame input flags expire.
+        internal static void EndFrameInput()
+        {
+            Input.EndFrame();
+        }
+
+        internal static void WriteLog(string line)
+        {
+            Console.WriteLine(line);
+            Action<string> log = Log;
+            if (log != null)
+            {
+                log(line);
+            }
+        }
+    }
+}

@@ -1,0 +1,80 @@
+// Stand-in for UnityEngine.AI's NavMeshAgent: no navmesh; the agent moves its transform straight toward the destination at its speed each frame.
+using System;
+
+namespace UnityEngine.AI
+{
+    public class NavMeshAgent : Behaviour, IMediaTicking
+    {
+        Vector3 mDestination;
+
+        public float speed { get; set; } = 3.5f;
+        public float stoppingDistance { get; set; }
+        public bool isStopped { get; set; }
+        public bool hasPath { get; private set; }
+        public Vector3 velocity { get; private set; }
+
+        public Vector3 destination
+        {
+            get { return mDestination; }
+            set { SetDestination(value); }
+        }
+
+        public float remainingDistance
+        {
+            get { return hasPath ? Vector3.Distance(transform.position, mDestination) : 0f; }
+        }
+
+        // Only an enabled agent in an active object takes a destination, as in Unity.
+        public bool SetDestination(Vector3 target)
+        {
+            if (!MediaClock.IsLive(this))
+            {
+                Debug.LogError("\"SetDestination\" can only be called on an active agent that has been placed on a NavMesh.");
+                return false;
+            }
+            mDestination = target;
+            hasPath = true;
+            MediaClock.Add(this);
+            return true;
+        }
+
+        public void ResetPath()
+        {
+            hasPath = false;
+            velocity = Vector3.zero;
+        }
+
+        bool IMediaTicking.Tick(float deltaTime)
+        {
+            if (!hasPath)
+            {
+                return false;
+            }
+            if (!MediaClock.IsLive(this))
+            {
+                // A disabled agent drops its path.
+                ResetPath();
+                return false;
+            }
+            if (isStopped)
+            {
+                velocity = Vector3.zero;
+                return true;
+            }
+            Vector3 position = transform.position;
+            Vector3 toTarget = mDestination - position;
+            float distance = toTarget.magnitude;
+            float step = speed * deltaTime;
+            if (distance <= stoppingDistance || distance <= 1e-5f)
+            {
+                velocity = Vector3.zero;
+                return true;
+            }
+            Vector3 direction = toTarget / distance;
+            float travel = Math.Min(step, distance - stoppingDistance);
+            transform.position = position + direction * travel;
+            velocity = deltaTime > 0f ? direction * (travel / deltaTime) : Vector3.zero;
+            return true;
+        }
+    }
+}

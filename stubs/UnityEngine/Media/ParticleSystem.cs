@@ -1,0 +1,155 @@
+// Stand-in for UnityEngine's ParticleSystem: play state and emission settings; a played system that does not loop stops after its duration.
+using System;
+
+namespace UnityEngine
+{
+    public class ParticleSystem : Component, IMediaTicking
+    {
+        bool mPlaying;
+        bool mPaused;
+
+        public float duration { get; set; } = 1f;
+        public bool loop { get; set; }
+        public float time { get; set; }
+        public float emissionRate { get; set; } = 10f;
+        public bool enableEmission { get; set; } = true;
+
+        public bool isPlaying
+        {
+            get { Keep(); return mPlaying && !mPaused; }
+        }
+
+        public bool isPaused
+        {
+            get { return mPlaying && mPaused; }
+        }
+
+        public bool isStopped
+        {
+            get { return !mPlaying; }
+        }
+
+        public bool isEmitting
+        {
+            get { return isPlaying && enableEmission; }
+        }
+
+        void Keep()
+        {
+            if (mPlaying)
+            {
+                MediaClock.Add(this);
+            }
+        }
+
+        ParticleSystem[] Systems(bool withChildren)
+        {
+            return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new ParticleSystem[] { this };
+        }
+
+        public void Play()
+        {
+            Play(true);
+        }
+
+        public void Play(bool withChildren)
+        {
+            foreach (ParticleSystem ps in Systems(withChildren))
+            {
+                if (!ps.mPlaying)
+                {
+                    ps.time = 0f;
+                }
+                ps.mPlaying = true;
+                ps.mPaused = false;
+                MediaClock.Add(ps);
+            }
+        }
+
+        public void Stop()
+        {
+            Stop(true);
+        }
+
+        public void Stop(bool withChildren)
+        {
+            foreach (ParticleSystem ps in Systems(withChildren))
+            {
+                ps.mPlaying = false;
+                ps.mPaused = false;
+                ps.time = 0f;
+            }
+        }
+
+        public void Pause()
+        {
+            Pause(true);
+        }
+
+        public void Pause(bool withChildren)
+        {
+            foreach (ParticleSystem ps in Systems(withChildren))
+            {
+                if (ps.mPlaying)
+                {
+                    ps.mPaused = true;
+                }
+            }
+        }
+
+        public void Clear()
+        {
+            Clear(true);
+        }
+
+        public void Clear(bool withChildren)
+        {
+        }
+
+        public bool IsAlive()
+        {
+            return IsAlive(true);
+        }
+
+        // Alive while it plays (its particles are taken to vanish when it stops).
+        public bool IsAlive(bool withChildren)
+        {
+            foreach (ParticleSystem ps in Systems(withChildren))
+            {
+                if (ps.mPlaying)
+                {
+                    ps.Keep();
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        bool IMediaTicking.Tick(float deltaTime)
+        {
+            if (!mPlaying)
+            {
+                return false;
+            }
+            if (mPaused || !MediaClock.IsLive(this))
+            {
+                return true;
+            }
+            time += deltaTime;
+            if (time >= duration)
+            {
+                if (loop && duration > 0f)
+                {
+                    time %= duration;
+                }
+                else
+                {
+                    mPlaying = false;
+                    time = 0f;
+                    return false;
+                }
+            }
+            return true;
+        }
+    }
+}

@@ -1,0 +1,408 @@
+// Stand-in for UnityEngine.Playables and UnityEngine.Timeline: a PlayableDirector that runs its asset's duration on the Player clock and honours its wrap mode, and the exposed-reference plumbing.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class ScriptableObject : Object
+    {
+        public ScriptableObject()
+        {
+        }
+
+        public static T CreateInstance<T>() where T : ScriptableObject
+        {
+            return (T)CreateInstance(typeof(T));
+        }
+
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type);
+            so.name = string.Empty;
+            return so;
+        }
+    }
+
+    // Unity's key for exposed references: here the name itself.
+    public struct PropertyName : IEquatable<PropertyName>
+    {
+        readonly string mName;
+
+        public PropertyName(string name)
+        {
+            mName = name ?? string.Empty;
+        }
+
+        public static implicit operator PropertyName(string name)
+        {
+            return new PropertyName(name);
+        }
+
+        public bool Equals(PropertyName other) { return (mName ?? string.Empty) == (other.mName ?? string.Empty); }
+        public override bool Equals(object obj) { return obj is PropertyName && Equals((PropertyName)obj); }
+        public override int GetHashCode() { return (mName ?? string.Empty).GetHashCode(); }
+        public override string ToString() { return mName ?? string.Empty; }
+        public static bool operator ==(PropertyName a, PropertyName b) { return a.Equals(b); }
+        public static bool operator !=(PropertyName a, PropertyName b) { return !a.Equals(b); }
+    }
+
+    public interface IExposedPropertyTable
+    {
+        void SetReferenceValue(PropertyName id, Object value);
+        Object GetReferenceValue(PropertyName id, out bool idValid);
+        void ClearReferenceValue(PropertyName id);
+    }
+
+    [Serializable]
+    public struct ExposedReference<T> where T : Object
+    {
+        public PropertyName exposedName;
+        public Object defaultValue;
+
+        // What the table holds under exposedName, else defaultValue.
+        public T Resolve(IExposedPropertyTable resolver)
+        {
+            if (resolver != null)
+            {
+                bool valid;
+                Object value = resolver.GetReferenceValue(exposedName, out valid);
+                if (valid)
+                {
+                    return value as T;
+                }
+            }
+            return defaultValue as T;
+        }
+    }
+}
+
+namespace UnityEngine.Playables
+{
+    public enum DirectorWrapMode
+    {
+        Hold = 0,
+        Loop = 1,
+        None = 2
+    }
+
+    public enum PlayState
+    {
+        Paused = 0,
+        Playing = 1
+    }
+
+    public struct FrameData
+    {
+        public float deltaTime { get; internal set; }
+        public float weight { get; internal set; }
+    }
+
+    public struct PlayableGraph
+    {
+        internal IExposedPropertyTable resolver;
+
+        public IExposedPropertyTable GetResolver()
+        {
+            return resolver;
+        }
+    }
+
+    public struct Playable
+    {
+        internal PlayableGraph graph;
+
+        public static Playable Null
+        {
+            get { return new Playable(); }
+        }
+
+        public PlayableGraph GetGraph()
+        {
+            return graph;
+        }
+    }
+
+    // A timeline or other playable asset: only its length matters here (1 s unless the host sets it).
+    public class PlayableAsset : ScriptableObject
+    {
+        double mDuration = 1.0;
+
+        public PlayableAsset()
+        {
+        }
+
+        public virtual double duration
+        {
+            get { return mDuration; }
+            set { mDuration = value; }
+        }
+    }
+
+    public class PlayableDirector : Behaviour, IExposedPropertyTable, IMediaTicking
+    {
+        Dictionary<PropertyName, Object> mRefs = new Dictionary<PropertyName, Object>();
+        PlayableDirector mRefsOwner;
+        bool mPlaying;
+        bool mPaused;
+        bool mGraphStarted;
+
+        PlayableAsset mAsset;
+
+        // A new asset ends what was playing (without the stopped event); Play starts it afresh.
+        public PlayableAsset playableAsset
+        {
+            get { return mAsset; }
+            set
+            {
+                if (value == mAsset)
+                {
+                    return;
+                }
+                UnityEngine.Timeline.BasicPlayableBehaviour old = Behaviour;
+                if (old != null && mGraphStarted)
+                {
+                    old.OnGraphStop(Current());
+                }
+                mGraphStarted = false;
+                mPlaying = false;
+                mPaused = false;
+                time = initialTime;
+                mAsset = value;
+            }
+        }
+        public DirectorWrapMode extrapolationMode { get; set; } = DirectorWrapMode.Hold;
+        public bool playOnAwake { get; set; } = true;
+        public double time { get; set; }
+        public double initialTime { get; set; }
+
+        public event Action<PlayableDirector> played;
+        public event Action<PlayableDirector> paused;
+        public event Action<PlayableDirector> stopped;
+
+        public double duration
+        {
+            get { return playableAsset != null ? playableAsset.duration : 0.0; }
+        }
+
+        public PlayState state
+        {
+            get
+            {
+                if (mPlaying)
+                {
+                    MediaClock.Add(this);
+                }
+                return mPlaying && !mPaused ? PlayState.Playing : PlayState.Paused;
+            }
+        }
+
+        Playable Current()
+        {
+            Playable p = new Playable();
+            p.graph.resolver = this;
+            return p;
+        }
+
+        FrameData Frame(float deltaTime)
+        {
+            FrameData f = new FrameData();
+            f.deltaTime = deltaTime;
+            f.weight = 1f;
+            return f;
+        }
+
+        // An asset that is itself a playable behaviour is told of the director's play, pause and stop.
+        UnityEngine.Timeline.BasicPlayableBehaviour Behaviour
+        {
+            get { return playableAsset as UnityEngine.Timeline.BasicPlayableBehaviour; }
+        }
+
+        public void Play()
+        {
+            if (playableAsset == null)
+            {
+                return;
+            }
+            if (mPlaying && !mPaused)
+            {
+                return;
+            }
+            if (!mPlaying)
+            {
+                time = initialTime;
+            }
+            mPlaying = true;
+            mPaused = false;
+            MediaClock.Add(this);
+            UnityEngine.Timeline.BasicPlayableBehaviour behaviour = Behaviour;
+            if (behaviour != null)
+            {
+                if (!mGraphStarted)
+                {
+                    mGraphStarted = true;
+                    behaviour.OnGraphStart(Current());
+                }
+                behaviour.OnBehaviourPlay(Current(), Frame(0f));
+            }
+            if (played != null)
+            {
+                played(this);
+            }
+        }
+
+        public void Play(PlayableAsset asset)
+        {
+            playableAsset = asset;
+            Play();
+        }
+
+        public void Play(PlayableAsset asset, DirectorWrapMode mode)
+        {
+            extrapolationMode = mode;
+            Play(asset);
+        }
+
+        public void Pause()
+        {
+            if (!mPlaying || mPaused)
+            {
+                return;
+            }
+            mPaused = true;
+            UnityEngine.Timeline.BasicPlayableBehaviour behaviour = Behaviour;
+            if (behaviour != null)
+            {
+                behaviour.OnBehaviourPause(Current(), Frame(0f));
+            }
+            if (paused != null)
+            {
+                paused(this);
+            }
+        }
+
+        public void Resume()
+        {
+            if (mPlaying && mPaused)
+            {
+                Play();
+            }
+        }
+
+        public void Stop()
+        {
+            if (!mPlaying)
+            {
+                return;
+            }
+            bool wasPaused = mPaused;
+            mPlaying = false;
+            mPaused = false;
+            time = initialTime;
+            UnityEngine.Timeline.BasicPlayableBehaviour behaviour = Behaviour;
+            if (behaviour != null)
+            {
+                if (!wasPaused)
+                {
+                    behaviour.OnBehaviourPause(Current(), Frame(0f));
+                }
+                if (mGraphStarted)
+                {
+                    mGraphStarted = false;
+                    behaviour.OnGraphStop(Current());
+                }
+            }
+            if (stopped != null)
+            {
+                stopped(this);
+            }
+        }
+
+        public void Evaluate()
+        {
+        }
+
+        Dictionary<PropertyName, Object> Refs
+        {
+            get
+            {
+                if (!ReferenceEquals(mRefsOwner, this))
+                {
+                    mRefs = new Dictionary<PropertyName, Object>(mRefs);
+                    mRefsOwner = this;
+                }
+                return mRefs;
+            }
+        }
+
+        public void SetReferenceValue(PropertyName id, Object value)
+        {
+            Refs[id] = value;
+        }
+
+        public Object GetReferenceValue(PropertyName id, out bool idValid)
+        {
+            Object value;
+            idValid = Refs.TryGetValue(id, out value);
+            return value;
+        }
+
+        public void ClearReferenceValue(PropertyName id)
+        {
+            Refs.Remove(id);
+        }
+
+        bool IMediaTicking.Tick(float deltaTime)
+        {
+            if (!mPlaying)
+            {
+                return false;
+            }
+            if (mPaused || !MediaClock.IsLive(this))
+            {
+                return true;
+            }
+            time += deltaTime;
+            UnityEngine.Timeline.BasicPlayableBehaviour behaviour = Behaviour;
+            if (behaviour != null)
+            {
+                behaviour.PrepareFrame(Current(), Frame(deltaTime));
+                behaviour.ProcessFrame(Current(), Frame(deltaTime), null);
+            }
+            double length = duration;
+            if (time >= length)
+            {
+                switch (extrapolationMode)
+                {
+                    case DirectorWrapMode.Loop:
+                        time = length > 0.0 ? time % length : 0.0;
+                        break;
+                    case DirectorWrapMode.Hold:
+                        time = length;
+                        break;
+                    default:
+                        Stop();
+                        return false;
+                }
+            }
+            return true;
+        }
+    }
+}
+
+namespace UnityEngine.Timeline
+{
+    // A playable that is its own asset; a director playing it calls these as Unity's graph would.
+    public class BasicPlayableBehaviour : UnityEngine.Playables.PlayableAsset
+    {
+        public BasicPlayableBehaviour()
+        {
+        }
+
+        public virtual void OnGraphStart(UnityEngine.Playables.Playable playable) { }
+        public virtual void OnGraphStop(UnityEngine.Playables.Playable playable) { }
+        public virtual void OnBehaviourPlay(UnityEngine.Playables.Playable playable, UnityEngine.Playables.FrameData info) { }
+        public virtual void OnBehaviourPause(UnityEngine.Playables.Playable playable, UnityEngine.Playables.FrameData info) { }
+        public virtual void PrepareFrame(UnityEngine.Playables.Playable playable, UnityEngine.Playables.FrameData info) { }
+        public virtual void ProcessFrame(UnityEngine.Playables.Playable playable, UnityEngine.Playables.FrameData info, object playerData) { }
+    }
+}

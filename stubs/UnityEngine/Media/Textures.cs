@@ -1,0 +1,545 @@
+// Stand-in for UnityEngine's textures, render textures, webcam texture, sprites and sprite atlases: sizes and settings kept, Texture2D with a real pixel array that encodes to PNG.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+
+namespace UnityEngine
+{
+    public enum FilterMode
+    {
+        Point = 0,
+        Bilinear = 1,
+        Trilinear = 2
+    }
+
+    public enum TextureWrapMode
+    {
+        Repeat = 0,
+        Clamp = 1,
+        Mirror = 2,
+        MirrorOnce = 3
+    }
+
+    public enum TextureFormat
+    {
+        Alpha8 = 1,
+        ARGB4444 = 2,
+        RGB24 = 3,
+        RGBA32 = 4,
+        ARGB32 = 5,
+        RGB565 = 7
+    }
+
+    public enum RenderTextureFormat
+    {
+        ARGB32 = 0,
+        Depth = 1,
+        ARGBHalf = 2,
+        Shadowmap = 3,
+        RGB565 = 4,
+        ARGB4444 = 5,
+        ARGB1555 = 6,
+        Default = 7
+    }
+
+    public class Texture : Object
+    {
+        // A blank placeholder texture (one nobody registered) is this size.
+        internal const int PlaceholderSize = 256;
+
+        int mWidth = PlaceholderSize;
+        int mHeight = PlaceholderSize;
+
+        public Texture()
+        {
+        }
+
+        public virtual int width
+        {
+            get { return mWidth; }
+            set { mWidth = value; }
+        }
+
+        public virtual int height
+        {
+            get { return mHeight; }
+            set { mHeight = value; }
+        }
+
+        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+        public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
+    }
+
+    public class Texture2D : Texture
+    {
+        Color[] mPixels;
+        Texture2D mPixelsOwner;
+
+        public Texture2D()
+        {
+            format = TextureFormat.RGBA32;
+        }
+
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
+        {
+        }
+
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain)
+        {
+            base.width = width;
+            base.height = height;
+            this.format = format;
+        }
+
+        public TextureFormat format { get; private set; }
+
+        // The pixel array, made on first use (opaque white), copied if this is a memberwise copy.
+        Color[] Pixels
+        {
+            get
+            {
+                int count = Math.Max(0, width) * Math.Max(0, height);
+                if (mPixels == null || mPixels.Length != count)
+                {
+                    mPixels = new Color[count];
+                    for (int i = 0; i < count; i++)
+                    {
+                        mPixels[i] = new Color(1f, 1f, 1f, 1f);
+                    }
+                    mPixelsOwner = this;
+                }
+                else if (!ReferenceEquals(mPixelsOwner, this))
+                {
+                    mPixels = (Color[])mPixels.Clone();
+                    mPixelsOwner = this;
+                }
+                return mPixels;
+            }
+        }
+
+        public void Apply() { }
+        public void Apply(bool updateMipmaps) { }
+        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
+
+        // Nothing is ever drawn, so there are no pixels to read back: the texture keeps its own.
+        public void ReadPixels(Rect source, int destX, int destY) { }
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
+
+        public Color GetPixel(int x, int y)
+        {
+            if (width <= 0 || height <= 0)
+            {
+                return new Color(0f, 0f, 0f, 0f);
+            }
+            x = Math.Clamp(x, 0, width - 1);
+            y = Math.Clamp(y, 0, height - 1);
+            return Pixels[y * width + x];
+        }
+
+        public void SetPixel(int x, int y, Color color)
+        {
+            if (x >= 0 && y >= 0 && x < width && y < height)
+            {
+                Pixels[y * width + x] = color;
+            }
+        }
+
+        public Color[] GetPixels()
+        {
+            return (Color[])Pixels.Clone();
+        }
+
+        public void SetPixels(Color[] colors)
+        {
+            Color[] pixels = Pixels;
+            if (colors == null || colors.Length != pixels.Length)
+            {
+                throw new ArgumentException("Array size must be at least width*height");
+            }
+            Array.Copy(colors, pixels, pixels.Length);
+        }
+
+        // Takes the size from PNG or JPEG bytes; the pixels start blank again.
+        public bool LoadImage(byte[] data)
+        {
+            int w, h;
+            if (!ImageSize.TryRead(data, out w, out h))
+            {
+                return false;
+            }
+            width = w;
+            height = h;
+            format = TextureFormat.RGBA32;
+            mPixels = null;
+            return true;
+        }
+
+        public bool LoadImage(byte[] data, bool markNonReadable)
+        {
+            return LoadImage(data);
+        }
+
+        // A real PNG (8-bit RGBA) of the texture's pixels.
+        public byte[] EncodeToPNG()
+        {
+            int w = width;
+            int h = height;
+            Color[] pixels = Pixels;
+            byte[] raw = new byte[h * (1 + w * 4)];
+            int o = 0;
+            for (int row = h - 1; row >= 0; row--)
+            {
+                raw[o++] = 0;
+                for (int x = 0; x < w; x++)
+                {
+                    Color c = pixels[row * w + x];
+                    raw[o++] = ToByte(c.r);
+                    raw[o++] = ToByte(c.g);
+                    raw[o++] = ToByte(c.b);
+                    raw[o++] = ToByte(c.a);
+                }
+            }
+            byte[] compressed;
+            using (MemoryStream ms = new MemoryStream())
+            {
+                using (ZLibStream z = new ZLibStream(ms, CompressionLevel.Optimal, true))
+                {
+                    z.Write(raw, 0, raw.Length);
+                }
+                compressed = ms.ToArray();
+            }
+            using (MemoryStream png = new MemoryStream())
+            {
+                png.Write(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, 0, 8);
+                byte[] header = new byte[13];
+                ImageSize.PutInt(header, 0, w);
+                ImageSize.PutInt(header, 4, h);
+                header[8] = 8;
+                header[9] = 6;
+                ImageSize.WriteChunk(png, "IHDR", header);
+                ImageSize.WriteChunk(png, "IDAT", compressed);
+                ImageSize.WriteChunk(png, "IEND", new byte[0]);
+                return png.ToArray();
+            }
+        }
+
+        static byte ToByte(float v)
+        {
+            return (byte)Math.Round(Math.Clamp(v, 0f, 1f) * 255f);
+        }
+    }
+
+    // Reads the size of PNG and JPEG data and writes PNG chunks.
+    internal static class ImageSize
+    {
+        static uint[] crcTable;
+
+        internal static bool TryRead(byte[] d, out int width, out int height)
+        {
+            width = 0;
+            height = 0;
+            if (d == null)
+            {
+                return false;
+            }
+            if (d.Length >= 24 && d[0] == 0x89 && d[1] == 0x50 && d[2] == 0x4E && d[3] == 0x47)
+            {
+                width = (d[16] << 24) | (d[17] << 16) | (d[18] << 8) | d[19];
+                height = (d[20] << 24) | (d[21] << 16) | (d[22] << 8) | d[23];
+                return width > 0 && height > 0;
+            }
+            if (d.Length >= 4 && d[0] == 0xFF && d[1] == 0xD8)
+            {
+                int i = 2;
+                while (i + 9 < d.Length)
+                {
+                    if (d[i] != 0xFF)
+                    {
+                        i++;
+                        continue;
+                    }
+                    byte marker = d[i + 1];
+                    if (marker == 0xFF || marker == 0x01 || (marker >= 0xD0 && marker <= 0xD7))
+                    {
+                        i += marker == 0xFF ? 1 : 2;
+                        continue;
+                    }
+                    int length = (d[i + 2] << 8) | d[i + 3];
+                    if (marker >= 0xC0 && marker <= 0xCF && marker != 0xC4 && marker != 0xC8 && marker != 0xCC)
+                    {
+                        height = (d[i + 5] << 8) | d[i + 6];
+                        width = (d[i + 7] << 8) | d[i + 8];
+                        return width > 0 && height > 0;
+                    }
+                    i += 2 + length;
+                }
+            }
+            return false;
+        }
+
+        internal static void PutInt(byte[] b, int at, int v)
+        {
+            b[at] = (byte)(v >> 24);
+            b[at + 1] = (byte)(v >> 16);
+            b[at + 2] = (byte)(v >> 8);
+            b[at + 3] = (byte)v;
+        }
+
+        internal static void WriteChunk(Stream s, string type, byte[] data)
+        {
+            byte[] len = new byte[4];
+            PutInt(len, 0, data.Length);
+            s.Write(len, 0, 4);
+            byte[] body = new byte[4 + data.Length];
+            for (int i = 0; i < 4; i++)
+            {
+                body[i] = (byte)type[i];
+            }
+            Array.Copy(data, 0, body, 4, data.Length);
+            s.Write(body, 0, body.Length);
+            byte[] crc = new byte[4];
+            PutInt(crc, 0, (int)Crc(body));
+            s.Write(crc, 0, 4);
+        }
+
+        static uint Crc(byte[] data)
+        {
+            if (crcTable == null)
+            {
+                uint[] table = new uint[256];
+                for (uint n = 0; n < 256; n++)
+                {
+                    uint c = n;
+                    for (int k = 0; k < 8; k++)
+                    {
+                        c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
+                    }
+                    table[n] = c;
+                }
+                crcTable = table;
+            }
+            uint crc = 0xFFFFFFFFu;
+            foreach (byte b in data)
+            {
+                crc = crcTable[(crc ^ b) & 0xFF] ^ (crc >> 8);
+            }
+            return crc ^ 0xFFFFFFFFu;
+        }
+    }
+
+    public class RenderTexture : Texture
+    {
+        static RenderTexture sActive;
+        static bool sHooked;
+
+        public RenderTexture()
+        {
+        }
+
+        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default)
+        {
+        }
+
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
+        {
+            base.width = width;
+            base.height = height;
+            this.depth = depth;
+            this.format = format;
+        }
+
+        public int depth { get; set; }
+        public RenderTextureFormat format { get; set; }
+        public int antiAliasing { get; set; } = 1;
+        // Gamma colour space: render textures are not sRGB.
+        public bool sRGB { get { return false; } }
+
+        internal bool created;
+
+        public static RenderTexture active
+        {
+            get { return sActive; }
+            set
+            {
+                if (!sHooked)
+                {
+                    sHooked = true;
+                    Player.Resetting += () => sActive = null;
+                }
+                sActive = value;
+            }
+        }
+
+        public bool Create()
+        {
+            created = true;
+            return true;
+        }
+
+        public void Release()
+        {
+            created = false;
+        }
+
+        public bool IsCreated()
+        {
+            return created;
+        }
+
+        public static RenderTexture GetTemporary(int width, int height)
+        {
+            return GetTemporary(width, height, 0, RenderTextureFormat.Default);
+        }
+
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer)
+        {
+            return GetTemporary(width, height, depthBuffer, RenderTextureFormat.Default);
+        }
+
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format)
+        {
+            RenderTexture rt = new RenderTexture(width, height, depthBuffer, format);
+            rt.name = "TempBuffer";
+            rt.created = true;
+            return rt;
+        }
+
+        public static void ReleaseTemporary(RenderTexture temp)
+        {
+            if (temp != null)
+            {
+                temp.created = false;
+            }
+        }
+    }
+
+    public struct WebCamDevice
+    {
+        internal string mName;
+        internal bool mFrontFacing;
+
+        public string name { get { return mName; } }
+        public bool isFrontFacing { get { return mFrontFacing; } }
+    }
+
+    // The machine has no camera: no devices, and a texture that only keeps its state.
+    public class WebCamTexture : Texture
+    {
+        public WebCamTexture()
+        {
+        }
+
+        public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS)
+        {
+            this.deviceName = deviceName;
+            this.requestedWidth = requestedWidth;
+            this.requestedHeight = requestedHeight;
+            this.requestedFPS = requestedFPS;
+        }
+
+        public static WebCamDevice[] devices
+        {
+            get { return new WebCamDevice[0]; }
+        }
+
+        public string deviceName { get; set; }
+        public int requestedWidth { get; set; }
+        public int requestedHeight { get; set; }
+        public float requestedFPS { get; set; }
+        public bool isPlaying { get; private set; }
+        public int videoRotationAngle { get { return 0; } }
+        public bool videoVerticallyMirrored { get { return false; } }
+
+        public void Play() { isPlaying = true; }
+        public void Pause() { isPlaying = false; }
+        public void Stop() { isPlaying = false; }
+    }
+
+    public class Sprite : Object
+    {
+        Texture2D mTexture;
+
+        public Sprite()
+        {
+            rect = new Rect(0f, 0f, 100f, 100f);
+            pivot = new Vector2(50f, 50f);
+            pixelsPerUnit = 100f;
+        }
+
+        public Rect rect { get; internal set; }
+        public Vector2 pivot { get; internal set; }
+        public float pixelsPerUnit { get; internal set; }
+
+        // A blank sprite's texture is a blank texture of its size.
+        public Texture2D texture
+        {
+            get
+            {
+                if (mTexture == null)
+                {
+                    mTexture = new Texture2D((int)rect.width, (int)rect.height);
+                    mTexture.name = name;
+                }
+                return mTexture;
+            }
+        }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return Create(texture, rect, pivot, 100f);
+        }
+
+        // pivot is given relative to the rect (0..1) and kept in pixels, as Unity reports it.
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+        {
+            Sprite sprite = new Sprite();
+            sprite.mTexture = texture;
+            sprite.rect = rect;
+            sprite.pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
+            sprite.pixelsPerUnit = pixelsPerUnit;
+            return sprite;
+        }
+    }
+}
+
+namespace UnityEngine.U2D
+{
+    public class SpriteAtlas : Object
+    {
+        Dictionary<string, Sprite> mSprites = new Dictionary<string, Sprite>();
+        SpriteAtlas mSpritesOwner;
+
+        public SpriteAtlas()
+        {
+            mSpritesOwner = this;
+        }
+
+        // Every name gives a blank sprite named so, the same one each time.
+        public Sprite GetSprite(string name)
+        {
+            if (!ReferenceEquals(mSpritesOwner, this))
+            {
+                mSprites = new Dictionary<string, Sprite>(mSprites);
+                mSpritesOwner = this;
+            }
+            if (name == null)
+            {
+                return null;
+            }
+            Sprite sprite;
+            if (!mSprites.TryGetValue(name, out sprite) || sprite == null)
+            {
+                sprite = new Sprite();
+                sprite.name = name;
+                mSprites[name] = sprite;
+            }
+            return sprite;
+        }
+
+        public int spriteCount
+        {
+            get { return mSprites.Count; }
+        }
+    }
+}
