@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Host;
 using UnityEngine;
 using Xunit;
 
@@ -14,7 +15,7 @@ namespace Game.Tests
 
         protected GameTest()
         {
-            Player.Reset();
+            Boot.Relaunch();
             DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataPath);
             Player.DataPath = DataPath;
@@ -24,8 +25,7 @@ namespace Game.Tests
         /// <summary>Quits and launches the app again, keeping what was saved.</summary>
         protected static void Relaunch()
         {
-            Player.Reset();
-            Player.ReloadPlayerPrefs();
+            Boot.Relaunch();
         }
 
         public void Dispose()

@@ -11,6 +11,7 @@ namespace UnityEngine
 
         internal static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
         internal static readonly Dictionary<string, Func<GameObject>> s_Prefabs = new Dictionary<string, Func<GameObject>>();
+        internal static readonly Dictionary<string, Func<string, GameObject>> s_PrefabFolders = new Dictionary<string, Func<string, GameObject>>();
         internal static readonly Dictionary<string, Object> s_Assets = new Dictionary<string, Object>();
         static bool s_InStep;
 
@@ -39,6 +40,25 @@ namespace UnityEngine
         public static void RegisterPrefab(string path, Func<GameObject> build)
         {
             s_Prefabs[path] = build;
+        }
+
+        /// <summary>Every prefab under a folder (e.g. "Particles/") not registered by its own path is built by build(path).</summary>
+        public static void RegisterPrefabFolder(string folder, Func<string, GameObject> build)
+        {
+            s_PrefabFolders[folder] = build;
+        }
+
+        internal static Func<string, GameObject> PrefabFolderFor(string path)
+        {
+            string best = null;
+            foreach (string folder in s_PrefabFolders.Keys)
+            {
+                if (path.StartsWith(folder, StringComparison.Ordinal) && (best == null || folder.Length > best.Length))
+                {
+                    best = folder;
+                }
+            }
+            return best == null ? null : s_PrefabFolders[best];
         }
 
         public static void RegisterAsset(string path, Object asset)

@@ -65,7 +65,12 @@ namespace UnityEngine
             }
             if (!Player.s_Prefabs.TryGetValue(path, out Func<GameObject> build))
             {
-                return null;
+                Func<string, GameObject> buildInFolder = Player.PrefabFolderFor(path);
+                if (buildInFolder == null)
+                {
+                    return null;
+                }
+                build = () => buildInFolder(path);
             }
             EngineCore.s_AssetDepth++;
             try
