@@ -39,6 +39,8 @@ namespace Host
         /// <summary>Quits and launches again: what was saved to the data folder stays.</summary>
         public static void Relaunch()
         {
+            // Quitting saves PlayerPrefs, as Unity does.
+            PlayerPrefs.Save();
             Player.Reset();
             ResetStatics(typeof(PBase).Assembly);
             Player.ReloadPlayerPrefs();

@@ -15,11 +15,10 @@ namespace Game.Tests
 
         protected GameTest()
         {
-            Boot.Relaunch();
             DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataPath);
             Player.DataPath = DataPath;
-            Player.ReloadPlayerPrefs();
+            Boot.Relaunch();
         }
 
         /// <summary>Quits and launches the app again, keeping what was saved.</summary>

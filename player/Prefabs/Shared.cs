@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace Host.Prefabs
+{
+    /// <summary>Prefabs several scenes load: the outfit parts and the screen fade.</summary>
+    public static class Shared
+    {
+        public static void Register()
+        {
+            // An outfit part (dress, shoes, hair...) is a blank object named after its file.
+            Player.RegisterPrefabFolder("Entities/DressUp/Prefab/", path => Build.Node(path.Substring(path.LastIndexOf('/') + 1)));
+            Player.RegisterPrefab("UI/Prefabs/_CameraScreenFade", () =>
+            {
+                GameObject root = Build.Node("_CameraScreenFade", null, typeof(Camera), typeof(ScreenFade));
+                Build.Node("_ScreenFade", root, typeof(MeshFilter), typeof(MeshRenderer));
+                return root;
+            });
+        }
+    }
+}
