@@ -140,7 +140,8 @@ public static class WJUtils
         return child;
     }
 
-    // An instance of the prefab at Resources path, under parent; null (and an error) if there is none.
+    // An instance of the prefab at Resources path, made under parent (so its Awake already sees
+    // its parents, as ScrollTypeBox's does); null (and an error) if there is none.
     public static GameObject InstantiatePrefab(this string path, GameObject parent = null)
     {
         GameObject prefab = Resources.Load<GameObject>(path);
@@ -149,14 +150,41 @@ public static class WJUtils
             Debug.LogError("WJUtils.InstantiatePrefab: no prefab at " + path);
             return null;
         }
-        GameObject go = UnityEngine.Object.Instantiate(prefab);
+        GameObject go = parent != null ? UnityEngine.Object.Instantiate(prefab, parent.transform, false) : UnityEngine.Object.Instantiate(prefab);
         return AddChild(parent, go);
     }
 
-    // The clothes keep their own hierarchy under the role; the stand-in's skinned meshes have no
-    // bones to rebind, so the object itself is returned.
+    // Rebinds the skinned meshes of clothes to the role's bones of the same names, so they follow
+    // the role's skeleton; returns the clothes.
     public static GameObject Skin2Skeleton(GameObject clothes, Transform[] bones)
     {
+        Dictionary<string, Transform> byName = new Dictionary<string, Transform>();
+        foreach (Transform bone in bones ?? new Transform[0])
+        {
+            if (bone != null && !byName.ContainsKey(bone.name))
+            {
+                byName.Add(bone.name, bone);
+            }
+        }
+        foreach (SkinnedMeshRenderer smr in clothes.GetComponentsInChildren<SkinnedMeshRenderer>(true))
+        {
+            Transform[] own = smr.bones;
+            if (own != null)
+            {
+                Transform[] bound = new Transform[own.Length];
+                for (int i = 0; i < own.Length; i++)
+                {
+                    Transform match;
+                    bound[i] = own[i] != null && byName.TryGetValue(own[i].name, out match) ? match : own[i];
+                }
+                smr.bones = bound;
+            }
+            Transform root;
+            if (smr.rootBone != null && byName.TryGetValue(smr.rootBone.name, out root))
+            {
+                smr.rootBone = root;
+            }
+        }
         return clothes;
     }
 

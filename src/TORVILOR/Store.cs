@@ -330,7 +330,8 @@ namespace TORVILOR
                 titleEn.gameObject.SetActive(true);
             }
 
-            scrollRect = this.gameObject.GetComponentInChildren<ScrollRect>();
+            // The popup is already hidden here (PopupBoxBase's Awake), so inactive children count.
+            scrollRect = this.gameObject.GetComponentInChildren<ScrollRect>(true);
 
             mBtnClose = WJUtils.FindComponent<Button>(this.gameObject, "Close");
             EventTriggerListener.Get(mBtnClose.gameObject).onClick += (obj, data) => {

@@ -170,13 +170,16 @@ namespace UnityEngine
 
         // Ends the app and starts a fresh one: every object goes silently (no OnDisable/OnDestroy), pending
         // destroys, Invokes, coroutines, loads and loaded scenes are dropped, time is back to 0, prefabs will be
-        // built again; the registrations stay. Then Resetting is raised.
+        // built again; the registrations stay, the Log and SceneLoaded listeners go. Then Resetting is raised.
         public static void Reset()
         {
             EngineCore.Reset();
             SceneManager.Reset();
             Resources.Reset();
             s_InStep = false;
+            // The host's listeners of the ended run go with it.
+            Log = null;
+            SceneLoaded = null;
             Resetting?.Invoke();
         }
     }
