@@ -412,7 +412,7 @@ public class Common
 
         // Sound names are separated by ':'. One of them is picked at random on each play.
         string[] soundName = st.Name.Split(new char[] { ':' });     //这个音效可能有多个文件名，用:隔开了，随机播放其中一个
-        audioSource.clip = Resources.Load(soundName[WJUtils.RandomInt(soundName.Length)]) as AudioClip;
+        audioSource.clip = Resources.Load(s_default_audio_path + soundName[WJUtils.RandomInt(soundName.Length)]) as AudioClip;
         audioSource.loop = isloop;
         audioSource.volume = volume;
         audioSource.rolloffMode = AudioRolloffMode.Linear;

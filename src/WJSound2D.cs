@@ -32,7 +32,8 @@ public static class WJSound2D
         };
     }
 
-    // Silences music and effects; they go on playing (ids, lengths) but are not heard.
+    // Silences sound: muting stops the effects playing and no effect plays while muted; the
+    // music's name is kept.
     public static bool Mute
     {
         get { return PlayerPrefs.GetInt(MuteKey, 0) == 1; }
@@ -40,6 +41,10 @@ public static class WJSound2D
         {
             PlayerPrefs.SetInt(MuteKey, value ? 1 : 0);
             PlayerPrefs.Save();
+            if (value)
+            {
+                sEffects.Clear();
+            }
         }
     }
 
@@ -53,10 +58,10 @@ public static class WJSound2D
         BackgroundMusicVolume = volume;
     }
 
-    // Returns the effect's id, or -1 without a clip.
+    // Returns the effect's id, or -1 without a clip or while muted.
     public static int PlayEffect(AudioClip clip, bool loop = false, float volume = 1f, float delay = 0f)
     {
-        if (clip == null)
+        if (clip == null || Mute)
         {
             return -1;
         }

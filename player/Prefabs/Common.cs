@@ -1,9 +1,15 @@
+using Spine.Unity;
+using TORVILOR;
 using UnityEngine;
+using UnityEngine.Playables;
 using UnityEngine.UI;
 
 namespace Host.Prefabs
 {
-    /// <summary>Prefabs that many scenes load: particles, the loading tiles, the snapshot parts.</summary>
+    /// <summary>
+    /// Prefabs that many scenes load: particles, the loading tiles, the snapshot parts, the game
+    /// menu, the next button, the heart bar and the dialogs.
+    /// </summary>
     public static class Common
     {
         public static void Register()
@@ -17,18 +23,48 @@ namespace Host.Prefabs
                 root.AddComponent<Loading>();
                 return root;
             });
-            Player.RegisterPrefab("UI/Snapshot", () => Build.UI("Snapshot", null, typeof(Snapshot)));
+            Player.RegisterPrefab("UI/Snapshot", Snapshot);
             Player.RegisterPrefab("UI/SnapshotWaterMark", () =>
             {
                 GameObject root = Build.UI("SnapshotWaterMark");
                 Build.UI<Image>(root, "WatermarkIcon");
                 return root;
             });
+            Player.RegisterPrefab("UI/GameMenu", () =>
+            {
+                GameObject root = Build.UI("GameMenu", null, typeof(GameMenu));
+                Button(root, "Goback");
+                Button(root, "Photo");
+                return root;
+            });
+            Player.RegisterPrefab("UI/NextButton", NextButton);
+            Player.RegisterPrefab("UI/HeartProgressBar", HeartProgressBar);
+            Player.RegisterPrefab("UI/Prefabs/HintDialog", () => Dialog("HintDialog", "text", "board_ok", "board_close"));
+            Player.RegisterPrefab("UI/Prefabs/HintDialog_ayr", () => Dialog("HintDialog_ayr", "text", "board_ok", "board_close"));
+            Player.RegisterPrefab("UI/Prefabs/HintDialog_onlyclose", () => Dialog("HintDialog_onlyclose", "text", "board_ok"));
+            Player.RegisterPrefab("UI/Prefabs/HintDialog_ayr_2", HintDialogStore);
+            Player.RegisterPrefab("UI/Prefabs/HintDialog_ayr_3", HintDialogMessage);
+            Player.RegisterPrefab("UI/Prefabs/ShowFrame", () => Dialog("ShowFrame", null, "show_closebut", "show_nowgobut"));
+            Player.RegisterPrefab("UI/MessageBox", () => Dialog("MessageBox", "Description", "Yes", "No", "Ok"));
+            Player.RegisterPrefab("UI/Prefabs/age_cn", () => Age("age_cn"));
+            Player.RegisterPrefab("UI/Prefabs/age_eng", () => Age("age_eng"));
         }
 
         static GameObject Particle(string path)
         {
             return Build.Node(path.Substring(path.LastIndexOf('/') + 1), null, typeof(ParticleSystem));
+        }
+
+        /// <summary>A button with the Image whose raycastTarget the scripts switch.</summary>
+        public static Button Button(GameObject parent, string name)
+        {
+            return Build.UI(name, parent, typeof(Image), typeof(Button)).GetComponent<Button>();
+        }
+
+        /// <summary>An object playing timelines: a PlayableDirector and a TimelineManager.</summary>
+        public static TimelineManager Timeline(GameObject parent, string name)
+        {
+            return Build.UI(name, parent, typeof(PlayableDirector), typeof(TimelineManager)).GetComponent<TimelineManager>();
         }
 
         /// <summary>The loading curtain: a logo and a tile per column (1 to 6), the last one "item_6_2".</summary>
@@ -50,6 +86,106 @@ namespace Host.Prefabs
                 one.HNum = 2;
                 one.point01 = point01;
                 one.point02 = point02;
+            }
+            return root;
+        }
+
+        // The framed preview: LBSnapshot sends each button's name to Snapshot on the same object.
+        static GameObject Snapshot()
+        {
+            GameObject root = Build.UI("Snapshot", null, typeof(Snapshot), typeof(LBSnapshot));
+            Build.UI<Image>(root, "Mask");
+            GameObject bg = Timeline(root, "SnapshotBG").gameObject;
+            GameObject border = Build.UI("SnapBorder", bg);
+            Build.UI<RawImage>(border, "SnapTexture").rectTransform.sizeDelta = new Vector2(800, 600);
+            Button(bg, "ButtonClose");
+            foreach (string group in new[] { "BottonButtonsCn", "BottonButtonsEng" })
+            {
+                GameObject buttons = Build.UI(group, bg);
+                foreach (string button in new[] { "ButtonShare", "ButtonEmail", "ButtonPhotos", "ButtonShow" })
+                {
+                    Button(buttons, button);
+                }
+            }
+            return root;
+        }
+
+        static GameObject NextButton()
+        {
+            GameObject root = Build.UI("NextButton", null, typeof(Canvas), typeof(NextButton));
+            GameObject button = Button(root, "Button").gameObject;
+            button.AddComponent<PlayableDirector>();
+            button.AddComponent<TimelineManager>();
+            Build.Node("finger", root, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip));
+            return root;
+        }
+
+        static GameObject HeartProgressBar()
+        {
+            GameObject root = Build.UI("HeartProgressBar", null, typeof(HeartProgressBar));
+            Build.UI<Slider>(root, "program_bg");
+            Timeline(root, "program_bg_a");
+            Timeline(root, "program_bg_b");
+            Build.Node("gfx103_profull(3)", root, typeof(ParticleSystem));
+            Build.Node("gfx103_profull", root, typeof(ParticleSystem));
+            return root;
+        }
+
+        /// <summary>
+        /// A PopupBoxBase panel: "content" (with the CanvasGroup the alpha modes fade) holding the
+        /// text and buttons, and "mask".
+        /// </summary>
+        public static GameObject Dialog(string name, string text, params string[] buttons)
+        {
+            GameObject root = Build.UI(name);
+            GameObject content = Build.UI("content", root, typeof(CanvasGroup));
+            Build.UI("mask", root, typeof(Image), typeof(CanvasGroup));
+            if (text != null)
+            {
+                Build.UI<Text>(content, text);
+            }
+            foreach (string button in buttons)
+            {
+                Button(content, button);
+            }
+            return root;
+        }
+
+        // The heart-store dialog carries its component; the three hearts start hidden.
+        static GameObject HintDialogStore()
+        {
+            GameObject root = Dialog("HintDialog_ayr_2", "text", "board_ok", "board_close", "board_store");
+            GameObject content = root.transform.Find("content").gameObject;
+            for (int i = 1; i <= 3; i++)
+            {
+                Build.UI<Image>(content, "board_heart_0" + i).gameObject.SetActive(false);
+            }
+            root.AddComponent<HintDialog_Store>();
+            return root;
+        }
+
+        // The letter: a Spine message per language and a finger hint that starts hidden.
+        static GameObject HintDialogMessage()
+        {
+            GameObject root = Dialog("HintDialog_ayr_3", null, "board_ok");
+            GameObject content = root.transform.Find("content").gameObject;
+            foreach (string message in new[] { "message_cn", "message_en" })
+            {
+                Build.UI<SkeletonGraphic>(content, message).skeletonDataAsset = ScriptableObject.CreateInstance<SkeletonDataAsset>();
+            }
+            Build.UI("finger", content).SetActive(false);
+            root.AddComponent<HintDialog_message>();
+            return root;
+        }
+
+        // The age keypad: ten digit buttons under NumberBtns, "ok", "age_delete" and the label.
+        static GameObject Age(string name)
+        {
+            GameObject root = Dialog(name, "age_text", "ok", "age_delete");
+            GameObject numbers = Build.UI("NumberBtns", root.transform.Find("content").gameObject);
+            for (int i = 0; i <= 9; i++)
+            {
+                Button(numbers, "number_" + i);
             }
             return root;
         }

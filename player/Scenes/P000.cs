@@ -68,7 +68,13 @@ namespace Host.Scenes
                 GameObject bubble = Tappable("game_0" + (i + 1), games, new Vector3(BubbleX[i], 3f, 0), Vector3.one);
                 bubble.AddComponent<PlayableDirector>();
                 bubble.AddComponent<TimelineManager>();
-                bubble.AddComponent<TweenScale>().enabled = false;
+                // The bubble's breathing, started once it has popped up.
+                TweenScale breathe = bubble.AddComponent<TweenScale>();
+                breathe.from = Vector3.one;
+                breathe.to = Vector3.one * 1.1f;
+                breathe.style = DG.Tweening.LoopType.Yoyo;
+                breathe.loopTimes = -1;
+                breathe.enabled = false;
             }
 
             GameObject horse = Tappable("CH_Horse", art, new Vector3(1.5f, -1.5f, 0), Vector3.one);

@@ -1,0 +1,143 @@
+using System;
+using System.Reflection;
+using Host;
+using NativeServices;
+using TORVILOR;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class MainStreetTests : GameTest
+    {
+        static GameProgressData Data
+        {
+            get { return MonoSingleton<GameProgressData>.Instance; }
+        }
+
+        // Boots to the title and goes to the street as the game does; today's sign-in is done, so
+        // the street's opening pan runs at once.
+        static void EnterStreet()
+        {
+            DateTime today = DateTime.Today;
+            Data.SetSignInTime(today.Year + "_" + today.Month + "_" + today.Day);
+            Boot.Start();
+            Assert.True(Boot.RunUntilLoaded("P021"));
+            Assert.True(Boot.GotoScene("P000"));
+            Assert.True(Player.RunUntil(() => !MainScene.isFirstMove, 10f));
+        }
+
+        static float CameraX
+        {
+            get { return Camera.main.transform.position.x; }
+        }
+
+        static void Send<T>(GameObject target, ExecuteEvents.EventFunction<T> handler, Vector2 position, Vector2 delta) where T : IEventSystemHandler
+        {
+            PointerEventData data = new PointerEventData(EventSystem.current) { position = position, delta = delta };
+            ExecuteEvents.Execute(target, data, handler);
+        }
+
+        // A one-step drag on the street's touch catcher, by delta screen pixels.
+        static void Drag(float deltaX)
+        {
+            GameObject touch = GameObject.Find("MainTouch");
+            Send(touch, ExecuteEvents.pointerDownHandler, Vector2.zero, Vector2.zero);
+            Send(touch, ExecuteEvents.dragHandler, Vector2.zero, new Vector2(deltaX, 0));
+            Player.Run(0.3f);
+            Send(touch, ExecuteEvents.pointerUpHandler, Vector2.zero, Vector2.zero);
+            Player.Run(0.5f);
+        }
+
+        // A tap (down, up, click) on target, or on the touch catcher over what the street camera
+        // shows of it.
+        static void Tap(string target, bool onStreet = true)
+        {
+            GameObject go = GameObject.Find(onStreet ? "MainTouch" : target);
+            Vector3 screen = onStreet ? Camera.main.WorldToScreenPoint(GameObject.Find(target).transform.position) : Vector3.zero;
+            Send(go, ExecuteEvents.pointerDownHandler, screen, Vector2.zero);
+            Send(go, ExecuteEvents.pointerUpHandler, screen, Vector2.zero);
+            Send(go, ExecuteEvents.pointerClickHandler, screen, Vector2.zero);
+        }
+
+        // The scene the game handed to LoadingScene, once its loading flow has started.
+        static string RequestedScene()
+        {
+            Assert.True(Player.RunUntil(() => LoadingScene.IsLoading, 10f));
+            return (string)typeof(LoadingScene).GetField("sNextScene", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
+        [Fact]
+        public void ADragPansTheCameraAndItSpringsBackPastTheEnd()
+        {
+            EnterStreet();
+            Assert.Equal(-6.26f, CameraX, 2);
+            // Dragging left by 400 px moves the camera 2 units right.
+            Drag(-400f);
+            Assert.Equal(-4.26f, CameraX, 2);
+            // Far past the left end: held at the limit (-10 on a 16:9 screen), then back inside.
+            Drag(4000f);
+            Assert.Equal(-9.8f, CameraX, 2);
+        }
+
+        [Fact]
+        public void ATapOnTheNailSalonAsksForP014ThroughTheLoadingFlow()
+        {
+            EnterStreet();
+            Drag(-(7.75f + 6.26f) / 0.005f);
+            Tap("item_05");
+            Assert.Equal("P014", RequestedScene());
+        }
+
+        [Fact]
+        public void ATapOnThePrinceAsksForTheNextDate()
+        {
+            EnterStreet();
+            Tap("PrinceRoot");
+            Assert.Equal("P003", RequestedScene());
+        }
+
+        [Fact]
+        public void TheNailLockFliesOffOnceThePackIsBought()
+        {
+            EnterStreet();
+            string nail = StoreTemplate.Tem("Nail").IapId;
+            WJUtils.InAppPurchase(0, nail, null);
+            Assert.True(Billing.CompletePurchase(nail));
+            Player.Run(1f);
+            // Off screen it waits; brought into view it flies off and is gone.
+            Assert.NotNull(GameObject.Find("NailLock"));
+            Assert.False(Data.IsFlyNailLock());
+            Drag(-(7.75f + 6.26f) / 0.005f);
+            Player.Run(1.5f);
+            Assert.Null(GameObject.Find("NailLock"));
+            Assert.True(Data.IsFlyNailLock());
+            Assert.NotNull(GameObject.Find("SpaLock"));
+
+            Relaunch();
+            EnterStreet();
+            Assert.False(GameObject.Find("Art").transform.Find("ItemList/item_05/NailLock").gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void AFirstRunShowsTheGuideAndItsTapOpensTheMakeUpSalon()
+        {
+            EnterStreet();
+            Player.Run(2f);
+            Assert.True(GameObject.Find("fingerUI").activeSelf);
+            Tap("Click", false);
+            Assert.Equal("P013", RequestedScene());
+        }
+
+        [Fact]
+        public void TheMenusHomeButtonAsksForTheTitle()
+        {
+            EnterStreet();
+            Tap("mianBtn", false);
+            Player.Run(0.5f);
+            Tap("homeBtn", false);
+            Assert.Equal("P021", RequestedScene());
+        }
+    }
+}

@@ -1,0 +1,165 @@
+using Host;
+using NativeServices;
+using TORVILOR;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class NailSpaTests : GameTest
+    {
+        static void Enter(string scene)
+        {
+            Boot.Start();
+            Assert.True(Boot.RunUntilLoaded("P021"));
+            Assert.True(Boot.GotoScene(scene));
+        }
+
+        static void Click(GameObject target)
+        {
+            ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+        }
+
+        // The lock panel's store opens 1.5 s after the scene, plus 0.2 s.
+        static TORVILOR.Store WaitForStore()
+        {
+            Assert.True(Player.RunUntil(() => Object.FindObjectOfType<TORVILOR.Store>() != null, 5f));
+            Player.Run(0.2f);
+            return Object.FindObjectOfType<TORVILOR.Store>();
+        }
+
+        static void CloseStore(TORVILOR.Store store)
+        {
+            Click(WJUtils.FindGameObjectByNameInAllChildren(store.gameObject, "Close"));
+            Assert.True(Player.RunUntil(() => store == null, 3f));
+        }
+
+        static Button LockButton(string name)
+        {
+            return WJUtils.FindComponent<Button>(Object.FindObjectOfType<SceneLockPanel>().gameObject, name);
+        }
+
+        // Drags a 3D tool over each point: the pointer goes to the point's screen spot, the tool
+        // follows it, and the next drag step sees the tool there.
+        static void DragOver(GameObject tool, params Vector3[] points)
+        {
+            PointerEventData data = new PointerEventData(EventSystem.current);
+            ExecuteEvents.Execute(tool, data, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.Execute(tool, data, ExecuteEvents.beginDragHandler);
+            foreach (Vector3 point in points)
+            {
+                Vector3 screen = Camera.main.WorldToScreenPoint(point);
+                Player.SetMouse(screen, true);
+                data.position = screen;
+                ExecuteEvents.Execute(tool, data, ExecuteEvents.dragHandler);
+                Player.Run(0.3f);
+                ExecuteEvents.Execute(tool, data, ExecuteEvents.dragHandler);
+            }
+            Player.SetMouse(data.position, false);
+            ExecuteEvents.Execute(tool, data, ExecuteEvents.endDragHandler);
+            ExecuteEvents.Execute(tool, data, ExecuteEvents.pointerUpHandler);
+            // The tool flies back to its place.
+            Player.Run(1f);
+        }
+
+        static Vector3 Nail(int finger)
+        {
+            return GameObject.Find("NailColliderBox_" + finger).transform.position;
+        }
+
+        [Fact]
+        public void EnteringTheNailSalonUnboughtLocksIt()
+        {
+            Enter("P014");
+            TORVILOR.Store store = WaitForStore();
+            Assert.NotNull(Object.FindObjectOfType<SceneLockPanel>());
+            Assert.Equal("Nail", store.mCurStoreType.ToString());
+
+            // The state machine starts behind the panel all the same (InitLiteSM runs unbought).
+            // Closed without buying: the lock spins in and opens the store again.
+            CloseStore(store);
+            Button lockButton = LockButton("general_lock_a");
+            Assert.True(Player.RunUntil(() => lockButton.interactable, 3f));
+            lockButton.onClick.Invoke();
+            CloseStore(WaitForStore());
+            Player.Run(5f);
+            Assert.NotNull(Object.FindObjectOfType<SceneLockPanel>());
+            Assert.False(Common.IsNailPurchased());
+            Assert.Empty(Billing.Requests);
+        }
+
+        [Fact]
+        public void WithTheNailPackBoughtFilingEveryNailMovesOnToTheBuffer()
+        {
+            Enter("P014");
+            TORVILOR.Store store = WaitForStore();
+            StoreItem nail = System.Array.Find(store.GetComponentsInChildren<StoreItem>(), item => item.name == "Nail");
+            nail.GetComponent<Button>().onClick.Invoke();
+            Assert.True(Billing.CompletePurchase(StoreTemplate.Tem("Nail").IapId));
+            Assert.True(Common.IsNailPurchased());
+            Assert.True(Player.RunUntil(() => store == null && Object.FindObjectOfType<SceneLockPanel>() == null, 5f));
+
+            // The rings came off; the scissors slide in and wait at the hand.
+            P014Scene scene = Object.FindObjectOfType<P014Scene>();
+            Assert.Equal("manicure", scene.mFSM.CurrentState);
+            Assert.True(Player.RunUntil(() => scene.mToolsRoot.transform.childCount == 1, 2f));
+            GameObject scissors = scene.mToolsRoot.transform.GetChild(0).gameObject;
+            Player.Run(1.5f);
+
+            DragOver(scissors, Nail(1), Nail(2), Nail(3), Nail(4));
+            Assert.Equal("manicure", scene.mFSM.CurrentState);
+            DragOver(scissors, Nail(5));
+            HeartProgressBar bar = Object.FindObjectOfType<HeartProgressBar>();
+            Assert.True(Player.RunUntil(() => scene.mFSM.CurrentState == "buffbar", 5f));
+            Assert.Equal(0.1f, bar.GetCurProgressBarValue(), 3);
+            Assert.True(scissors == null);
+        }
+
+        [Fact]
+        public void FifteenWatchedVideosUnlockTheSpaAndItsIntroStarts()
+        {
+            Enter("P015");
+            CloseStore(WaitForStore());
+            Button getFree = LockButton("general_getfree_a");
+            Assert.True(Player.RunUntil(() => getFree.gameObject.activeSelf && getFree.interactable, 5f));
+            getFree.onClick.Invoke();
+            Player.Step();
+            GetFreePanel panel = Object.FindObjectOfType<GetFreePanel>();
+            Button watch = WJUtils.FindComponent<Button>(panel.gameObject, "button_watch");
+            Button get = WJUtils.FindComponent<Button>(panel.gameObject, "button_get");
+            Text count = WJUtils.FindComponent<Text>(panel.gameObject, "text");
+            Assert.True(Player.RunUntil(() => count.text == "0/15", 1f));
+
+            for (int i = 1; i <= 15; i++)
+            {
+                Assert.False(get.gameObject.activeSelf);
+                RewardVideo.MakeReady();
+                Assert.True(Player.RunUntil(() => watch.gameObject.activeSelf, 2f));
+                watch.onClick.Invoke();
+                Assert.True(Player.RunUntil(() => PlayerPrefs.GetInt("GETFREE_VIDEO_TIMES") == i, 1f));
+                if (i == 14)
+                {
+                    Player.Run(2f);
+                    Assert.Equal("14/15", count.text);
+                    Assert.False(Common.IsSpaPurchased());
+                    Assert.NotNull(Object.FindObjectOfType<SceneLockPanel>());
+                }
+            }
+            Assert.True(Player.RunUntil(() => get.gameObject.activeSelf, 2f));
+            get.onClick.Invoke();
+            Assert.Equal(1, PlayerPrefs.GetInt("VIDEO_P015_GetFree"));
+            Assert.Equal(0, PlayerPrefs.GetInt("GETFREE_VIDEO_TIMES"));
+            Assert.True(Common.IsSpaPurchased());
+
+            // The prince walks to the tub; under the fade the bath replaces the start.
+            GameObject walker = GameObject.Find("Art/CH_prince");
+            Assert.True(Player.RunUntil(() => walker.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled, 10f));
+            GameObject bathtub = WJUtils.FindGameObjectByNameInAllChildren(GameObject.Find("Art"), "P015_PR_Bathtub");
+            Assert.True(Player.RunUntil(() => bathtub.activeSelf && !GameObject.Find("Art").transform.Find("Begin").gameObject.activeSelf, 10f));
+            Assert.Null(Object.FindObjectOfType<SceneLockPanel>());
+            Assert.True(panel == null);
+        }
+}
+}
