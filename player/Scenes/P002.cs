@@ -1,0 +1,221 @@
+using Spine.Unity;
+using TORVILOR;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Host.Scenes
+{
+    /// <summary>
+    /// The royal dinner: the UI Root (camera, the heart points, the emotion box with its six
+    /// emotions and finger hint, CurrentUI) and the Art: the camera and its spots, the table and
+    /// chair, Role1 (the couple sitting down) and Role2 (the eating rig, hidden until dinner
+    /// begins, whose roots carry the colliders the food is dragged to), and the Food: the plates,
+    /// the spoons, the drinks and the dishes. Also the food and drink prefabs the scene and the
+    /// roles load.
+    /// </summary>
+    public static class P002
+    {
+        const string Items = "Entities/Items/Prefab/P002/";
+
+        /// <summary>The dishes on the table: name (also the prefab a refill loads), type and count.</summary>
+        static readonly (string name, FoodItem.FoodType type, int count)[] Dishes =
+        {
+            ("P002_PR_Food_02", FoodItem.FoodType.Cakes, 3),
+            ("P002_PR_Food_04", FoodItem.FoodType.Fruits, 3),
+        };
+
+        /// <summary>Where the eating rig's roots sit; the art camera looks at them along +z.</summary>
+        static readonly Vector3 PrincessAt = new Vector3(-1f, 1f, 0f);
+        static readonly Vector3 PrinceAt = new Vector3(1f, 1f, 0f);
+
+        public static void Register()
+        {
+            Player.RegisterScene("P002", Build);
+            foreach (var dish in Dishes)
+            {
+                var d = dish;
+                Player.RegisterPrefab(Items + d.name, () => Food(d.name, d.type));
+            }
+            Player.RegisterPrefab(Items + "P002_PR_Food_01", () => Drink("P002_PR_Food_01"));
+            Player.RegisterPrefab(Items + "P002_PR_Food_03", () => Drink("P002_PR_Food_03"));
+            Player.RegisterPrefab("Entities/Items/Prefab/P002_PR_Camera", () => Host.Build.Node("P002_PR_Camera"));
+            if (Resources.Load<GameObject>("Entities/Items/Prefab/shadow") == null)
+            {
+                Player.RegisterPrefab("Entities/Items/Prefab/shadow", () => Host.Build.Node("shadow", null, typeof(MeshRenderer)));
+            }
+        }
+
+        static void Build()
+        {
+            BuildUI();
+            BuildArt();
+            P002Scene scene = Host.Build.Node("PBase", null, typeof(P002Scene)).GetComponent<P002Scene>();
+            scene.mCurve = AnimationCurve.Linear(0, 0, 1, 1);
+        }
+
+        static void BuildUI()
+        {
+            GameObject root = Host.Build.UI("UI Root", null, typeof(Canvas));
+            Host.Build.Add<Camera>(root, "Camera").orthographic = true;
+            Host.Build.Add<EventSystem>(root, "EventSystem");
+            Host.Build.UI("point01", root);
+            Host.Build.UI("point02", root);
+            Host.Build.UI("CurrentUI", root);
+
+            // The emotions emotion01..06: the number after the '0' is the interaction's index.
+            GameObject box = Host.Build.UI("EmotionBox", root);
+            for (int i = 1; i <= 6; i++)
+            {
+                GameObject item = Host.Build.UI("emotion0" + i, box);
+                EmotionItem emotion = item.AddComponent<EmotionItem>();
+                emotion.index = i;
+                emotion.mNormalBtn = Prefabs.Common.Button(item, "normal");
+                emotion.mSelectedBtn = Prefabs.Common.Button(item, "selected");
+                item.SetActive(false);
+            }
+            Host.Build.Node("finger", box, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip));
+            box.AddComponent<EmotionBox>();
+        }
+
+        static void BuildArt()
+        {
+            GameObject art = Host.Build.Node("Art");
+            Vector3 eye = new Vector3(0f, 1f, -5f);
+            Camera camera = Host.Build.Add<Camera>(art, "Camera");
+            camera.gameObject.tag = "MainCamera";
+            camera.fieldOfView = 20f;
+            camera.transform.localPosition = eye;
+            Host.Build.Node("SitCameraPos", art).transform.localPosition = eye + new Vector3(0f, 0.2f, 1f);
+            Host.Build.Node("NormalPos", art).transform.localPosition = eye;
+            Host.Build.Node("TakePhotoPos", art).transform.localPosition = eye + new Vector3(0.5f, 0f, 1f);
+            Host.Build.Node("PrincessPos", art).transform.localPosition = eye + new Vector3(-0.5f, 0f, 1f);
+            Host.Build.Node("finger3D", art, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip3D));
+            Host.Build.Node("P002_BU_Dininghall_Table", art, typeof(MeshRenderer));
+            Host.Build.Node("P002_BU_Dininghall_Chair_01", art);
+
+            // Role1: the couple as they sit down.
+            GameObject role1 = Host.Build.Node("Role1", art);
+            Princess(Host.Build.Node("PrincessRoot", role1));
+            Prince(Host.Build.Node("PrinceRoot", role1));
+
+            // Role2: the eating rig; the food is dragged onto its roots' boxes (layer Player).
+            GameObject role2 = Host.Build.Node("Role2", art);
+            RoleRoot(role2, "PrincessRoot", PrincessAt);
+            RoleRoot(role2, "PrinceRoot", PrinceAt);
+            role2.SetActive(false);
+
+            BuildFood(art);
+        }
+
+        static void RoleRoot(GameObject parent, string name, Vector3 at)
+        {
+            BoxCollider box = Host.Build.Add<BoxCollider>(parent, name);
+            box.transform.localPosition = at;
+            box.size = new Vector3(1.2f, 2f, 1f);
+            box.gameObject.layer = LayerMask.NameToLayer("Player");
+        }
+
+        static void BuildFood(GameObject art)
+        {
+            GameObject food = Host.Build.Node("Food", art);
+            food.transform.localPosition = new Vector3(0f, 0.5f, -2f);
+            foreach (string plate in new[] { "PrincessPlate", "PrincePlate" })
+            {
+                Host.Build.Node(plate, food, typeof(MeshRenderer), typeof(P002SetShader));
+            }
+            foreach (string spoon in new[] { "PrincessSpoon", "PrinceSpoon" })
+            {
+                GameObject holder = Host.Build.Node(spoon, food, typeof(MeshRenderer), typeof(P002SetShader));
+                Host.Build.Node("location_spoon", holder);
+            }
+            float x = -0.6f;
+            foreach (var dish in Dishes)
+            {
+                for (int i = 0; i < dish.count; i++)
+                {
+                    Place(food, Food(dish.name, dish.type), ref x);
+                }
+            }
+            Place(food, Drink("P002_PR_Food_01"), ref x);
+            Place(food, Drink("P002_PR_Food_03"), ref x);
+        }
+
+        static void Place(GameObject food, GameObject item, ref float x)
+        {
+            item.transform.SetParent(food.transform, false);
+            item.transform.localPosition = new Vector3(x, 0f, 0f);
+            x += 0.15f;
+        }
+
+        /// <summary>
+        /// A dish: on layer Food, with its collider, the drag and its rigidbody, and the
+        /// "Collision" point whose screen spot decides who it is dragged to.
+        /// </summary>
+        static GameObject Food(string name, FoodItem.FoodType type)
+        {
+            GameObject root = Dish(name);
+            root.AddComponent<FoodItem>().foodType = type;
+            return root;
+        }
+
+        /// <summary>A drink: a dish whose cup "location_food" goes to the hand, its glass as child 0.</summary>
+        static GameObject Drink(string name)
+        {
+            GameObject root = Dish(name);
+            root.AddComponent<Animator>();
+            GameObject cup = Host.Build.Node("location_food", root);
+            Host.Build.Node("glass", cup, typeof(MeshRenderer));
+            root.AddComponent<DrinkFood>().foodType = FoodItem.FoodType.Juice;
+            return root;
+        }
+
+        static GameObject Dish(string name)
+        {
+            GameObject root = Host.Build.Node(name, null, typeof(MeshRenderer), typeof(MeshCollider), typeof(Rigidbody), typeof(DragRigidBody));
+            root.layer = LayerMask.NameToLayer("Food");
+            Host.Build.Node("Collision", root);
+            return root;
+        }
+
+        // ------------------------------------------------------------------ the couple
+
+        static void Princess(GameObject parent)
+        {
+            GameObject libby = Host.Build.Node("Princess", parent, typeof(Animator));
+            GameObject bones = Host.Build.Node("Bip001", libby);
+            GameObject left = Host.Build.Node("Bip001_L_Hand", bones);
+            Host.Build.Node("location_water", left);
+            GameObject right = Host.Build.Node("Bip001_R_Hand", bones);
+            Host.Build.Node("location_spoon", right);
+            Host.Build.Node("location_water01", right);
+            Host.Build.Node("location_hair", bones);
+            foreach (string face in new[] { "Eyebrow_r", "Eyebrow_l", "Eyeline_r", "Eyeline_l", "Eyeshadow_r", "Eyeshadow_l",
+                "Eyelash_l", "Eyelash_r", "Blusher_r", "Blusher_l", "Facepaint", "Lipstick" })
+            {
+                Host.Build.Node(face, libby, typeof(MeshRenderer)).GetComponent<Renderer>().material.SetTexture("_MainTex", new Texture2D(64, 64));
+            }
+            libby.AddComponent<BlinkEye>();
+            libby.AddComponent<P002PrincessRole>();
+        }
+
+        static void Prince(GameObject parent)
+        {
+            GameObject ayr = Host.Build.Node("Prince", parent, typeof(Animator));
+            // The body: the skin's textures go on the head's three materials.
+            GameObject body = Host.Build.Node("CH_Ayr", ayr);
+            SkinnedMeshRenderer head = Host.Build.Add<SkinnedMeshRenderer>(body, "CH_Ayr_head");
+            head.sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null), new Material((Shader)null) };
+            GameObject bones = Host.Build.Node("Bip002", ayr);
+            GameObject left = Host.Build.Node("Bip002_L_Hand", bones);
+            Host.Build.Node("Bip002_L_Finger0", left);
+            GameObject right = Host.Build.Node("Bip002_R_Hand", bones);
+            Host.Build.Node("Bip002_R_Finger0", right);
+            Host.Build.Node("location_spoon", right);
+            Host.Build.Node("location_water", right);
+            Host.Build.Node("location_hair", ayr);
+            ayr.AddComponent<BlinkEye>();
+            ayr.AddComponent<P002PrinceRole>();
+        }
+    }
+}

@@ -1,0 +1,145 @@
+using System.Linq;
+using Host;
+using TORVILOR;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The royal dinner P002: a date that costs 3 hearts, where feeding and emotions fill the heart bar.</summary>
+    public class DinnerTests : GameTest
+    {
+        const string Cake = "P002_PR_Food_02";
+        const string Fruit = "P002_PR_Food_04";
+
+        P002Scene mScene;
+
+        void Enter(int hearts)
+        {
+            Boot.Start();
+            Assert.True(Boot.RunUntilLoaded("P021"));
+            GameProgressData.Instance.SetHeart(hearts);
+            Assert.True(Boot.GotoScene("P002"));
+            mScene = Object.FindObjectOfType<P002Scene>();
+        }
+
+        // Runs until dinner has begun (or an interaction has ended) and the food can be dragged.
+        void UntilReady()
+        {
+            Assert.True(Player.RunUntil(() => mScene.mFoodRoot.GetComponentInChildren<DragRigidBody>().enabled
+                && EventSystem.current.enabled, 30f));
+        }
+
+        float Bar
+        {
+            get { return Object.FindObjectOfType<HeartProgressBar>().GetCurProgressBarValue(); }
+        }
+
+        static GameObject[] Dishes(string name)
+        {
+            return GameObject.Find("Art/Food").GetComponentsInChildren<FoodItem>(true)
+                .Where(f => f.name == name && f.transform.parent.name == "Food").Select(f => f.gameObject).ToArray();
+        }
+
+        static PointerEventData Pointer(Vector2 screen)
+        {
+            return new PointerEventData(EventSystem.current) { position = screen, pressPosition = screen };
+        }
+
+        // Picks the dish up where it is on screen and drags it over the role, a little each frame,
+        // until the role takes it.
+        void Feed(string dish, string role)
+        {
+            UntilReady();
+            GameObject food = Dishes(dish).First(f => f.GetComponent<DragRigidBody>() != null);
+            Vector2 from = Camera.main.WorldToScreenPoint(food.transform.position);
+            Vector2 to = Camera.main.WorldToScreenPoint(GameObject.Find("Art/Role2/" + role).transform.position);
+            Player.SetMouse(from, true);
+            ExecuteEvents.Execute(food, Pointer(from), ExecuteEvents.beginDragHandler);
+            for (int i = 1; i <= 30 && food.GetComponent<DragRigidBody>() != null; i++)
+            {
+                Vector2 at = Vector2.Lerp(from, to, i / 10f);
+                Player.SetMouse(at, true);
+                ExecuteEvents.Execute(food, Pointer(at), ExecuteEvents.dragHandler);
+                Player.Step();
+            }
+            Assert.Null(food.GetComponent<DragRigidBody>());
+            Player.SetMouse(to, false);
+            Player.Run(1f);
+        }
+
+        // Presses an emotion once the box shows it, and lets the interaction play out.
+        void Emotion(int index)
+        {
+            UntilReady();
+            GameObject item = GameObject.Find("UI Root/EmotionBox").transform.Find("emotion0" + index).gameObject;
+            Assert.True(Player.RunUntil(() => item.activeInHierarchy, 5f));
+            item.transform.Find("normal").GetComponent<Button>().onClick.Invoke();
+            Player.Run(1f);
+            UntilReady();
+        }
+
+        [Theory]
+        [InlineData(5, 2, false)]
+        [InlineData(2, 2, true)]
+        public void EnteringTakesThreeHeartsOrOffersTheStore(int hearts, int left, bool store)
+        {
+            Enter(hearts);
+            Player.Run(2f);
+            Assert.Equal(left, GameProgressData.Instance.GetHeart());
+            Assert.Equal(store, GameObject.Find("UI Root").FindGameObjectByNameInAllChildren("HintDialog_ayr_2(Clone)") != null);
+        }
+
+        [Fact]
+        public void FeedingThePrincessFillsTheBarByASixthAndPutsTheFoodOnHerPlate()
+        {
+            Enter(5);
+            GameObject cake = Dishes(Cake)[0];
+            Feed(Cake, "PrincessRoot");
+            Assert.Equal(1f / 6f, Bar, 3);
+            Assert.Equal("PrincessPlate", cake.transform.parent.name);
+        }
+
+        [Fact]
+        public void PlateIsRefilledOnceOnlyOneDishOfATypeIsLeftShowing()
+        {
+            Enter(5);
+            GameObject[] cakes = Dishes(Cake);
+            cakes[0].SetActive(false);
+            Player.Run(1f);
+            Assert.False(cakes[0].activeSelf);
+
+            cakes[1].SetActive(false);
+            Player.Run(1f);
+            Assert.True(cakes[0] == null && cakes[1] == null && cakes[2] != null);
+            GameObject[] now = Dishes(Cake);
+            Assert.Equal(3, now.Length);
+            Assert.All(now, c => Assert.True(c.activeSelf && c.transform.localScale == Vector3.one));
+        }
+
+        [Fact]
+        public void SixActionsShowNextAndNextThenClosingTheSnapshotGoesHome()
+        {
+            Enter(5);
+            Feed(Cake, "PrincessRoot");
+            Feed(Fruit, "PrinceRoot");
+            Emotion(4); // the toast fills nothing
+            Emotion(1);
+            Emotion(2);
+            Emotion(3);
+            Assert.Equal(5f / 6f, Bar, 3);
+            Assert.Null(Object.FindObjectOfType<NextButton>());
+            Emotion(5);
+            NextButton next = Object.FindObjectOfType<NextButton>();
+            Assert.NotNull(next);
+
+            next.NextBtn.onClick.Invoke();
+            GameObject close = GameObject.Find("UI Root/Snapshot").transform.Find("SnapshotBG/ButtonClose").gameObject;
+            Assert.True(Player.RunUntil(() => close.activeInHierarchy, 10f));
+            close.GetComponent<Button>().onClick.Invoke();
+            Assert.True(Boot.RunUntilLoaded("P000"));
+        }
+    }
+}
