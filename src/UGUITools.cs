@@ -5,11 +5,6 @@ public static class UGUITools
 {
     static GameObject sUIRoot;
 
-    static UGUITools()
-    {
-        Player.Resetting += () => sUIRoot = null;
-    }
-
     // Makes root the UI root and puts it and everything under it on the "UI" layer.
     public static void SetUI(GameObject root)
     {

@@ -21,17 +21,6 @@ public static class WJSound2D
     static readonly List<PlayingEffectInfo> sEffects = new List<PlayingEffectInfo>();
     static int sNextId;
 
-    static WJSound2D()
-    {
-        Player.Resetting += () =>
-        {
-            sEffects.Clear();
-            BackgroundMusic = null;
-            BackgroundMusicVolume = 0f;
-            Player.Ticked -= OnTicked;
-        };
-    }
-
     // Silences sound: muting stops the effects playing and no effect plays while muted; the
     // music's name is kept.
     public static bool Mute

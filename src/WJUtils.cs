@@ -38,37 +38,30 @@ public static class WJUtils
     static readonly Dictionary<string, float> sLastClicks = new Dictionary<string, float>();
     static readonly List<KeyValuePair<float, Action>> sTimers = new List<KeyValuePair<float, Action>>();
 
+    // The services' events are handed on to the SDK's own; a relaunch runs this again, so each
+    // handler is taken off before it is put on.
     static WJUtils()
     {
-        Ads.Clicked += kind =>
+        Ads.Clicked -= OnAdsClicked;
+        Ads.Clicked += OnAdsClicked;
+        Ads.InterstitialStopped -= OnInterstitialStopped;
+        Ads.InterstitialStopped += OnInterstitialStopped;
+    }
+
+    static void OnAdsClicked(int kind)
+    {
+        if (onAdsClick != null)
         {
-            if (onAdsClick != null)
-            {
-                onAdsClick(kind);
-            }
-        };
-        Ads.InterstitialStopped += () =>
+            onAdsClick(kind);
+        }
+    }
+
+    static void OnInterstitialStopped()
+    {
+        if (onInterstitialStop != null)
         {
-            if (onInterstitialStop != null)
-            {
-                onInterstitialStop();
-            }
-        };
-        Player.Resetting += () =>
-        {
-            OnGetFreeRewardVideoCallback = null;
-            OnGetFreeRewardVideoClose = null;
-            onAdsClick = null;
-            onInterstitialStop = null;
-            OnHuaWeiGiftCodeSuccessed = null;
-            sIapDisabled = false;
-            sCaptureFullScreen = true;
-            sCaptureSize = Vector2.zero;
-            sLastScreenshot = null;
-            sLastClicks.Clear();
-            sTimers.Clear();
-            Player.Ticked -= OnTicked;
-        };
+            onInterstitialStop();
+        }
     }
 
     // ---------------------------------------------------------------- scene graph
