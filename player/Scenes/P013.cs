@@ -1,0 +1,164 @@
+using Spine.Unity;
+using TORVILOR;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Host.Scenes
+{
+    /// <summary>
+    /// The make-up table: the Art (the main camera and PrincessRoot with the arrow and the princess,
+    /// whose face parts are the paintable canvases, the face tips and the circle tips) and the
+    /// UI Root (its camera, BrushRoot with OriginPos and the finger, the make-up list, the face
+    /// points the brush finger points at). Also the brush prefab the scene makes on the first pick.
+    /// </summary>
+    public static class P013
+    {
+        public const string BrushPath = "UI/Prefabs/P013/MakeUpBrush";
+
+        /// <summary>The main camera looks along +z from Eye at the face.</summary>
+        public static readonly Vector3 Eye = new Vector3(0, 1.4f, -2);
+
+        /// <summary>The painted face parts: name and place on the face (the princess faces the camera).</summary>
+        public static readonly (string name, Vector3 at)[] Face =
+        {
+            ("Eyebrow_r", new Vector3(-0.06f, 1.5f, -0.1f)), ("Eyebrow_l", new Vector3(0.06f, 1.5f, -0.1f)),
+            ("Eyeline_r", new Vector3(-0.06f, 1.46f, -0.1f)), ("Eyeline_l", new Vector3(0.06f, 1.46f, -0.1f)),
+            ("Eyeshadow_r", new Vector3(-0.06f, 1.47f, -0.11f)), ("Eyeshadow_l", new Vector3(0.06f, 1.47f, -0.11f)),
+            ("Eyelash_l", new Vector3(0.06f, 1.45f, -0.12f)), ("Eyelash_r", new Vector3(-0.06f, 1.45f, -0.12f)),
+            ("Blusher_r", new Vector3(-0.08f, 1.4f, -0.1f)), ("Blusher_l", new Vector3(0.08f, 1.4f, -0.1f)),
+            ("Facepaint", new Vector3(0f, 1.43f, -0.09f)), ("Lipstick", new Vector3(0f, 1.34f, -0.1f)),
+        };
+
+        static readonly string[] Tips =
+        {
+            "Eyebrow_r_tip", "Eyebrow_l_tip", "Eyeline_r_tip", "Eyeline_l_tip", "Eyeshadow_r_tip", "Eyeshadow_l_tip",
+            "Eyelash_r_tip", "Eyelash_l_tip", "Blusher_r_tip", "Blusher_l_tip", "Facepaint_tip", "Lipstick_tip",
+        };
+
+        static readonly string[] Circles =
+        {
+            "EyebrowCircle", "EyelineCircle", "EyelashCircle", "EyeshadowCircle", "BlusherCircle", "FacepaintCircle", "LipstickCircle",
+        };
+
+        static readonly string[] Points =
+        {
+            "EyebrowPoint", "EyeshadowPoint", "EyelinePoint", "EyelashPoint", "BlusherPoint", "FacepaintPoint", "LipstickPoint",
+        };
+
+        public static void Register()
+        {
+            Player.RegisterScene("P013", Build);
+            Player.RegisterPrefab(BrushPath, Brush);
+        }
+
+        static void Build()
+        {
+            // The princess's shadow, which every princess scene loads: this scene holds its own
+            // only where no shared one is registered.
+            if (Resources.Load<GameObject>("Entities/Items/Prefab/shadow") == null)
+            {
+                Player.RegisterPrefab("Entities/Items/Prefab/shadow", () => Host.Build.Node("shadow", null, typeof(MeshRenderer)));
+            }
+            BuildUI();
+            BuildArt();
+            P013Scene scene = Host.Build.Node("PBase", null, typeof(P013Scene)).GetComponent<P013Scene>();
+            scene.mBrushPath = BrushPath;
+        }
+
+        static void BuildUI()
+        {
+            GameObject root = Host.Build.UI("UI Root");
+            Canvas canvas = root.AddComponent<Canvas>();
+            // A screen-space camera: world x, y on the canvas are screen pixels.
+            Camera camera = Host.Build.Add<Camera>(root, "Camera");
+            camera.orthographic = true;
+            camera.orthographicSize = Screen.height / 2f;
+            camera.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -100);
+            canvas.worldCamera = camera;
+            Host.Build.Node("EventSystem", root, typeof(EventSystem));
+            Host.Build.UI("ScrollHidePos", root).transform.localPosition = new Vector3(Screen.width + 200, Screen.height / 2f, 0);
+            Host.Build.UI("TargetObj", root);
+            foreach (string point in Points)
+            {
+                Host.Build.UI(point, root);
+            }
+
+            // The brush rests at OriginPos under BrushRoot, which scales in.
+            GameObject brushRoot = Host.Build.UI("BrushRoot", root);
+            brushRoot.transform.localPosition = new Vector3(Screen.width - 300, 150, 0);
+            TweenScale tween = brushRoot.AddComponent<TweenScale>();
+            tween.from = Vector3.one;
+            tween.to = Vector3.one;
+            tween.enabled = false;
+            Host.Build.UI("OriginPos", brushRoot);
+            Finger3D(brushRoot);
+
+            ScrollContainer container = Host.Prefabs.ScrollList.Container(root, ScrollBase.ScrollContainerType.MakeUp);
+            Host.Build.Node("finger", container.gameObject, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip));
+        }
+
+        static void Finger3D(GameObject parent)
+        {
+            Host.Build.Node("finger3D", parent, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip3D));
+        }
+
+        static void BuildArt()
+        {
+            GameObject art = Host.Build.Node("Art");
+            Camera camera = Host.Build.Add<Camera>(art, "Camera");
+            camera.gameObject.tag = "MainCamera";
+            camera.fieldOfView = 30f;
+            camera.transform.position = Eye;
+
+            GameObject princessRoot = Host.Build.Node("PrincessRoot", art);
+            princessRoot.AddComponent<BoxCollider>().size = new Vector3(0.6f, 1.8f, 0.4f);
+            GameObject arrow = Host.Build.Node("general_PR_Arrow", princessRoot);
+            Host.Build.Node("arrow1", arrow, typeof(MeshRenderer));
+            Host.Build.Node("arrow2", arrow, typeof(MeshRenderer));
+            arrow.AddComponent<RotateTweenAni>();
+
+            GameObject princess = Host.Build.Node("Princess", princessRoot, typeof(Animator));
+            GameObject bones = Host.Build.Node("Bip001", princess);
+            foreach (string point in new[] { "location_hair", "location_mask", "location_necklace", "location_wing" })
+            {
+                Host.Build.Node(point, bones);
+            }
+            // Each face part is a skinned mesh (baked into its collider) with a main texture the
+            // saved make-up takes its size from.
+            foreach (var part in Face)
+            {
+                GameObject face = Host.Build.Node(part.name, princess);
+                face.transform.position = part.at;
+                Mesh mesh = new Mesh();
+                mesh.vertices = new[] { new Vector3(-0.04f, -0.015f, 0), new Vector3(0.04f, 0.015f, 0.01f) };
+                SkinnedMeshRenderer skin = face.AddComponent<SkinnedMeshRenderer>();
+                skin.sharedMesh = mesh;
+                skin.material.SetTexture("_MainTex", new Texture2D(64, 64));
+                face.AddComponent<MeshCollider>();
+            }
+            foreach (string tip in Tips)
+            {
+                Host.Build.Node(tip, princess, typeof(MeshRenderer));
+            }
+            GameObject circles = Host.Build.Node("CircleTips", princess);
+            foreach (string circle in Circles)
+            {
+                Host.Build.Node("circle", Host.Build.Node(circle, circles), typeof(MeshRenderer));
+            }
+            princess.AddComponent<P013PrincessRole>();
+        }
+
+        /// <summary>The brush: its body and head images, the Collision tip, the Effect holder and its finger.</summary>
+        static GameObject Brush()
+        {
+            GameObject root = Host.Build.UI("MakeUpBrush", null, typeof(Image));
+            Host.Build.UI("body", root, typeof(Image));
+            Host.Build.UI("head", root, typeof(Image));
+            Host.Build.UI("Collision", root);
+            Host.Build.UI("Effect", root);
+            Finger3D(root);
+            return root;
+        }
+    }
+}
