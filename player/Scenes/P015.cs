@@ -37,8 +37,13 @@ namespace Host.Scenes
 
         static void BuildUI()
         {
-            GameObject root = Host.Build.UI("UI Root", null, typeof(Canvas));
-            Host.Build.Add<Camera>(root, "Camera").orthographic = true;
+            // A camera canvas, its camera in front of it: its raycaster hands the UI camera to the
+            // drags as pressEventCamera.
+            GameObject root = Host.Build.UI("UI Root", null, typeof(Canvas), typeof(GraphicRaycaster));
+            Camera uiCamera = Host.Build.Add<Camera>(root, "Camera");
+            uiCamera.orthographic = true;
+            uiCamera.transform.position = new Vector3(0f, 0f, -1000f);
+            root.GetComponent<Canvas>().worldCamera = uiCamera;
             Host.Build.Add<EventSystem>(root, "EventSystem");
             Point(root, "faceleftUp", -200, 200);
             Point(root, "facerightDown", 200, -200);
@@ -50,15 +55,23 @@ namespace Host.Scenes
             {
                 Tool(soap, "soap" + i, i, i == 1);
             }
-            Tool(root, "shower", 0, true);
             GameObject bowl = Host.Build.UI("Bowl", root);
             for (int i = 1; i <= 3; i++)
             {
-                Tool(bowl, "bowl" + i, i, i == 1);
+                // The bowl's drag names its mask and brush particle ("bowl_01" -> "01").
+                Drag(Tool(bowl, "bowl" + i, i, i == 1)).name = "bowl_0" + i;
             }
             Brush(bowl);
-            Tool(root, "cucumber_01", 1, true).GetComponentInChildren<DragObject>().gameObject.AddComponent<RawImage>();
-            Tool(root, "cucumber_02", 2, false).GetComponentInChildren<DragObject>().gameObject.AddComponent<RawImage>();
+            // The showers spray from their nozzle points; a cucumber slice hides its picture once
+            // laid on an eye. The slices share a parent, which their step removes at its end.
+            Host.Build.UI("collisionPos", Drag(Tool(root, "shower", 0, true)));
+            GameObject cucumbers = Host.Build.UI("Cucumber", root);
+            for (int i = 1; i <= 2; i++)
+            {
+                GameObject slice = Drag(Tool(cucumbers, "cucumber_0" + i, i, i == 1));
+                slice.AddComponent<RawImage>();
+                Host.Build.UI("cucumber", slice);
+            }
             Tool(root, "clean", 0, true);
             GameObject msoap = Host.Build.UI("MSoap", root);
             for (int i = 1; i <= 3; i++)
@@ -66,7 +79,7 @@ namespace Host.Scenes
                 Tool(msoap, "soap" + i, i, i == 1);
             }
             Brush(msoap);
-            Tool(root, "mshower", 0, true);
+            Host.Build.UI("collisionPos", Drag(Tool(root, "mshower", 0, true)));
         }
 
         static void Point(GameObject parent, string name, float x, float y)
@@ -99,6 +112,11 @@ namespace Host.Scenes
             return tool;
         }
 
+        static GameObject Drag(SpaTool tool)
+        {
+            return tool.transform.Find("ControlRoot/drag").gameObject;
+        }
+
         // The brushes of the bowl and arm steps: brush01..03, each dragged, with its tip.
         static void Brush(GameObject parent)
         {
@@ -111,6 +129,7 @@ namespace Host.Scenes
                 pulse.to = Vector3.one;
                 Host.Build.UI("collisionPos", one);
                 Host.Build.UI<Image>(one, "brushCon");
+                Host.Build.Node("brushMesh", one, typeof(MeshRenderer));
                 one.AddComponent<BrushData>();
             }
             brush.AddComponent<SpaBrush>();
@@ -121,8 +140,14 @@ namespace Host.Scenes
             GameObject art = Host.Build.Node("Art");
             GameObject main = Host.Build.Node("MainCamera", art, typeof(Camera));
             main.tag = "MainCamera";
-            Host.Build.Add<Camera>(Host.Build.Node("headCamera", art), "Camera").gameObject.tag = "MainCamera";
-            Host.Build.Add<Camera>(Host.Build.Node("armCamera", art), "Camera").gameObject.tag = "MainCamera";
+            // The close-up cameras stand 5 in front of where the prince ends his walk (2, 0, 5):
+            // his face and arm, placed below, fall in their views.
+            foreach (string close in new[] { "headCamera", "armCamera" })
+            {
+                GameObject node = Host.Build.Node(close, art);
+                node.transform.position = new Vector3(2f, 0f, 0f);
+                Host.Build.Add<Camera>(node, "Camera").gameObject.tag = "MainCamera";
+            }
 
             Host.Build.Node("heardClick", art, typeof(BoxCollider), typeof(DragObject));
             Host.Build.Node("Begin", art);
@@ -157,18 +182,24 @@ namespace Host.Scenes
                     ? new[] { new Material((Shader)null), new Material((Shader)null), new Material((Shader)null) }
                     : new[] { new Material((Shader)null) };
             }
+            // The face is 2 wide around (0, 1.7) with the eyes on it; the right arm lies below,
+            // 2 by 1 around (0, -0.5); the foam sits on the face, in front of the mask.
             GameObject bones = Host.Build.Node("Bip002", prince);
-            Host.Build.Node("Bip002_eye_l", bones);
-            Host.Build.Node("Bip002_eye_r", bones);
-            Host.Build.Node("Bip002_R_Forearm", bones);
-            Host.Build.Node("location_hair", prince);
+            Host.Build.Node("Bip002_eye_l", bones).transform.localPosition = new Vector3(-0.4f, 1.9f, -0.2f);
+            Host.Build.Node("Bip002_eye_r", bones).transform.localPosition = new Vector3(0.4f, 1.9f, -0.2f);
+            Host.Build.Node("Bip002_R_Forearm", bones).transform.localPosition = new Vector3(0f, -0.5f, 0f);
+            Host.Build.Node("location_hair", prince).transform.localPosition = new Vector3(0f, 1.7f, 0f);
 
-            // The face mask and the right arm's stains are painted canvases with their colliders.
+            // The face mask and the right arm's stains are painted canvases with their colliders
+            // (without a baked mesh, a collider is its object's box: the paint's UV runs across it).
             foreach (string mask in new[] { "P015_PR_Mask", "P015_PR_Stainsarm_r" })
             {
                 GameObject canvas = Host.Build.Node(mask, prince, typeof(MeshCollider), typeof(SkinnedMeshRenderer));
                 canvas.GetComponent<Renderer>().sharedMaterial = new Material((Shader)null);
                 canvas.AddComponent<XMCanvas>();
+                bool face = mask == "P015_PR_Mask";
+                canvas.transform.localPosition = new Vector3(0f, face ? 1.7f : -0.5f, 0f);
+                canvas.transform.localScale = new Vector3(2f, face ? 2f : 1f, 0.1f);
             }
             foreach (string part in new[] { "P015_PR_Stainsarm_l", "P015_PR_Mask (1)", "P015_PR_Stainsarm_r (1)", "face_tip", "arm_tip" })
             {
@@ -180,19 +211,22 @@ namespace Host.Scenes
             for (int i = 1; i <= 3; i++)
             {
                 GameObject foam = Host.Build.Node("PR_Foam_0" + i, bubbles, typeof(MeshCollider), typeof(BoxCollider), typeof(MeshRenderer));
+                foam.transform.localPosition = new Vector3(0.6f * (i - 2), 1.7f, -0.3f);
                 foam.tag = "foam";
                 foam.GetComponent<MeshRenderer>().enabled = false;
                 foam.GetComponent<BoxCollider>().enabled = false;
             }
         }
 
-        // A patch laid on an eye: its sphere takes the cucumber's hit, the cucumber slice waits
-        // with its collider off until it is placed.
+        // A patch laid on an eye: its sphere takes the cucumber's hit, then shows the hidden
+        // slice, which the towel's ray wipes off.
         static GameObject Sphere(string name)
         {
             GameObject root = Host.Build.Node(name, null, typeof(SphereCollider));
-            GameObject cucumber = Host.Build.Node("cucumber", root, typeof(BoxCollider), typeof(DragObject));
-            cucumber.GetComponent<BoxCollider>().enabled = false;
+            root.GetComponent<SphereCollider>().radius = 0.25f;
+            GameObject cucumber = Host.Build.Node("P015_PR_Cucumber", root, typeof(BoxCollider));
+            cucumber.transform.localScale = Vector3.one * 0.4f;
+            cucumber.SetActive(false);
             return root;
         }
     }
