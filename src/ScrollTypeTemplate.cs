@@ -276,11 +276,11 @@ public class ScrollTypeTemplate
             tem = new ScrollTypeTemplate();
             tem.key = @"Crown";
             tem.Type = @"MakeCrown";
-            // MakeCrown entries have empty icons and an empty LockType, so code that loads icons
-            // or lock groups from them gets empty strings.
+            // MakeCrown entries have empty icons. Their pack was left empty, which StoreTemplate
+            // does not know; they are sold in the Costume pack, as their items are.
             tem.NormalIcon = @"";
             tem.SelectedIcon = @"";
-            tem.LockType = @"";
+            tem.LockType = @"Costume";
             tem.IsLocked_cn = false;
             tem.CanGetFree_cn = false;
             tem.IsLocked = false;
@@ -291,7 +291,7 @@ public class ScrollTypeTemplate
             tem.Type = @"MakeCrown";
             tem.NormalIcon = @"";
             tem.SelectedIcon = @"";
-            tem.LockType = @"";
+            tem.LockType = @"Costume";
             tem.IsLocked_cn = false;
             // Here the _cn flags stay false while IsLocked and CanGetFree are true, so this
             // entry's lock state depends on which pair of flags the caller reads.
@@ -304,7 +304,7 @@ public class ScrollTypeTemplate
             tem.Type = @"MakeCrown";
             tem.NormalIcon = @"";
             tem.SelectedIcon = @"";
-            tem.LockType = @"";
+            tem.LockType = @"Costume";
             tem.IsLocked_cn = false;
             tem.CanGetFree_cn = false;
             tem.IsLocked = false;
@@ -315,7 +315,7 @@ public class ScrollTypeTemplate
             tem.Type = @"MakeCrown";
             tem.NormalIcon = @"";
             tem.SelectedIcon = @"";
-            tem.LockType = @"";
+            tem.LockType = @"Costume";
             // Same split as CrownColor: unlocked under the _cn flags, locked but free to get under
             // the plain flags.
             tem.IsLocked_cn = false;

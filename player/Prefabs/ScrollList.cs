@@ -42,13 +42,14 @@ namespace Host.Prefabs
             return container;
         }
 
-        /// <summary>One item: child 0 is the dragged "Icon", then its back, clone and the state marks.</summary>
+        /// <summary>One item: child 0 is the dragged "Icon", then its back, clone, split and the state marks.</summary>
         static GameObject ScrollItem()
         {
             GameObject root = Build.UI("scrollItem");
             Build.UI("Icon", root, typeof(Image));
             Build.UI("Back", root, typeof(Image));
             Build.UI("CloneIcon", root, typeof(Image));
+            Build.UI("Split", root);
             Build.UI("NewParticle", root, typeof(ParticleSystem)).SetActive(false);
             foreach (string mark in new[] { "Selected", "Lock", "GetFree", "Gift", "New" })
             {

@@ -128,11 +128,11 @@ namespace TORVILOR
 
         /// <summary>
         /// Only the first Image found among the children has raycastTarget toggled, so clicks on
-        /// other graphics are not blocked.
+        /// other graphics are not blocked. It is set while the button is hidden too.
         /// </summary>
         public void SetEnable(bool isEnable)
         {
-            this.gameObject.GetComponentInChildren<UnityEngine.UI.Image>().raycastTarget = isEnable;
+            this.gameObject.GetComponentInChildren<UnityEngine.UI.Image>(true).raycastTarget = isEnable;
         }
 
 

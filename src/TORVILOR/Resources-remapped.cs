@@ -424,6 +424,7 @@ namespace TORVILOR {
 
         protected override void OnStart() {
             base.OnStart();
+            curGame = UnityEngine.GameObject.Find("PBase").GetComponent<TORVILOR.P017Scene>();
             mCanWhenDragItemUpdateScrollView = true;
         }
 

@@ -596,6 +596,15 @@ namespace TORVILOR
                 case "Bracelet":
                     script = item.AddComponent<NailItem>();
                     break;
+                case "Crown":
+                case "CrownColor":
+                case "CrownDiamond":
+                case "CrownSpec":
+                    script = item.AddComponent<CrownItem>();
+                    // CrownItem reads its type's current item from this dictionary: each type
+                    // starts with an empty entry, as ScrollLayer gives its type.
+                    mCurItemByTypeDic[type] = null;
+                    break;
                 //化妆
                 case "Eyebrow":
                 case "Eyeshadow":

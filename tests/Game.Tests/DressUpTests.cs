@@ -1,0 +1,190 @@
+using System.Linq;
+using Host;
+using TORVILOR;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The dress-up scenes: the princess P012 and the prince P016, reached from the title as the
+    /// game goes there, and the crown workshop P017, reached by loading its scene.
+    /// </summary>
+    public class DressUpTests : GameTest
+    {
+        static GameProgressData Data
+        {
+            get { return MonoSingleton<GameProgressData>.Instance; }
+        }
+
+        static void Open(string scene, bool boot = true)
+        {
+            if (boot)
+            {
+                Boot.Start();
+                Assert.True(Boot.RunUntilLoaded("P021"));
+            }
+            Assert.True(Boot.GotoScene(scene));
+            // The list's tabs and items are built in the first second.
+            Player.Run(2f);
+        }
+
+        static ScrollContainer List
+        {
+            get { return GameObject.Find("UI Root").GetComponentInChildren<ScrollContainer>(); }
+        }
+
+        /// <summary>An item of a tab, the tab opened first as the user would.</summary>
+        static UIMiniScrollItem Item(string type, string key)
+        {
+            ScrollTypeBox tab = List.mLocationTypeBoxs[type];
+            if (tab.CurTypeBoxState != ScrollTypeBox.E_TypeBoxState.Selected)
+            {
+                Send(tab.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+                Player.Run(0.5f);
+            }
+            return List.LocationScrollItem[type].Single(item => item.itemData.key == key);
+        }
+
+        static float Bar
+        {
+            get { return GameObject.Find("UI Root").GetComponentInChildren<HeartProgressBar>().GetCurProgressBarValue(); }
+        }
+
+        static void Send<T>(GameObject target, PointerEventData data, ExecuteEvents.EventFunction<T> handler) where T : IEventSystemHandler
+        {
+            ExecuteEvents.Execute(target, data, handler);
+        }
+
+        /// <summary>A tap on an item: down, up, click.</summary>
+        static void Tap(UIMiniScrollItem item)
+        {
+            PointerEventData data = new PointerEventData(EventSystem.current);
+            Send(item.gameObject, data, ExecuteEvents.pointerDownHandler);
+            Send(item.gameObject, data, ExecuteEvents.pointerUpHandler);
+            Send(item.gameObject, data, ExecuteEvents.pointerClickHandler);
+            Player.Run(0.5f);
+        }
+
+        static PrincessRole Princess
+        {
+            get { return Object.FindObjectOfType<P012Scene>().mPrincessRole; }
+        }
+
+        static int Worn(GameObject role, string name)
+        {
+            return role.GetComponentsInChildren<Transform>().Count(t => t.name == name);
+        }
+
+        [Fact]
+        public void ADressPickedInTheListIsPutOnFillsTheBarAndIsStillOnNextTime()
+        {
+            Open("P012");
+            Assert.Equal(string.Empty, Princess.GetCurDressUpByType("Maxiskirt"));
+            Tap(Item("Maxiskirt", "Maxiskirt_03"));
+            Assert.Equal("Maxiskirt_03", Princess.GetCurDressUpByType("Maxiskirt"));
+            Assert.Equal(1, Worn(Princess.gameObject, "NewMaxiskirt"));
+            Assert.Equal(0.1f, Bar, 3);
+            Assert.Equal(UIMiniScrollItem.ItemState.Selected, Item("Maxiskirt", "Maxiskirt_03").CurState);
+            // Another dress adds to the bar; the first one again adds nothing.
+            Tap(Item("Maxiskirt", "Maxiskirt_02"));
+            Tap(Item("Maxiskirt", "Maxiskirt_03"));
+            Assert.Equal(0.2f, Bar, 3);
+
+            // Leaving saves the outfit; the next visit, after a relaunch, puts it on again.
+            Assert.True(Boot.GotoScene("P021"));
+            Assert.Equal("Maxiskirt_03", Data.QueryDress("Maxiskirt"));
+            Relaunch();
+            Open("P012");
+            Assert.Equal("Maxiskirt_03", Princess.GetCurDressUpByType("Maxiskirt"));
+            Assert.Equal(1, Worn(Princess.gameObject, "NewMaxiskirt"));
+            Assert.Equal(UIMiniScrollItem.ItemState.Selected, Item("Maxiskirt", "Maxiskirt_03").CurState);
+        }
+
+        [Fact]
+        public void TheHairTabsSalonItemAsksToGoToTheHairSalonAndOkGoesThere()
+        {
+            Open("P012");
+            Tap(Item("P012hair", "P012hair_01"));
+            GameObject dialog = GameObject.Find("UI Root").GetComponentInChildren<HintDialog>().gameObject;
+            WJUtils.FindComponent<Button>(dialog, "board_ok").onClick.Invoke();
+            Assert.True(Boot.RunUntilLoaded("P011"));
+        }
+
+        [Fact]
+        public void ACostumePackItemStaysLockedWithoutAPurchase()
+        {
+            Open("P012");
+            UIMiniScrollItem necklace = Item("Necklace", "Necklace_02");
+            Assert.Equal(UIMiniScrollItem.ItemState.Lock, necklace.CurState);
+            Tap(necklace);
+            Player.Run(1f);
+            TORVILOR.Store store = GameObject.Find("UI Root").GetComponentInChildren<TORVILOR.Store>();
+            Assert.NotNull(store);
+            Assert.Equal(string.Empty, Princess.GetCurDressUpByType("Necklace"));
+            Assert.Equal(0f, Bar, 3);
+            Assert.Equal(UIMiniScrollItem.ItemState.Lock, necklace.CurState);
+        }
+
+        [Fact]
+        public void ThePrincesOutfitIsSavedWhenHeLeavesAndPutOnNextTime()
+        {
+            Open("P016");
+            PrinceRole prince = Object.FindObjectOfType<P016Scene>().mPrinceRole;
+            Tap(Item("Mcloth", "Mcloth_03"));
+            Assert.Equal("Mcloth_03", prince.GetCurDressUpByType("Mcloth"));
+            Assert.Equal(1, Worn(prince.gameObject, "NewCloth"));
+            Assert.Equal(0.1f, Bar, 3);
+
+            Assert.True(Boot.GotoScene("P021"));
+            Assert.Equal("Mcloth_03", Data.QueryDress("Mcloth"));
+            Relaunch();
+            Open("P016");
+            prince = Object.FindObjectOfType<P016Scene>().mPrinceRole;
+            Assert.Equal("Mcloth_03", prince.GetCurDressUpByType("Mcloth"));
+            Assert.Equal(UIMiniScrollItem.ItemState.Selected, Item("Mcloth", "Mcloth_03").CurState);
+        }
+
+        /// <summary>Drags an item's icon out of the list and drops it on a point of the 3D scene.</summary>
+        static void Drop(UIMiniScrollItem item, Vector3 world)
+        {
+            Vector2 at = Camera.main.WorldToScreenPoint(world);
+            Vector2 from = at + new Vector2(300, 0);
+            PointerEventData data = new PointerEventData(EventSystem.current) { pressPosition = from, position = from };
+            Send(item.gameObject, data, ExecuteEvents.pointerDownHandler);
+            data.position = from - new Vector2(20, 0);
+            data.delta = new Vector2(-20, 0);
+            Send(item.gameObject, data, ExecuteEvents.beginDragHandler);
+            data.position = at;
+            data.delta = at - from;
+            Send(item.gameObject, data, ExecuteEvents.dragHandler);
+            Send(item.gameObject, data, ExecuteEvents.endDragHandler);
+            Send(item.gameObject, data, ExecuteEvents.pointerUpHandler);
+            Player.Run(0.5f);
+        }
+
+        [Fact]
+        public void ANewGemOnTheCrownAddsToTheBarAndTheSameGemAgainAddsNothing()
+        {
+            Open("P017");
+            CrownData crown = Object.FindObjectOfType<P017Scene>().curCorwn;
+            Transform slot1 = crown.diaParentList[0].transform;
+            Transform slot2 = crown.diaParentList[1].transform;
+
+            Drop(Item("CrownDiamond", "CrownDiamond_01"), slot1.position);
+            Assert.Equal("01", slot1.GetChild(0).name);
+            Assert.Equal(0.17f, Bar, 3);
+            // The same gem in another slot, or again in its own, adds nothing; another gem does.
+            Drop(Item("CrownDiamond", "CrownDiamond_01"), slot2.position);
+            Drop(Item("CrownDiamond", "CrownDiamond_01"), slot1.position);
+            Assert.Equal("01", slot2.GetChild(0).name);
+            Assert.Equal(0.17f, Bar, 3);
+            Drop(Item("CrownDiamond", "CrownDiamond_02"), slot1.position);
+            Assert.Equal("02", slot1.GetChild(0).name);
+            Assert.Equal(1, slot1.childCount);
+            Assert.Equal(0.34f, Bar, 3);
+        }
+    }
+}
