@@ -50,7 +50,7 @@ namespace Host.Prefabs
             Build.UI("Back", root, typeof(Image));
             Build.UI("CloneIcon", root, typeof(Image));
             Build.UI("Split", root);
-            Build.UI("NewParticle", root, typeof(ParticleSystem)).SetActive(false);
+            Build.UI("NewParticle", root, typeof(ParticleSystem), typeof(Renderer), typeof(ParticleTriggerBase)).SetActive(false);
             foreach (string mark in new[] { "Selected", "Lock", "GetFree", "Gift", "New" })
             {
                 Build.UI(mark, root, typeof(Image)).SetActive(false);
