@@ -31,10 +31,6 @@ namespace Host.Scenes
             {
                 Player.RegisterPrefab("Entities/Character/Prefab/Prince", Prince);
             }
-            if (Resources.Load<GameObject>("Entities/Items/Prefab/shadow") == null)
-            {
-                Player.RegisterPrefab("Entities/Items/Prefab/shadow", () => Host.Build.Node("shadow", null, typeof(MeshRenderer)));
-            }
         }
 
         static void Build()

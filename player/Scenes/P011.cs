@@ -53,13 +53,6 @@ namespace Host.Scenes
 
         static void Build()
         {
-            // The princess's shadow, which every princess scene loads: this scene holds its own
-            // only where no shared one is registered.
-            if (Resources.Load<GameObject>("Entities/Items/Prefab/shadow") == null)
-            {
-                Player.RegisterPrefab("Entities/Items/Prefab/shadow", () => Host.Build.Node("shadow", null, typeof(MeshRenderer)));
-            }
-
             GameObject uiRoot = BuildUI();
             GameObject art = BuildArt();
             GameObject pbase = Host.Build.Node("PBase", null, typeof(LoadRenderTexture), typeof(RandomIdleController));

@@ -31,10 +31,6 @@ namespace Host.Scenes
 
         static void Build()
         {
-            if (Resources.Load<GameObject>("Entities/Items/Prefab/shadow") == null)
-            {
-                Player.RegisterPrefab("Entities/Items/Prefab/shadow", () => Host.Build.Node("shadow", null, typeof(MeshRenderer)));
-            }
             UIRoot(ScrollBase.ScrollContainerType.DressUp);
             GameObject art = Host.Build.Node("Art");
             MainCamera(art, Eye);

@@ -54,12 +54,6 @@ namespace Host.Scenes
 
         static void Build()
         {
-            // The princess's shadow, which every princess scene loads: this scene holds its own
-            // only where no shared one is registered.
-            if (Resources.Load<GameObject>("Entities/Items/Prefab/shadow") == null)
-            {
-                Player.RegisterPrefab("Entities/Items/Prefab/shadow", () => Host.Build.Node("shadow", null, typeof(MeshRenderer)));
-            }
             BuildUI();
             BuildArt();
             P013Scene scene = Host.Build.Node("PBase", null, typeof(P013Scene)).GetComponent<P013Scene>();

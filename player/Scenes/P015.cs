@@ -22,10 +22,6 @@ namespace Host.Scenes
             Player.RegisterScene("P015", Build);
             Player.RegisterPrefab("UI/P015/Sphere_L", () => Sphere("Sphere_L"));
             Player.RegisterPrefab("UI/P015/Sphere_R", () => Sphere("Sphere_R"));
-            if (Resources.Load<GameObject>("Entities/Items/Prefab/shadow") == null)
-            {
-                Player.RegisterPrefab("Entities/Items/Prefab/shadow", () => Host.Build.Node("shadow", null, typeof(MeshRenderer)));
-            }
         }
 
         static void Build()

@@ -17,10 +17,6 @@ namespace Host.Scenes
 
         static void Build()
         {
-            if (Resources.Load<GameObject>("Entities/Items/Prefab/shadow") == null)
-            {
-                Player.RegisterPrefab("Entities/Items/Prefab/shadow", () => Host.Build.Node("shadow", null, typeof(MeshRenderer)));
-            }
             P012.UIRoot(ScrollBase.ScrollContainerType.MDressUp);
             GameObject art = Host.Build.Node("Art");
             P012.MainCamera(art, P012.Eye);
