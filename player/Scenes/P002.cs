@@ -12,7 +12,8 @@ namespace Host.Scenes
     /// chair, Role1 (the couple sitting down) and Role2 (the eating rig, hidden until dinner
     /// begins, whose roots carry the colliders the food is dragged to), and the Food: the plates,
     /// the spoons, the drinks and the dishes. Also the food and drink prefabs the scene and the
-    /// roles load.
+    /// roles load, and the roles' animator controllers: the states their scripts drive, with the
+    /// clips' events (eat, drink, toast, camera, chair, finger effects) that call back into them.
     /// </summary>
     public static class P002
     {
@@ -29,8 +30,53 @@ namespace Host.Scenes
         static readonly Vector3 PrincessAt = new Vector3(-1f, 1f, 0f);
         static readonly Vector3 PrinceAt = new Vector3(1f, 1f, 0f);
 
+        const string Animations = "Entities/Character/Animation/";
+
+        /// <summary>
+        /// The "Dinner" values the roles set, each a state with its clip: length and events
+        /// (time, receiver on the role's own object, which holds the Animator). 101 is the idle
+        /// the random poses start from.
+        /// </summary>
+        static readonly (int value, float length, (float, string)[] events)[] PrincessDinner =
+        {
+            (101, 2f, new (float, string)[0]),
+            (1, 3f, new (float, string)[0]),
+            (2, 3f, new (float, string)[0]),
+            (3, 4f, new[] { (0.5f, "OnCameraInHandShow"), (3.5f, "OnCameraInHandHide") }),
+            (4, 3.5f, new[] { (0.4f, "OnPlayCheersAniBegin"), (1.2f, "OnPlayCheersDrinkAni"), (3f, "OnPlayCheersAniEnd") }),
+            (5, 3f, new (float, string)[0]),
+            (6, 3f, new (float, string)[0]),
+            (7, 3f, new (float, string)[0]),
+            (201, 4f, new[] { (0.6f, "OnDrinkBegin"), (3.4f, "OnDrinkEnd") }),
+            // The dish shrinks for 4 s from 0.5 s after EatBegin (FoodItem.EatFoodAnimation).
+            (202, 5.833f, new[] { (0.8f, "EatBegin"), (5.3f, "EatEnd") }),
+            (301, 3f, new (float, string)[0]),
+            (302, 3f, new (float, string)[0]),
+        };
+
+        static readonly (int value, float length, (float, string)[] events)[] PrinceDinner =
+        {
+            (101, 2f, new (float, string)[0]),
+            (1, 4f, new[] { (0.6f, "OnPlayFirstEffect"), (0.9f, "OnPlaySecondEffect"), (3f, "OnStopFirstEffect"), (3.3f, "OnStopSecondEffect") }),
+            (2, 3f, new (float, string)[0]),
+            (3, 3f, new (float, string)[0]),
+            (4, 3.5f, new[] { (0.4f, "OnPlayCheersAniBegin"), (1.2f, "OnPlayCheersDrinkAni"), (3f, "OnPlayCheersAniEnd") }),
+            (5, 3f, new (float, string)[0]),
+            (6, 3f, new (float, string)[0]),
+            (7, 3f, new (float, string)[0]),
+            (8, 2f, new (float, string)[0]),
+            (201, 4f, new[] { (0.6f, "OnDrinkBegin"), (3.4f, "OnDrinkEnd") }),
+            (202, 5.833f, new[] { (0.8f, "EatBegin"), (5.3f, "EatEnd") }),
+            (301, 3f, new (float, string)[0]),
+            (302, 3f, new (float, string)[0]),
+        };
+
         public static void Register()
         {
+            Player.RegisterAsset(Animations + "PrincessDinner", Controller("princess", "Dinner", PrincessDinner));
+            Player.RegisterAsset(Animations + "PrinceDinner", Controller("prince", "Dinner", PrinceDinner));
+            // The prince slides his chair as he sits down; the dinner pose puts it back (PlayEatAni).
+            Player.RegisterAsset(Animations + "PrinceToSit", Controller("prince", "Sit", new[] { (1, 3f, new[] { (1f, "OnChairMove") }) }));
             Player.RegisterScene("P002", Build);
             foreach (var dish in Dishes)
             {
@@ -179,6 +225,22 @@ namespace Host.Scenes
         }
 
         // ------------------------------------------------------------------ the couple
+
+        static RuntimeAnimatorController Controller(string role, string parameter, (int value, float length, (float, string)[] events)[] states)
+        {
+            RuntimeAnimatorController controller = new RuntimeAnimatorController { name = role + parameter };
+            foreach (var s in states)
+            {
+                string state = s.value == 101 ? role + "_residle" : role + "_" + parameter.ToLowerInvariant() + s.value;
+                AnimationClip clip = new AnimationClip { name = state, length = s.length };
+                foreach (var (time, receiver) in s.events)
+                {
+                    clip.AddEvent(new AnimationEvent { time = time, functionName = receiver });
+                }
+                controller.AddState(state, clip, parameter, s.value);
+            }
+            return controller;
+        }
 
         static void Princess(GameObject parent)
         {

@@ -404,9 +404,9 @@ namespace TORVILOR
 				IsPrincePlayAni = false;
 				mCurScene.AddHeartValue();
 				Common.PlaySoundEffect("general:009");
-				if (mPrinceSpoon.transform.parent != mSpoonOriginParent)
+				if (mSpoon.transform.parent != mSpoonOriginParent)
 				{
-					mPrinceSpoon.transform.parent.SetParent(mSpoonOriginParent);
+					mSpoon.transform.SetParent(mSpoonOriginParent);
 				}
 				mCustomAnimator.PlayAnimation("Dinner", 101);
 				// The emotion box reopens only if the princess is not mid-animation; otherwise her

@@ -162,7 +162,7 @@ namespace TORVILOR {
             mBlinkEye = gameObject.GetComponent<BlinkEye>();
 
             // Captured once, before any eat animation reparents the spoon. EatEnd returns mSpoon
-            // to this parent, and Eat's callback also uses it for mPrincessSpoon.
+            // to this parent, and Eat's callback puts it back there if EatEnd did not.
             mSpoonOriginParent = mSpoon.transform.parent;
         }
 
@@ -382,8 +382,8 @@ namespace TORVILOR {
 
                     Common.PlaySoundEffect("general:009");
 
-                    if (mPrincessSpoon.transform.parent != mSpoonOriginParent) {
-                        mPrincessSpoon.transform.SetParent(mSpoonOriginParent);
+                    if (mSpoon.transform.parent != mSpoonOriginParent) {
+                        mSpoon.transform.SetParent(mSpoonOriginParent);
                     }
 
                     mCustomAnimator.PlayAnimation("Dinner", 101);

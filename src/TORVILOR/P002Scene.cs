@@ -915,6 +915,15 @@ namespace TORVILOR
             go.gameObject.SetActive(false);
             go.gameObject.SetActive(true);
             go.name = prefabname;
+            // The new dish takes the old one's place in FoodTypeDic, so CheckFood never reads a destroyed one.
+            foreach (List<FoodItem> list in FoodTypeDic.Values)
+            {
+                int i = list.IndexOf(foodGo.GetComponent<FoodItem>());
+                if (i >= 0)
+                {
+                    list[i] = go.GetComponent<FoodItem>();
+                }
+            }
             go.transform.DOKill(false);
             go.transform.DOScale(Vector3.one, 0.2f).OnComplete(() =>
             {

@@ -98,8 +98,38 @@ namespace Game.Tests
             Enter(5);
             GameObject cake = Dishes(Cake)[0];
             Feed(Cake, "PrincessRoot");
-            Assert.Equal(1f / 6f, Bar, 3);
             Assert.Equal("PrincessPlate", cake.transform.parent.name);
+            Assert.True(Player.RunUntil(() => Bar > 0f, 10f));
+            Player.Run(1f);
+            Assert.Equal(1f / 6f, Bar, 3);
+        }
+
+        [Fact]
+        public void ADrinkIsDrunkAndPutBackAndAnEatenDishIsClearedAndReplaced()
+        {
+            Enter(5);
+            var errors = new System.Collections.Generic.List<string>();
+            Player.Log += line => { if (line.StartsWith("Error")) errors.Add(line); };
+
+            // The clip's events: OnDrinkBegin puts the cup in his hand, OnDrinkEnd back in the glass.
+            GameObject drink = Dishes("P002_PR_Food_03")[0];
+            Transform cup = drink.transform.Find("location_food");
+            Feed("P002_PR_Food_03", "PrinceRoot");
+            Assert.Equal("location_water", cup.parent.name);
+            Assert.True(Player.RunUntil(() => Bar > 0f, 10f));
+            Player.Run(0.5f);
+            Assert.Same(drink.transform, cup.parent);
+            Assert.True(drink.GetComponent<DragRigidBody>().enabled && drink.GetComponent<Rigidbody>().useGravity);
+            Assert.Equal(Vector3.one, drink.transform.localScale);
+
+            // EatBegin starts the dish shrinking on her plate, EatEnd has it replaced on the table.
+            GameObject cake = Dishes(Cake)[0];
+            Feed(Cake, "PrincessRoot");
+            Assert.True(Player.RunUntil(() => cake == null, 10f));
+            Assert.Null(GameObject.Find("Art/Food/PrincessPlate").GetComponentInChildren<FoodItem>());
+            Assert.Equal(3, Dishes(Cake).Length);
+            Assert.True(Player.RunUntil(() => Bar > 0.3f, 5f));
+            Assert.Empty(errors);
         }
 
         [Fact]
@@ -117,6 +147,14 @@ namespace Game.Tests
             GameObject[] now = Dishes(Cake);
             Assert.Equal(3, now.Length);
             Assert.All(now, c => Assert.True(c.activeSelf && c.transform.localScale == Vector3.one));
+
+            // The new dishes count in their turn.
+            GameObject[] refills = now.Where(c => c != cakes[2]).ToArray();
+            refills[0].SetActive(false);
+            refills[1].SetActive(false);
+            Player.Run(1f);
+            Assert.True(refills[0] == null && refills[1] == null);
+            Assert.Equal(3, Dishes(Cake).Length);
         }
 
         [Fact]

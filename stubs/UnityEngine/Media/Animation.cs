@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Animator and legacy Animation: parameters, layer weights and the state or clip played last, with time advancing; a legacy clip that does not loop stops after its length.
+// Stand-in for UnityEngine's Animator and legacy Animation: parameters, layer weights and the state or clip played last, with time advancing; a state's clip (set on the controller by the host) gives its length and sends its events; a legacy clip that does not loop stops after its length.
 using System;
 using System.Collections.Generic;
 
@@ -14,8 +14,21 @@ namespace UnityEngine
         ClampForever = 8
     }
 
+    // A call made by name to the animated GameObject when a clip's time passes `time`.
+    public class AnimationEvent
+    {
+        public AnimationEvent()
+        {
+        }
+
+        public float time { get; set; }
+        public string functionName { get; set; }
+    }
+
     public class AnimationClip : Object
     {
+        internal readonly List<AnimationEvent> mEvents = new List<AnimationEvent>();
+
         public AnimationClip()
         {
         }
@@ -23,12 +36,50 @@ namespace UnityEngine
         // Seconds; 1 unless the host sets it.
         public float length { get; set; } = 1f;
         public WrapMode wrapMode { get; set; }
+
+        public AnimationEvent[] events
+        {
+            get { return mEvents.ToArray(); }
+        }
+
+        // Kept in time order (events at the same time in the order added).
+        public void AddEvent(AnimationEvent evt)
+        {
+            int i = mEvents.Count;
+            while (i > 0 && mEvents[i - 1].time > evt.time)
+            {
+                i--;
+            }
+            mEvents.Insert(i, evt);
+        }
     }
 
     public class RuntimeAnimatorController : Object
     {
+        internal readonly List<(string state, AnimationClip clip, string parameter, float value)> mStates =
+            new List<(string, AnimationClip, string, float)>();
+
         public RuntimeAnimatorController()
         {
+        }
+
+        // Host side: a state playing `clip`, entered by name (Play/CrossFade) or, if `parameter` is
+        // given, when that parameter is set to `value` (an int as itself, a bool as 1 or 0).
+        public void AddState(string state, AnimationClip clip, string parameter = null, float value = 0f)
+        {
+            mStates.Add((state, clip, parameter, value));
+        }
+
+        internal AnimationClip ClipOf(string state)
+        {
+            int i = mStates.FindIndex(s => s.state == state);
+            return i >= 0 ? mStates[i].clip : null;
+        }
+
+        internal string StateFor(string parameter, float value)
+        {
+            int i = mStates.FindIndex(s => s.parameter == parameter && s.value == value);
+            return i >= 0 ? mStates[i].state : null;
         }
     }
 
@@ -54,7 +105,9 @@ namespace UnityEngine
         public float speed { get { return mSpeed; } }
     }
 
-    // No state machine: the state is the one played last on the layer; parameters are only kept.
+    // No state machine: the state is the one played last on the layer, or (on layer 0) the one the
+    // controller maps the parameter's new value to; its clip's events go to this GameObject once
+    // each as its time passes them.
     public class Animator : Behaviour, IMediaTicking
     {
         const float StateLength = 1f;
@@ -68,6 +121,8 @@ namespace UnityEngine
             internal List<string> layers = new List<string> { "Base Layer" };
             internal Dictionary<int, string> states = new Dictionary<int, string>();
             internal Dictionary<int, float> times = new Dictionary<int, float>();
+            internal Dictionary<int, AnimationClip> clips = new Dictionary<int, AnimationClip>();
+            internal Dictionary<int, int> fired = new Dictionary<int, int>();
 
             internal Data Copy()
             {
@@ -79,6 +134,8 @@ namespace UnityEngine
                 d.layers = new List<string>(layers);
                 d.states = new Dictionary<int, string>(states);
                 d.times = new Dictionary<int, float>(times);
+                d.clips = new Dictionary<int, AnimationClip>(clips);
+                d.fired = new Dictionary<int, int>(fired);
                 return d;
             }
         }
@@ -107,11 +164,11 @@ namespace UnityEngine
             }
         }
 
-        public void SetFloat(string name, float value) { D.floats[name] = value; }
+        public void SetFloat(string name, float value) { D.floats[name] = value; Drive(name, value); }
         public float GetFloat(string name) { float v; return D.floats.TryGetValue(name, out v) ? v : 0f; }
-        public void SetInteger(string name, int value) { D.ints[name] = value; }
+        public void SetInteger(string name, int value) { D.ints[name] = value; Drive(name, value); }
         public int GetInteger(string name) { int v; return D.ints.TryGetValue(name, out v) ? v : 0; }
-        public void SetBool(string name, bool value) { D.bools[name] = value; }
+        public void SetBool(string name, bool value) { D.bools[name] = value; Drive(name, value ? 1f : 0f); }
         public bool GetBool(string name) { bool v; return D.bools.TryGetValue(name, out v) && v; }
         public void SetTrigger(string name) { D.bools[name] = true; }
         public void ResetTrigger(string name) { D.bools[name] = false; }
@@ -159,11 +216,35 @@ namespace UnityEngine
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
-            int l = Math.Max(0, layer);
+            Enter(Math.Max(0, layer), stateName, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
+        }
+
+        // A parameter value the controller maps to a state moves layer 0 there, unless it is there already.
+        void Drive(string name, float value)
+        {
+            string state = runtimeAnimatorController != null ? runtimeAnimatorController.StateFor(name, value) : null;
+            string current;
+            if (state != null && !(D.states.TryGetValue(0, out current) && current == state))
+            {
+                Enter(0, state, 0f);
+            }
+        }
+
+        void Enter(int layer, string stateName, float normalizedTime)
+        {
             Data d = D;
-            d.states[l] = stateName;
-            d.times[l] = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime * StateLength;
+            AnimationClip clip = runtimeAnimatorController != null ? runtimeAnimatorController.ClipOf(stateName) : null;
+            d.states[layer] = stateName;
+            d.clips[layer] = clip;
+            d.times[layer] = normalizedTime * LengthOf(clip);
+            // Events before the start time are skipped.
+            d.fired[layer] = clip != null ? clip.mEvents.FindAll(e => e.time < d.times[layer]).Count : 0;
             MediaClock.Add(this);
+        }
+
+        static float LengthOf(AnimationClip clip)
+        {
+            return clip != null ? clip.length : StateLength;
         }
 
         // No blending: the new state starts at once.
@@ -189,9 +270,11 @@ namespace UnityEngine
             string state;
             if (d.states.TryGetValue(layerIndex, out state))
             {
+                AnimationClip clip;
+                d.clips.TryGetValue(layerIndex, out clip);
                 info.mName = state;
-                info.mLength = StateLength;
-                info.mNormalizedTime = d.times[layerIndex] / StateLength;
+                info.mLength = LengthOf(clip);
+                info.mNormalizedTime = d.times[layerIndex] / info.mLength;
                 info.mSpeed = speed;
             }
             return info;
@@ -215,9 +298,45 @@ namespace UnityEngine
                 foreach (int layer in new List<int>(d.times.Keys))
                 {
                     d.times[layer] += deltaTime * speed;
+                    SendEvents(layer);
                 }
             }
             return true;
+        }
+
+        // Sends, in order, the events of the layer's clip whose time has passed, stopping if a
+        // receiver moves the layer to another state.
+        void SendEvents(int layer)
+        {
+            AnimationClip clip;
+            if (!D.clips.TryGetValue(layer, out clip) || clip == null)
+            {
+                return;
+            }
+            while (MediaClock.IsLive(this))
+            {
+                Data d = D;
+                int i = d.fired[layer];
+                if (d.clips[layer] != clip || i >= clip.mEvents.Count || clip.mEvents[i].time > d.times[layer])
+                {
+                    return;
+                }
+                d.fired[layer] = i + 1;
+                AnimationEvent e = clip.mEvents[i];
+                bool received = false;
+                foreach (Component c in gameObject.m_Components.ToArray())
+                {
+                    if (c is MonoBehaviour && !c.m_Destroyed)
+                    {
+                        received |= MessageInfo.SendMessage(c, e.functionName, null);
+                    }
+                }
+                if (!received)
+                {
+                    Debug.LogError("'" + gameObject.name + "' AnimationEvent '" + e.functionName + "' on animation '" + clip.name
+                        + "' has no receiver! Are you missing a component?");
+                }
+            }
         }
     }
 
