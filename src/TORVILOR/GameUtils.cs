@@ -107,47 +107,11 @@ namespace TORVILOR
 
         /// <summary>
         /// Binds the skinned meshes of skin (a freshly instantiated garment) to the character's
-        /// bones by bone name, so the garment follows the character's animation. Returns the first
-        /// skinned mesh (or the skin itself when it has none).
+        /// bones by bone name, as WJUtils.Skin2Skeleton does; returns the garment's transform.
         /// </summary>
         public static Component Skin2Skeleton(GameObject skin, Transform[] bones)
         {
-            Dictionary<string, Transform> byName = new Dictionary<string, Transform>();
-            if (bones != null)
-            {
-                foreach (Transform bone in bones)
-                {
-                    if (bone != null && !byName.ContainsKey(bone.name))
-                    {
-                        byName.Add(bone.name, bone);
-                    }
-                }
-            }
-            SkinnedMeshRenderer[] renderers = skin.GetComponentsInChildren<SkinnedMeshRenderer>(true);
-            foreach (SkinnedMeshRenderer smr in renderers)
-            {
-                Transform[] old = smr.bones;
-                if (old != null)
-                {
-                    Transform[] mapped = new Transform[old.Length];
-                    for (int i = 0; i < old.Length; i++)
-                    {
-                        Transform found;
-                        mapped[i] = old[i] != null && byName.TryGetValue(old[i].name, out found) ? found : old[i];
-                    }
-                    smr.bones = mapped;
-                }
-                Transform root;
-                if (smr.rootBone != null && byName.TryGetValue(smr.rootBone.name, out root))
-                {
-                    smr.rootBone = root;
-                }
-            }
-            if (renderers.Length > 0)
-            {
-                return renderers[0];
-            }
-            return skin.transform;
+            return WJUtils.Skin2Skeleton(skin, bones).transform;
         }
         #endregion
 
