@@ -16,10 +16,32 @@ namespace Host.Scenes
         /// <summary>Length of the intro's first timeline (A) and of the second (B), in seconds.</summary>
         public const double IntroA = 10.0;
         public const double IntroB = 20.0;
+        /// <summary>Length of the roles' idle clip and of each of their reactions, in seconds.</summary>
+        public const float IdleLength = 2f;
+        public const float ReactionLength = 3f;
+
+        const string Animations = "Entities/Character/Animation/";
 
         public static void Register()
         {
+            // The roles' controllers (InitRole, InitHorse): each starts in its idle, which the
+            // scripts set back with value 101; a tap plays one of the reactions 1..n.
+            Player.RegisterAsset(Animations + "Prince", Controller("prince", "begin", 3));
+            Player.RegisterAsset(Animations + "Princess", Controller("princess", "begin", 3));
+            Player.RegisterAsset(Animations + "Horse", Controller("horse", "Horse", 4));
             Player.RegisterScene("P021", Build);
+        }
+
+        static RuntimeAnimatorController Controller(string role, string parameter, int reactions)
+        {
+            RuntimeAnimatorController controller = new RuntimeAnimatorController { name = role, defaultState = role + "_idle" };
+            controller.AddState(role + "_idle", new AnimationClip { name = role + "_idle", length = IdleLength }, parameter, 101);
+            for (int i = 1; i <= reactions; i++)
+            {
+                string state = role + "_" + parameter.ToLowerInvariant() + i;
+                controller.AddState(state, new AnimationClip { name = state, length = ReactionLength }, parameter, i);
+            }
+            return controller;
         }
 
         static void Build()

@@ -131,6 +131,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMenusStoreButtonGoesOnceEverythingIsBought()
+        {
+            EnterStreet();
+            Tap("mianBtn", false);
+            Player.Run(0.5f);
+            Tap("storeBtn", false);
+            Player.Run(1.5f);
+            WJUtils.FindGameObjectByNameInAllChildren(GameObject.Find("UI Root"), "GetAll").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.True(Billing.CompletePurchase(StoreTemplate.Tem("GetAll").IapId));
+            Player.Run(3f);
+            Transform menu = GameObject.Find("MainMenu").transform;
+            Assert.Null(menu.Find("V/storeBtn"));
+            Assert.NotNull(menu.Find("V/infoBtn"));
+
+            // On the next run the menu starts without it.
+            Relaunch();
+            EnterStreet();
+            Assert.Null(GameObject.Find("MainMenu").transform.Find("V/storeBtn"));
+        }
+
+        [Fact]
         public void TheMenusHomeButtonAsksForTheTitle()
         {
             EnterStreet();

@@ -1,8 +1,10 @@
+using System.Linq;
 using Host;
 using NativeServices;
 using Spine.Unity;
 using TORVILOR;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -57,6 +59,50 @@ namespace Game.Tests
             Assert.False(speed.gameObject.activeSelf);
             Button play = Button("button_play");
             Assert.True(Player.RunUntil(() => play.interactable, 2f));
+
+            // The store button goes once the full pack is bought, and stays gone on the next run.
+            Button store = Button("button_store");
+            Assert.True(store.gameObject.activeSelf);
+            store.onClick.Invoke();
+            Player.Run(1.5f);
+            WJUtils.FindComponent<Button>(GameObject.Find("UI Root"), "GetAll").onClick.Invoke();
+            Assert.True(Billing.CompletePurchase(StoreTemplate.Tem("GetAll").IapId));
+            Player.Run(3f);
+            Assert.False(store.gameObject.activeSelf);
+
+            Relaunch();
+            BootToTitle();
+            Button("button_speed").onClick.Invoke();
+            Assert.True(Button("button_play").gameObject.activeSelf);
+            Assert.False(Button("button_store").gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void TheRolesIdleAndATapPlaysOneOfTheirReactions()
+        {
+            BootToTitle();
+            Button("button_speed").onClick.Invoke();
+            Player.Run(1.5f);
+            var roles = new[]
+            {
+                ("prince (2)/CH_Ayr", "prince_idle", "prince_begin", 3),
+                ("princess (4)/CH_Libby", "princess_idle", "princess_begin", 3),
+                ("Horse (2)/CH_Horse", "horse_idle", "horse_horse", 4),
+            };
+            foreach (var (path, idle, reaction, count) in roles)
+            {
+                GameObject role = GameObject.Find("Art/B/B10/" + path);
+                Assert.True(role.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(idle), idle);
+                ExecuteEvents.Execute(role, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+                AnimatorStateInfo state = role.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);
+                Assert.Contains(Enumerable.Range(1, count), i => state.IsName(reaction + i));
+            }
+            // Each goes back to its idle once its reaction ends.
+            Player.Run(Host.Scenes.P021.ReactionLength + 0.2f);
+            foreach (var (path, idle, _, _) in roles)
+            {
+                Assert.True(GameObject.Find("Art/B/B10/" + path).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(idle), idle);
+            }
         }
 
         [Fact]

@@ -70,6 +70,9 @@ namespace UnityEngine
             mStates.Add((state, clip, parameter, value));
         }
 
+        // Host side: the state an Animator starts in when given this controller (none if null).
+        public string defaultState { get; set; }
+
         internal AnimationClip ClipOf(string state)
         {
             int i = mStates.FindIndex(s => s.state == state);
@@ -106,8 +109,8 @@ namespace UnityEngine
     }
 
     // No state machine: the state is the one played last on the layer, or (on layer 0) the one the
-    // controller maps the parameter's new value to; its clip's events go to this GameObject once
-    // each as its time passes them.
+    // controller maps the parameter's new value to or starts in; its clip's events go to this
+    // GameObject once each as its time passes them.
     public class Animator : Behaviour, IMediaTicking
     {
         const float StateLength = 1f;
@@ -143,7 +146,21 @@ namespace UnityEngine
         Data mData = new Data();
         Animator mDataOwner;
 
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        RuntimeAnimatorController mController;
+
+        // As in Unity, a new controller starts layer 0 in its default state.
+        public RuntimeAnimatorController runtimeAnimatorController
+        {
+            get { return mController; }
+            set
+            {
+                mController = value;
+                if (value != null && value.defaultState != null)
+                {
+                    Enter(0, value.defaultState, 0f);
+                }
+            }
+        }
         public float speed { get; set; } = 1f;
 
         // This animator's own tables (a memberwise copy made by Instantiate gets its own).
