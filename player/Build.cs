@@ -1,5 +1,7 @@
 using System;
+using Spine.Unity;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 namespace Host
 {
@@ -40,6 +42,68 @@ namespace Host
         public static T UI<T>(GameObject parent, string name) where T : Component
         {
             return UI(name, parent).AddComponent<T>();
+        }
+
+        /// <summary>A scene's UI Root: the canvas (with the given components), its orthographic Camera and the EventSystem.</summary>
+        public static GameObject UIRoot(params Type[] components)
+        {
+            GameObject root = UI("UI Root", null, typeof(Canvas));
+            foreach (Type type in components)
+            {
+                root.AddComponent(type);
+            }
+            Add<Camera>(root, "Camera").orthographic = true;
+            Add<EventSystem>(root, "EventSystem");
+            return root;
+        }
+
+        /// <summary>
+        /// The UI Root of the scenes with a list at the side: a screen-space camera (world x, y on
+        /// the canvas are screen pixels) and the list's spot off screen, and (showPos) on screen.
+        /// </summary>
+        public static GameObject ScreenUIRoot(bool showPos)
+        {
+            GameObject root = UIRoot();
+            Camera camera = root.GetComponentInChildren<Camera>();
+            camera.orthographicSize = Screen.height / 2f;
+            camera.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -100);
+            root.GetComponent<Canvas>().worldCamera = camera;
+            UI("ScrollHidePos", root).transform.localPosition = new Vector3(Screen.width + 200, Screen.height / 2f, 0);
+            if (showPos)
+            {
+                UI("ScrollShowPos", root).transform.localPosition = new Vector3(Screen.width - 150, Screen.height / 2f, 0);
+            }
+            return root;
+        }
+
+        /// <summary>The Art's main camera, at eye.</summary>
+        public static Camera MainCamera(GameObject art, Vector3 eye)
+        {
+            Camera camera = Add<Camera>(art, "Camera");
+            camera.gameObject.tag = "MainCamera";
+            camera.transform.localPosition = eye;
+            return camera;
+        }
+
+        /// <summary>The finger hint of a UI list or button.</summary>
+        public static GameObject Finger(GameObject parent)
+        {
+            return Node("finger", parent, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip));
+        }
+
+        /// <summary>The finger hint of a tool or a thing in the world.</summary>
+        public static GameObject Finger3D(GameObject parent, string name = "finger3D")
+        {
+            return Node(name, parent, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip3D));
+        }
+
+        /// <summary>The idle pulse: a TweenScale from and to scale one.</summary>
+        public static TweenScale Pulse(GameObject go)
+        {
+            TweenScale pulse = go.AddComponent<TweenScale>();
+            pulse.from = Vector3.one;
+            pulse.to = Vector3.one;
+            return pulse;
         }
     }
 }

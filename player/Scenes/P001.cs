@@ -1,8 +1,6 @@
-using Spine.Unity;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.AI;
-using UnityEngine.EventSystems;
 using UnityEngine.Playables;
 using UnityEngine.UI;
 
@@ -43,17 +41,14 @@ namespace Host.Scenes
 
         static void BuildUI()
         {
-            GameObject root = Host.Build.UI("UI Root", null, typeof(Canvas));
+            GameObject root = Host.Build.UIRoot();
             root.GetComponent<Canvas>().sortingOrder = 10;
-            Camera camera = Host.Build.Add<Camera>(root, "Camera");
-            camera.orthographic = true;
-            camera.transform.localPosition = new Vector3(0f, 0f, -10f);
-            Host.Build.Add<EventSystem>(root, "EventSystem");
+            root.transform.Find("Camera").localPosition = new Vector3(0f, 0f, -10f);
 
             ScrollContainer list = Prefabs.ScrollList.Container(root, ScrollBase.ScrollContainerType.TakePhoto);
             list.transform.Find("ItemList").gameObject.AddComponent<Canvas>();
             list.transform.Find("TypeScrollView/Viewport/Content").gameObject.AddComponent<GridLayoutGroup>();
-            Finger(list.gameObject);
+            Host.Build.Finger(list.gameObject);
             Host.Build.UI("ScrollHidePos", root);
 
             Host.Build.UI("UIPiciconContainer", root);
@@ -63,7 +58,7 @@ namespace Host.Scenes
             Host.Build.UI("PiciconBasePos", root);
             Host.Build.UI("BackCollider", root, typeof(Image), typeof(BoxCollider));
             Host.Build.UI("Mask", root, typeof(Image), typeof(P001UGUIEventDelegate));
-            Finger(Prefabs.Common.Button(root, "TakePhotoBtn").gameObject);
+            Host.Build.Finger(Prefabs.Common.Button(root, "TakePhotoBtn").gameObject);
 
             // The edit panel: the photo (a quad the UI camera sees, hit by name "Photo"), the
             // filter effects, the close button and the two sets of export buttons.
@@ -86,9 +81,7 @@ namespace Host.Scenes
         static void BuildArt()
         {
             GameObject art = Host.Build.Node("Art");
-            Camera camera = Host.Build.Add<Camera>(art, "Camera");
-            camera.gameObject.tag = "MainCamera";
-            camera.transform.localPosition = new Vector3(0f, 1f, -5f);
+            Host.Build.MainCamera(art, new Vector3(0f, 1f, -5f));
 
             // The floor the couple walks on: rays from the main camera hit it on layer Walk.
             BoxCollider plane = Host.Build.Add<BoxCollider>(art, "Plane");
@@ -128,11 +121,6 @@ namespace Host.Scenes
             Host.Build.Node("Container", panel);
         }
 
-        static void Finger(GameObject parent)
-        {
-            Host.Build.Node("finger", parent, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip));
-        }
-
         /// <summary>
         /// A sticker: its Image, drag and wiggle, and the rotate-and-scale box whose "Scale" handle
         /// sits two levels below it, with the anchor and the close button.
@@ -156,18 +144,12 @@ namespace Host.Scenes
         /// <summary>The princess's model: her animator, the bones (Bip001, with the thumb the poses' effect follows), the dress points and the face the makeup paints.</summary>
         static GameObject Princess()
         {
-            GameObject libby = Host.Build.Node("Princess", null, typeof(Animator));
-            GameObject bones = Host.Build.Node("Bip001", libby);
-            GameObject left = Host.Build.Node("Bip001_L_Hand", bones);
-            Host.Build.Node("Bip001_L_Finger0", left);
+            GameObject libby = Prefabs.Roles.PrincessBody(null, "Princess");
+            GameObject bones = libby.transform.Find("Bip001").gameObject;
+            Host.Build.Node("Bip001_L_Finger0", Host.Build.Node("Bip001_L_Hand", bones));
             foreach (string point in new[] { "location_hair", "location_mask", "location_necklace", "location_wing" })
             {
                 Host.Build.Node(point, bones);
-            }
-            foreach (string face in new[] { "Eyebrow_r", "Eyebrow_l", "Eyeline_r", "Eyeline_l", "Eyeshadow_r", "Eyeshadow_l",
-                "Eyelash_l", "Eyelash_r", "Blusher_r", "Blusher_l", "Facepaint", "Lipstick" })
-            {
-                Host.Build.Node(face, libby, typeof(MeshRenderer)).GetComponent<Renderer>().material.SetTexture("_MainTex", new Texture2D(64, 64));
             }
             return libby;
         }
@@ -175,17 +157,8 @@ namespace Host.Scenes
         /// <summary>The prince's model: his animator, the body parts his outfit skins, the bones (Bip002, with his thumb) and the hair point.</summary>
         static GameObject Prince()
         {
-            GameObject ayr = Host.Build.Node("Prince", null, typeof(Animator));
-            GameObject body = Host.Build.Node("CH_Ayr", ayr);
-            foreach (string part in new[] { "CH_Ayr_head", "CH_Ayr_L_Foot", "CH_Ayr_L_Thigh", "CH_Ayr_Pelvis", "CH_Ayr_R_Foot", "CH_Ayr_R_Thigh", "CH_Ayr_Spine", "CH_Ayr_L_Hand", "CH_Ayr_R_Hand" })
-            {
-                Host.Build.Node(part, body, typeof(SkinnedMeshRenderer));
-            }
-            body.transform.Find("CH_Ayr_head").GetComponent<Renderer>().sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null), new Material((Shader)null) };
-            GameObject bones = Host.Build.Node("Bip002", ayr);
-            GameObject left = Host.Build.Node("Bip002_L_Hand", bones);
-            Host.Build.Node("Bip002_L_Finger01", left);
-            Host.Build.Node("location_hair", ayr);
+            GameObject ayr = Prefabs.Roles.PrinceBody(null, "Prince", Prefabs.Roles.PrinceParts);
+            Host.Build.Node("Bip002_L_Finger01", Host.Build.Node("Bip002_L_Hand", ayr.transform.Find("Bip002").gameObject));
             return ayr;
         }
     }

@@ -1,7 +1,5 @@
-using Spine.Unity;
 using TORVILOR;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Host.Scenes
@@ -102,9 +100,7 @@ namespace Host.Scenes
 
         static void BuildUI()
         {
-            GameObject root = Host.Build.UI("UI Root", null, typeof(Canvas));
-            Host.Build.Add<Camera>(root, "Camera").orthographic = true;
-            Host.Build.Add<EventSystem>(root, "EventSystem");
+            GameObject root = Host.Build.UIRoot();
             Host.Build.UI("point01", root);
             Host.Build.UI("point02", root);
             Host.Build.UI("CurrentUI", root);
@@ -120,7 +116,7 @@ namespace Host.Scenes
                 emotion.mSelectedBtn = Prefabs.Common.Button(item, "selected");
                 item.SetActive(false);
             }
-            Host.Build.Node("finger", box, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip));
+            Host.Build.Finger(box);
             box.AddComponent<EmotionBox>();
         }
 
@@ -128,15 +124,12 @@ namespace Host.Scenes
         {
             GameObject art = Host.Build.Node("Art");
             Vector3 eye = new Vector3(0f, 1f, -5f);
-            Camera camera = Host.Build.Add<Camera>(art, "Camera");
-            camera.gameObject.tag = "MainCamera";
-            camera.fieldOfView = 20f;
-            camera.transform.localPosition = eye;
+            Host.Build.MainCamera(art, eye).fieldOfView = 20f;
             Host.Build.Node("SitCameraPos", art).transform.localPosition = eye + new Vector3(0f, 0.2f, 1f);
             Host.Build.Node("NormalPos", art).transform.localPosition = eye;
             Host.Build.Node("TakePhotoPos", art).transform.localPosition = eye + new Vector3(0.5f, 0f, 1f);
             Host.Build.Node("PrincessPos", art).transform.localPosition = eye + new Vector3(-0.5f, 0f, 1f);
-            Host.Build.Node("finger3D", art, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip3D));
+            Host.Build.Finger3D(art);
             Host.Build.Node("P002_BU_Dininghall_Table", art, typeof(MeshRenderer));
             Host.Build.Node("P002_BU_Dininghall_Chair_01", art);
 
@@ -244,38 +237,29 @@ namespace Host.Scenes
 
         static void Princess(GameObject parent)
         {
-            GameObject libby = Host.Build.Node("Princess", parent, typeof(Animator));
-            GameObject bones = Host.Build.Node("Bip001", libby);
+            GameObject libby = Prefabs.Roles.PrincessBody(parent, "Princess");
+            GameObject bones = libby.transform.Find("Bip001").gameObject;
             GameObject left = Host.Build.Node("Bip001_L_Hand", bones);
             Host.Build.Node("location_water", left);
             GameObject right = Host.Build.Node("Bip001_R_Hand", bones);
             Host.Build.Node("location_spoon", right);
             Host.Build.Node("location_water01", right);
             Host.Build.Node("location_hair", bones);
-            foreach (string face in new[] { "Eyebrow_r", "Eyebrow_l", "Eyeline_r", "Eyeline_l", "Eyeshadow_r", "Eyeshadow_l",
-                "Eyelash_l", "Eyelash_r", "Blusher_r", "Blusher_l", "Facepaint", "Lipstick" })
-            {
-                Host.Build.Node(face, libby, typeof(MeshRenderer)).GetComponent<Renderer>().material.SetTexture("_MainTex", new Texture2D(64, 64));
-            }
             libby.AddComponent<BlinkEye>();
             libby.AddComponent<P002PrincessRole>();
         }
 
         static void Prince(GameObject parent)
         {
-            GameObject ayr = Host.Build.Node("Prince", parent, typeof(Animator));
             // The body: the skin's textures go on the head's three materials.
-            GameObject body = Host.Build.Node("CH_Ayr", ayr);
-            SkinnedMeshRenderer head = Host.Build.Add<SkinnedMeshRenderer>(body, "CH_Ayr_head");
-            head.sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null), new Material((Shader)null) };
-            GameObject bones = Host.Build.Node("Bip002", ayr);
+            GameObject ayr = Prefabs.Roles.PrinceBody(parent, "Prince", Prefabs.Roles.PrinceHead);
+            GameObject bones = ayr.transform.Find("Bip002").gameObject;
             GameObject left = Host.Build.Node("Bip002_L_Hand", bones);
             Host.Build.Node("Bip002_L_Finger0", left);
             GameObject right = Host.Build.Node("Bip002_R_Hand", bones);
             Host.Build.Node("Bip002_R_Finger0", right);
             Host.Build.Node("location_spoon", right);
             Host.Build.Node("location_water", right);
-            Host.Build.Node("location_hair", ayr);
             ayr.AddComponent<BlinkEye>();
             ayr.AddComponent<P002PrinceRole>();
         }

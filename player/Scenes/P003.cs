@@ -5,7 +5,6 @@ using Spine.Unity;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.AI;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Utils;
 
@@ -70,9 +69,7 @@ namespace Host.Scenes
 
         static GameObject BuildUI(GameObject templates)
         {
-            GameObject root = Host.Build.UI("UI Root", null, typeof(Canvas), typeof(GraphicRaycaster));
-            Host.Build.Add<Camera>(root, "Camera").orthographic = true;
-            Host.Build.Add<EventSystem>(root, "EventSystem");
+            GameObject root = Host.Build.UIRoot(typeof(GraphicRaycaster));
             Layer<ActionScrollLayer>(root, "ActionScrollLayer", "Action");
             Layer<EffectScrollLayer>(root, "EffectScrollLayer", "Effect");
             Bar(root, templates);
@@ -89,7 +86,7 @@ namespace Host.Scenes
             Host.Build.UI("arrow_show", takeBack, typeof(Image), typeof(Button));
             Host.Build.UI("arrow_hide", takeBack, typeof(Image), typeof(Button));
             Host.Build.UI("TakeBackCollider", go, typeof(Image));
-            Host.Build.Node("finger", go, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip));
+            Host.Build.Finger(go);
             T layer = go.AddComponent<T>();
             Set(layer, typeof(ScrollLayer), "mCurItemType", type);
             layer.mlayInAni = Slide(root, name + "ShowPos", go.transform.localPosition);
@@ -211,26 +208,14 @@ namespace Host.Scenes
 
         static void Princess(GameObject parent)
         {
-            GameObject libby = Host.Build.Node("CH_Libby", parent, typeof(Animator), typeof(CustomAnimator));
-            GameObject bones = Host.Build.Node("Bip001", libby);
-            Host.Build.Node("location_hair", bones);
-            foreach (string face in new[] { "Eyebrow_r", "Eyebrow_l", "Eyeline_r", "Eyeline_l", "Eyeshadow_r", "Eyeshadow_l",
-                "Eyelash_l", "Eyelash_r", "Blusher_r", "Blusher_l", "Facepaint", "Lipstick" })
-            {
-                Host.Build.Node(face, libby, typeof(MeshRenderer)).GetComponent<Renderer>().material.SetTexture("_MainTex", new Texture2D(64, 64));
-            }
+            GameObject libby = Prefabs.Roles.PrincessBody(parent, "CH_Libby", typeof(CustomAnimator));
+            Host.Build.Node("location_hair", libby.transform.Find("Bip001").gameObject);
             libby.AddComponent<P003PrincessRole>();
         }
 
         static void Prince(GameObject parent)
         {
-            GameObject ayr = Host.Build.Node("CH_Ayr", parent, typeof(Animator), typeof(CustomAnimator));
-            GameObject body = Host.Build.Node("CH_Ayr", ayr);
-            SkinnedMeshRenderer head = Host.Build.Add<SkinnedMeshRenderer>(body, "CH_Ayr_head");
-            head.sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null), new Material((Shader)null) };
-            Host.Build.Node("Bip002", ayr);
-            Host.Build.Node("location_hair", ayr);
-            ayr.AddComponent<P003PrinceRole>();
+            Prefabs.Roles.PrinceBody(parent, "CH_Ayr", Prefabs.Roles.PrinceHead, typeof(CustomAnimator)).AddComponent<P003PrinceRole>();
         }
 
         // The fireworks, off until the dance ends: tapped through its collider (seen by the

@@ -1,7 +1,6 @@
 using Spine.Unity;
 using TORVILOR;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Host.Scenes
@@ -30,9 +29,9 @@ namespace Host.Scenes
         {
             Player.RegisterScene("P011", Build);
             Player.RegisterPrefab("Painter/Painter", Painter);
-            Player.RegisterPrefab(Items + "P011_PR_Scissors", Scissors);
+            Player.RegisterPrefab(Items + "P011_PR_Scissors", () => HandTool("P011_PR_Scissors", "scissors", typeof(Animator), typeof(CustomAnimator)));
             Player.RegisterPrefab(Items + "P011_PR_Shower", Shower);
-            Player.RegisterPrefab(Items + "P011_PR_Dryer", Dryer);
+            Player.RegisterPrefab(Items + "P011_PR_Dryer", () => HandTool("P011_PR_Dryer", "P011_PR_Dryer"));
             Player.RegisterPrefab(Items + "P011_PR_Perming", Perming);
             for (int i = 1; i <= 3; i++)
             {
@@ -70,17 +69,7 @@ namespace Host.Scenes
 
         static GameObject BuildUI()
         {
-            GameObject root = Host.Build.UI("UI Root");
-            Canvas canvas = root.AddComponent<Canvas>();
-            // A screen-space camera: world x, y on the canvas are screen pixels.
-            Camera camera = Host.Build.Add<Camera>(root, "Camera");
-            camera.orthographic = true;
-            camera.orthographicSize = Screen.height / 2f;
-            camera.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -100);
-            canvas.worldCamera = camera;
-            Host.Build.Node("EventSystem", root, typeof(EventSystem));
-            Host.Build.UI("ScrollHidePos", root).transform.localPosition = new Vector3(Screen.width + 200, Screen.height / 2f, 0);
-            Host.Build.UI("ScrollShowPos", root).transform.localPosition = new Vector3(Screen.width - 150, Screen.height / 2f, 0);
+            GameObject root = Host.Build.ScreenUIRoot(true);
 
             GameObject colorBrush = Host.Build.UI("ColorBrush", root);
             ColorBrush brushes = colorBrush.AddComponent<ColorBrush>();
@@ -93,7 +82,7 @@ namespace Host.Scenes
             GameObject brush = Host.Build.UI("brush01", brushRoot, typeof(Image), typeof(DragObject));
             Tween(brush);
             Host.Build.UI("CollisionPos", brush);
-            Finger(brushRoot);
+            Host.Build.Finger3D(brushRoot);
 
             GameObject shampoo = Host.Build.UI("Shampoo", root);
             for (int i = 1; i <= 3; i++)
@@ -121,7 +110,7 @@ namespace Host.Scenes
             Host.Build.UI("collisionPos", drag);
             if (index == 1)
             {
-                Finger(tool);
+                Host.Build.Finger3D(tool);
             }
             SpaTool spa = tool.AddComponent<SpaTool>();
             spa.index = index;
@@ -132,21 +121,13 @@ namespace Host.Scenes
 
         static void Tween(GameObject go)
         {
-            TweenScale tween = go.AddComponent<TweenScale>();
-            tween.from = Vector3.one;
-            tween.to = Vector3.one;
-            tween.enabled = false;
-        }
-
-        static void Finger(GameObject parent)
-        {
-            Host.Build.Node("finger3D", parent, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip3D));
+            Host.Build.Pulse(go).enabled = false;
         }
 
         static ScrollContainer ScrollContainer(GameObject uiRoot)
         {
             ScrollContainer container = Host.Prefabs.ScrollList.Container(uiRoot, ScrollBase.ScrollContainerType.HairCut);
-            Host.Build.Node("finger", container.gameObject, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip));
+            Host.Build.Finger(container.gameObject);
             container.gameObject.SetActive(false);
             return container;
         }
@@ -156,9 +137,7 @@ namespace Host.Scenes
         static GameObject BuildArt()
         {
             GameObject art = Host.Build.Node("Art");
-            Camera camera = Host.Build.Add<Camera>(art, "Camera");
-            camera.gameObject.tag = "MainCamera";
-            camera.transform.position = Eye;
+            Host.Build.MainCamera(art, Eye);
             Host.Build.Node("lightflow", art, typeof(Animator), typeof(CustomAnimator));
             Host.Build.Node("ToolRoot", art);
             Host.Build.Node("cutHairPoint", art).transform.position = Hair;
@@ -174,11 +153,7 @@ namespace Host.Scenes
             }
             Host.Build.Node("showerpoint", art);
 
-            GameObject arrow = Host.Build.Node("general_PR_Arrow", art);
-            Host.Build.Node("arrow1", arrow, typeof(MeshRenderer));
-            Host.Build.Node("arrow2", arrow, typeof(MeshRenderer));
-            arrow.AddComponent<RotateTweenAni>();
-            arrow.SetActive(false);
+            Prefabs.Roles.Arrow(art).SetActive(false);
 
             // Each tool slides in from <name>Out to <name>In, 1.5 reference units: 1.5 s.
             GameObject points = Host.Build.Node("PointContainer", art);
@@ -196,23 +171,14 @@ namespace Host.Scenes
 
         static void Princess(GameObject art)
         {
-            GameObject libby = Host.Build.Node("CH_Libby", art);
-            Animator animator = libby.AddComponent<Animator>();
-            animator.Play("princess_photol_idle");
-            BoxCollider body = libby.AddComponent<BoxCollider>();
+            GameObject libby = Prefabs.Roles.PrincessBody(art, "CH_Libby", typeof(BoxCollider), typeof(PrinceEye));
+            libby.GetComponent<Animator>().Play("princess_photol_idle");
+            BoxCollider body = libby.GetComponent<BoxCollider>();
             body.center = new Vector3(0, 0.8f, 0);
             body.size = new Vector3(0.6f, 1.6f, 0.4f);
             body.enabled = false;
-            PrinceEye eye = libby.AddComponent<PrinceEye>();
-            eye.aniBink = new AnimationClip();
-            GameObject bones = Host.Build.Node("Bip001", libby);
-            Host.Build.Node("location_hair", bones).transform.position = Hair;
-            foreach (string face in new[] { "Eyebrow_r", "Eyebrow_l", "Eyeline_r", "Eyeline_l", "Eyeshadow_r", "Eyeshadow_l",
-                "Eyelash_l", "Eyelash_r", "Blusher_r", "Blusher_l", "Facepaint", "Lipstick" })
-            {
-                // The make-up canvases size their saved texture from the face's main texture.
-                Host.Build.Node(face, libby, typeof(MeshRenderer)).GetComponent<Renderer>().material.SetTexture("_MainTex", new Texture2D(64, 64));
-            }
+            libby.GetComponent<PrinceEye>().aniBink = new AnimationClip();
+            Host.Build.Node("location_hair", libby.transform.Find("Bip001").gameObject).transform.position = Hair;
             P011PrincessRole role = libby.AddComponent<P011PrincessRole>();
             for (int i = 0; i < CurlerSpots; i++)
             {
@@ -322,34 +288,24 @@ namespace Host.Scenes
             target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
         }
 
-        // Scissors: the blade (child 0) carries the drag box and its collisionPos tip.
-        static GameObject Scissors()
-        {
-            GameObject root = Host.Build.Node("P011_PR_Scissors", null, typeof(Animator), typeof(CustomAnimator));
-            GameObject blade = Host.Build.Node("scissors", root, typeof(MeshRenderer));
-            blade.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.1f);
-            Host.Build.Node("collisionPos", blade);
-            Finger(root);
-            return root;
-        }
-
         // The shower head: dragged by its root; child 0 is the nozzle.
         static GameObject Shower()
         {
             GameObject root = Host.Build.Node("P011_PR_Shower", null, typeof(BoxCollider));
             Host.Build.Node("nozzle", root, typeof(MeshRenderer));
             Tween(root);
-            Finger(root);
+            Host.Build.Finger3D(root);
             return root;
         }
 
-        static GameObject Dryer()
+        // The scissors and the dryer: the part (child 0) carries the drag box and its collisionPos tip.
+        static GameObject HandTool(string name, string part, params System.Type[] components)
         {
-            GameObject root = Host.Build.Node("P011_PR_Dryer");
-            GameObject body = Host.Build.Node("P011_PR_Dryer", root, typeof(MeshRenderer));
+            GameObject root = Host.Build.Node(name, null, components);
+            GameObject body = Host.Build.Node(part, root, typeof(MeshRenderer));
             body.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.1f);
             Host.Build.Node("collisionPos", body);
-            Finger(root);
+            Host.Build.Finger3D(root);
             return root;
         }
 

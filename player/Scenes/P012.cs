@@ -1,7 +1,5 @@
-using Spine.Unity;
 using TORVILOR;
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 namespace Host.Scenes
 {
@@ -33,8 +31,8 @@ namespace Host.Scenes
         {
             UIRoot(ScrollBase.ScrollContainerType.DressUp);
             GameObject art = Host.Build.Node("Art");
-            MainCamera(art, Eye);
-            Arrow(art);
+            Host.Build.MainCamera(art, Eye);
+            Prefabs.Roles.Arrow(art);
             GameObject root = Host.Build.Node("PrincessRoot", art);
             root.transform.position = Princess;
             PrincessBody(root);
@@ -42,81 +40,25 @@ namespace Host.Scenes
             scene.mPrincessMovePos = new Vector3(-0.5f, 0, 0);
         }
 
-        /// <summary>
-        /// The UI Root of the dress-up scenes: a screen-space camera (world x, y are screen
-        /// pixels), the event system, and the ScrollContainer with its finger hint.
-        /// </summary>
+        /// <summary>The UI Root of the dress-up scenes: the screen-space UI Root and the ScrollContainer with its finger hint.</summary>
         public static GameObject UIRoot(ScrollBase.ScrollContainerType type)
         {
-            GameObject root = Host.Build.UI("UI Root");
-            Canvas canvas = root.AddComponent<Canvas>();
-            Camera camera = Host.Build.Add<Camera>(root, "Camera");
-            camera.orthographic = true;
-            camera.orthographicSize = Screen.height / 2f;
-            camera.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -100);
-            canvas.worldCamera = camera;
-            Host.Build.Node("EventSystem", root, typeof(EventSystem));
-            Host.Build.UI("ScrollHidePos", root).transform.localPosition = new Vector3(Screen.width + 200, Screen.height / 2f, 0);
-            Host.Build.UI("ScrollShowPos", root).transform.localPosition = new Vector3(Screen.width - 150, Screen.height / 2f, 0);
-            ScrollContainer container = Host.Prefabs.ScrollList.Container(root, type);
-            Host.Build.Node("finger", container.gameObject, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip));
+            GameObject root = Host.Build.ScreenUIRoot(true);
+            Host.Build.Finger(Host.Prefabs.ScrollList.Container(root, type).gameObject);
             return root;
-        }
-
-        public static Camera MainCamera(GameObject art, Vector3 eye)
-        {
-            Camera camera = Host.Build.Add<Camera>(art, "Camera");
-            camera.gameObject.tag = "MainCamera";
-            camera.transform.position = eye;
-            return camera;
-        }
-
-        /// <summary>The turning arrow at the feet: its two renderers fade in and out.</summary>
-        public static void Arrow(GameObject parent)
-        {
-            GameObject arrow = Host.Build.Node("general_PR_Arrow", parent);
-            Host.Build.Node("arrow1", arrow, typeof(MeshRenderer));
-            Host.Build.Node("arrow2", arrow, typeof(MeshRenderer));
-            arrow.AddComponent<RotateTweenAni>();
-        }
-
-        /// <summary>
-        /// The items dropped on the body hit one of these, on the Player layer: head (masks,
-        /// necklaces, hair), upper body and lower body.
-        /// </summary>
-        public static void BodyColliders(GameObject parent)
-        {
-            int layer = LayerMask.NameToLayer("Player");
-            Collider(parent, "HeadCollider", new Vector3(0, 1.45f, 0), new Vector3(0.4f, 0.3f, 0.4f), layer);
-            Collider(parent, "UpperCollider", new Vector3(0, 1.05f, 0), new Vector3(0.5f, 0.5f, 0.4f), layer);
-            Collider(parent, "DownCollider", new Vector3(0, 0.4f, 0), new Vector3(0.6f, 0.8f, 0.4f), layer);
-        }
-
-        static void Collider(GameObject parent, string name, Vector3 at, Vector3 size, int layer)
-        {
-            GameObject go = Host.Build.Node(name, parent);
-            go.layer = layer;
-            go.transform.localPosition = at;
-            go.AddComponent<BoxCollider>().size = size;
         }
 
         // Princess: the bones Bip001 (with the head the effects go on), the mounts for hair,
         // mask, necklace and wing, and the face parts the make-up canvases paint.
         static void PrincessBody(GameObject root)
         {
-            BodyColliders(root);
-            GameObject libby = Host.Build.Node("Princess", root, typeof(Animator));
-            GameObject bones = Host.Build.Node("Bip001", libby);
-            GameObject head = Host.Build.Node("Bip001_Head", bones);
+            Prefabs.Roles.BodyColliders(root);
+            GameObject libby = Prefabs.Roles.PrincessBody(root, "Princess");
+            GameObject head = Host.Build.Node("Bip001_Head", libby.transform.Find("Bip001").gameObject);
             head.transform.localPosition = new Vector3(0, 1.45f, 0);
             foreach (string point in new[] { "location_hair", "location_mask", "location_necklace", "location_wing" })
             {
                 Host.Build.Node(point, head);
-            }
-            foreach (string face in new[] { "Eyebrow_r", "Eyebrow_l", "Eyeline_r", "Eyeline_l", "Eyeshadow_r", "Eyeshadow_l",
-                "Eyelash_l", "Eyelash_r", "Blusher_r", "Blusher_l", "Facepaint", "Lipstick" })
-            {
-                Host.Build.Node(face, libby, typeof(MeshRenderer)).GetComponent<Renderer>().material.SetTexture("_MainTex", new Texture2D(64, 64));
             }
             libby.AddComponent<P012PrincessRole>();
         }

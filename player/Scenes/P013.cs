@@ -1,7 +1,5 @@
-using Spine.Unity;
 using TORVILOR;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Host.Scenes
@@ -62,16 +60,7 @@ namespace Host.Scenes
 
         static void BuildUI()
         {
-            GameObject root = Host.Build.UI("UI Root");
-            Canvas canvas = root.AddComponent<Canvas>();
-            // A screen-space camera: world x, y on the canvas are screen pixels.
-            Camera camera = Host.Build.Add<Camera>(root, "Camera");
-            camera.orthographic = true;
-            camera.orthographicSize = Screen.height / 2f;
-            camera.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -100);
-            canvas.worldCamera = camera;
-            Host.Build.Node("EventSystem", root, typeof(EventSystem));
-            Host.Build.UI("ScrollHidePos", root).transform.localPosition = new Vector3(Screen.width + 200, Screen.height / 2f, 0);
+            GameObject root = Host.Build.ScreenUIRoot(false);
             Host.Build.UI("TargetObj", root);
             foreach (string point in Points)
             {
@@ -81,36 +70,21 @@ namespace Host.Scenes
             // The brush rests at OriginPos under BrushRoot, which scales in.
             GameObject brushRoot = Host.Build.UI("BrushRoot", root);
             brushRoot.transform.localPosition = new Vector3(Screen.width - 300, 150, 0);
-            TweenScale tween = brushRoot.AddComponent<TweenScale>();
-            tween.from = Vector3.one;
-            tween.to = Vector3.one;
-            tween.enabled = false;
+            Host.Build.Pulse(brushRoot).enabled = false;
             Host.Build.UI("OriginPos", brushRoot);
-            Finger3D(brushRoot);
+            Host.Build.Finger3D(brushRoot);
 
-            ScrollContainer container = Host.Prefabs.ScrollList.Container(root, ScrollBase.ScrollContainerType.MakeUp);
-            Host.Build.Node("finger", container.gameObject, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip));
-        }
-
-        static void Finger3D(GameObject parent)
-        {
-            Host.Build.Node("finger3D", parent, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip3D));
+            Host.Build.Finger(Host.Prefabs.ScrollList.Container(root, ScrollBase.ScrollContainerType.MakeUp).gameObject);
         }
 
         static void BuildArt()
         {
             GameObject art = Host.Build.Node("Art");
-            Camera camera = Host.Build.Add<Camera>(art, "Camera");
-            camera.gameObject.tag = "MainCamera";
-            camera.fieldOfView = 30f;
-            camera.transform.position = Eye;
+            Host.Build.MainCamera(art, Eye).fieldOfView = 30f;
 
             GameObject princessRoot = Host.Build.Node("PrincessRoot", art);
             princessRoot.AddComponent<BoxCollider>().size = new Vector3(0.6f, 1.8f, 0.4f);
-            GameObject arrow = Host.Build.Node("general_PR_Arrow", princessRoot);
-            Host.Build.Node("arrow1", arrow, typeof(MeshRenderer));
-            Host.Build.Node("arrow2", arrow, typeof(MeshRenderer));
-            arrow.AddComponent<RotateTweenAni>();
+            Prefabs.Roles.Arrow(princessRoot);
 
             GameObject princess = Host.Build.Node("Princess", princessRoot, typeof(Animator));
             GameObject bones = Host.Build.Node("Bip001", princess);
@@ -151,7 +125,7 @@ namespace Host.Scenes
             Host.Build.UI("head", root, typeof(Image));
             Host.Build.UI("Collision", root);
             Host.Build.UI("Effect", root);
-            Finger3D(root);
+            Host.Build.Finger3D(root);
             return root;
         }
     }

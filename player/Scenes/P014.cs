@@ -1,7 +1,5 @@
-using Spine.Unity;
 using TORVILOR;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Host.Scenes
@@ -45,11 +43,8 @@ namespace Host.Scenes
 
         static void BuildUI()
         {
-            GameObject root = Host.Build.UI("UI Root", null, typeof(Canvas));
-            Host.Build.Add<Camera>(root, "Camera").orthographic = true;
-            Host.Build.Add<EventSystem>(root, "EventSystem");
-            ScrollContainer list = Prefabs.ScrollList.Container(root, ScrollBase.ScrollContainerType.NailShop);
-            Host.Build.Node("finger", list.gameObject, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip));
+            GameObject root = Host.Build.UIRoot();
+            Host.Build.Finger(Prefabs.ScrollList.Container(root, ScrollBase.ScrollContainerType.NailShop).gameObject);
             Host.Build.UI("ScrollHidePos", root);
 
             // The brushes: brush01..03, each with its tip "collisionPos" and icon "brushCon".
@@ -57,22 +52,19 @@ namespace Host.Scenes
             for (int i = 1; i <= 3; i++)
             {
                 GameObject one = Host.Build.UI("brush0" + i, brush, typeof(Image));
-                TweenScale pulse = one.AddComponent<TweenScale>();
-                pulse.from = Vector3.one;
-                pulse.to = Vector3.one;
+                Host.Build.Pulse(one);
                 Host.Build.UI("collisionPos", one);
                 Host.Build.UI<Image>(one, "brushCon");
                 one.AddComponent<BrushData>();
             }
-            Host.Build.Node("fingerTip", brush, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip3D));
+            Host.Build.Finger3D(brush, "fingerTip");
             brush.AddComponent<NailBrush>();
         }
 
         static GameObject BuildArt()
         {
             GameObject art = Host.Build.Node("Art");
-            Camera camera = Host.Build.Add<Camera>(art, "Camera");
-            camera.gameObject.tag = "MainCamera";
+            Host.Build.MainCamera(art, Vector3.zero);
             Host.Build.Node("ToolsRoot", art);
             Host.Build.Node("ToolShowPos", art).transform.position = new Vector3(0f, -1f, 4f);
             Host.Build.Node("ToolHidePos", art).transform.position = new Vector3(4f, -1f, 4f);
@@ -136,9 +128,7 @@ namespace Host.Scenes
         {
             GameObject root = Host.Build.Node(name, null, typeof(BoxCollider));
             GameObject model = Host.Build.Node("model", root, typeof(BoxCollider));
-            TweenScale pulse = model.AddComponent<TweenScale>();
-            pulse.from = Vector3.one;
-            pulse.to = Vector3.one;
+            Host.Build.Pulse(model);
             if (animated)
             {
                 model.AddComponent<Animator>();
@@ -146,11 +136,9 @@ namespace Host.Scenes
             }
             else
             {
-                TweenScale rootPulse = root.AddComponent<TweenScale>();
-                rootPulse.from = Vector3.one;
-                rootPulse.to = Vector3.one;
+                Host.Build.Pulse(root);
             }
-            Host.Build.Node("fingerTip", model, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip3D));
+            Host.Build.Finger3D(model, "fingerTip");
             Host.Build.Node("CollisionPos", root);
             return root;
         }

@@ -1,8 +1,6 @@
-using Spine.Unity;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.AI;
-using UnityEngine.EventSystems;
 using UnityEngine.Playables;
 using UnityEngine.UI;
 
@@ -35,12 +33,10 @@ namespace Host.Scenes
         {
             // A camera canvas, its camera in front of it: its raycaster hands the UI camera to the
             // drags as pressEventCamera.
-            GameObject root = Host.Build.UI("UI Root", null, typeof(Canvas), typeof(GraphicRaycaster));
-            Camera uiCamera = Host.Build.Add<Camera>(root, "Camera");
-            uiCamera.orthographic = true;
+            GameObject root = Host.Build.UIRoot(typeof(GraphicRaycaster));
+            Camera uiCamera = root.GetComponentInChildren<Camera>();
             uiCamera.transform.position = new Vector3(0f, 0f, -1000f);
             root.GetComponent<Canvas>().worldCamera = uiCamera;
-            Host.Build.Add<EventSystem>(root, "EventSystem");
             Point(root, "faceleftUp", -200, 200);
             Point(root, "facerightDown", 200, -200);
             Point(root, "leftUp", -300, 100);
@@ -90,16 +86,14 @@ namespace Host.Scenes
         static SpaTool Tool(GameObject parent, string name, int index, bool hint)
         {
             GameObject root = Host.Build.UI(name, parent);
-            TweenScale pulse = root.AddComponent<TweenScale>();
-            pulse.from = Vector3.one;
-            pulse.to = Vector3.one;
+            Host.Build.Pulse(root);
             Host.Build.UI("BgRoot", root);
             GameObject control = Host.Build.UI("ControlRoot", root);
             GameObject drag = Host.Build.UI("drag", control);
             drag.AddComponent<DragObject>();
             if (hint)
             {
-                Host.Build.Node("fingerTip", control, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip3D));
+                Host.Build.Finger3D(control, "fingerTip");
             }
             SpaTool tool = root.AddComponent<SpaTool>();
             tool.index = index;
@@ -120,9 +114,7 @@ namespace Host.Scenes
             for (int i = 1; i <= 3; i++)
             {
                 GameObject one = Host.Build.UI("brush0" + i, brush, typeof(Image), typeof(DragObject));
-                TweenScale pulse = one.AddComponent<TweenScale>();
-                pulse.from = Vector3.one;
-                pulse.to = Vector3.one;
+                Host.Build.Pulse(one);
                 Host.Build.UI("collisionPos", one);
                 Host.Build.UI<Image>(one, "brushCon");
                 Host.Build.Node("brushMesh", one, typeof(MeshRenderer));
@@ -165,26 +157,25 @@ namespace Host.Scenes
 
         static void BuildPrince(GameObject parent)
         {
-            GameObject prince = Host.Build.Node("princeObj", parent, typeof(Animator), typeof(CustomAnimator), typeof(P015Prince));
+            GameObject prince = Prefabs.Roles.PrinceBody(parent, "princeObj", Prefabs.Roles.PrinceParts, typeof(CustomAnimator), typeof(P015Prince));
             AnimationClip blink = new AnimationClip();
             blink.length = 0.27f;
             prince.AddComponent<PrinceEye>().aniBink = blink;
-            GameObject body = Host.Build.Node("CH_Ayr", prince);
-            foreach (string part in new[] { "CH_Ayr_head", "CH_Ayr_L_Foot", "CH_Ayr_L_Thigh", "CH_Ayr_Pelvis", "CH_Ayr_R_Foot", "CH_Ayr_R_Thigh", "CH_Ayr_Spine", "CH_Ayr_L_Hand", "CH_Ayr_R_Hand" })
+            // The head takes the head texture and the skin twice; the other parts the skin.
+            foreach (Renderer skin in prince.transform.Find("CH_Ayr").GetComponentsInChildren<Renderer>())
             {
-                // The head takes the head texture and the skin twice; the other parts the skin.
-                Renderer skin = Host.Build.Node(part, body, typeof(SkinnedMeshRenderer)).GetComponent<Renderer>();
-                skin.sharedMaterials = part == "CH_Ayr_head"
-                    ? new[] { new Material((Shader)null), new Material((Shader)null), new Material((Shader)null) }
-                    : new[] { new Material((Shader)null) };
+                if (skin.name != "CH_Ayr_head")
+                {
+                    skin.sharedMaterials = new[] { new Material((Shader)null) };
+                }
             }
             // The face is 2 wide around (0, 1.7) with the eyes on it; the right arm lies below,
             // 2 by 1 around (0, -0.5); the foam sits on the face, in front of the mask.
-            GameObject bones = Host.Build.Node("Bip002", prince);
+            GameObject bones = prince.transform.Find("Bip002").gameObject;
             Host.Build.Node("Bip002_eye_l", bones).transform.localPosition = new Vector3(-0.4f, 1.9f, -0.2f);
             Host.Build.Node("Bip002_eye_r", bones).transform.localPosition = new Vector3(0.4f, 1.9f, -0.2f);
             Host.Build.Node("Bip002_R_Forearm", bones).transform.localPosition = new Vector3(0f, -0.5f, 0f);
-            Host.Build.Node("location_hair", prince).transform.localPosition = new Vector3(0f, 1.7f, 0f);
+            prince.transform.Find("location_hair").localPosition = new Vector3(0f, 1.7f, 0f);
 
             // The face mask and the right arm's stains are painted canvases with their colliders
             // (without a baked mesh, a collider is its object's box: the paint's UV runs across it).

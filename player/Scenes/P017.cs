@@ -35,7 +35,7 @@ namespace Host.Scenes
             // this scene adds its game menu.
             Prefabs.Common.Button(uiRoot, "Goback");
             GameObject art = Host.Build.Node("Art");
-            P012.MainCamera(art, Eye);
+            Host.Build.MainCamera(art, Eye);
             // CrownRoot turns in place when dragged: it neither follows the finger nor goes back.
             GameObject crownRoot = Host.Build.Node("CrownRoot", art);
             crownRoot.transform.position = Crown;
