@@ -59,12 +59,12 @@ namespace DG.Tweening
         // Tweens only the alpha of a color; the other channels are read back each step.
         public static Tweener ToAlpha(DOGetter<Color> getter, DOSetter<Color> setter, float endValue, float duration)
         {
-            return Register(new ValueTweener<float>(() => getter().a, a =>
+            return To(() => getter().a, a =>
             {
                 Color c = getter();
                 c.a = a;
                 setter(c);
-            }, endValue, duration, Lerps.F, (a, b) => a + b));
+            }, endValue, duration);
         }
 
         // Kills the running tweens whose id or target is targetOrId; returns how many.
@@ -74,54 +74,33 @@ namespace DG.Tweening
             {
                 return 0;
             }
-            int n = 0;
-            foreach (Tween t in TweenManager.Snapshot())
-            {
-                if (t.active && Matches(t, targetOrId))
-                {
-                    t.Kill(complete);
-                    n++;
-                }
-            }
-            return n;
+            return Each(t => t.active && Matches(t, targetOrId), t => t.Kill(complete));
         }
 
         public static int KillAll(bool complete = false)
         {
-            int n = 0;
-            foreach (Tween t in TweenManager.Snapshot())
-            {
-                if (t.active)
-                {
-                    t.Kill(complete);
-                    n++;
-                }
-            }
-            return n;
+            return Each(t => t.active, t => t.Kill(complete));
         }
 
         internal static int Pause(object targetOrId)
         {
-            int n = 0;
-            foreach (Tween t in TweenManager.Snapshot())
-            {
-                if (t.active && t.playing && Matches(t, targetOrId))
-                {
-                    t.playing = false;
-                    n++;
-                }
-            }
-            return n;
+            return Each(t => t.active && t.playing && Matches(t, targetOrId), t => t.playing = false);
         }
 
         internal static int Play(object targetOrId)
         {
+            return Each(t => t.active && !t.playing && !t.complete && Matches(t, targetOrId), t => t.playing = true);
+        }
+
+        // Does act on each tween that matches, in turn; returns how many.
+        private static int Each(Func<Tween, bool> match, Action<Tween> act)
+        {
             int n = 0;
             foreach (Tween t in TweenManager.Snapshot())
             {
-                if (t.active && !t.playing && !t.complete && Matches(t, targetOrId))
+                if (match(t))
                 {
-                    t.playing = true;
+                    act(t);
                     n++;
                 }
             }
@@ -161,11 +140,7 @@ namespace DG.Tweening
         // -1 loops forever; 0 is taken as 1.
         public static T SetLoops<T>(this T t, int loops) where T : Tween
         {
-            if (!t.started)
-            {
-                t.loops = loops == 0 ? 1 : loops;
-            }
-            return t;
+            return t.SetLoops(loops, t.loopType);
         }
 
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
@@ -225,18 +200,6 @@ namespace DG.Tweening
             return s;
         }
 
-        public static Sequence Join(this Sequence s, Tween t)
-        {
-            s.Add(s.LastStart, t);
-            return s;
-        }
-
-        public static Sequence Insert(this Sequence s, float atPosition, Tween t)
-        {
-            s.Add(atPosition, t);
-            return s;
-        }
-
         public static Sequence AppendInterval(this Sequence s, float interval)
         {
             s.AddInterval(interval);
@@ -252,16 +215,6 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
-        public static void Kill(this Tween t, bool complete = false)
-        {
-            t.Kill(complete);
-        }
-
-        public static void Complete(this Tween t)
-        {
-            t.Complete();
-        }
-
         public static T Pause<T>(this T t) where T : Tween
         {
             if (t.active)
@@ -271,38 +224,9 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T Play<T>(this T t) where T : Tween
-        {
-            if (t.active && !t.complete)
-            {
-                t.playing = true;
-            }
-            return t;
-        }
-
         public static void Restart(this Tween t, bool includeDelay = true, float changeDelayTo = -1f)
         {
             t.Restart(includeDelay, changeDelayTo);
-        }
-
-        public static bool IsActive(this Tween t)
-        {
-            return t != null && t.active;
-        }
-
-        public static bool IsPlaying(this Tween t)
-        {
-            return t.active && t.playing;
-        }
-
-        public static bool IsComplete(this Tween t)
-        {
-            return t.complete;
-        }
-
-        public static float Duration(this Tween t, bool includeLoops = true)
-        {
-            return includeLoops ? t.FullDuration : t.LoopDuration;
         }
     }
 
@@ -334,34 +258,34 @@ namespace DG.Tweening
             return On(DOTween.To(() => target.localPosition, v => target.localPosition = Snap(v, snapping), endValue, duration), target);
         }
 
-        // The single-axis moves leave the other axes to whatever else moves them.
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return On(DOTween.To(() => target.localPosition.x, v =>
-            {
-                Vector3 p = target.localPosition;
-                p.x = Snap(v, snapping);
-                target.localPosition = p;
-            }, endValue, duration), target);
+            return DOLocalMoveAxis(target, 0, endValue, duration, snapping);
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return On(DOTween.To(() => target.localPosition.y, v =>
-            {
-                Vector3 p = target.localPosition;
-                p.y = Snap(v, snapping);
-                target.localPosition = p;
-            }, endValue, duration), target);
+            return DOLocalMoveAxis(target, 1, endValue, duration, snapping);
         }
 
         public static Tweener DOLocalMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return On(DOTween.To(() => target.localPosition.z, v =>
+            return DOLocalMoveAxis(target, 2, endValue, duration, snapping);
+        }
+
+        private static Tweener DOLocalMoveAxis(Transform target, int axis, float endValue, float duration, bool snapping)
+        {
+            return DOAxis(target, () => target.localPosition, p => target.localPosition = p, axis, endValue, duration, snapping);
+        }
+
+        // The single-axis tweens leave the other axes to whatever else moves them.
+        private static Tweener DOAxis(Transform target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, int axis, float endValue, float duration, bool snapping)
+        {
+            return On(DOTween.To(() => getter()[axis], v =>
             {
-                Vector3 p = target.localPosition;
-                p.z = Snap(v, snapping);
-                target.localPosition = p;
+                Vector3 p = getter();
+                p[axis] = Snap(v, snapping);
+                setter(p);
             }, endValue, duration), target);
         }
 
@@ -394,12 +318,7 @@ namespace DG.Tweening
 
         public static Tweener DOScaleY(this Transform target, float endValue, float duration)
         {
-            return On(DOTween.To(() => target.localScale.y, v =>
-            {
-                Vector3 s = target.localScale;
-                s.y = v;
-                target.localScale = s;
-            }, endValue, duration), target);
+            return DOAxis(target, () => target.localScale, v => target.localScale = v, 1, endValue, duration, false);
         }
 
         // Goes through the waypoints from the transform's position at start; resolution and gizmo color only shape drawing.

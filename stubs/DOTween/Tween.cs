@@ -392,7 +392,6 @@ namespace DG.Tweening
 
         private readonly List<Item> items = new List<Item>();
         private float duration;
-        private float lastStart;
         private float lastS = -1f;
         private bool rendered;
 
@@ -419,31 +418,23 @@ namespace DG.Tweening
                 t.loops = 1;
             }
             items.Add(new Item { time = time, tween = t });
-            lastStart = time;
             duration = Math.Max(duration, time + t.Span);
         }
 
         internal void AddCallback(float time, TweenCallback callback)
         {
             items.Add(new Item { time = time, callback = callback });
-            lastStart = time;
             duration = Math.Max(duration, time);
         }
 
         internal void AddInterval(float interval)
         {
-            lastStart = duration;
             duration += interval;
         }
 
         internal float End
         {
             get { return duration; }
-        }
-
-        internal float LastStart
-        {
-            get { return lastStart; }
         }
 
         internal override void Startup()

@@ -14,17 +14,6 @@ namespace Spine
             this.name = name;
             this.duration = duration;
         }
-
-        public string Name
-        {
-            get { return name; }
-        }
-
-        public float Duration
-        {
-            get { return duration; }
-            set { duration = value; }
-        }
     }
 
     public class Skin
@@ -39,12 +28,6 @@ namespace Spine
 
     public class SlotData
     {
-        public SlotData(string name, Attachment setupAttachment)
-        {
-            Name = name;
-            SetupAttachment = setupAttachment;
-        }
-
         public string Name { get; private set; }
         public Attachment SetupAttachment { get; set; }
     }
@@ -58,11 +41,6 @@ namespace Spine
         private readonly List<Animation> animations = new List<Animation>();
         private readonly List<Skin> skins = new List<Skin>();
         private readonly List<SlotData> slots = new List<SlotData>();
-
-        public List<Animation> Animations
-        {
-            get { return animations; }
-        }
 
         public List<SlotData> Slots
         {
@@ -101,32 +79,23 @@ namespace Spine
             }
             return s;
         }
-
-        public SlotData AddSlot(string name, Attachment setupAttachment = null)
-        {
-            SlotData s = new SlotData(name, setupAttachment);
-            slots.Add(s);
-            return s;
-        }
     }
 
     public class Slot
     {
-        public Slot(SlotData data, Skeleton skeleton)
+        public Slot(SlotData data)
         {
             Data = data;
-            Skeleton = skeleton;
             Attachment = data.SetupAttachment;
         }
 
         public SlotData Data { get; private set; }
-        public Skeleton Skeleton { get; private set; }
         public Attachment Attachment { get; set; }
     }
 
     public class Skeleton
     {
-        public float r = 1f, g = 1f, b = 1f, a = 1f;
+        public float a = 1f;
         private readonly List<Slot> slots = new List<Slot>();
 
         public Skeleton(SkeletonData data)
@@ -134,21 +103,13 @@ namespace Spine
             Data = data;
             foreach (SlotData s in data.Slots)
             {
-                slots.Add(new Slot(s, this));
+                slots.Add(new Slot(s));
             }
         }
 
         public SkeletonData Data { get; private set; }
         public Skin Skin { get; set; }
 
-        public List<Slot> Slots
-        {
-            get { return slots; }
-        }
-
-        public float R { get { return r; } set { r = value; } }
-        public float G { get { return g; } set { g = value; } }
-        public float B { get { return b; } set { b = value; } }
         public float A { get { return a; } set { a = value; } }
 
         public Slot FindSlot(string slotName)
@@ -169,30 +130,10 @@ namespace Spine
         internal float trackTime;
         internal int completions;
 
-        internal TrackEntry(int trackIndex, Animation animation, bool loop)
+        internal TrackEntry(Animation animation, bool loop)
         {
-            TrackIndex = trackIndex;
             this.animation = animation;
             this.loop = loop;
-        }
-
-        public int TrackIndex { get; private set; }
-
-        public Animation Animation
-        {
-            get { return animation; }
-        }
-
-        public bool Loop
-        {
-            get { return loop; }
-            set { loop = value; }
-        }
-
-        public float TrackTime
-        {
-            get { return trackTime; }
-            set { trackTime = value; }
         }
     }
 
@@ -235,7 +176,7 @@ namespace Spine
             {
                 throw new ArgumentNullException("animation");
             }
-            TrackEntry entry = new TrackEntry(trackIndex, animation, loop);
+            TrackEntry entry = new TrackEntry(animation, loop);
             Replace(trackIndex, entry);
             if (Start != null)
             {
@@ -247,14 +188,6 @@ namespace Spine
         public void ClearTrack(int trackIndex)
         {
             Replace(trackIndex, null);
-        }
-
-        public void ClearTracks()
-        {
-            for (int i = 0; i < tracks.Count; i++)
-            {
-                Replace(i, null);
-            }
         }
 
         private void Replace(int trackIndex, TrackEntry entry)

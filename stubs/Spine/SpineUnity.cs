@@ -29,17 +29,12 @@ namespace Spine.Unity
         internal AnimationState state;
         private Action<float> tick;
 
-        internal static SpineRuntime Get(MonoBehaviour owner, SkeletonDataAsset asset, bool overwrite, Action<SpineRuntime> onCreate)
+        internal static SpineRuntime Get(MonoBehaviour owner, SkeletonDataAsset asset, Action<SpineRuntime> onCreate)
         {
             SpineRuntime rt;
-            if (!overwrite && table.TryGetValue(owner, out rt))
-            {
-                return rt;
-            }
             if (table.TryGetValue(owner, out rt))
             {
-                Player.Ticked -= rt.tick;
-                table.Remove(owner);
+                return rt;
             }
             rt = new SpineRuntime();
             SkeletonData data = asset != null ? asset.GetSkeletonData(false) : new SkeletonData();
@@ -78,13 +73,7 @@ namespace Spine.Unity
 
         internal SpineRuntime Runtime
         {
-            get { return SpineRuntime.Get(this, skeletonDataAsset, false, OnRuntimeCreated); }
-        }
-
-        // Builds the skeleton from skeletonDataAsset; overwrite rebuilds it.
-        public virtual void Initialize(bool overwrite)
-        {
-            SpineRuntime.Get(this, skeletonDataAsset, overwrite, OnRuntimeCreated);
+            get { return SpineRuntime.Get(this, skeletonDataAsset, OnRuntimeCreated); }
         }
 
         public Skeleton Skeleton
@@ -155,17 +144,7 @@ namespace Spine.Unity
 
         internal SpineRuntime Runtime
         {
-            get { return SpineRuntime.Get(this, skeletonDataAsset, false, null); }
-        }
-
-        public void Initialize(bool overwrite)
-        {
-            SpineRuntime.Get(this, skeletonDataAsset, overwrite, null);
-        }
-
-        public Skeleton Skeleton
-        {
-            get { return Runtime.skeleton; }
+            get { return SpineRuntime.Get(this, skeletonDataAsset, null); }
         }
 
         public AnimationState AnimationState

@@ -38,11 +38,8 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData
     {
-        private readonly EventSystem m_EventSystem;
-
         public BaseEventData(EventSystem eventSystem)
         {
-            m_EventSystem = eventSystem;
         }
     }
 
@@ -56,14 +53,7 @@ namespace UnityEngine.EventSystems
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
-        public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
-
-        // The camera of the raycaster that found the object under the pointer (null for overlay canvases).
-        public Camera enterEventCamera
-        {
-            get { return pointerCurrentRaycast.module == null ? null : pointerCurrentRaycast.module.eventCamera; }
-        }
 
         // The camera of the raycaster that found the pressed object (null for overlay canvases).
         public Camera pressEventCamera
@@ -133,37 +123,19 @@ namespace UnityEngine.EventSystems
             return ValidateEventData<PointerEventData>(d);
         }
 
-        private static readonly EventFunction<IPointerEnterHandler> s_PointerEnter = (h, d) => h.OnPointerEnter(P(d));
-        private static readonly EventFunction<IPointerExitHandler> s_PointerExit = (h, d) => h.OnPointerExit(P(d));
         private static readonly EventFunction<IPointerDownHandler> s_PointerDown = (h, d) => h.OnPointerDown(P(d));
         private static readonly EventFunction<IPointerUpHandler> s_PointerUp = (h, d) => h.OnPointerUp(P(d));
         private static readonly EventFunction<IPointerClickHandler> s_PointerClick = (h, d) => h.OnPointerClick(P(d));
-        private static readonly EventFunction<IInitializePotentialDragHandler> s_InitializePotentialDrag = (h, d) => h.OnInitializePotentialDrag(P(d));
         private static readonly EventFunction<IBeginDragHandler> s_BeginDrag = (h, d) => h.OnBeginDrag(P(d));
         private static readonly EventFunction<IDragHandler> s_Drag = (h, d) => h.OnDrag(P(d));
         private static readonly EventFunction<IEndDragHandler> s_EndDrag = (h, d) => h.OnEndDrag(P(d));
-        private static readonly EventFunction<IDropHandler> s_Drop = (h, d) => h.OnDrop(P(d));
-        private static readonly EventFunction<IScrollHandler> s_Scroll = (h, d) => h.OnScroll(P(d));
-        private static readonly EventFunction<IUpdateSelectedHandler> s_UpdateSelected = (h, d) => h.OnUpdateSelected(d);
-        private static readonly EventFunction<ISelectHandler> s_Select = (h, d) => h.OnSelect(d);
-        private static readonly EventFunction<IDeselectHandler> s_Deselect = (h, d) => h.OnDeselect(d);
-        private static readonly EventFunction<ICancelHandler> s_Cancel = (h, d) => h.OnCancel(d);
 
-        public static EventFunction<IPointerEnterHandler> pointerEnterHandler { get { return s_PointerEnter; } }
-        public static EventFunction<IPointerExitHandler> pointerExitHandler { get { return s_PointerExit; } }
         public static EventFunction<IPointerDownHandler> pointerDownHandler { get { return s_PointerDown; } }
         public static EventFunction<IPointerUpHandler> pointerUpHandler { get { return s_PointerUp; } }
         public static EventFunction<IPointerClickHandler> pointerClickHandler { get { return s_PointerClick; } }
-        public static EventFunction<IInitializePotentialDragHandler> initializePotentialDrag { get { return s_InitializePotentialDrag; } }
         public static EventFunction<IBeginDragHandler> beginDragHandler { get { return s_BeginDrag; } }
         public static EventFunction<IDragHandler> dragHandler { get { return s_Drag; } }
         public static EventFunction<IEndDragHandler> endDragHandler { get { return s_EndDrag; } }
-        public static EventFunction<IDropHandler> dropHandler { get { return s_Drop; } }
-        public static EventFunction<IScrollHandler> scrollHandler { get { return s_Scroll; } }
-        public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler { get { return s_UpdateSelected; } }
-        public static EventFunction<ISelectHandler> selectHandler { get { return s_Select; } }
-        public static EventFunction<IDeselectHandler> deselectHandler { get { return s_Deselect; } }
-        public static EventFunction<ICancelHandler> cancelHandler { get { return s_Cancel; } }
 
         // The components of go that take T: a Behaviour only when enabled; nothing on an inactive object.
         private static List<T> Handlers<T>(GameObject go) where T : IEventSystemHandler
@@ -207,37 +179,6 @@ namespace UnityEngine.EventSystems
             }
             return handlers.Count > 0;
         }
-
-        // Executes on root or, failing that, on the nearest ancestor that handles T; returns that object.
-        public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
-        {
-            for (Transform t = root == null ? null : root.transform; t != null; t = t.parent)
-            {
-                if (Execute(t.gameObject, eventData, callbackFunction))
-                {
-                    return t.gameObject;
-                }
-            }
-            return null;
-        }
-
-        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
-        {
-            return Handlers<T>(go).Count > 0;
-        }
-
-        // The object itself or its nearest ancestor that handles T, or null.
-        public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
-        {
-            for (Transform t = root == null ? null : root.transform; t != null; t = t.parent)
-            {
-                if (CanHandleEvent<T>(t.gameObject))
-                {
-                    return t.gameObject;
-                }
-            }
-            return null;
-        }
     }
 
     public struct RaycastResult
@@ -249,16 +190,6 @@ namespace UnityEngine.EventSystems
         public int depth;
         public Vector3 worldPosition;
         public Vector2 screenPosition;
-
-        public bool isValid
-        {
-            get { return module != null && gameObject != null; }
-        }
-
-        public void Clear()
-        {
-            this = new RaycastResult();
-        }
     }
 
     public abstract class BaseRaycaster : UIBehaviour

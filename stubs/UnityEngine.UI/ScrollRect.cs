@@ -37,12 +37,6 @@ namespace UnityEngine.UI
         // No inertia runs here: it is zeroed when a drag starts and otherwise keeps what is set.
         public Vector2 velocity { get; set; }
 
-        public ScrollRectEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
         // The rect the content scrolls in: the viewport, or the scroll rect's own rect without one.
         protected RectTransform viewRect
         {
@@ -150,41 +144,46 @@ namespace UnityEngine.UI
 
         private float GetNormalized(int axis)
         {
-            if (m_Content == null)
-            {
-                return 0f;
-            }
-            Vector2 min, max, viewMin, viewMax;
-            ContentBounds(out min, out max);
-            ViewBounds(out viewMin, out viewMax);
-            float hidden = (Get(max, axis) - Get(min, axis)) - (Get(viewMax, axis) - Get(viewMin, axis));
+            float lo, viewLo;
+            float hidden = Hidden(axis, out lo, out viewLo);
             if (hidden <= 0f)
             {
                 return 0f;
             }
-            return (Get(viewMin, axis) - Get(min, axis)) / hidden;
+            return (viewLo - lo) / hidden;
         }
 
         private void SetNormalized(int axis, float value)
         {
-            if (m_Content == null)
-            {
-                return;
-            }
-            Vector2 min, max, viewMin, viewMax;
-            ContentBounds(out min, out max);
-            ViewBounds(out viewMin, out viewMax);
-            float hidden = (Get(max, axis) - Get(min, axis)) - (Get(viewMax, axis) - Get(viewMin, axis));
+            float lo, viewLo;
+            float hidden = Hidden(axis, out lo, out viewLo);
             if (hidden <= 0f)
             {
                 return;
             }
-            float shift = (Get(viewMin, axis) - value * hidden) - Get(min, axis);
+            float shift = (viewLo - value * hidden) - lo;
             if (Math.Abs(shift) < 0.001f)
             {
                 return;
             }
             MoveContent(axis == 0 ? new Vector2(shift, 0f) : new Vector2(0f, shift));
+        }
+
+        // How much of the content the view leaves out on an axis (none without content), with the
+        // low edges of the content and of the view.
+        private float Hidden(int axis, out float lo, out float viewLo)
+        {
+            lo = viewLo = 0f;
+            if (m_Content == null)
+            {
+                return 0f;
+            }
+            Vector2 min, max, viewMin, viewMax;
+            ContentBounds(out min, out max);
+            ViewBounds(out viewMin, out viewMax);
+            lo = Get(min, axis);
+            viewLo = Get(viewMin, axis);
+            return (Get(max, axis) - lo) - (Get(viewMax, axis) - viewLo);
         }
 
         private static float Get(Vector2 v, int axis)

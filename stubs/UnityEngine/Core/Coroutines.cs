@@ -12,8 +12,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_Owner;
-        internal IEnumerator m_Routine;
-        internal string m_MethodName;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal bool m_Done;
         internal object m_Wait;          // what the coroutine last yielded
@@ -65,25 +63,7 @@ namespace UnityEngine
             internal set { m_Progress = value; }
         }
 
-        public int priority { get; set; }
-
         public bool allowSceneActivation { get; set; } = true;
-
-        public event Action<AsyncOperation> completed
-        {
-            add
-            {
-                if (m_IsDone)
-                {
-                    value(this);
-                }
-                else
-                {
-                    m_Completed += value;
-                }
-            }
-            remove { m_Completed -= value; }
-        }
 
         // For other stand-ins (and the scene loader): marks the operation finished and raises completed.
         internal void SetDone()
@@ -125,25 +105,25 @@ namespace UnityEngine
             s_Invokes.Clear();
         }
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
             if (!owner || !owner.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { m_Owner = owner, m_Routine = routine, m_MethodName = methodName };
+            var co = new Coroutine { m_Owner = owner };
             co.m_Stack.Push(routine);
             s_Running.Add(co);
             Advance(co);
             return co;
         }
 
-        internal static void Stop(MonoBehaviour owner, Predicate<Coroutine> match)
+        internal static void Stop(MonoBehaviour owner)
         {
             foreach (Coroutine c in s_Running)
             {
-                if (c.m_Owner == (object)owner && !c.m_Done && match(c))
+                if (c.m_Owner == (object)owner && !c.m_Done)
                 {
                     c.m_Done = true;
                 }

@@ -21,7 +21,7 @@ namespace UnityEngine
 
         // Time, advanced by Player.Step.
         internal static double s_Time, s_FixedTime, s_Unscaled;
-        internal static float s_DeltaTime, s_UnscaledDelta, s_TimeScale = 1f, s_FixedDelta = Player.FrameTime;
+        internal static float s_DeltaTime, s_TimeScale = 1f, s_FixedDelta = Player.FrameTime;
         internal static int s_FrameCount;
         internal static bool s_InFixed;
 
@@ -99,7 +99,7 @@ namespace UnityEngine
             }
             if (c is MonoBehaviour mb)
             {
-                Scheduler.Stop(mb, co => true);
+                Scheduler.Stop(mb);
             }
         }
 
@@ -311,7 +311,7 @@ namespace UnityEngine
             c.m_Live = false;
             if (c is MonoBehaviour mb)
             {
-                Scheduler.Stop(mb, co => true);
+                Scheduler.Stop(mb);
                 Scheduler.CancelInvoke(mb, null);
             }
         }
@@ -424,7 +424,7 @@ namespace UnityEngine
             s_ActiveScene = new SceneData("");
             s_LoadedScenes.Add(s_ActiveScene);
             s_Time = s_FixedTime = s_Unscaled = 0;
-            s_DeltaTime = s_UnscaledDelta = 0f;
+            s_DeltaTime = 0f;
             s_TimeScale = 1f;
             s_FixedDelta = Player.FrameTime;
             s_FrameCount = 0;

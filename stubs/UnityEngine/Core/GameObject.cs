@@ -89,11 +89,6 @@ namespace UnityEngine
             set { m_Tag = value; }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return m_Tag == tag;
-        }
-
         public bool activeSelf
         {
             get { return m_ActiveSelf; }
@@ -111,18 +106,6 @@ namespace UnityEngine
                     }
                 }
                 return !m_Destroyed;
-            }
-        }
-
-        public Scene scene
-        {
-            get
-            {
-                if (m_IsAsset)
-                {
-                    return default(Scene);
-                }
-                return new Scene(m_Transform.root.m_GameObject.m_Scene);
             }
         }
 
@@ -223,18 +206,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_Components)
-            {
-                if ((c.GetType().Name == type || c.GetType().FullName == type) && !c.m_Destroyed)
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             var list = new List<T>();
@@ -243,19 +214,6 @@ namespace UnityEngine
                 if (c is T t && !c.m_Destroyed)
                 {
                     list.Add(t);
-                }
-            }
-            return list.ToArray();
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            var list = new List<Component>();
-            foreach (Component c in m_Components)
-            {
-                if (type.IsInstanceOfType(c) && !c.m_Destroyed)
-                {
-                    list.Add(c);
                 }
             }
             return list.ToArray();
@@ -272,17 +230,6 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : default(T);
         }
 
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentInChildren(type, false);
-        }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            Component[] all = GetComponentsInChildren(type, includeInactive);
-            return all.Length > 0 ? all[0] : null;
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return GetComponentsInChildren<T>(false);
@@ -292,18 +239,6 @@ namespace UnityEngine
         {
             var list = new List<T>();
             CollectInChildren(this, includeInactive, c => { if (c is T t) list.Add(t); });
-            return list.ToArray();
-        }
-
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return GetComponentsInChildren(type, false);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            var list = new List<Component>();
-            CollectInChildren(this, includeInactive, c => { if (type.IsInstanceOfType(c)) list.Add(c); });
             return list.ToArray();
         }
 
@@ -347,33 +282,7 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponentInParent(Type type)
-        {
-            for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-            {
-                if (t.m_GameObject.activeInHierarchy)
-                {
-                    Component found = t.m_GameObject.GetComponent(type);
-                    if ((object)found != null)
-                    {
-                        return found;
-                    }
-                }
-            }
-            return null;
-        }
-
         // Messages: every MonoBehaviour on this object whose class (or a base) has a method of that name.
-
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
 
         public void SendMessage(string methodName, SendMessageOptions options)
         {

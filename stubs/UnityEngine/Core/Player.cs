@@ -79,7 +79,6 @@ namespace UnityEngine
             try
             {
                 EngineCore.s_FrameCount++;
-                EngineCore.s_UnscaledDelta = FrameTime;
                 EngineCore.s_Unscaled += FrameTime;
                 EngineCore.s_DeltaTime = FrameTime * EngineCore.s_TimeScale;
                 EngineCore.s_Time += EngineCore.s_DeltaTime;
@@ -191,11 +190,6 @@ namespace UnityEngine
             get { return EngineCore.s_InFixed ? EngineCore.s_FixedDelta : EngineCore.s_DeltaTime; }
         }
 
-        public static float unscaledDeltaTime
-        {
-            get { return EngineCore.s_UnscaledDelta; }
-        }
-
         public static float fixedDeltaTime
         {
             get { return EngineCore.s_FixedDelta; }
@@ -221,11 +215,6 @@ namespace UnityEngine
         {
             get { return EngineCore.s_TimeScale; }
             set { EngineCore.s_TimeScale = Math.Max(0f, value); }
-        }
-
-        public static int frameCount
-        {
-            get { return EngineCore.s_FrameCount; }
         }
     }
 }

@@ -11,11 +11,6 @@ namespace UnityEngine
         private float m_InTangent;
         private float m_OutTangent;
 
-        public Keyframe(float time, float value)
-            : this(time, value, 0f, 0f)
-        {
-        }
-
         public Keyframe(float time, float value, float inTangent, float outTangent)
         {
             m_Time = time;
@@ -55,30 +50,6 @@ namespace UnityEngine
                 Array.Sort(copy, (p, q) => p.time.CompareTo(q.time));
                 m_Keys = copy;
             }
-        }
-
-        public int length { get { return m_Keys.Length; } }
-
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
-
-        public int AddKey(float time, float value)
-        {
-            return AddKey(new Keyframe(time, value));
-        }
-
-        public int AddKey(Keyframe key)
-        {
-            List<Keyframe> list = new List<Keyframe>(m_Keys);
-            for (int i = 0; i < list.Count; i++)
-            {
-                if (list[i].time == key.time)
-                {
-                    return -1;
-                }
-            }
-            list.Add(key);
-            keys = list.ToArray();
-            return Array.FindIndex(m_Keys, k => k.time == key.time);
         }
 
         // Clamped before the first key and after the last; cubic hermite between keys using their
@@ -128,11 +99,6 @@ namespace UnityEngine
             float tangent = timeEnd != timeStart ? (valueEnd - valueStart) / (timeEnd - timeStart) : 0f;
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
         }
-
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-        }
     }
 
     public struct LayerMask
@@ -161,8 +127,6 @@ namespace UnityEngine
 
         public int value { get { return m_Mask; } set { m_Mask = value; } }
 
-        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-
         public static implicit operator LayerMask(int intVal)
         {
             LayerMask mask = new LayerMask();
@@ -189,20 +153,6 @@ namespace UnityEngine
                 return string.Empty;
             }
             return names[layer] ?? string.Empty;
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string name in layerNames)
-            {
-                int layer = NameToLayer(name);
-                if (layer != -1)
-                {
-                    mask |= 1 << layer;
-                }
-            }
-            return mask;
         }
     }
 }

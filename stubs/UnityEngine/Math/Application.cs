@@ -18,7 +18,6 @@ namespace UnityEngine
     {
         public static string persistentDataPath { get { return Player.DataPath; } }
         public static string streamingAssetsPath { get { return Player.StreamingAssetsPath; } }
-        public static bool isPlaying { get { return true; } }
 
         // Granted only when the host says the user allowed it.
         public static bool HasUserAuthorization(UserAuthorization mode)
@@ -98,18 +97,6 @@ namespace UnityEngine
             return Data.ints.TryGetValue(key, out value) ? value : defaultValue;
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Remove(key);
-            Data.floats[key] = value;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            float value;
-            return Data.floats.TryGetValue(key, out value) ? value : defaultValue;
-        }
-
         public static void SetString(string key, string value)
         {
             Remove(key);
@@ -125,17 +112,6 @@ namespace UnityEngine
         {
             string value;
             return Data.strings.TryGetValue(key, out value) ? value : defaultValue;
-        }
-
-        public static bool HasKey(string key)
-        {
-            Store s = Data;
-            return s.ints.ContainsKey(key) || s.floats.ContainsKey(key) || s.strings.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Remove(key);
         }
 
         public static void DeleteAll()
@@ -231,15 +207,6 @@ namespace UnityEngine
                 return default(T);
             }
             return JsonSerializer.Deserialize<T>(json, options);
-        }
-
-        public static object FromJson(string json, Type type)
-        {
-            if (string.IsNullOrEmpty(json))
-            {
-                return null;
-            }
-            return JsonSerializer.Deserialize(json, type, options);
         }
     }
 }

@@ -18,12 +18,9 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 5f;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         public float depth;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-        public Color backgroundColor = new Color(0.192f, 0.302f, 0.475f, 0f);
         public RenderTexture targetTexture;
-        public int cullingMask = -1;
         private float m_Aspect = -1f;
 
         // The first enabled camera on an active object tagged "MainCamera".
@@ -70,15 +67,6 @@ namespace UnityEngine
         {
             get { return m_Aspect > 0f ? m_Aspect : (pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f); }
             set { m_Aspect = value; }
-        }
-
-        public void ResetAspect()
-        {
-            m_Aspect = -1f;
-        }
-
-        public void Render()
-        {
         }
 
         // Half the view's height and width at distance 1 (perspective) or in world units (orthographic).

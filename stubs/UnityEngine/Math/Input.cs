@@ -35,15 +35,12 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
     }
 
     public class Gyroscope
     {
-        public bool enabled { get; set; }
         public Quaternion attitude { get; internal set; } = Quaternion.identity;
     }
 
@@ -54,7 +51,6 @@ namespace UnityEngine
         internal static bool mouseHeld;
         internal static bool mouseDown;
         internal static bool mouseUp;
-        internal static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         internal static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
         internal static readonly HashSet<KeyCode> keysToRelease = new HashSet<KeyCode>();
@@ -79,7 +75,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 
-        public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 
@@ -90,7 +85,6 @@ namespace UnityEngine
             touchList = new Touch[0];
             mouse = Vector3.zero;
             mouseHeld = mouseDown = mouseUp = false;
-            keysHeld.Clear();
             keysDown.Clear();
             keysUp.Clear();
             keysToRelease.Clear();
@@ -105,7 +99,6 @@ namespace UnityEngine
             keysUp.Clear();
             foreach (KeyCode key in keysToRelease)
             {
-                keysHeld.Remove(key);
                 keysUp.Add(key);
             }
             keysToRelease.Clear();

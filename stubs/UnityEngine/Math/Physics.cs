@@ -38,11 +38,6 @@ namespace UnityEngine
         public PhysicMaterial()
         {
         }
-
-        public PhysicMaterial(string name)
-        {
-            this.name = name;
-        }
     }
 
     public class Collision
@@ -53,15 +48,7 @@ namespace UnityEngine
         {
         }
 
-        public Collision(Collider collider)
-        {
-            m_Collider = collider;
-        }
-
-        public Collider collider { get { return m_Collider; } }
         public GameObject gameObject { get { return m_Collider != null ? m_Collider.gameObject : null; } }
-        public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
-        public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
     }
 
     public class Collider : Component
@@ -351,7 +338,6 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
 
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 

@@ -63,11 +63,10 @@ namespace UnityEngine
             Input.mouseHeld = down;
         }
 
-        // Key down (and held) on the next frame, key up on the frame after.
+        // Key down on the next frame, key up on the frame after.
         public static void PressKey(KeyCode key)
         {
             Input.keysDown.Add(key);
-            Input.keysHeld.Add(key);
             Input.keysToRelease.Add(key);
         }
 

@@ -23,14 +23,12 @@ namespace UnityEngine
     public class AudioSource : Behaviour, IMediaTicking
     {
         bool mPlaying;
-        bool mPaused;
         float mDelay;
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public AudioRolloffMode rolloffMode { get; set; } = AudioRolloffMode.Logarithmic;
         public float minDistance { get; set; } = 1f;
@@ -46,13 +44,8 @@ namespace UnityEngine
                 {
                     MediaClock.Add(this);
                 }
-                return mPlaying && !mPaused && mDelay <= 0f;
+                return mPlaying && mDelay <= 0f;
             }
-        }
-
-        public void Play()
-        {
-            PlayDelayed(0f);
         }
 
         public void PlayDelayed(float delay)
@@ -62,40 +55,16 @@ namespace UnityEngine
                 return;
             }
             mPlaying = true;
-            mPaused = false;
             mDelay = Math.Max(0f, delay);
             time = 0f;
             MediaClock.Add(this);
         }
 
-        // A one-shot plays over whatever this source plays and does not change its state.
-        public void PlayOneShot(AudioClip clip)
-        {
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-        }
-
         public void Stop()
         {
             mPlaying = false;
-            mPaused = false;
             mDelay = 0f;
             time = 0f;
-        }
-
-        public void Pause()
-        {
-            if (mPlaying)
-            {
-                mPaused = true;
-            }
-        }
-
-        public void UnPause()
-        {
-            mPaused = false;
         }
 
         bool IMediaTicking.Tick(float deltaTime)
@@ -104,7 +73,7 @@ namespace UnityEngine
             {
                 return false;
             }
-            if (mPaused || !MediaClock.IsLive(this))
+            if (!MediaClock.IsLive(this))
             {
                 return true;
             }

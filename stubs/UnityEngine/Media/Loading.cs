@@ -42,9 +42,7 @@ namespace UnityEngine
         public string url { get; private set; }
         public string error { get; private set; }
         public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
         public byte[] bytes { get { return mBytes; } }
-        public string text { get { return Encoding.UTF8.GetString(mBytes); } }
 
         public void Dispose()
         {
@@ -82,11 +80,6 @@ namespace UnityEngine
             asset.name = name;
             mLoaded.Add(asset);
             return asset;
-        }
-
-        public T LoadAsset<T>(string name) where T : Object
-        {
-            return (T)LoadAsset(name, typeof(T));
         }
 
         public void Unload(bool unloadAllLoadedObjects)

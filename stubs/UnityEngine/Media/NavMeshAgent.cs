@@ -13,17 +13,6 @@ namespace UnityEngine.AI
         public bool hasPath { get; private set; }
         public Vector3 velocity { get; private set; }
 
-        public Vector3 destination
-        {
-            get { return mDestination; }
-            set { SetDestination(value); }
-        }
-
-        public float remainingDistance
-        {
-            get { return hasPath ? Vector3.Distance(transform.position, mDestination) : 0f; }
-        }
-
         // Only an enabled agent in an active object takes a destination, as in Unity.
         public bool SetDestination(Vector3 target)
         {

@@ -6,7 +6,6 @@ namespace UnityEngine
     public class ParticleSystem : Component, IMediaTicking
     {
         bool mPlaying;
-        bool mPaused;
 
         public float duration { get; set; } = 1f;
         public bool loop { get; set; }
@@ -16,22 +15,12 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { Keep(); return mPlaying && !mPaused; }
-        }
-
-        public bool isPaused
-        {
-            get { return mPlaying && mPaused; }
+            get { Keep(); return mPlaying; }
         }
 
         public bool isStopped
         {
             get { return !mPlaying; }
-        }
-
-        public bool isEmitting
-        {
-            get { return isPlaying && enableEmission; }
         }
 
         void Keep()
@@ -61,7 +50,6 @@ namespace UnityEngine
                     ps.time = 0f;
                 }
                 ps.mPlaying = true;
-                ps.mPaused = false;
                 MediaClock.Add(ps);
             }
         }
@@ -76,39 +64,8 @@ namespace UnityEngine
             foreach (ParticleSystem ps in Systems(withChildren))
             {
                 ps.mPlaying = false;
-                ps.mPaused = false;
                 ps.time = 0f;
             }
-        }
-
-        public void Pause()
-        {
-            Pause(true);
-        }
-
-        public void Pause(bool withChildren)
-        {
-            foreach (ParticleSystem ps in Systems(withChildren))
-            {
-                if (ps.mPlaying)
-                {
-                    ps.mPaused = true;
-                }
-            }
-        }
-
-        public void Clear()
-        {
-            Clear(true);
-        }
-
-        public void Clear(bool withChildren)
-        {
-        }
-
-        public bool IsAlive()
-        {
-            return IsAlive(true);
         }
 
         // Alive while it plays (its particles are taken to vanish when it stops).
@@ -131,7 +88,7 @@ namespace UnityEngine
             {
                 return false;
             }
-            if (mPaused || !MediaClock.IsLive(this))
+            if (!MediaClock.IsLive(this))
             {
                 return true;
             }

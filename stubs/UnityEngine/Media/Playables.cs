@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Playables and UnityEngine.Timeline: a PlayableDirector that runs its asset's duration on the Player clock and honours its wrap mode, and the exposed-reference plumbing.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -28,29 +27,15 @@ namespace UnityEngine
     {
         readonly string mName;
 
-        public PropertyName(string name)
-        {
-            mName = name ?? string.Empty;
-        }
-
-        public static implicit operator PropertyName(string name)
-        {
-            return new PropertyName(name);
-        }
-
         public bool Equals(PropertyName other) { return (mName ?? string.Empty) == (other.mName ?? string.Empty); }
         public override bool Equals(object obj) { return obj is PropertyName && Equals((PropertyName)obj); }
         public override int GetHashCode() { return (mName ?? string.Empty).GetHashCode(); }
         public override string ToString() { return mName ?? string.Empty; }
-        public static bool operator ==(PropertyName a, PropertyName b) { return a.Equals(b); }
-        public static bool operator !=(PropertyName a, PropertyName b) { return !a.Equals(b); }
     }
 
     public interface IExposedPropertyTable
     {
-        void SetReferenceValue(PropertyName id, Object value);
         Object GetReferenceValue(PropertyName id, out bool idValid);
-        void ClearReferenceValue(PropertyName id);
     }
 
     [Serializable]
@@ -85,12 +70,6 @@ namespace UnityEngine.Playables
         None = 2
     }
 
-    public enum PlayState
-    {
-        Paused = 0,
-        Playing = 1
-    }
-
     public struct FrameData
     {
         public float deltaTime { get; internal set; }
@@ -110,11 +89,6 @@ namespace UnityEngine.Playables
     public struct Playable
     {
         internal PlayableGraph graph;
-
-        public static Playable Null
-        {
-            get { return new Playable(); }
-        }
 
         public PlayableGraph GetGraph()
         {
@@ -140,10 +114,7 @@ namespace UnityEngine.Playables
 
     public class PlayableDirector : Behaviour, IExposedPropertyTable, IMediaTicking
     {
-        Dictionary<PropertyName, Object> mRefs = new Dictionary<PropertyName, Object>();
-        PlayableDirector mRefsOwner;
         bool mPlaying;
-        bool mPaused;
         bool mGraphStarted;
 
         PlayableAsset mAsset;
@@ -165,35 +136,20 @@ namespace UnityEngine.Playables
                 }
                 mGraphStarted = false;
                 mPlaying = false;
-                mPaused = false;
                 time = initialTime;
                 mAsset = value;
             }
         }
         public DirectorWrapMode extrapolationMode { get; set; } = DirectorWrapMode.Hold;
-        public bool playOnAwake { get; set; } = true;
         public double time { get; set; }
         public double initialTime { get; set; }
 
         public event Action<PlayableDirector> played;
-        public event Action<PlayableDirector> paused;
         public event Action<PlayableDirector> stopped;
 
         public double duration
         {
             get { return playableAsset != null ? playableAsset.duration : 0.0; }
-        }
-
-        public PlayState state
-        {
-            get
-            {
-                if (mPlaying)
-                {
-                    MediaClock.Add(this);
-                }
-                return mPlaying && !mPaused ? PlayState.Playing : PlayState.Paused;
-            }
         }
 
         Playable Current()
@@ -223,16 +179,12 @@ namespace UnityEngine.Playables
             {
                 return;
             }
-            if (mPlaying && !mPaused)
+            if (mPlaying)
             {
                 return;
             }
-            if (!mPlaying)
-            {
-                time = initialTime;
-            }
+            time = initialTime;
             mPlaying = true;
-            mPaused = false;
             MediaClock.Add(this);
             UnityEngine.Timeline.BasicPlayableBehaviour behaviour = Behaviour;
             if (behaviour != null)
@@ -262,49 +214,18 @@ namespace UnityEngine.Playables
             Play(asset);
         }
 
-        public void Pause()
-        {
-            if (!mPlaying || mPaused)
-            {
-                return;
-            }
-            mPaused = true;
-            UnityEngine.Timeline.BasicPlayableBehaviour behaviour = Behaviour;
-            if (behaviour != null)
-            {
-                behaviour.OnBehaviourPause(Current(), Frame(0f));
-            }
-            if (paused != null)
-            {
-                paused(this);
-            }
-        }
-
-        public void Resume()
-        {
-            if (mPlaying && mPaused)
-            {
-                Play();
-            }
-        }
-
         public void Stop()
         {
             if (!mPlaying)
             {
                 return;
             }
-            bool wasPaused = mPaused;
             mPlaying = false;
-            mPaused = false;
             time = initialTime;
             UnityEngine.Timeline.BasicPlayableBehaviour behaviour = Behaviour;
             if (behaviour != null)
             {
-                if (!wasPaused)
-                {
-                    behaviour.OnBehaviourPause(Current(), Frame(0f));
-                }
+                behaviour.OnBehaviourPause(Current(), Frame(0f));
                 if (mGraphStarted)
                 {
                     mGraphStarted = false;
@@ -317,38 +238,11 @@ namespace UnityEngine.Playables
             }
         }
 
-        public void Evaluate()
-        {
-        }
-
-        Dictionary<PropertyName, Object> Refs
-        {
-            get
-            {
-                if (!ReferenceEquals(mRefsOwner, this))
-                {
-                    mRefs = new Dictionary<PropertyName, Object>(mRefs);
-                    mRefsOwner = this;
-                }
-                return mRefs;
-            }
-        }
-
-        public void SetReferenceValue(PropertyName id, Object value)
-        {
-            Refs[id] = value;
-        }
-
+        // Nothing binds exposed references here, so each resolves to its default value.
         public Object GetReferenceValue(PropertyName id, out bool idValid)
         {
-            Object value;
-            idValid = Refs.TryGetValue(id, out value);
-            return value;
-        }
-
-        public void ClearReferenceValue(PropertyName id)
-        {
-            Refs.Remove(id);
+            idValid = false;
+            return null;
         }
 
         bool IMediaTicking.Tick(float deltaTime)
@@ -357,7 +251,7 @@ namespace UnityEngine.Playables
             {
                 return false;
             }
-            if (mPaused || !MediaClock.IsLive(this))
+            if (!MediaClock.IsLive(this))
             {
                 return true;
             }

@@ -8,21 +8,16 @@ namespace UnityEngine
     {
         // Never changed in place, so a copy made by Instantiate does not share slots with its original.
         Material[] mShared = new Material[0];
-        int mSortingLayerID;
 
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
 
-        public int sortingLayerID
-        {
-            get { return mSortingLayerID; }
-            set { mSortingLayerID = value; }
-        }
+        public int sortingLayerID { get; set; }
 
         public string sortingLayerName
         {
-            get { return SortingLayers.NameOf(mSortingLayerID); }
-            set { mSortingLayerID = SortingLayers.IdOf(value); }
+            get { return SortingLayers.NameOf(sortingLayerID); }
+            set { sortingLayerID = SortingLayers.IdOf(value); }
         }
 
         // A renderer nobody gave a material has one blank material, as the scene's art would.
@@ -235,10 +230,7 @@ namespace UnityEngine
         public Texture GetTexture(string name) { return Get<Texture>(name, null); }
         public void SetFloat(string name, float value) { Set(name, value); }
         public float GetFloat(string name) { return Get<float>(name, 0f); }
-        public void SetInt(string name, int value) { Set(name, (float)value); }
-        public int GetInt(string name) { return (int)Get<float>(name, 0f); }
         public void SetVector(string name, Vector4 value) { Set(name, value); }
-        public Vector4 GetVector(string name) { return Get<Vector4>(name, default(Vector4)); }
         public void SetColor(string name, Color value) { Set(name, value); }
 
         // An unset main colour reads white, as a new material's does.
@@ -329,24 +321,18 @@ namespace UnityEngine
 
     public class Canvas : Behaviour
     {
-        int mSortingLayerID;
-
         public int sortingOrder { get; set; }
         public bool overrideSorting { get; set; }
         public float referencePixelsPerUnit { get; set; } = 100f;
         public float scaleFactor { get; set; } = 1f;
         public Camera worldCamera { get; set; }
 
-        public int sortingLayerID
-        {
-            get { return mSortingLayerID; }
-            set { mSortingLayerID = value; }
-        }
+        public int sortingLayerID { get; set; }
 
         public string sortingLayerName
         {
-            get { return SortingLayers.NameOf(mSortingLayerID); }
-            set { mSortingLayerID = SortingLayers.IdOf(value); }
+            get { return SortingLayers.NameOf(sortingLayerID); }
+            set { sortingLayerID = SortingLayers.IdOf(value); }
         }
     }
 
@@ -354,20 +340,17 @@ namespace UnityEngine
     {
         public float alpha { get; set; } = 1f;
         public bool blocksRaycasts { get; set; } = true;
-        public bool interactable { get; set; } = true;
     }
 
     public static class GL
     {
         public static void PushMatrix() { }
         public static void PopMatrix() { }
-        public static void LoadPixelMatrix() { }
         public static void LoadPixelMatrix(float left, float right, float bottom, float top) { }
     }
 
     public static class Graphics
     {
-        public static void DrawTexture(Rect screenRect, Texture texture) { }
         public static void DrawTexture(Rect screenRect, Texture texture, Material mat) { }
 
         // Draws nothing; like Unity, leaves the destination as the active render target.

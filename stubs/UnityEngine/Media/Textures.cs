@@ -48,24 +48,8 @@ namespace UnityEngine
         // A blank placeholder texture (one nobody registered) is this size.
         internal const int PlaceholderSize = 256;
 
-        int mWidth = PlaceholderSize;
-        int mHeight = PlaceholderSize;
-
-        public Texture()
-        {
-        }
-
-        public virtual int width
-        {
-            get { return mWidth; }
-            set { mWidth = value; }
-        }
-
-        public virtual int height
-        {
-            get { return mHeight; }
-            set { mHeight = value; }
-        }
+        public virtual int width { get; set; } = PlaceholderSize;
+        public virtual int height { get; set; } = PlaceholderSize;
 
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
@@ -119,46 +103,10 @@ namespace UnityEngine
         }
 
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 
         // Nothing is ever drawn, so there are no pixels to read back: the texture keeps its own.
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
-
-        public Color GetPixel(int x, int y)
-        {
-            if (width <= 0 || height <= 0)
-            {
-                return new Color(0f, 0f, 0f, 0f);
-            }
-            x = Math.Clamp(x, 0, width - 1);
-            y = Math.Clamp(y, 0, height - 1);
-            return Pixels[y * width + x];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x >= 0 && y >= 0 && x < width && y < height)
-            {
-                Pixels[y * width + x] = color;
-            }
-        }
-
-        public Color[] GetPixels()
-        {
-            return (Color[])Pixels.Clone();
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            Color[] pixels = Pixels;
-            if (colors == null || colors.Length != pixels.Length)
-            {
-                throw new ArgumentException("Array size must be at least width*height");
-            }
-            Array.Copy(colors, pixels, pixels.Length);
-        }
 
         // Takes the size from PNG or JPEG bytes; the pixels start blank again.
         public bool LoadImage(byte[] data)
@@ -173,11 +121,6 @@ namespace UnityEngine
             format = TextureFormat.RGBA32;
             mPixels = null;
             return true;
-        }
-
-        public bool LoadImage(byte[] data, bool markNonReadable)
-        {
-            return LoadImage(data);
         }
 
         // A real PNG (8-bit RGBA) of the texture's pixels.
@@ -351,11 +294,8 @@ namespace UnityEngine
 
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
-        public int antiAliasing { get; set; } = 1;
         // Gamma colour space: render textures are not sRGB.
         public bool sRGB { get { return false; } }
-
-        internal bool created;
 
         public static RenderTexture active
         {
@@ -373,23 +313,11 @@ namespace UnityEngine
 
         public bool Create()
         {
-            created = true;
             return true;
         }
 
         public void Release()
         {
-            created = false;
-        }
-
-        public bool IsCreated()
-        {
-            return created;
-        }
-
-        public static RenderTexture GetTemporary(int width, int height)
-        {
-            return GetTemporary(width, height, 0, RenderTextureFormat.Default);
         }
 
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer)
@@ -401,16 +329,11 @@ namespace UnityEngine
         {
             RenderTexture rt = new RenderTexture(width, height, depthBuffer, format);
             rt.name = "TempBuffer";
-            rt.created = true;
             return rt;
         }
 
         public static void ReleaseTemporary(RenderTexture temp)
         {
-            if (temp != null)
-            {
-                temp.created = false;
-            }
         }
     }
 
@@ -449,17 +372,13 @@ namespace UnityEngine
         public float requestedFPS { get; set; }
         public bool isPlaying { get; private set; }
         public int videoRotationAngle { get { return 0; } }
-        public bool videoVerticallyMirrored { get { return false; } }
 
         public void Play() { isPlaying = true; }
-        public void Pause() { isPlaying = false; }
         public void Stop() { isPlaying = false; }
     }
 
     public class Sprite : Object
     {
-        Texture2D mTexture;
-
         public Sprite()
         {
             rect = new Rect(0f, 0f, 100f, 100f);
@@ -471,20 +390,6 @@ namespace UnityEngine
         public Vector2 pivot { get; internal set; }
         public float pixelsPerUnit { get; internal set; }
 
-        // A blank sprite's texture is a blank texture of its size.
-        public Texture2D texture
-        {
-            get
-            {
-                if (mTexture == null)
-                {
-                    mTexture = new Texture2D((int)rect.width, (int)rect.height);
-                    mTexture.name = name;
-                }
-                return mTexture;
-            }
-        }
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
             return Create(texture, rect, pivot, 100f);
@@ -494,7 +399,6 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
             Sprite sprite = new Sprite();
-            sprite.mTexture = texture;
             sprite.rect = rect;
             sprite.pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
             sprite.pixelsPerUnit = pixelsPerUnit;
@@ -535,11 +439,6 @@ namespace UnityEngine.U2D
                 mSprites[name] = sprite;
             }
             return sprite;
-        }
-
-        public int spriteCount
-        {
-            get { return mSprites.Count; }
         }
     }
 }
