@@ -49,12 +49,12 @@ namespace Host.Scenes
 
             GameObject pbase = Host.Build.Node("PBase", null, typeof(RandomIdleController), typeof(RoleXML), typeof(P003Scene));
             GameObject manual = Host.Build.Node("SceneManual", pbase, typeof(SceneManual), typeof(RandomIdleController));
-            SwitchGameObjct cameraSwitch = manual.AddComponent<SwitchGameObjct>();
-            cameraSwitch.switchList.List = new List<RangeOfGameObject>();
-            cameraSwitch.autoList.List = new List<RangeOfGameObject>();
+            manual.AddComponent<SwitchGameObjct>();
             DirectorManual director = manual.AddComponent<DirectorManual>();
             director.mainCamera = art.transform.Find("Main Camera").gameObject;
             director.fireRole = art.GetComponentInChildren<FireWorkRoleController>(true);
+            director.replace = Host.Build.Add<ShaderEffect>(art, "ShaderEffect");
+            director.replace.targetMaterial = new Material((Shader)null);
             List<AnimationClip> clips = new List<AnimationClip>();
             for (int i = 0; i < Dances; i++)
             {

@@ -324,11 +324,20 @@ namespace UnityEngine
             foreach (FieldInfo f in SerializedFields(type))
             {
                 Type ft = f.FieldType;
-                if (f.GetValue(target) != null || !IsSerializableType(ft) || typeof(Object).IsAssignableFrom(ft) || ft.IsValueType)
+                if (!IsSerializableType(ft) || typeof(Object).IsAssignableFrom(ft) || ft.IsValueType)
                 {
                     continue;
                 }
-                object value;
+                object value = f.GetValue(target);
+                if (value != null)
+                {
+                    // A [Serializable] object made by a field initializer gets its own fields filled too.
+                    if (ft != typeof(string) && !ft.IsArray && !ft.IsGenericType)
+                    {
+                        FillNulls(value, value.GetType(), depth + 1);
+                    }
+                    continue;
+                }
                 if (ft == typeof(string))
                 {
                     value = "";
