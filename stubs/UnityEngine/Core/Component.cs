@@ -37,12 +37,20 @@ namespace UnityEngine
 
         public GameObject gameObject
         {
-            get { return m_GameObject; }
+            get { ThrowIfDestroyed(); return m_GameObject; }
         }
 
         public Transform transform
         {
-            get { return m_GameObject.m_Transform; }
+            get { ThrowIfDestroyed(); return m_GameObject.m_Transform; }
+        }
+
+        void ThrowIfDestroyed()
+        {
+            if (m_Destroyed)
+            {
+                throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+            }
         }
 
         public string tag

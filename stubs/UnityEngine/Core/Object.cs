@@ -230,6 +230,13 @@ namespace UnityEngine
 
 namespace UnityEngine
 {
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
+        }
+    }
+
     public class UnityException : Exception
     {
         public UnityException()
