@@ -37,14 +37,12 @@ public static class WJSound2D
         }
     }
 
-    // The Resources path of the music playing, looped, and its volume.
+    // The Resources path of the music playing, looped.
     public static string BackgroundMusic { get; private set; }
-    public static float BackgroundMusicVolume { get; private set; }
 
     public static void PlayBackgroundMusic(string name, float volume)
     {
         BackgroundMusic = name;
-        BackgroundMusicVolume = volume;
     }
 
     // Returns the effect's id, or -1 without a clip or while muted.

@@ -339,21 +339,17 @@ public static class WJUtils
 
     public static string SaveLastScreenshotToSystemAlbum(string title)
     {
-        string path = WriteImage(sLastScreenshot);
-        if (path.Length > 0)
-        {
-            Album.SaveImage(path, title);
-        }
-        return path;
+        return SaveTextureToSystemAlbum(sLastScreenshot, title);
     }
 
-    public static void SaveTextureToSystemAlbum(Texture2D tex, string title)
+    public static string SaveTextureToSystemAlbum(Texture2D tex, string title)
     {
         string path = WriteImage(tex);
         if (path.Length > 0)
         {
             Album.SaveImage(path, title);
         }
+        return path;
     }
 
     // ---------------------------------------------------------------- billing
@@ -425,17 +421,7 @@ public static class WJUtils
 
     // ---------------------------------------------------------------- reward videos
 
-    public static bool IsGetFreeRewardVideoReady()
-    {
-        return RewardVideo.IsReady;
-    }
-
-    public static bool IsGetFreeRewardVideoReady(bool showHint)
-    {
-        return RewardVideo.IsReady;
-    }
-
-    public static bool IsGetFreeRewardVideoReady(bool showHint, string key)
+    public static bool IsGetFreeRewardVideoReady(bool showHint = false, string key = null)
     {
         return RewardVideo.IsReady;
     }

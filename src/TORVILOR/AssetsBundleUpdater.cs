@@ -48,11 +48,7 @@ namespace TORVILOR
 
         public void ForceReplaceBundleFromStreamingAssets()
         {
-            string error = CopyFromStreamingAssets(true, null, null);
-            if (error != null)
-            {
-                Debug.LogError("AssetsBundleUpdater: " + error);
-            }
+            Finish(null, CopyFromStreamingAssets(true, null, null));
         }
 
         public void UpdateBundleFromWebService(string ipAddress, EventAssetsBundleDownload processCallback, EventAssetsBundlePredownload predownloadCallback, EventAssetsBundleUpdateFinish onFinishCallback, EventAssetsBundleDownloadProgress onDownloadProgressCallback)
@@ -66,13 +62,7 @@ namespace TORVILOR
             try
             {
                 string json = File.ReadAllText(StreamingRoot + ManifestFileName);
-                AssetsBundleManifest manifest = new AssetsBundleManifest();
-                manifest.Serialize(json);
-                List<string> bundles = ToFetch(manifest, all);
-                if (predownloadCallback != null)
-                {
-                    predownloadCallback(bundles, TotalSize(manifest, bundles));
-                }
+                List<string> bundles = ToFetch(json, all, predownloadCallback);
                 for (int i = 0; i < bundles.Count; ++i)
                 {
                     File.Copy(StreamingRoot + bundles[i], TargetPath(bundles[i]), true);
@@ -105,13 +95,7 @@ namespace TORVILOR
                 json = request.downloadHandler.text;
             }
 
-            AssetsBundleManifest manifest = new AssetsBundleManifest();
-            manifest.Serialize(json);
-            List<string> bundles = ToFetch(manifest, false);
-            if (predownloadCallback != null)
-            {
-                predownloadCallback(bundles, TotalSize(manifest, bundles));
-            }
+            List<string> bundles = ToFetch(json, false, predownloadCallback);
             for (int i = 0; i < bundles.Count; ++i)
             {
                 using (UnityWebRequest request = UnityWebRequest.Get(root + bundles[i]))
@@ -158,34 +142,33 @@ namespace TORVILOR
             }
         }
 
-        // The bundles whose hash differs from the stored manifest (all of them when all is set).
-        static List<string> ToFetch(AssetsBundleManifest manifest, bool all)
+        // The bundles of the manifest json whose hash differs from the stored manifest (all of
+        // them when all is set), announced with their total size.
+        static List<string> ToFetch(string json, bool all, EventAssetsBundlePredownload predownloadCallback)
         {
+            AssetsBundleManifest manifest = new AssetsBundleManifest();
+            manifest.Serialize(json);
             AssetsBundleManifest stored = new AssetsBundleManifest();
             if (File.Exists(LocalManifestPath))
             {
                 stored.Serialize(File.ReadAllText(LocalManifestPath));
             }
             List<string> bundles = new List<string>();
+            long size = 0;
             foreach (KeyValuePair<string, AssetsBundleManifest.BundleInfo> entry in manifest.ResHashValues)
             {
                 AssetsBundleManifest.BundleInfo old;
                 if (all || !stored.ResHashValues.TryGetValue(entry.Key, out old) || old.hash != entry.Value.hash)
                 {
                     bundles.Add(entry.Key);
+                    size += entry.Value.size;
                 }
             }
-            return bundles;
-        }
-
-        static long TotalSize(AssetsBundleManifest manifest, List<string> bundles)
-        {
-            long size = 0;
-            foreach (string bundle in bundles)
+            if (predownloadCallback != null)
             {
-                size += manifest.ResHashValues[bundle].size;
+                predownloadCallback(bundles, size);
             }
-            return size;
+            return bundles;
         }
 
         static string TargetPath(string bundle)

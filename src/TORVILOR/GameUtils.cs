@@ -264,14 +264,6 @@ namespace TORVILOR
                     free.Add(i);
                 }
             }
-            if (free.Count == 0)
-            {
-                used.Clear();
-                for (int i = 0; i < list.Count; i++)
-                {
-                    free.Add(i);
-                }
-            }
             int index = free[UnityEngine.Random.Range(0, free.Count)];
             used.Add(index);
             return list[index];

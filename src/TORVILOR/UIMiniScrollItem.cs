@@ -130,10 +130,10 @@ namespace TORVILOR
             }
             if (mIcon == null)
             {
-                mIcon = FindImage("Icon");
+                mIcon = gameObject.FindComponent<Image>("Icon");
             }
-            mBack = FindImage("Back");
-            mCloneIcon = FindImage("CloneIcon");
+            mBack = gameObject.FindComponent<Image>("Back");
+            mCloneIcon = gameObject.FindComponent<Image>("CloneIcon");
             mNewParticle = FindChild("NewParticle");
             mSelectedMark = FindChild("Selected");
             mLockMark = FindChild("Lock");
@@ -292,12 +292,11 @@ namespace TORVILOR
             if (mIsDragOut)
             {
                 // Every handler returns whether it took the drop; the icon goes back either way.
-                bool handled = false;
                 if (OnMoveEnd != null)
                 {
-                    handled = OnMoveEnd(this, eventData);
+                    OnMoveEnd(this, eventData);
                 }
-                handled = OnMoveEndEvent(this, eventData) || handled;
+                OnMoveEndEvent(this, eventData);
                 ReturnBack();
             }
             else if (mForwardingScroll)
@@ -341,8 +340,8 @@ namespace TORVILOR
             {
                 dragChild.position = world;
             }
-            Transform collision = FindDeep(dragChild, "Collision");
-            Vector3 collisionPos = collision != null ? collision.position : dragChild.position;
+            GameObject collision = dragChild.gameObject.FindGameObjectByNameInAllChildren("Collision");
+            Vector3 collisionPos = collision != null ? collision.transform.position : dragChild.position;
             if (OnMoving != null)
             {
                 OnMoving(this, collisionPos);
@@ -509,38 +508,9 @@ namespace TORVILOR
         #endregion
 
         #region Helpers
-        static Transform FindDeep(Transform root, string name)
-        {
-            if (root == null)
-            {
-                return null;
-            }
-            for (int i = 0; i < root.childCount; i++)
-            {
-                Transform child = root.GetChild(i);
-                if (child.name == name)
-                {
-                    return child;
-                }
-                Transform found = FindDeep(child, name);
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return null;
-        }
-
         GameObject FindChild(string name)
         {
-            Transform t = FindDeep(transform, name);
-            return t != null ? t.gameObject : null;
-        }
-
-        Image FindImage(string name)
-        {
-            Transform t = FindDeep(transform, name);
-            return t != null ? t.GetComponent<Image>() : null;
+            return gameObject.FindGameObjectByNameInAllChildren(name);
         }
 
         static void SetMark(GameObject mark, bool show)
