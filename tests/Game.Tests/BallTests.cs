@@ -19,19 +19,11 @@ namespace Game.Tests
 
         void Enter(int hearts = 5)
         {
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
-            GameProgressData.Instance.SetHeart(hearts);
-            Assert.True(Boot.GotoScene("P003"));
+            EnterScene("P003", hearts);
             mScene = Object.FindObjectOfType<P003Scene>();
             mBar = Object.FindObjectOfType<DisplayBar>();
             mNext = GameObject.Find("UI Root").GetComponentsInChildren<NextButton>(true).Single();
             Player.Run(2f);
-        }
-
-        static PointerEventData Pointer(Vector2 at, Vector2 from)
-        {
-            return new PointerEventData(EventSystem.current) { position = at, pressPosition = from };
         }
 
         static Vector2 OnScreen(Transform t)
@@ -55,7 +47,7 @@ namespace Game.Tests
         {
             GameObject item = Object.FindObjectOfType<ActionScrollLayer>().GetComponentsInChildren<P003ScrollItem>()[dance].gameObject;
             Vector2 from = OnScreen(item.transform);
-            ExecuteEvents.Execute(item, Pointer(from, from), ExecuteEvents.pointerDownHandler);
+            Send(item, from, ExecuteEvents.pointerDownHandler);
             ExecuteEvents.Execute(item, Pointer(from + new Vector2(100f, 0f), from), ExecuteEvents.beginDragHandler);
             ExecuteEvents.Execute(item, Pointer(to, from), ExecuteEvents.dragHandler);
             ExecuteEvents.Execute(item, Pointer(to, from), ExecuteEvents.endDragHandler);
@@ -90,7 +82,7 @@ namespace Game.Tests
             Assert.Equal(new[] { 2, 0, 5, 1 }, mBar.GetOrder());
 
             GameObject close = mBar.MarkList[1].node.transform.Find("Close(Clone)").gameObject;
-            ExecuteEvents.Execute(close, Pointer(Vector2.zero, Vector2.zero), ExecuteEvents.pointerClickHandler);
+            Click(close);
             Player.Run(1f);
             Assert.Equal(new[] { 2, 5, 1 }, mBar.GetOrder());
             Assert.False(mNext.gameObject.activeSelf);
@@ -111,7 +103,7 @@ namespace Game.Tests
             // The fifth slot is locked; tapping the lock offers the video, or else the store.
             GameObject lockObj = Slot(4).Find("LockObject").gameObject;
             Assert.Null(Slot(3).Find("LockObject"));
-            ExecuteEvents.Execute(lockObj, Pointer(Vector2.zero, Vector2.zero), ExecuteEvents.pointerDownHandler);
+            Send(lockObj, ExecuteEvents.pointerDownHandler);
             Player.Run(1.5f);
             if (video)
             {
@@ -155,7 +147,7 @@ namespace Game.Tests
             // Once the dance starts the effect list comes in: a tap plays an effect.
             EffectScrollLayer effects = GameObject.Find("UI Root").GetComponentsInChildren<EffectScrollLayer>(true).Single();
             Assert.True(Player.RunUntil(() => !recorded() && effects.GetComponentsInChildren<P003ScrollItem>().Length == 6, 60f));
-            ExecuteEvents.Execute(effects.GetComponentsInChildren<P003ScrollItem>()[0].gameObject, Pointer(Vector2.zero, Vector2.zero), ExecuteEvents.pointerClickHandler);
+            Click(effects.GetComponentsInChildren<P003ScrollItem>()[0].gameObject);
             Transform particles = GameObject.Find("Art/ParticleRoot").transform;
             Assert.Equal("gfx113_hall01(Clone)", particles.GetChild(0).name);
             Assert.True(Player.RunUntil(recorded, 90f));
@@ -168,13 +160,11 @@ namespace Game.Tests
             FireWork fireWork = mScene.fireWork.GetComponent<FireWork>();
             Assert.True(Player.RunUntil(() => P003Scene.fireCamera.activeSelf && fireWork.mfinger.activeSelf, 15f));
             Assert.False(mNext.gameObject.activeSelf);
-            ExecuteEvents.Execute(mScene.fireWork, Pointer(Vector2.zero, Vector2.zero), ExecuteEvents.pointerUpHandler);
+            Send(mScene.fireWork, ExecuteEvents.pointerUpHandler);
             Assert.True(mNext.gameObject.activeSelf);
 
             mNext.NextBtn.onClick.Invoke();
-            GameObject close = GameObject.Find("UI Root/Snapshot").transform.Find("SnapshotBG/ButtonClose").gameObject;
-            Assert.True(Player.RunUntil(() => close.activeInHierarchy, 10f));
-            close.GetComponent<Button>().onClick.Invoke();
+            CloseSnapshot();
             Assert.True(Boot.RunUntilLoaded("P000"));
         }
     }

@@ -18,10 +18,7 @@ namespace Game.Tests
 
         void Enter(int hearts)
         {
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
-            GameProgressData.Instance.SetHeart(hearts);
-            Assert.True(Boot.GotoScene("P002"));
+            EnterScene("P002", hearts);
             mScene = Object.FindObjectOfType<P002Scene>();
         }
 
@@ -43,11 +40,6 @@ namespace Game.Tests
                 .Where(f => f.name == name && f.transform.parent.name == "Food").Select(f => f.gameObject).ToArray();
         }
 
-        static PointerEventData Pointer(Vector2 screen)
-        {
-            return new PointerEventData(EventSystem.current) { position = screen, pressPosition = screen };
-        }
-
         // Picks the dish up where it is on screen and drags it over the role, a little each frame,
         // until the role takes it.
         void Feed(string dish, string role)
@@ -57,12 +49,12 @@ namespace Game.Tests
             Vector2 from = Camera.main.WorldToScreenPoint(food.transform.position);
             Vector2 to = Camera.main.WorldToScreenPoint(GameObject.Find("Art/Role2/" + role).transform.position);
             Player.SetMouse(from, true);
-            ExecuteEvents.Execute(food, Pointer(from), ExecuteEvents.beginDragHandler);
+            Send(food, from, ExecuteEvents.beginDragHandler);
             for (int i = 1; i <= 30 && food.GetComponent<DragRigidBody>() != null; i++)
             {
                 Vector2 at = Vector2.Lerp(from, to, i / 10f);
                 Player.SetMouse(at, true);
-                ExecuteEvents.Execute(food, Pointer(at), ExecuteEvents.dragHandler);
+                Send(food, at, ExecuteEvents.dragHandler);
                 Player.Step();
             }
             Assert.Null(food.GetComponent<DragRigidBody>());
@@ -174,9 +166,7 @@ namespace Game.Tests
             Assert.NotNull(next);
 
             next.NextBtn.onClick.Invoke();
-            GameObject close = GameObject.Find("UI Root/Snapshot").transform.Find("SnapshotBG/ButtonClose").gameObject;
-            Assert.True(Player.RunUntil(() => close.activeInHierarchy, 10f));
-            close.GetComponent<Button>().onClick.Invoke();
+            CloseSnapshot();
             Assert.True(Boot.RunUntilLoaded("P000"));
         }
     }

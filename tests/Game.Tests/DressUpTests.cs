@@ -14,19 +14,9 @@ namespace Game.Tests
     /// </summary>
     public class DressUpTests : GameTest
     {
-        static GameProgressData Data
+        static void Open(string scene)
         {
-            get { return MonoSingleton<GameProgressData>.Instance; }
-        }
-
-        static void Open(string scene, bool boot = true)
-        {
-            if (boot)
-            {
-                Boot.Start();
-                Assert.True(Boot.RunUntilLoaded("P021"));
-            }
-            Assert.True(Boot.GotoScene(scene));
+            EnterScene(scene);
             // The list's tabs and items are built in the first second.
             Player.Run(2f);
         }
@@ -42,7 +32,7 @@ namespace Game.Tests
             ScrollTypeBox tab = List.mLocationTypeBoxs[type];
             if (tab.CurTypeBoxState != ScrollTypeBox.E_TypeBoxState.Selected)
             {
-                Send(tab.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+                Click(tab.gameObject);
                 Player.Run(0.5f);
             }
             return List.LocationScrollItem[type].Single(item => item.itemData.key == key);

@@ -1,7 +1,12 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Host;
+using NativeServices;
+using TORVILOR;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -31,6 +36,103 @@ namespace Game.Tests
         {
             Player.Reset();
             try { Directory.Delete(DataPath, true); } catch (IOException) { }
+        }
+
+        protected static GameProgressData Data
+        {
+            get { return MonoSingleton<GameProgressData>.Instance; }
+        }
+
+        /// <summary>Starts the app and runs until the title scene P021 has loaded.</summary>
+        protected static void BootToTitle()
+        {
+            Boot.Start();
+            Assert.True(Boot.RunUntilLoaded("P021"));
+        }
+
+        /// <summary>Boots to the title and goes to the scene as the game does.</summary>
+        protected static void EnterScene(string scene)
+        {
+            BootToTitle();
+            Assert.True(Boot.GotoScene(scene));
+        }
+
+        /// <summary>The same with that many hearts, for the dates (a date costs 3).</summary>
+        protected static void EnterScene(string scene, int hearts)
+        {
+            BootToTitle();
+            GameProgressData.Instance.SetHeart(hearts);
+            Assert.True(Boot.GotoScene(scene));
+        }
+
+        /// <summary>The day as the sign-in records it.</summary>
+        protected static string SignInDate(DateTime day)
+        {
+            return day.Year + "_" + day.Month + "_" + day.Day;
+        }
+
+        protected static PointerEventData Pointer(Vector2 at)
+        {
+            return Pointer(at, at);
+        }
+
+        protected static PointerEventData Pointer(Vector2 at, Vector2 from)
+        {
+            return new PointerEventData(EventSystem.current) { position = at, pressPosition = from };
+        }
+
+        protected static void Send<T>(GameObject target, ExecuteEvents.EventFunction<T> handler) where T : IEventSystemHandler
+        {
+            ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), handler);
+        }
+
+        protected static void Send<T>(GameObject target, Vector2 screen, ExecuteEvents.EventFunction<T> handler) where T : IEventSystemHandler
+        {
+            ExecuteEvents.Execute(target, Pointer(screen), handler);
+        }
+
+        protected static void Click(GameObject target)
+        {
+            Send(target, ExecuteEvents.pointerClickHandler);
+        }
+
+        /// <summary>The scene the game handed to LoadingScene, once its loading flow has started.</summary>
+        protected static string Requested(float seconds = 15f)
+        {
+            Assert.True(Player.RunUntil(() => LoadingScene.IsLoading, seconds));
+            return (string)typeof(LoadingScene).GetField("sNextScene", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
+        /// <summary>The store a scene's lock panel opens 1.5 s after the scene, plus 0.2 s.</summary>
+        protected static TORVILOR.Store WaitForStore()
+        {
+            Assert.True(Player.RunUntil(() => UnityEngine.Object.FindObjectOfType<TORVILOR.Store>() != null, 5f));
+            Player.Run(0.2f);
+            return UnityEngine.Object.FindObjectOfType<TORVILOR.Store>();
+        }
+
+        /// <summary>Buys the pack through the game's purchase call, no store opened.</summary>
+        protected static void Purchase(string pack)
+        {
+            string id = StoreTemplate.Tem(pack).IapId;
+            WJUtils.InAppPurchase(0, id, null);
+            Assert.True(Billing.CompletePurchase(id));
+        }
+
+        /// <summary>Presses the open store's full pack and completes its purchase.</summary>
+        protected static void BuyAll()
+        {
+            WJUtils.FindComponent<Button>(GameObject.Find("UI Root"), "GetAll").onClick.Invoke();
+            Assert.True(Billing.CompletePurchase(StoreTemplate.Tem("GetAll").IapId));
+            Player.Run(3f);
+        }
+
+        /// <summary>Presses the snapshot's close button once it is shown.</summary>
+        protected static void CloseSnapshot()
+        {
+            GameObject close = GameObject.Find("UI Root/Snapshot").transform.Find("SnapshotBG/ButtonClose").gameObject;
+            Assert.True(Player.RunUntil(() => close.activeInHierarchy, 10f));
+            close.GetComponent<Button>().onClick.Invoke();
         }
     }
 }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Host;
-using NativeServices;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -18,11 +16,6 @@ namespace Game.Tests
     {
         P011Scene mScene;
         readonly List<string> mStates = new List<string>();
-
-        static GameProgressData Data
-        {
-            get { return MonoSingleton<GameProgressData>.Instance; }
-        }
 
         LiteSM Machine
         {
@@ -54,9 +47,7 @@ namespace Game.Tests
 
         void Open()
         {
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
-            Assert.True(Boot.GotoScene("P011"));
+            EnterScene("P011");
             mScene = Object.FindObjectOfType<P011Scene>();
             Assert.Equal("cuthair", State);
         }
@@ -66,19 +57,9 @@ namespace Game.Tests
             Assert.True(Player.RunUntil(() => State == state, seconds), "still in " + State);
         }
 
-        static PointerEventData Pointer(Vector2 screen)
-        {
-            return new PointerEventData(EventSystem.current) { position = screen, pressPosition = screen };
-        }
-
-        static void Send<T>(GameObject target, Vector2 screen, ExecuteEvents.EventFunction<T> handler) where T : IEventSystemHandler
-        {
-            ExecuteEvents.Execute(target, Pointer(screen), handler);
-        }
-
         static void Tap(GameObject target)
         {
-            Send(target, Vector2.zero, ExecuteEvents.pointerClickHandler);
+            Click(target);
             Player.Run(0.5f);
         }
 
@@ -186,13 +167,6 @@ namespace Game.Tests
             Player.Run(1f);
         }
 
-        static void BuyThePack()
-        {
-            string libby = StoreTemplate.Tem("Libby").IapId;
-            WJUtils.InAppPurchase(0, libby, null);
-            Assert.True(Billing.CompletePurchase(libby));
-        }
-
         [Fact]
         public void TheScissorsMoveOnToShampooOnceEveryStrayLockIsCut()
         {
@@ -239,7 +213,7 @@ namespace Game.Tests
         [Fact]
         public void PaintingAColourAndLeavingSavesTheHairAndItsPaint()
         {
-            BuyThePack();
+            Purchase("Libby");
             Open();
             StyleThroughToTheList();
 
@@ -254,13 +228,13 @@ namespace Game.Tests
             Assert.Equal("Fhair_01", Data.QueryDress("Fhair"));
             Assert.Equal(string.Empty, Data.QueryDress("Crown"));
             Assert.NotNull(GameUtils.GetTextureForm("Fhair_01"));
-            Assert.Equal("P000", TestScene.Requested());
+            Assert.Equal("P000", Requested());
         }
 
         [Fact]
         public void AFullBarAddsOneHeart()
         {
-            BuyThePack();
+            Purchase("Libby");
             Open();
             StyleThroughToTheList();
             int hearts = Data.GetHeart();

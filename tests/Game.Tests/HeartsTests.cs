@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Host;
 using NativeServices;
 using TORVILOR;
@@ -31,13 +30,6 @@ namespace Game.Tests
             Build.Add<EventSystem>(root, "EventSystem");
             Page = page;
             return Build.Node("PBase").AddComponent<T>();
-        }
-
-        /// <summary>The scene LoadingScene was asked for, once it is loading.</summary>
-        public static string Requested()
-        {
-            Assert.True(Player.RunUntil(() => LoadingScene.IsLoading, 15f));
-            return (string)typeof(LoadingScene).GetField("sNextScene", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         }
 
         public void Pop()
@@ -107,7 +99,7 @@ namespace Game.Tests
             Assert.Equal(1, GameProgressData.Instance.GetHeart());
             Assert.False(GameProgressData.Instance.IsFirstSendMessage());
             Press(letter, "board_ok");
-            Assert.Equal("P003", TestScene.Requested());
+            Assert.Equal("P003", Requested());
         }
 
         [Fact]
@@ -126,7 +118,7 @@ namespace Game.Tests
             HintDialog_ayr hearts = Shown<HintDialog_ayr>();
             Assert.Equal(StringsTemplate.Tem("hearts_002").text, WJUtils.FindComponent<Text>(hearts.gameObject, "text").text);
             Press(hearts, "board_ok");
-            Assert.Equal("P003", TestScene.Requested());
+            Assert.Equal("P003", Requested());
         }
 
         [Fact]
@@ -142,7 +134,7 @@ namespace Game.Tests
             Assert.True(WJUtils.FindGameObjectByNameInAllChildren(store.gameObject, "board_heart_02").activeSelf);
             Assert.False(WJUtils.FindGameObjectByNameInAllChildren(store.gameObject, "board_heart_03").activeSelf);
             Press(store, "board_ok");
-            Assert.Contains(TestScene.Requested(), new[] { "P011", "P012", "P013", "P016" });
+            Assert.Contains(Requested(), new[] { "P011", "P012", "P013", "P016" });
             Assert.Equal(2, GameProgressData.Instance.GetHeart());
         }
 
@@ -163,7 +155,7 @@ namespace Game.Tests
             Assert.True(Player.RunUntil(() => (store = System.Array.Find(Object.FindObjectsOfType<HintDialog_Store>(), d => d.gameObject.activeSelf)) != null, 2f));
             Player.Run(1f);
             Press(store, "board_close");
-            Assert.Equal("P000", TestScene.Requested());
+            Assert.Equal("P000", Requested());
             Assert.False(store.gameObject.activeSelf);
         }
 
@@ -200,7 +192,7 @@ namespace Game.Tests
             Salon salon = TestScene.Create<Salon>(PageNumber.P012);
             Player.Run(1f);
             GameObject photo = GameObject.Find("Photo");
-            ExecuteEvents.Execute(photo, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+            Click(photo);
             Assert.False(NativeServices.Ads.BannerVisible);
             Player.Run(1f);
             LBSnapshot snapshot = LBSnapshot.Current;
@@ -243,9 +235,7 @@ namespace Game.Tests
             PlayerPrefs.SetInt("IsFirstClickPlay", 0);
             PlayerPrefs.Save();
             Relaunch();
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
-            Assert.True(Boot.GotoScene("P000"));
+            EnterScene("P000");
             AgeDialog age = Shown<AgeDialog>();
             Assert.Equal(-3, GameProgressData.AppraiseStart);
             Press(age, "number_0");
@@ -282,7 +272,7 @@ namespace Game.Tests
             TestScene.Create<TestScene>(PageNumber.P012);
             Player.Run(0.5f);
             Player.PressKey(KeyCode.Escape);
-            Assert.Equal("P000", TestScene.Requested());
+            Assert.Equal("P000", Requested());
         }
 
         [Fact]

@@ -1,7 +1,4 @@
 using System;
-using System.Reflection;
-using Host;
-using NativeServices;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -11,20 +8,12 @@ namespace Game.Tests
 {
     public class MainStreetTests : GameTest
     {
-        static GameProgressData Data
-        {
-            get { return MonoSingleton<GameProgressData>.Instance; }
-        }
-
         // Boots to the title and goes to the street as the game does; today's sign-in is done, so
         // the street's opening pan runs at once.
         static void EnterStreet()
         {
-            DateTime today = DateTime.Today;
-            Data.SetSignInTime(today.Year + "_" + today.Month + "_" + today.Day);
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
-            Assert.True(Boot.GotoScene("P000"));
+            Data.SetSignInTime(SignInDate(DateTime.Today));
+            EnterScene("P000");
             Assert.True(Player.RunUntil(() => !MainScene.isFirstMove, 10f));
         }
 
@@ -61,13 +50,6 @@ namespace Game.Tests
             Send(go, ExecuteEvents.pointerClickHandler, screen, Vector2.zero);
         }
 
-        // The scene the game handed to LoadingScene, once its loading flow has started.
-        static string RequestedScene()
-        {
-            Assert.True(Player.RunUntil(() => LoadingScene.IsLoading, 10f));
-            return (string)typeof(LoadingScene).GetField("sNextScene", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        }
-
         [Fact]
         public void ADragPansTheCameraAndItSpringsBackPastTheEnd()
         {
@@ -87,7 +69,7 @@ namespace Game.Tests
             EnterStreet();
             Drag(-(7.75f + 6.26f) / 0.005f);
             Tap("item_05");
-            Assert.Equal("P014", RequestedScene());
+            Assert.Equal("P014", Requested(10f));
         }
 
         [Fact]
@@ -95,16 +77,14 @@ namespace Game.Tests
         {
             EnterStreet();
             Tap("PrinceRoot");
-            Assert.Equal("P003", RequestedScene());
+            Assert.Equal("P003", Requested(10f));
         }
 
         [Fact]
         public void TheNailLockFliesOffOnceThePackIsBought()
         {
             EnterStreet();
-            string nail = StoreTemplate.Tem("Nail").IapId;
-            WJUtils.InAppPurchase(0, nail, null);
-            Assert.True(Billing.CompletePurchase(nail));
+            Purchase("Nail");
             Player.Run(1f);
             // Off screen it waits; brought into view it flies off and is gone.
             Assert.NotNull(GameObject.Find("NailLock"));
@@ -127,7 +107,7 @@ namespace Game.Tests
             Player.Run(2f);
             Assert.True(GameObject.Find("fingerUI").activeSelf);
             Tap("Click", false);
-            Assert.Equal("P013", RequestedScene());
+            Assert.Equal("P013", Requested(10f));
         }
 
         [Fact]
@@ -138,9 +118,7 @@ namespace Game.Tests
             Player.Run(0.5f);
             Tap("storeBtn", false);
             Player.Run(1.5f);
-            WJUtils.FindGameObjectByNameInAllChildren(GameObject.Find("UI Root"), "GetAll").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-            Assert.True(Billing.CompletePurchase(StoreTemplate.Tem("GetAll").IapId));
-            Player.Run(3f);
+            BuyAll();
             Transform menu = GameObject.Find("MainMenu").transform;
             Assert.Null(menu.Find("V/storeBtn"));
             Assert.NotNull(menu.Find("V/infoBtn"));
@@ -158,7 +136,7 @@ namespace Game.Tests
             Tap("mianBtn", false);
             Player.Run(0.5f);
             Tap("homeBtn", false);
-            Assert.Equal("P021", RequestedScene());
+            Assert.Equal("P021", Requested(10f));
         }
     }
 }

@@ -1,6 +1,4 @@
 using System.IO;
-using System.Reflection;
-using Host;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -14,18 +12,11 @@ namespace Game.Tests
         // Enters as the game does, and waits for the list to slide in with its first brush.
         static P013Scene Enter()
         {
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
-            Assert.True(Boot.GotoScene("P013"));
+            EnterScene("P013");
             P013Scene scene = Object.FindObjectOfType<P013Scene>();
             Assert.True(Player.RunUntil(() => scene.IsBrushEnable(), 5f));
             Player.Run(0.5f);
             return scene;
-        }
-
-        static void Click(GameObject target)
-        {
-            ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
         }
 
         static ScrollContainer List()
@@ -76,13 +67,6 @@ namespace Game.Tests
             ExecuteEvents.Execute(brush, data, ExecuteEvents.endDragHandler);
             ExecuteEvents.Execute(brush, data, ExecuteEvents.pointerUpHandler);
             Player.Run(1f);
-        }
-
-        // The scene LoadingScene was asked for, once it is loading.
-        static string Requested()
-        {
-            Assert.True(Player.RunUntil(() => LoadingScene.IsLoading, 15f));
-            return (string)typeof(LoadingScene).GetField("sNextScene", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using Host;
 using NativeServices;
 using TORVILOR;
 using UnityEngine;
@@ -10,26 +9,6 @@ namespace Game.Tests
 {
     public class NailSpaTests : GameTest
     {
-        static void Enter(string scene)
-        {
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
-            Assert.True(Boot.GotoScene(scene));
-        }
-
-        static void Click(GameObject target)
-        {
-            ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-        }
-
-        // The lock panel's store opens 1.5 s after the scene, plus 0.2 s.
-        static TORVILOR.Store WaitForStore()
-        {
-            Assert.True(Player.RunUntil(() => Object.FindObjectOfType<TORVILOR.Store>() != null, 5f));
-            Player.Run(0.2f);
-            return Object.FindObjectOfType<TORVILOR.Store>();
-        }
-
         static void CloseStore(TORVILOR.Store store)
         {
             Click(WJUtils.FindGameObjectByNameInAllChildren(store.gameObject, "Close"));
@@ -72,7 +51,7 @@ namespace Game.Tests
         [Fact]
         public void EnteringTheNailSalonUnboughtLocksIt()
         {
-            Enter("P014");
+            EnterScene("P014");
             TORVILOR.Store store = WaitForStore();
             Assert.NotNull(Object.FindObjectOfType<SceneLockPanel>());
             Assert.Equal("Nail", store.mCurStoreType.ToString());
@@ -93,7 +72,7 @@ namespace Game.Tests
         [Fact]
         public void WithTheNailPackBoughtFilingEveryNailMovesOnToTheBuffer()
         {
-            Enter("P014");
+            EnterScene("P014");
             TORVILOR.Store store = WaitForStore();
             StoreItem nail = System.Array.Find(store.GetComponentsInChildren<StoreItem>(), item => item.name == "Nail");
             nail.GetComponent<Button>().onClick.Invoke();
@@ -120,7 +99,7 @@ namespace Game.Tests
         [Fact]
         public void FifteenWatchedVideosUnlockTheSpaAndItsIntroStarts()
         {
-            Enter("P015");
+            EnterScene("P015");
             CloseStore(WaitForStore());
             Button getFree = LockButton("general_getfree_a");
             Assert.True(Player.RunUntil(() => getFree.gameObject.activeSelf && getFree.interactable, 5f));

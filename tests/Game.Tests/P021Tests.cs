@@ -4,7 +4,6 @@ using NativeServices;
 using Spine.Unity;
 using TORVILOR;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -12,10 +11,10 @@ namespace Game.Tests
 {
     public class P021Tests : GameTest
     {
-        static void BootToTitle()
+        // The title, one frame after it has loaded.
+        static void Title()
         {
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
+            BootToTitle();
             Player.Step();
         }
 
@@ -27,7 +26,7 @@ namespace Game.Tests
         [Fact]
         public void IntroEndsWithTheTitleAndPlayAsksForTheStreet()
         {
-            BootToTitle();
+            Title();
             Assert.Equal(2, GameProgressData.Instance.GetHeart());
             Assert.Equal(0, PlayerPrefs.GetInt("IsFirst", 1));
             Assert.Single(Analytics.Events, e => e.Name == "Installation");
@@ -47,7 +46,7 @@ namespace Game.Tests
         [Fact]
         public void SkipJumpsToTheLastShot()
         {
-            BootToTitle();
+            Title();
             Button speed = Button("button_speed");
             Assert.True(speed.gameObject.activeInHierarchy);
             speed.onClick.Invoke();
@@ -65,13 +64,11 @@ namespace Game.Tests
             Assert.True(store.gameObject.activeSelf);
             store.onClick.Invoke();
             Player.Run(1.5f);
-            WJUtils.FindComponent<Button>(GameObject.Find("UI Root"), "GetAll").onClick.Invoke();
-            Assert.True(Billing.CompletePurchase(StoreTemplate.Tem("GetAll").IapId));
-            Player.Run(3f);
+            BuyAll();
             Assert.False(store.gameObject.activeSelf);
 
             Relaunch();
-            BootToTitle();
+            Title();
             Button("button_speed").onClick.Invoke();
             Assert.True(Button("button_play").gameObject.activeSelf);
             Assert.False(Button("button_store").gameObject.activeSelf);
@@ -80,7 +77,7 @@ namespace Game.Tests
         [Fact]
         public void TheRolesIdleAndATapPlaysOneOfTheirReactions()
         {
-            BootToTitle();
+            Title();
             Button("button_speed").onClick.Invoke();
             Player.Run(1.5f);
             var roles = new[]
@@ -93,7 +90,7 @@ namespace Game.Tests
             {
                 GameObject role = GameObject.Find("Art/B/B10/" + path);
                 Assert.True(role.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(idle), idle);
-                ExecuteEvents.Execute(role, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+                Click(role);
                 AnimatorStateInfo state = role.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);
                 Assert.Contains(Enumerable.Range(1, count), i => state.IsName(reaction + i));
             }
@@ -108,7 +105,7 @@ namespace Game.Tests
         [Fact]
         public void MuteAndTheFirstRunAreKeptAcrossLaunches()
         {
-            BootToTitle();
+            Title();
             Button voice = Button("button_voice");
             voice.onClick.Invoke();
             Assert.True(WJSound2D.Mute);
@@ -118,7 +115,7 @@ namespace Game.Tests
             voice.onClick.Invoke();
 
             Relaunch();
-            BootToTitle();
+            Title();
             Assert.True(WJSound2D.Mute);
             Assert.Equal("p006_voice02", Button("button_voice").GetComponent<Image>().sprite.name);
             Assert.False(Analytics.Has("Installation"));

@@ -4,7 +4,6 @@ using Host;
 using NativeServices;
 using TORVILOR;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -18,10 +17,7 @@ namespace Game.Tests
 
         void Enter(int hearts)
         {
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
-            GameProgressData.Instance.SetHeart(hearts);
-            Assert.True(Boot.GotoScene("P001"));
+            EnterScene("P001", hearts);
             mScene = Object.FindObjectOfType<P001Scene>();
             mList = Object.FindObjectOfType<ScrollContainer>();
             if (hearts >= 3)
@@ -36,11 +32,6 @@ namespace Game.Tests
             return GameObject.Find("UI Root").transform.Find(path).gameObject;
         }
 
-        static void Tap(GameObject target)
-        {
-            ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-        }
-
         // Opens the item's tab once the list is in, then taps the item when touch is back (a tap
         // blocks the next for 0.4 s).
         void Choose(string key)
@@ -49,11 +40,11 @@ namespace Game.Tests
             Assert.True(Player.RunUntil(() => mList.isMoveComplete && mList.mLocationTypeBoxs.ContainsKey(type) && mList.LocationScrollItem.ContainsKey(type), 10f));
             if (mList.mCurItemType != type)
             {
-                Tap(mList.mLocationTypeBoxs[type].gameObject);
+                Click(mList.mLocationTypeBoxs[type].gameObject);
             }
             UIMiniScrollItem item = mList.LocationScrollItem[type].First(i => i.itemData.key == key);
             Assert.True(Player.RunUntil(() => mList.CanTouchItem && item.isActiveAndEnabled, 5f));
-            Tap(item.gameObject);
+            Click(item.gameObject);
         }
 
         // Presses the camera button and runs until the edit panel and its filter list are in.

@@ -1,5 +1,4 @@
 using System;
-using Host;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,22 +8,10 @@ namespace Game.Tests
 {
     public class SignInTests : GameTest
     {
-        static GameProgressData Data
-        {
-            get { return MonoSingleton<GameProgressData>.Instance; }
-        }
-
-        static string Date(DateTime day)
-        {
-            return day.Year + "_" + day.Month + "_" + day.Day;
-        }
-
         // Boots to the title and goes to the street as the game does; the panel, if any.
         static GameObject EnterStreet()
         {
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
-            Assert.True(Boot.GotoScene("P000"));
+            EnterScene("P000");
             return GameObject.Find("SignIn");
         }
 
@@ -49,7 +36,7 @@ namespace Game.Tests
             Assert.NotNull(panel);
             SignIn(panel, 1);
             Assert.Equal(1, Data.GetSignInCount());
-            Assert.Equal(Date(DateTime.Today), Data.GetSignInTime());
+            Assert.Equal(SignInDate(DateTime.Today), Data.GetSignInTime());
             Assert.Equal("Lipcolor_13", Data.GetCurrentSignInGift());
             Assert.True(Data.IsGotGift("Lipcolor_13"));
 
@@ -63,7 +50,7 @@ namespace Game.Tests
         [Fact]
         public void ThePanelStaysShutOnceSignedTodayAndAfterTheSeventhDay()
         {
-            Data.SetSignInTime(Date(DateTime.Today));
+            Data.SetSignInTime(SignInDate(DateTime.Today));
             Assert.Null(EnterStreet());
 
             Relaunch();
@@ -71,7 +58,7 @@ namespace Game.Tests
             {
                 Data.AddSignInCount();
             }
-            Data.SetSignInTime(Date(DateTime.Today.AddDays(-1)));
+            Data.SetSignInTime(SignInDate(DateTime.Today.AddDays(-1)));
             Assert.Null(EnterStreet());
         }
 
@@ -79,7 +66,7 @@ namespace Game.Tests
         public void TheNextDayOpensOnDayTwoLaterDaysShakeAndAHeartDayAddsHearts()
         {
             Data.AddSignInCount();
-            Data.SetSignInTime(Date(DateTime.Today.AddDays(-1)));
+            Data.SetSignInTime(SignInDate(DateTime.Today.AddDays(-1)));
             GameObject panel = EnterStreet();
             int hearts = Data.GetHeart();
             Assert.NotNull(panel);

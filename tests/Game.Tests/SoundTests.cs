@@ -14,8 +14,7 @@ namespace Game.Tests
         // decided on the ads.
         static void TitleToHome()
         {
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
+            BootToTitle();
             Object.FindObjectOfType<P021Scene>().GotoScene("P000");
             Assert.True(Player.RunUntil(() => Boot.ActiveScene == "LoadingBlankScene", 20f));
         }
@@ -63,8 +62,7 @@ namespace Game.Tests
         [Fact]
         public void TheVoiceButtonMutesEffectsAndTheChoiceIsKept()
         {
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
+            BootToTitle();
             Assert.Equal(SoundTemplate.Tem("000:001").Name, WJSound2D.BackgroundMusic);
             int playing = Common.PlaySoundEffect("general:006");
             Assert.True(Common.IsPlaySoundEffect(playing));

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Host;
 using NativeServices;
 using TORVILOR;
 using UnityEngine;
@@ -11,11 +10,6 @@ namespace Game.Tests
 {
     public class SpaTests : GameTest
     {
-        static void Click(GameObject target)
-        {
-            ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-        }
-
         static GameObject Drag(string tool)
         {
             return GameObject.Find("UI Root").FindComponent<SpaTool>(tool).drag.gameObject;
@@ -77,12 +71,8 @@ namespace Game.Tests
         [Fact]
         public void TheSpasFaceAndArmChainsBothDoneEndTheGame()
         {
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
-            Assert.True(Boot.GotoScene("P015"));
-            Assert.True(Player.RunUntil(() => Object.FindObjectOfType<TORVILOR.Store>() != null, 5f));
-            Player.Run(0.2f);
-            TORVILOR.Store store = Object.FindObjectOfType<TORVILOR.Store>();
+            EnterScene("P015");
+            TORVILOR.Store store = WaitForStore();
             StoreItem spa = System.Array.Find(store.GetComponentsInChildren<StoreItem>(), item => item.name == "Spa");
             spa.GetComponent<Button>().onClick.Invoke();
             Assert.True(Billing.CompletePurchase(StoreTemplate.Tem("Spa").IapId));

@@ -1,4 +1,3 @@
-using Host;
 using TORVILOR;
 using UnityEngine;
 using Xunit;
@@ -10,8 +9,7 @@ namespace Game.Tests
         [Fact]
         public void BootReachesTheTitleAndCountsTheLaunches()
         {
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
+            BootToTitle();
             Assert.False(LoadingScene.IsLoading);
             Player.Step();
             Assert.Null(Object.FindObjectOfType<LoadingScene>());
@@ -22,8 +20,7 @@ namespace Game.Tests
             GameProgressData.AppraiseStart = -2;
             PlayerPrefs.Save();
             Relaunch();
-            Boot.Start();
-            Assert.True(Boot.RunUntilLoaded("P021"));
+            BootToTitle();
             Assert.Equal(2, GameProgressData.AppraiseStart);
         }
     }

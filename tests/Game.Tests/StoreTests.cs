@@ -22,11 +22,6 @@ namespace Game.Tests
         const string FullPack = "lb20180926lrnfullversion";
         const string NailPack = "lb20180926lrnnail";
 
-        static GameProgressData Data
-        {
-            get { return MonoSingleton<GameProgressData>.Instance; }
-        }
-
         static void LoadScene()
         {
             Player.RegisterScene("StoreTestScene", () =>
@@ -44,11 +39,6 @@ namespace Game.Tests
             });
             SceneManager.LoadScene("StoreTestScene");
             Player.Run(1.5f);
-        }
-
-        static void Send<T>(GameObject target, ExecuteEvents.EventFunction<T> handler) where T : IEventSystemHandler
-        {
-            ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), handler);
         }
 
         static GameObject Find(string name)
