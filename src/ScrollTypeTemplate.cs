@@ -276,8 +276,8 @@ public class ScrollTypeTemplate
             tem = new ScrollTypeTemplate();
             tem.key = @"Crown";
             tem.Type = @"MakeCrown";
-            // MakeCrown entries have empty icons. Their pack was left empty, which StoreTemplate
-            // does not know; they are sold in the Costume pack, as their items are.
+            // MakeCrown entries have empty icons. No table names their pack, and the empty one
+            // made the lock check throw; Costume is inferred from the P012 crowns.
             tem.NormalIcon = @"";
             tem.SelectedIcon = @"";
             tem.LockType = @"Costume";

@@ -73,6 +73,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheDebugPanelsSceneButtonAsksForItsScene()
+        {
+            MainScene.isGUI = true;
+            EnterStreet();
+            Player.PressGuiButton("P014_Nail");
+            Assert.Equal("P014", Requested(10f));
+        }
+
+        [Fact]
         public void ATapOnThePrinceAsksForTheNextDate()
         {
             EnterStreet();

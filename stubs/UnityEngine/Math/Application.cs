@@ -19,10 +19,10 @@ namespace UnityEngine
         public static string persistentDataPath { get { return Player.DataPath; } }
         public static string streamingAssetsPath { get { return Player.StreamingAssetsPath; } }
 
-        // Granted only when the host says the user allowed it.
+        // No permission is ever granted here: there is no user to allow it (and no camera).
         public static bool HasUserAuthorization(UserAuthorization mode)
         {
-            return Player.grantedAuthorizations.Contains(mode);
+            return false;
         }
 
         // The request is logged and answers at once with what the host set.

@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         private static string dataPath;
         private static string streamingAssetsPath;
-        internal static readonly HashSet<UserAuthorization> grantedAuthorizations = new HashSet<UserAuthorization>();
 
         // Runs with Player's static initialisation, so before Resetting is first raised.
         private static readonly bool hostStateHooked = HookHostState();
@@ -74,19 +73,6 @@ namespace UnityEngine
         public static void PressGuiButton(string text)
         {
             GUI.pressed.Add(text ?? string.Empty);
-        }
-
-        // Whether the user allows a permission asked with Application.RequestUserAuthorization.
-        public static void SetUserAuthorization(UserAuthorization mode, bool granted)
-        {
-            if (granted)
-            {
-                grantedAuthorizations.Add(mode);
-            }
-            else
-            {
-                grantedAuthorizations.Remove(mode);
-            }
         }
 
         // Application.persistentDataPath: a fresh folder under the system temp dir unless set.
