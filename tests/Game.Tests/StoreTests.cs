@@ -1,54 +1,35 @@
 using System;
 using System.Collections.Generic;
-using Host;
-using Host.Prefabs;
+using System.Linq;
 using NativeServices;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The store, the discount store, the item and tab locks and the info dialog, in a scene laid
-    /// out as the salons hold them: the UI root with a hair-salon ScrollContainer (its HairPartco
-    /// tab is locked, free by video, sold in the Libby pack) and a LockObject sold in the Nail pack.
+    /// The store, the discount store, the item and tab locks and the info dialog, in the game's
+    /// own scenes: the nail salon's lock, the prince's dress-up list (its Mcravat tab is locked,
+    /// free by video, sold in the Eyre pack), the princess's necklaces and the street.
     /// </summary>
     public class StoreTests : GameTest
     {
-        const string FullPack = "lb20180926lrnfullversion";
-        const string NailPack = "lb20180926lrnnail";
-
-        static void LoadScene()
-        {
-            Player.RegisterScene("StoreTestScene", () =>
-            {
-                GameObject uiRoot = Build.UI("UI Root", null, typeof(Canvas));
-                Build.Node("PBase");
-                ScrollList.Container(uiRoot, ScrollBase.ScrollContainerType.HairCut);
-                GameObject nail = Build.UI("NailLock", uiRoot, typeof(Image));
-                LockObject lockObject = nail.AddComponent<LockObject>();
-                lockObject.LockType = TORVILOR.Store.StoreType.Nail;
-                lockObject.lockKey = "P014";
-                lockObject.NeedGetFree = false;
-                lockObject.LockObj = Build.UI("Lock", nail);
-                lockObject.GetFreeObj = Build.UI("GetFree", nail);
-            });
-            SceneManager.LoadScene("StoreTestScene");
-            Player.Run(1.5f);
-        }
-
         static GameObject Find(string name)
         {
             return WJUtils.FindGameObjectByNameInAllChildren(GameObject.Find("UI Root"), name);
         }
 
+        static ScrollContainer List
+        {
+            get { return GameObject.Find("UI Root").GetComponentInChildren<ScrollContainer>(); }
+        }
+
         static ScrollTypeBox Tab(string type)
         {
-            return GameObject.Find("UI Root").GetComponentInChildren<ScrollContainer>().mLocationTypeBoxs[type];
+            return List.mLocationTypeBoxs[type];
         }
 
         static TORVILOR.Store OpenStore()
@@ -56,21 +37,32 @@ namespace Game.Tests
             return GameObject.Find("UI Root").GetComponentInChildren<TORVILOR.Store>();
         }
 
-        static void Price(string productId, string price)
+        static void Price(string pack, string price)
         {
-            Billing.Products.Add(new Dictionary<string, object> { { "productID", productId }, { "productPrice", price } });
+            Billing.Products.Add(new Dictionary<string, object> { { "productID", StoreTemplate.Tem(pack).IapId }, { "productPrice", price } });
+        }
+
+        // Enters a dress-up scene; its list's tabs and items are built in the first second.
+        static void Open(string scene)
+        {
+            EnterScene(scene);
+            Player.Run(2f);
+        }
+
+        // The street with today's sign-in done, once its opening pan is over.
+        static void EnterStreet()
+        {
+            Data.SetSignInTime(SignInDate(DateTime.Today));
+            EnterScene("P000");
+            Assert.True(Player.RunUntil(() => !MainScene.isFirstMove, 10f));
         }
 
         [Fact]
-        public void ALockedNailObjectOpensTheStoreAtTheNailPackAndAnUnpaidTapUnlocksNothing()
+        public void TheLockedNailSalonOpensTheStoreAtTheNailPackAndAnUnpaidTapUnlocksNothing()
         {
-            Price(NailPack, "$2.99");
-            LoadScene();
-            Assert.True(Find("NailLock").transform.Find("Lock").gameObject.activeSelf);
-
-            Send(Find("NailLock"), ExecuteEvents.pointerDownHandler);
-            Player.Run(1.5f);
-            Assert.NotNull(OpenStore());
+            Price("Nail", "$2.99");
+            EnterScene("P014");
+            WaitForStore();
             GameObject nail = Find("Item01").transform.GetChild(0).gameObject;
             Assert.Equal("Nail", nail.name);
             Assert.Equal("Eyre", Find("Item02").transform.GetChild(0).name);
@@ -79,42 +71,35 @@ namespace Game.Tests
             // A pack with no price in the product list shows "unknown".
             Assert.Equal("unknown", Find("Spa").transform.Find("Price").GetComponent<Text>().text);
 
+            int hearts = Data.GetHeart();
             nail.GetComponent<Button>().onClick.Invoke();
             Player.Run(3f);
-            Assert.True(Billing.IsPending(NailPack));
+            Assert.True(Billing.IsPending(StoreTemplate.Tem("Nail").IapId));
             Assert.False(Common.IsNailPurchased());
-            Assert.Equal(0, Data.GetHeart());
+            Assert.Equal(hearts, Data.GetHeart());
             Assert.False(nail.transform.Find("Purchased").gameObject.activeSelf);
-            Assert.True(Find("NailLock").transform.Find("Lock").gameObject.activeSelf);
-            Assert.Equal(ScrollTypeBox.E_TypeBoxState.Lock, Tab("HairPartco").CurTypeBoxState);
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<SceneLockPanel>());
         }
 
         [Fact]
         public void TheFullPackBoughtFromALockedTabUnlocksEverythingAndTheStoreCloses()
         {
-            LoadScene();
+            Open("P016");
             string hidden = null;
             TORVILOR.Store.OnHide += key => hidden = key;
-            Assert.Equal(ScrollTypeBox.E_TypeBoxState.Lock, Tab("HairPartco").CurTypeBoxState);
-            Send(Tab("HairPartco").gameObject, ExecuteEvents.pointerClickHandler);
+            Assert.Equal(ScrollTypeBox.E_TypeBoxState.Lock, Tab("Mcravat").CurTypeBoxState);
+            Click(Tab("Mcravat").gameObject);
             Player.Run(1.5f);
-            Assert.Equal("Libby", Find("Item01").transform.GetChild(0).name);
+            Assert.Equal("Eyre", Find("Item01").transform.GetChild(0).name);
 
-            Find("GetAll").GetComponent<Button>().onClick.Invoke();
-            Assert.True(Billing.CompletePurchase(FullPack));
-            Player.Run(3f);
+            BuyAll();
             Assert.Equal(9999, Data.GetHeart());
             Assert.True(Common.IsInAppPurchased());
             Assert.Null(OpenStore());
-            Assert.Equal("HairPartco", hidden);
-            // The tab is free now (and, being what the store was opened for, selected), and the
-            // Nail lock is gone.
-            Assert.Equal(ScrollTypeBox.E_TypeBoxState.Selected, Tab("HairPartco").CurTypeBoxState);
-            Assert.Null(Find("NailLock"));
-            foreach (UIMiniScrollItem item in GameObject.Find("UI Root").GetComponentInChildren<ScrollContainer>().LocationScrollItem["HairPartco"])
-            {
-                Assert.NotEqual(UIMiniScrollItem.ItemState.Lock, item.CurState);
-            }
+            Assert.Equal("Mcravat", hidden);
+            // The tab is free now and, being what the store was opened for, selected.
+            Assert.Equal(ScrollTypeBox.E_TypeBoxState.Selected, Tab("Mcravat").CurTypeBoxState);
+            Assert.DoesNotContain(List.LocationScrollItem["Mcravat"], item => item.CurState == UIMiniScrollItem.ItemState.Lock);
 
             // A new store shows every pack bought.
             TORVILOR.Store.ShowMainStore(string.Empty, "GetAll");
@@ -128,58 +113,72 @@ namespace Game.Tests
         [Fact]
         public void AGetFreeTabStaysLockedUntilAVideoIsWatchedToTheEnd()
         {
-            LoadScene();
-            ScrollTypeBox tab = Tab("HairPartco");
+            Open("P016");
+            ScrollTypeBox tab = Tab("Mcravat");
             RewardVideo.MakeReady(false);
             Player.Run(1.1f);
             Assert.Equal(ScrollTypeBox.E_TypeBoxState.GetFree, tab.CurTypeBoxState);
-            Send(tab.gameObject, ExecuteEvents.pointerClickHandler);
+            Click(tab.gameObject);
             Player.Run(1.1f);
             Assert.Equal(ScrollTypeBox.E_TypeBoxState.Lock, tab.CurTypeBoxState);
 
             RewardVideo.MakeReady();
             Player.Run(1.1f);
-            Send(tab.gameObject, ExecuteEvents.pointerClickHandler);
+            Click(tab.gameObject);
             Player.Run(1.1f);
-            Assert.Equal(new[] { "ScrollType_GetFree_HairPartco", "ScrollType_GetFree_HairPartco" }, RewardVideo.Plays);
-            Assert.True(WJUtils.IsGetFreeUnlocked("ScrollType_GetFree_HairPartco"));
+            Assert.Equal(new[] { "ScrollType_GetFree_Mcravat", "ScrollType_GetFree_Mcravat" }, RewardVideo.Plays);
+            Assert.True(WJUtils.IsGetFreeUnlocked("ScrollType_GetFree_Mcravat"));
             Assert.Equal(ScrollTypeBox.E_TypeBoxState.Selected, tab.CurTypeBoxState);
-            Assert.False(Common.IsLibbyPurchased());
+            Assert.False(Common.IsEyrePurchased());
         }
 
         [Fact]
         public void TheItemsOfOneListShowTheirLockStates()
         {
-            LoadScene();
-            Dictionary<string, List<UIMiniScrollItem>> lists = GameObject.Find("UI Root").GetComponentInChildren<ScrollContainer>().LocationScrollItem;
-            Assert.Equal(new[] { "Fhair", "HairColor", "HairPartco", "HairCrown" }, lists.Keys);
-            foreach (UIMiniScrollItem item in lists["HairPartco"])
+            Open("P012");
+            Dictionary<string, List<UIMiniScrollItem>> lists = List.LocationScrollItem;
+            Assert.Equal(new[] { "P012crown", "P012hair", "Maxiskirt", "Mask", "Necklace", "Shoes" }, lists.Keys);
+            // The first necklace (none, as she starts) is free and worn; the others are sold in the
+            // Costume pack.
+            List<UIMiniScrollItem> necklaces = lists["Necklace"];
+            Assert.Equal(UIMiniScrollItem.ItemState.Selected, necklaces[0].CurState);
+            foreach (UIMiniScrollItem item in necklaces.Skip(1))
             {
                 Assert.Equal(UIMiniScrollItem.ItemState.Lock, item.CurState);
                 Assert.True(item.transform.Find("Lock").gameObject.activeSelf);
             }
-            foreach (UIMiniScrollItem item in lists["Fhair"])
-            {
-                Assert.Equal(item.itemData.IsGift ? UIMiniScrollItem.ItemState.Gift : UIMiniScrollItem.ItemState.Normal, item.CurState);
-            }
+            // A free list: nothing locked, and its sign-in reward waits as a gift.
+            Assert.DoesNotContain(lists["Maxiskirt"], item => item.CurState == UIMiniScrollItem.ItemState.Lock);
+            Assert.Contains(lists["Maxiskirt"], item => item.itemData.IsGift && item.CurState == UIMiniScrollItem.ItemState.Gift);
         }
 
         [Fact]
-        public void TheDiscountStoreCountsDownToMidnight()
+        public void TheGiftCarriageOpensTheDiscountStoreCountingDownToMidnight()
         {
-            LoadScene();
-            DiscountStore.ShowDiscountStore(null, null);
+            EnterStreet();
+            GameObject fly = Find("Fly");
+            Vector3 start = fly.transform.localPosition;
+            // The carriage sets off 2 s after the pan.
+            Assert.True(Player.RunUntil(() => fly.transform.localPosition.x > start.x + 10f, 5f));
+            Send(fly, ExecuteEvents.pointerDownHandler);
             Player.Run(1f);
-            TimeSpan left = TimeSpan.Parse(Find("LeftTime").GetComponent<Text>().text);
-            TimeSpan expected = DateTime.Today.AddDays(1) - DateTime.Now;
-            Assert.InRange((expected - left).TotalSeconds, -2, 2);
+            string shown = Find("LeftTime").GetComponent<Text>().text;
+            DateTime now = DateTime.Now;
+
+            int[] hms = shown.Split(':').Select(int.Parse).ToArray();
+            double expected = (now.Date.AddDays(1) - now).TotalSeconds;
+            // Within 2 s, allowing the countdown to roll over at midnight.
+            double off = Math.Abs(expected - (hms[0] * 3600 + hms[1] * 60 + hms[2]));
+            Assert.True(off <= 2 || off >= 86398, shown + " at " + now.ToString("T"));
         }
 
         [Fact]
         public void TheInfoDialogsButtonsMailOpenTheUrlAndAskForARating()
         {
-            LoadScene();
-            InfoDialog.ShowDialog();
+            EnterStreet();
+            Click(GameObject.Find("mianBtn"));
+            Player.Run(0.5f);
+            Click(GameObject.Find("infoBtn"));
             Player.Run(1f);
             Find("buttonlikeUs").GetComponent<Button>().onClick.Invoke();
             Find("buttonContactUs").GetComponent<Button>().onClick.Invoke();
