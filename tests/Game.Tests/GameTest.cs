@@ -65,6 +65,17 @@ namespace Game.Tests
             Assert.True(Boot.GotoScene(scene));
         }
 
+        /// <summary>
+        /// Boots to the title and goes to the street as the game does; today's sign-in is done, so
+        /// the street's opening pan runs at once.
+        /// </summary>
+        protected static void EnterStreet()
+        {
+            Data.SetSignInTime(SignInDate(DateTime.Today));
+            EnterScene("P000");
+            Assert.True(Player.RunUntil(() => !MainScene.isFirstMove, 10f));
+        }
+
         /// <summary>The day as the sign-in records it.</summary>
         protected static string SignInDate(DateTime day)
         {

@@ -8,15 +8,6 @@ namespace Game.Tests
 {
     public class MainStreetTests : GameTest
     {
-        // Boots to the title and goes to the street as the game does; today's sign-in is done, so
-        // the street's opening pan runs at once.
-        static void EnterStreet()
-        {
-            Data.SetSignInTime(SignInDate(DateTime.Today));
-            EnterScene("P000");
-            Assert.True(Player.RunUntil(() => !MainScene.isFirstMove, 10f));
-        }
-
         static float CameraX
         {
             get { return Camera.main.transform.position.x; }

@@ -9,7 +9,7 @@ namespace Game.Tests
     public class SignInTests : GameTest
     {
         // Boots to the title and goes to the street as the game does; the panel, if any.
-        static GameObject EnterStreet()
+        static GameObject EnterForSignIn()
         {
             EnterScene("P000");
             return GameObject.Find("SignIn");
@@ -32,7 +32,7 @@ namespace Game.Tests
         [Fact]
         public void AFirstDaysTapRecordsTheGiftWhichFliesIntoTheStreet()
         {
-            GameObject panel = EnterStreet();
+            GameObject panel = EnterForSignIn();
             Assert.NotNull(panel);
             SignIn(panel, 1);
             Assert.Equal(1, Data.GetSignInCount());
@@ -51,7 +51,7 @@ namespace Game.Tests
         public void ThePanelStaysShutOnceSignedTodayAndAfterTheSeventhDay()
         {
             Data.SetSignInTime(SignInDate(DateTime.Today));
-            Assert.Null(EnterStreet());
+            Assert.Null(EnterForSignIn());
 
             Relaunch();
             for (int i = 0; i < 7; i++)
@@ -59,7 +59,7 @@ namespace Game.Tests
                 Data.AddSignInCount();
             }
             Data.SetSignInTime(SignInDate(DateTime.Today.AddDays(-1)));
-            Assert.Null(EnterStreet());
+            Assert.Null(EnterForSignIn());
         }
 
         [Fact]
@@ -67,7 +67,7 @@ namespace Game.Tests
         {
             Data.AddSignInCount();
             Data.SetSignInTime(SignInDate(DateTime.Today.AddDays(-1)));
-            GameObject panel = EnterStreet();
+            GameObject panel = EnterForSignIn();
             int hearts = Data.GetHeart();
             Assert.NotNull(panel);
             Assert.True(Player.RunUntil(() => Tile(panel, 2).interactable, 5f));

@@ -50,13 +50,6 @@ namespace Game.Tests
         }
 
         // The street with today's sign-in done, once its opening pan is over.
-        static void EnterStreet()
-        {
-            Data.SetSignInTime(SignInDate(DateTime.Today));
-            EnterScene("P000");
-            Assert.True(Player.RunUntil(() => !MainScene.isFirstMove, 10f));
-        }
-
         [Fact]
         public void TheLockedNailSalonOpensTheStoreAtTheNailPackAndAnUnpaidTapUnlocksNothing()
         {
