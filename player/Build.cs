@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -104,6 +105,18 @@ namespace Host
             pulse.from = Vector3.one;
             pulse.to = Vector3.one;
             return pulse;
+        }
+
+        /// <summary>An inspector field set on the object as the prefab holds it, private ones of its base classes too.</summary>
+        public static void Set(object target, string field, object value)
+        {
+            Type type = target.GetType();
+            FieldInfo info;
+            while ((info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) == null)
+            {
+                type = type.BaseType;
+            }
+            info.SetValue(target, value);
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.Reflection;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.UI;
@@ -28,8 +27,8 @@ namespace Host.Prefabs
         static GameObject ShopCenterUI()
         {
             ShopCenterUI page = Page<ShopCenterUI>();
-            Set(page, "mBtnClose", Build.UI<Button>(page.gameObject, "BtnClose"));
-            Set(page, "mBtnRestore", Build.UI<Button>(page.gameObject, "BtnRestore"));
+            Build.Set(page, "mBtnClose", Build.UI<Button>(page.gameObject, "BtnClose"));
+            Build.Set(page, "mBtnRestore", Build.UI<Button>(page.gameObject, "BtnRestore"));
             return page.gameObject;
         }
 
@@ -38,21 +37,15 @@ namespace Host.Prefabs
         {
             SnapshotUITest page = Page<SnapshotUITest>();
             GameObject panel = Build.UI("SnapshotUITest", page.gameObject);
-            Set(page, "mask", Build.UI("Mask", panel));
+            Build.Set(page, "mask", Build.UI("Mask", panel));
             GameObject snapBG = Build.UI("SnapBG", panel);
-            Set(page, "snapBG", snapBG.transform);
-            Set(page, "snapTexture", Build.UI<RawImage>(snapBG, "SnapTexture"));
+            Build.Set(page, "snapBG", snapBG.transform);
+            Build.Set(page, "snapTexture", Build.UI<RawImage>(snapBG, "SnapTexture"));
             foreach (string button in new[] { "closeBtn", "emailBtn", "sharBtn", "showBtn", "photoBtn" })
             {
-                Set(page, button, Build.UI<Button>(snapBG, button));
+                Build.Set(page, button, Build.UI<Button>(snapBG, button));
             }
             return page.gameObject;
-        }
-
-        // An inspector field set on the component, as the prefab holds it.
-        static void Set(Component component, string field, object value)
-        {
-            component.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, value);
         }
     }
 }

@@ -21,14 +21,8 @@ namespace Host.Scenes
             Player.RegisterPrefab("UI/P001/Deco", Deco);
             Player.RegisterPrefab("UI/P001/DecoInPhoto", () => Host.Build.Node("DecoInPhoto", null, typeof(SpriteRenderer)));
             Player.RegisterPrefab("Entities/Items/Prefab/P001_PR_Arrow", () => Host.Build.Node("P001_PR_Arrow", null, typeof(MeshRenderer)));
-            if (Resources.Load<GameObject>("Entities/Character/Prefab/Princess") == null)
-            {
-                Player.RegisterPrefab("Entities/Character/Prefab/Princess", Princess);
-            }
-            if (Resources.Load<GameObject>("Entities/Character/Prefab/Prince") == null)
-            {
-                Player.RegisterPrefab("Entities/Character/Prefab/Prince", Prince);
-            }
+            Player.RegisterPrefab("Entities/Character/Prefab/Princess", Princess);
+            Player.RegisterPrefab("Entities/Character/Prefab/Prince", Prince);
         }
 
         static void Build()

@@ -84,10 +84,6 @@ namespace Host.Scenes
             Player.RegisterPrefab(Items + "P002_PR_Food_01", () => Drink("P002_PR_Food_01"));
             Player.RegisterPrefab(Items + "P002_PR_Food_03", () => Drink("P002_PR_Food_03"));
             Player.RegisterPrefab("Entities/Items/Prefab/P002_PR_Camera", () => Host.Build.Node("P002_PR_Camera"));
-            if (Resources.Load<GameObject>("Entities/Items/Prefab/shadow") == null)
-            {
-                Player.RegisterPrefab("Entities/Items/Prefab/shadow", () => Host.Build.Node("shadow", null, typeof(MeshRenderer)));
-            }
         }
 
         static void Build()

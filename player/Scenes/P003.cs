@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Spine.Unity;
 using TORVILOR;
 using UnityEngine;
@@ -60,7 +58,7 @@ namespace Host.Scenes
             {
                 clips.Add(new AnimationClip());
             }
-            Set(director, typeof(DirectorBase), "aniClipList", clips);
+            Host.Build.Set(director, "aniClipList", clips);
             // P003Scene's Awake wires SceneManual, then switches it on.
             manual.SetActive(false);
         }
@@ -88,7 +86,7 @@ namespace Host.Scenes
             Host.Build.UI("TakeBackCollider", go, typeof(Image));
             Host.Build.Finger(go);
             T layer = go.AddComponent<T>();
-            Set(layer, typeof(ScrollLayer), "mCurItemType", type);
+            Host.Build.Set(layer, "mCurItemType", type);
             layer.mlayInAni = Slide(root, name + "ShowPos", go.transform.localPosition);
             layer.mlayOutAni = Slide(root, name + "HidePos", go.transform.localPosition + new Vector3(-400f, 0f, 0f));
             return layer;
@@ -251,11 +249,6 @@ namespace Host.Scenes
             move.rangeSpeed = new RangeOfIntegers { Minimum = 10, Maximum = 10 };
             move.rangeAngle = new RangeOfIntegers { Minimum = 20, Maximum = 20 };
             return root;
-        }
-
-        static void Set(object target, Type declaring, string field, object value)
-        {
-            declaring.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
         }
     }
 }

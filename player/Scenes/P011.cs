@@ -275,17 +275,11 @@ namespace Host.Scenes
         {
             GameObject root = Host.Build.Node("Painter");
             Painter painter = root.AddComponent<Painter>();
-            Set(painter, "brush", new Brush { size = 6, brushColor = Color.white, cursor = new Texture2D(32, 32) });
-            Set(painter, "drawTexture_Size", new Vector2(1024, 1024));
-            Set(painter, "showTestObject", false);
-            Set(painter, "InitColorMat", new Material((Shader)null));
+            Host.Build.Set(painter, "brush", new Brush { size = 6, brushColor = Color.white, cursor = new Texture2D(32, 32) });
+            Host.Build.Set(painter, "drawTexture_Size", new Vector2(1024, 1024));
+            Host.Build.Set(painter, "showTestObject", false);
+            Host.Build.Set(painter, "InitColorMat", new Material((Shader)null));
             return root;
-        }
-
-        // The painter's private inspector fields.
-        static void Set(object target, string field, object value)
-        {
-            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
         }
 
         // The shower head: dragged by its root; child 0 is the nozzle.

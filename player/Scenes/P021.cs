@@ -1,6 +1,5 @@
 using TORVILOR;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.Playables;
 using UnityEngine.UI;
 using Spine.Unity;
@@ -53,9 +52,7 @@ namespace Host.Scenes
 
         static void BuildUI()
         {
-            GameObject root = Host.Build.UI("UI Root", null, typeof(Canvas));
-            Host.Build.Add<Camera>(root, "Camera");
-            Host.Build.Add<EventSystem>(root, "EventSystem");
+            GameObject root = Host.Build.UIRoot();
             Host.Build.UI("healthProtrait", root);
             foreach (string name in new[] { "button_speed", "button_forparent", "button_info", "button_store", "button_pri", "button_voice" })
             {

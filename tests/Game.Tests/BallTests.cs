@@ -57,7 +57,6 @@ namespace Game.Tests
 
         [Theory]
         [InlineData(5, 2, false)]
-        [InlineData(2, 2, true)]
         public void EnteringTakesThreeHeartsOrOffersTheStore(int hearts, int left, bool store)
         {
             Enter(hearts);

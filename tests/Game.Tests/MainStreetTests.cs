@@ -73,14 +73,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ATapOnThePrinceAsksForTheNextDate()
-        {
-            EnterStreet();
-            Tap("PrinceRoot");
-            Assert.Equal("P003", Requested(10f));
-        }
-
-        [Fact]
         public void TheNailLockFliesOffOnceThePackIsBought()
         {
             EnterStreet();

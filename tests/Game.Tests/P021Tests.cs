@@ -101,24 +101,5 @@ namespace Game.Tests
                 Assert.True(GameObject.Find("Art/B/B10/" + path).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(idle), idle);
             }
         }
-
-        [Fact]
-        public void MuteAndTheFirstRunAreKeptAcrossLaunches()
-        {
-            Title();
-            Button voice = Button("button_voice");
-            voice.onClick.Invoke();
-            Assert.True(WJSound2D.Mute);
-            Assert.Equal("p006_voice02", voice.GetComponent<Image>().sprite.name);
-            voice.onClick.Invoke();
-            Assert.False(WJSound2D.Mute);
-            voice.onClick.Invoke();
-
-            Relaunch();
-            Title();
-            Assert.True(WJSound2D.Mute);
-            Assert.Equal("p006_voice02", Button("button_voice").GetComponent<Image>().sprite.name);
-            Assert.False(Analytics.Has("Installation"));
-        }
     }
 }

@@ -72,9 +72,14 @@ namespace Game.Tests
             voice.onClick.Invoke();
             Assert.False(Common.IsPlaySoundEffect(playing));
             Assert.Equal(-1, Common.PlaySoundEffect("general:006"));
+            Assert.Equal("p006_voice02", voice.GetComponent<Image>().sprite.name);
 
             Relaunch();
+            BootToTitle();
+            Player.Step();
             Assert.True(WJSound2D.Mute);
+            Assert.Equal("p006_voice02", WJUtils.FindComponent<Image>(GameObject.Find("UI Root"), "button_voice").sprite.name);
+            Assert.False(Analytics.Has("Installation"));
             Assert.Equal(-1, Common.PlaySoundEffect("general:006"));
             WJSound2D.Mute = false;
             Assert.True(Common.IsPlaySoundEffect(Common.PlaySoundEffect("general:006")));
@@ -85,7 +90,7 @@ namespace Game.Tests
         {
             SoundTemplate row = SoundTemplate.Tem("general:004");
             int id = Common.PlaySoundEffect("general:004");
-            Assert.Equal("Audio/" + row.Name, "Audio/" + WJSound2D.FindEffect(id).Clip.name);
+            Assert.Equal(row.Name, WJSound2D.FindEffect(id).Clip.name);
             Assert.Equal(row.Volume, WJSound2D.FindEffect(id).Volume);
             Player.Run(1.1f);
             Assert.False(Common.IsPlaySoundEffect("general:004"));

@@ -27,25 +27,6 @@ namespace UnityEngine
             PlayerPrefs.Unload();
         }
 
-        // Size in pixels; the orientation follows the shape (landscape left or portrait).
-        public static void SetScreen(int width, int height)
-        {
-            Screen.screenWidth = width;
-            Screen.screenHeight = height;
-            Screen.screenOrientation = width >= height ? ScreenOrientation.LandscapeLeft : ScreenOrientation.Portrait;
-        }
-
-        // The touches Input reports until the host sets others or clears them.
-        public static void SetTouches(params Touch[] touches)
-        {
-            Input.touchList = touches != null ? (Touch[])touches.Clone() : new Touch[0];
-        }
-
-        public static void ClearTouches()
-        {
-            Input.touchList = new Touch[0];
-        }
-
         // Moves the mouse and sets the left button; a change of the button raises its down or up
         // flag for the next frame.
         public static void SetMouse(Vector2 position, bool down)

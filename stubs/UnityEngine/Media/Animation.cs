@@ -186,9 +186,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { D.ints[name] = value; Drive(name, value); }
         public int GetInteger(string name) { int v; return D.ints.TryGetValue(name, out v) ? v : 0; }
         public void SetBool(string name, bool value) { D.bools[name] = value; Drive(name, value ? 1f : 0f); }
-        public bool GetBool(string name) { bool v; return D.bools.TryGetValue(name, out v) && v; }
-        public void SetTrigger(string name) { D.bools[name] = true; }
-        public void ResetTrigger(string name) { D.bools[name] = false; }
 
         // Layers are known by name only: a new name gets the next index ("Base Layer" is 0).
         public int GetLayerIndex(string layerName)
@@ -201,12 +198,6 @@ namespace UnityEngine
                 i = layers.Count - 1;
             }
             return i;
-        }
-
-        public string GetLayerName(int layerIndex)
-        {
-            List<string> layers = D.layers;
-            return layerIndex >= 0 && layerIndex < layers.Count ? layers[layerIndex] : null;
         }
 
         public void SetLayerWeight(int layerIndex, float weight) { D.weights[layerIndex] = weight; }
@@ -399,7 +390,6 @@ namespace UnityEngine
 
         public AnimationClip clip { get; set; }
         public WrapMode wrapMode { get; set; }
-        public bool playAutomatically { get; set; } = true;
 
         // This component's own states (a memberwise copy made by Instantiate gets copies).
         List<AnimationState> States
