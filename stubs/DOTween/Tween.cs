@@ -62,6 +62,12 @@ namespace DG.Tweening
         internal abstract void RenderAt(float e);
         internal abstract void Rewind();
 
+        // A tween whose target is a destroyed Unity object; a sequence, one holding such a tween.
+        internal virtual bool TargetGone
+        {
+            get { return target is UnityEngine.Object o && o == null; }
+        }
+
         internal float FullDuration
         {
             get { return loops < 0 ? float.PositiveInfinity : LoopDuration * loops; }
@@ -243,7 +249,7 @@ namespace DG.Tweening
             playing = true;
         }
 
-        // Callbacks raising an exception are logged, as DOTween's safe mode does, and the tween goes on.
+        // Callbacks raising an exception are logged as warnings, as DOTween's safe mode does, and the tween goes on.
         internal static void Fire(TweenCallback callback)
         {
             if (callback == null)
@@ -256,7 +262,7 @@ namespace DG.Tweening
             }
             catch (Exception e)
             {
-                Debug.LogError(e);
+                Debug.LogWarning(e);
             }
         }
     }
@@ -432,6 +438,11 @@ namespace DG.Tweening
             duration += interval;
         }
 
+        internal override bool TargetGone
+        {
+            get { return base.TargetGone || items.Exists(it => it.tween != null && it.tween.TargetGone); }
+        }
+
         internal float End
         {
             get { return duration; }
@@ -596,7 +607,7 @@ namespace DG.Tweening
                 {
                     continue;
                 }
-                if (t.target is UnityEngine.Object o && o == null)
+                if (t.TargetGone)
                 {
                     t.KillSilently();
                     continue;

@@ -189,8 +189,12 @@ namespace Game.Tests
         public void EachStepHandsOnToTheNextUpToThePartAndColourList()
         {
             Open();
+            // The wash ends with the shower let go at 6-20 bubbles; its finger hint goes with it.
+            var errors = new List<string>();
+            Player.Log += line => { if (line.StartsWith("Error") || line.Contains("MissingReference")) errors.Add(line); };
             StyleThroughToTheList();
 
+            Assert.Empty(errors);
             Assert.Equal(new[] { "cuthair", "shampoohair", "washhair", "blowhair", "rollHair", "perm", "partcohair" }, mStates);
             // cut, wash and blow add 0.1 each; shampoo, curl and perm 0.17.
             Assert.Equal(0.81f, Bar, 3);
