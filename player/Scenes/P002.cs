@@ -126,7 +126,13 @@ namespace Host.Scenes
             Host.Build.Node("TakePhotoPos", art).transform.localPosition = eye + new Vector3(0.5f, 0f, 1f);
             Host.Build.Node("PrincessPos", art).transform.localPosition = eye + new Vector3(-0.5f, 0f, 1f);
             Host.Build.Finger3D(art);
-            Host.Build.Node("P002_BU_Dininghall_Table", art, typeof(MeshRenderer));
+            // The table the dishes stand on, between the roles, and the Floor below them.
+            BoxCollider table = Host.Build.Node("P002_BU_Dininghall_Table", art, typeof(MeshRenderer)).AddComponent<BoxCollider>();
+            table.center = new Vector3(0f, 0.215f, -1f);
+            table.size = new Vector3(1.5f, 0.43f, 2.5f);
+            BoxCollider floor = Host.Build.Add<BoxCollider>(art, "Floor");
+            floor.center = new Vector3(0f, -0.5f, 0f);
+            floor.size = new Vector3(20f, 1f, 20f);
             Host.Build.Node("P002_BU_Dininghall_Chair_01", art);
 
             // Role1: the couple as they sit down.
@@ -208,6 +214,8 @@ namespace Host.Scenes
         static GameObject Dish(string name)
         {
             GameObject root = Host.Build.Node(name, null, typeof(MeshRenderer), typeof(MeshCollider), typeof(Rigidbody), typeof(DragRigidBody));
+            // Its collider is a dish's size, as wide as the gap between dishes (no mesh is a unit box).
+            root.GetComponent<MeshCollider>().sharedMesh = new Mesh { vertices = new[] { Vector3.one * -0.06f, Vector3.one * 0.06f } };
             root.layer = LayerMask.NameToLayer("Food");
             Host.Build.Node("Collision", root);
             return root;

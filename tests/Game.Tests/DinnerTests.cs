@@ -40,14 +40,32 @@ namespace Game.Tests
                 .Where(f => f.name == name && f.transform.parent.name == "Food").Select(f => f.gameObject).ToArray();
         }
 
-        // Picks the dish up where it is on screen and drags it over the role, a little each frame,
-        // until the role takes it.
+        // Drags the dish over the role until the role takes it.
         void Feed(string dish, string role)
         {
             UntilReady();
             GameObject food = Dishes(dish).First(f => f.GetComponent<DragRigidBody>() != null);
-            Vector2 from = Camera.main.WorldToScreenPoint(food.transform.position);
             Vector2 to = Camera.main.WorldToScreenPoint(GameObject.Find("Art/Role2/" + role).transform.position);
+            Drag(food, to);
+            Assert.Null(food.GetComponent<DragRigidBody>());
+            Player.SetMouse(to, false);
+            Player.Run(1f);
+        }
+
+        // Drags the dish to the screen point and lets it go there.
+        void Drop(GameObject food, Vector2 to)
+        {
+            Drag(food, to);
+            Player.SetMouse(to, false);
+            Send(food, to, ExecuteEvents.endDragHandler);
+            Player.Run(1f);
+        }
+
+        // Picks the dish up where it is on screen and drags it to the point, a little each frame,
+        // until a role takes it or a second has passed.
+        void Drag(GameObject food, Vector2 to)
+        {
+            Vector2 from = Camera.main.WorldToScreenPoint(food.transform.position);
             Player.SetMouse(from, true);
             Send(food, from, ExecuteEvents.beginDragHandler);
             for (int i = 1; i <= 30 && food.GetComponent<DragRigidBody>() != null; i++)
@@ -57,9 +75,6 @@ namespace Game.Tests
                 Send(food, at, ExecuteEvents.dragHandler);
                 Player.Step();
             }
-            Assert.Null(food.GetComponent<DragRigidBody>());
-            Player.SetMouse(to, false);
-            Player.Run(1f);
         }
 
         // Presses an emotion once the box shows it, and lets the interaction play out.
@@ -117,6 +132,15 @@ namespace Game.Tests
             // EatBegin starts the dish shrinking on her plate, EatEnd has it replaced on the table.
             GameObject cake = Dishes(Cake)[0];
             Feed(Cake, "PrincessRoot");
+
+            // While she eats, a dish let go beside the table falls onto the Floor and is replaced;
+            // one let go over the table stays on it.
+            GameObject dropped = Dishes(Cake)[0];
+            Drop(dropped, new Vector2(0f, 100f));
+            Assert.True(Player.RunUntil(() => dropped == null, 2f));
+            GameObject fruit = Dishes(Fruit)[0];
+            Drop(fruit, new Vector2(600f, 200f));
+            Assert.InRange(fruit.transform.position.y, 0.49f, 0.6f);
             Assert.True(Player.RunUntil(() => cake == null, 10f));
             Assert.Null(GameObject.Find("Art/Food/PrincessPlate").GetComponentInChildren<FoodItem>());
             Assert.Equal(3, Dishes(Cake).Length);

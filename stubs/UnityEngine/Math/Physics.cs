@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's physics: colliders tested by real ray casts (boxes, spheres, meshes by their bounds), a simply integrated Rigidbody, and Physics.Raycast(All).
+// Stand-in for UnityEngine's physics: colliders tested by real ray casts (boxes, spheres, meshes by their bounds), a simply integrated Rigidbody that stops on the static colliders it meets, and Physics.Raycast(All).
 using System;
 using System.Collections.Generic;
 
@@ -44,8 +44,9 @@ namespace UnityEngine
     {
         private readonly Collider m_Collider;
 
-        public Collision()
+        internal Collision(Collider collider)
         {
+            m_Collider = collider;
         }
 
         public GameObject gameObject { get { return m_Collider != null ? m_Collider.gameObject : null; } }
@@ -227,6 +228,7 @@ namespace UnityEngine
     {
         private const float MaxAngularVelocity = 7f;
         private static bool ticking;
+        private List<Collider> contacts = new List<Collider>();
 
         public float mass { get; set; } = 1f;
         public float drag { get; set; }
@@ -294,7 +296,7 @@ namespace UnityEngine
             }
             angularVelocity = w;
             Transform t = transform;
-            if (v.sqrMagnitude > 0f)
+            if (v.sqrMagnitude > 0f && !Blocked(v * dt))
             {
                 t.position = t.position + v * dt;
             }
@@ -302,6 +304,48 @@ namespace UnityEngine
             {
                 t.rotation = Quaternion.AngleAxis(w.magnitude * dt * Mathf.Rad2Deg, w) * t.rotation;
             }
+        }
+
+        // A move that would take the body's collider into a collider with no Rigidbody, toward its
+        // centre (bounds against bounds), stops the body; OnCollisionEnter goes to both objects
+        // when their contact begins. Bodies pass through one another.
+        private bool Blocked(Vector3 move)
+        {
+            Collider own = GetComponent<Collider>();
+            List<Collider> met = new List<Collider>();
+            if (own != null && own.enabled)
+            {
+                Bounds from = own.bounds;
+                Bounds to = new Bounds(from.center + move, from.size);
+                foreach (Collider other in Object.FindObjectsOfType<Collider>())
+                {
+                    if (other != null && other.enabled && other.gameObject.activeInHierarchy && other.attachedRigidbody == null
+                        && Overlap(to, other.bounds) && Vector3.Dot(move, other.bounds.center - from.center) > 0f)
+                    {
+                        met.Add(other);
+                    }
+                }
+            }
+            foreach (Collider other in met)
+            {
+                if (!contacts.Contains(other))
+                {
+                    gameObject.SendMessage("OnCollisionEnter", new Collision(other), SendMessageOptions.DontRequireReceiver);
+                    other.gameObject.SendMessage("OnCollisionEnter", new Collision(own), SendMessageOptions.DontRequireReceiver);
+                }
+            }
+            contacts = met;
+            if (met.Count > 0)
+            {
+                velocity = Vector3.zero;
+            }
+            return met.Count > 0;
+        }
+
+        // Touching faces do not overlap.
+        private static bool Overlap(Bounds a, Bounds b)
+        {
+            return a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y && a.min.z < b.max.z && b.min.z < a.max.z;
         }
 
         private Vector3 VelocityChange(Vector3 force, ForceMode mode)
