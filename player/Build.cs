@@ -1,12 +1,13 @@
 using System;
 using System.Reflection;
+using System.Collections.Generic;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
 namespace Host
 {
-    /// <summary>Small helpers for the builders: named objects under a parent, with components.</summary>
+    /// <summary>Small helpers for the builders: named objects under a parent, with components, and the roles' animator controllers.</summary>
     public static class Build
     {
         public static GameObject Node(string name, GameObject parent = null, params Type[] components)
@@ -96,6 +97,39 @@ namespace Host
         public static GameObject Finger3D(GameObject parent, string name = "finger3D")
         {
             return Node(name, parent, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip3D));
+        }
+
+        /// <summary>Lengths, in seconds, of a role's idle clip and of its other clips where no script gives them.</summary>
+        public const float IdleLength = 2f;
+        public const float ClipLength = 3f;
+
+        /// <summary>
+        /// An animator controller that starts in the state `start` (none if null). Setting
+        /// `parameter` to a state's value enters it; it plays a clip of its name and length, whose
+        /// events (time, receiver; null for none) call the animated object.
+        /// </summary>
+        public static RuntimeAnimatorController Controller(string parameter, string start, IEnumerable<(string state, int value, float length, (float, string)[] events)> states)
+        {
+            RuntimeAnimatorController controller = new RuntimeAnimatorController { defaultState = start };
+            foreach (var s in states)
+            {
+                AnimationClip clip = new AnimationClip { name = s.state, length = s.length };
+                foreach (var (time, receiver) in s.events ?? new (float, string)[0])
+                {
+                    clip.AddEvent(new AnimationEvent { time = time, functionName = receiver });
+                }
+                controller.AddState(s.state, clip, parameter, s.value);
+            }
+            return controller;
+        }
+
+        /// <summary>The states role_parameterN (the parameter in lower case) for N from..to, of ClipLength, without events.</summary>
+        public static IEnumerable<(string state, int value, float length, (float, string)[] events)> States(string role, string parameter, int from, int to)
+        {
+            for (int n = from; n <= to; n++)
+            {
+                yield return (role + "_" + parameter.ToLowerInvariant() + n, n, ClipLength, null);
+            }
         }
 
         /// <summary>The idle pulse: a TweenScale from and to scale one.</summary>

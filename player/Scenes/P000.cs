@@ -1,3 +1,4 @@
+using System.Linq;
 using TORVILOR;
 using Spine.Unity;
 using UnityEngine;
@@ -77,12 +78,13 @@ namespace Host.Scenes
                 breathe.enabled = false;
             }
 
+            // The horse's controller is the title's; the couple's, "main", is the street's own.
             GameObject horse = Tappable("CH_Horse", art, new Vector3(1.5f, -1.5f, 0), Vector3.one);
-            Character(horse, "horse_idle");
+            Character(horse, Resources.Load<RuntimeAnimatorController>("Entities/Character/Animation/Horse"));
             GameObject role = Tappable("PrinceRoot", art, new Vector3(-0.5f, -1.5f, 0), Vector3.one);
             role.AddComponent<RandomIdleController>();
-            Character(Host.Build.Node("Prince", role), "prince_mainidle");
-            Character(Host.Build.Node("Princess", role), "princess_mainidle");
+            Character(Host.Build.Node("Prince", role), Main("prince"));
+            Character(Host.Build.Node("Princess", role), Main("princess"));
             Host.Build.Node("RolePoint", art);
 
             GameObject hearts = Host.Build.Node("HeartContainer", art);
@@ -112,11 +114,17 @@ namespace Host.Scenes
         }
 
         // A CustomAnimator over an Animator whose controller starts in its idle state.
-        static void Character(GameObject go, string idle)
+        static void Character(GameObject go, RuntimeAnimatorController controller)
         {
-            Animator animator = Host.Build.Add<Animator>(go, "model");
-            animator.Play(idle);
+            Host.Build.Add<Animator>(go, "model").runtimeAnimatorController = controller;
             go.AddComponent<CustomAnimator>();
+        }
+
+        // The couple's "main" (MainScene.RandomRoleAndHorsePlay): a tap or the idle turn plays one
+        // of the reactions 1..3, then the idle, 100, where it starts.
+        static RuntimeAnimatorController Main(string role)
+        {
+            return Host.Build.Controller("main", role + "_mainidle", Host.Build.States(role, "main", 1, 3).Append((role + "_mainidle", 100, Host.Build.IdleLength, null)));
         }
 
         static void Lock(string name, GameObject building)

@@ -1,3 +1,4 @@
+using System.Linq;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.AI;
@@ -15,9 +16,13 @@ namespace Host.Scenes
     /// </summary>
     public static class P001
     {
+        const string Animations = "Entities/Character/Animation/";
+
         public static void Register()
         {
             Player.RegisterScene("P001", Build);
+            Player.RegisterAsset(Animations + "PrincessPhoto", Photo("princess", 4, 5));
+            Player.RegisterAsset(Animations + "PrincePhoto", Photo("prince", 3, 2));
             Player.RegisterPrefab("UI/P001/Deco", Deco);
             Player.RegisterPrefab("UI/P001/DecoInPhoto", () => Host.Build.Node("DecoInPhoto", null, typeof(SpriteRenderer)));
             Player.RegisterPrefab("Entities/Items/Prefab/P001_PR_Arrow", () => Host.Build.Node("P001_PR_Arrow", null, typeof(MeshRenderer)));
@@ -134,6 +139,21 @@ namespace Host.Scenes
         }
 
         // ------------------------------------------------------------------ the couple
+
+        /// <summary>
+        /// A role's "Photo" controller (P001PrincessRole, P001PrinceRole): it starts in the idle,
+        /// 101; 1..6 are the poses (FMove_N, ManMove_N), 201 the walk, 202.. the random moves and
+        /// 301..306 the couple's poses (Commove_N). No script gives their lengths: the plain ones;
+        /// the effect's pose starts the finger's effect at 0.5 s and stops it at 2.5 s.
+        /// </summary>
+        static RuntimeAnimatorController Photo(string role, int randomMoves, int effectPose)
+        {
+            var states = Host.Build.States(role, "Photo", 1, 6)
+                .Select(s => s.value == effectPose ? (s.state, s.value, s.length, new[] { (0.5f, "OnPlayEffect"), (2.5f, "OnStopEffect") }) : s)
+                .Concat(Host.Build.States(role, "Photo", 201, 201 + randomMoves))
+                .Concat(Host.Build.States(role, "Photo", 301, 306));
+            return Host.Build.Controller("Photo", role + "_idle", states.Append((role + "_idle", 101, Host.Build.IdleLength, null)));
+        }
 
         /// <summary>The princess's model: her animator, the bones (Bip001, with the thumb the poses' effect follows), the dress points and the face the makeup paints.</summary>
         static GameObject Princess()

@@ -1,3 +1,4 @@
+using System.Linq;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.UI;
@@ -225,18 +226,7 @@ namespace Host.Scenes
 
         static RuntimeAnimatorController Controller(string role, string parameter, (int value, float length, (float, string)[] events)[] states)
         {
-            RuntimeAnimatorController controller = new RuntimeAnimatorController { name = role + parameter };
-            foreach (var s in states)
-            {
-                string state = s.value == 101 ? role + "_residle" : role + "_" + parameter.ToLowerInvariant() + s.value;
-                AnimationClip clip = new AnimationClip { name = state, length = s.length };
-                foreach (var (time, receiver) in s.events)
-                {
-                    clip.AddEvent(new AnimationEvent { time = time, functionName = receiver });
-                }
-                controller.AddState(state, clip, parameter, s.value);
-            }
-            return controller;
+            return Host.Build.Controller(parameter, null, states.Select(s => (s.value == 101 ? role + "_residle" : role + "_" + parameter.ToLowerInvariant() + s.value, s.value, s.length, s.events)));
         }
 
         static void Princess(GameObject parent)

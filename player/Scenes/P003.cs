@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Spine.Unity;
 using TORVILOR;
 using UnityEngine;
@@ -23,6 +24,15 @@ namespace Host.Scenes
 
         /// <summary>The number of dances the bar can hold (ten Action rows): one clip each.</summary>
         const int Dances = 10;
+
+        /// <summary>
+        /// Dance n's clip length, in seconds: no script gives it; each its own (2 s for the first,
+        /// half a second more for each next) so that the bar's order shows in the dance's time.
+        /// </summary>
+        public static float DanceLength(int n)
+        {
+            return 1.5f + n / 2f;
+        }
 
         public static void Register()
         {
@@ -56,7 +66,7 @@ namespace Host.Scenes
             List<AnimationClip> clips = new List<AnimationClip>();
             for (int i = 0; i < Dances; i++)
             {
-                clips.Add(new AnimationClip());
+                clips.Add(new AnimationClip { length = DanceLength(i + 1) });
             }
             Host.Build.Set(director, "aniClipList", clips);
             // P003Scene's Awake wires SceneManual, then switches it on.
@@ -204,16 +214,32 @@ namespace Host.Scenes
             return Host.Build.Node(name, parent, typeof(NavMeshAgent), typeof(BoxCollider), typeof(DragObject), typeof(UserControlAI));
         }
 
+        /// <summary>
+        /// A dancer's "Dance" controller (DirectorManual, UserControlAI): it starts in the dance
+        /// idle, 100; 1..10 are the dances, of the director's clips' lengths; 21, 22, 24 and 25
+        /// the moves into the middle, back, to the fireworks and the finale, -1 the dance in the
+        /// middle, 1001 and 1002 the moves a tap plays.
+        /// </summary>
+        static RuntimeAnimatorController Dance(string role)
+        {
+            var states = Host.Build.States(role, "Dance", 1, Dances).Select(s => (s.state, s.value, DanceLength(s.value), s.events))
+                .Concat(new[] { 21, 22, 24, 25, -1, 1001, 1002 }.SelectMany(v => Host.Build.States(role, "Dance", v, v)));
+            return Host.Build.Controller("Dance", role + "_danceidle", states.Append((role + "_danceidle", 100, Host.Build.IdleLength, null)));
+        }
+
         static void Princess(GameObject parent)
         {
             GameObject libby = Prefabs.Roles.PrincessBody(parent, "CH_Libby", typeof(CustomAnimator));
+            libby.GetComponent<Animator>().runtimeAnimatorController = Dance("princess");
             Host.Build.Node("location_hair", libby.transform.Find("Bip001").gameObject);
             libby.AddComponent<P003PrincessRole>();
         }
 
         static void Prince(GameObject parent)
         {
-            Prefabs.Roles.PrinceBody(parent, "CH_Ayr", Prefabs.Roles.PrinceHead, typeof(CustomAnimator)).AddComponent<P003PrinceRole>();
+            GameObject ayr = Prefabs.Roles.PrinceBody(parent, "CH_Ayr", Prefabs.Roles.PrinceHead, typeof(CustomAnimator));
+            ayr.GetComponent<Animator>().runtimeAnimatorController = Dance("prince");
+            ayr.AddComponent<P003PrinceRole>();
         }
 
         // The fireworks, off until the dance ends: tapped through its collider (seen by the

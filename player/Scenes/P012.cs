@@ -1,3 +1,4 @@
+using System.Linq;
 using TORVILOR;
 using UnityEngine;
 
@@ -18,6 +19,10 @@ namespace Host.Scenes
         public static void Register()
         {
             Player.RegisterScene("P012", Build);
+            // 201..204 are her idle turns, which isPlayIdleAnimation counts as idle by the names
+            // princess_spec01..04 (in that order, inferred).
+            var spec = Host.Build.States("princess", "DressUp", 201, 204).Select(s => ("princess_spec0" + (s.value - 200), s.value, s.length, s.events));
+            Player.RegisterAsset("Entities/Character/Animation/PrincessDressUp", Controller("princess", "DressUp", spec.ToArray()));
             // The hairs of the P012 hair tab (P012hair_02 .. 04 load CH_Hair_09 .. 11): a crown
             // goes on the hair's location_crown mount _00 .. _11.
             for (int i = 9; i <= 11; i++)
@@ -25,6 +30,17 @@ namespace Host.Scenes
                 string name = "CH_Hair_" + i.ToString("00");
                 Player.RegisterPrefab("Entities/DressUp/Prefab/" + name, () => Hair(name));
             }
+        }
+
+        /// <summary>
+        /// The dress-up and make-up roles' controller (P012PrincessRole, P013PrincessRole,
+        /// P016PrinceRole): it starts in the idle, 101, which each of the clips 1..4 and 301..306
+        /// (and `more`) sets back when it ends. No script gives their lengths: the plain ones.
+        /// </summary>
+        public static RuntimeAnimatorController Controller(string role, string parameter, params (string, int, float, (float, string)[])[] more)
+        {
+            var states = Host.Build.States(role, parameter, 1, 4).Concat(Host.Build.States(role, parameter, 301, 306)).Concat(more);
+            return Host.Build.Controller(parameter, role + "_idle", states.Append((role + "_idle", 101, Host.Build.IdleLength, null)));
         }
 
         static void Build()

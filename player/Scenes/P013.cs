@@ -47,6 +47,9 @@ namespace Host.Scenes
         public static void Register()
         {
             Player.RegisterScene("P013", Build);
+            // The body's "MakeUp" states; the face's "Face" states play on layer 1, which the
+            // stand-in's Animator does not drive by a parameter.
+            Player.RegisterAsset("Entities/Character/Animation/PrincessMakeUp", P012.Controller("princess", "MakeUp"));
             Player.RegisterPrefab(BrushPath, Brush);
         }
 

@@ -13,6 +13,7 @@ namespace Host.Scenes
         public static void Register()
         {
             Player.RegisterScene("P016", Build);
+            Player.RegisterAsset("Entities/Character/Animation/PrinceDressUp", P012.Controller("prince", "DressUp"));
         }
 
         static void Build()

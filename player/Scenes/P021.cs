@@ -1,3 +1,4 @@
+using System.Linq;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.Playables;
@@ -15,10 +16,6 @@ namespace Host.Scenes
         /// <summary>Length of the intro's first timeline (A) and of the second (B), in seconds.</summary>
         public const double IntroA = 10.0;
         public const double IntroB = 20.0;
-        /// <summary>Length of the roles' idle clip and of each of their reactions, in seconds.</summary>
-        public const float IdleLength = 2f;
-        public const float ReactionLength = 3f;
-
         const string Animations = "Entities/Character/Animation/";
 
         public static void Register()
@@ -33,14 +30,7 @@ namespace Host.Scenes
 
         static RuntimeAnimatorController Controller(string role, string parameter, int reactions)
         {
-            RuntimeAnimatorController controller = new RuntimeAnimatorController { name = role, defaultState = role + "_idle" };
-            controller.AddState(role + "_idle", new AnimationClip { name = role + "_idle", length = IdleLength }, parameter, 101);
-            for (int i = 1; i <= reactions; i++)
-            {
-                string state = role + "_" + parameter.ToLowerInvariant() + i;
-                controller.AddState(state, new AnimationClip { name = state, length = ReactionLength }, parameter, i);
-            }
-            return controller;
+            return Host.Build.Controller(parameter, role + "_idle", Host.Build.States(role, parameter, 1, reactions).Append((role + "_idle", 101, Host.Build.IdleLength, null)));
         }
 
         static void Build()

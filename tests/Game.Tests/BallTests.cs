@@ -130,29 +130,40 @@ namespace Game.Tests
             Place(1, 3);
             Animator princess = GameObject.Find("Role/Manual/PrincessController").GetComponentInChildren<Animator>();
             List<int> danced = new List<int>();
+            List<float> lasted = new List<float>();
+            float since = 0f;
             bool ended = false;
             GameUtils.Instance.addEvent("DanceEnd", () => ended = true);
-            // Dance n is move n + 1 on the dancers' animators.
+            // Dance n is move n + 1 on the dancers' animators; each lasts until the dancer leaves it.
             System.Func<bool> recorded = () =>
             {
                 int move = princess.GetInteger("Dance");
-                if (move >= 1 && move <= 10 && (danced.Count == 0 || danced[danced.Count - 1] != move))
+                bool dancing = move >= 1 && move <= 10 && princess.GetCurrentAnimatorStateInfo(0).IsName("princess_dance" + move);
+                if (dancing && (danced.Count == 0 || danced[danced.Count - 1] != move))
                 {
                     danced.Add(move);
+                    since = Time.time;
+                }
+                if (!dancing && lasted.Count < danced.Count)
+                {
+                    lasted.Add(Time.time - since);
                 }
                 return ended;
             };
             mNext.NextBtn.onClick.Invoke();
-            // Once the dance starts the effect list comes in: a tap plays an effect.
+            // Once the dance starts the effect list comes in: a tap during the last move plays an effect.
             EffectScrollLayer effects = GameObject.Find("UI Root").GetComponentsInChildren<EffectScrollLayer>(true).Single();
-            Assert.True(Player.RunUntil(() => !recorded() && effects.GetComponentsInChildren<P003ScrollItem>().Length == 6, 60f));
+            Assert.True(Player.RunUntil(() => !recorded() && danced.Count == 4 && effects.GetComponentsInChildren<P003ScrollItem>().Length == 6, 60f));
             Click(effects.GetComponentsInChildren<P003ScrollItem>()[0].gameObject);
             Transform particles = GameObject.Find("Art/ParticleRoot").transform;
             Assert.Equal("gfx113_hall01(Clone)", particles.GetChild(0).name);
             Assert.True(Player.RunUntil(recorded, 90f));
             // The finale stops the effects.
             Assert.False(particles.GetComponentInChildren<ParticleSystem>(true).isPlaying);
+            // The bar's moves in order, each for its clip's length (the role's end check runs on the
+            // physics tick, a few frames late).
             Assert.Equal(new[] { 3, 1, 6, 2 }, danced);
+            Assert.Equal(danced.Select(Host.Scenes.P003.DanceLength), lasted, (clip, move) => move >= clip && move < clip + 0.1f);
             Assert.False(mScene.fireWork.activeSelf);
 
             // The fireworks, then their camera and finger; a tap on them brings Next back.

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -70,6 +71,22 @@ namespace Game.Tests
             EnterStreet();
             Player.PressGuiButton("P014_Nail");
             Assert.Equal("P014", Requested(10f));
+        }
+
+        [Theory]
+        [InlineData("CH_Horse", "horse_idle", "horse_horse")]
+        [InlineData("PrinceRoot", "prince_mainidle", "prince_main")]
+        public void ATapOnTheHorseOrThePrincePlaysOneOfItsReactionsThenItsIdle(string target, string idle, string reaction)
+        {
+            EnterStreet();
+            Animator model = GameObject.Find(target).GetComponentInChildren<Animator>();
+            Assert.True(model.GetCurrentAnimatorStateInfo(0).IsName(idle));
+            // The tap's reaction ends, back to the idle, before the street goes on to the next date.
+            Tap(target);
+            AnimatorStateInfo state = model.GetCurrentAnimatorStateInfo(0);
+            Assert.Contains(Enumerable.Range(1, 4), i => state.IsName(reaction + i));
+            Player.Run(Host.Build.ClipLength + 0.2f);
+            Assert.True(model.GetCurrentAnimatorStateInfo(0).IsName(idle));
         }
 
         [Fact]

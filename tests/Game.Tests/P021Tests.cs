@@ -95,7 +95,7 @@ namespace Game.Tests
                 Assert.Contains(Enumerable.Range(1, count), i => state.IsName(reaction + i));
             }
             // Each goes back to its idle once its reaction ends.
-            Player.Run(Host.Scenes.P021.ReactionLength + 0.2f);
+            Player.Run(Host.Build.ClipLength + 0.2f);
             foreach (var (path, idle, _, _) in roles)
             {
                 Assert.True(GameObject.Find("Art/B/B10/" + path).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(idle), idle);

@@ -91,8 +91,16 @@ namespace Game.Tests
             Enter(5);
             Animator princess = mScene.mPrincess.GetComponent<Animator>();
             Animator prince = mScene.mPrince.GetComponent<Animator>();
-            Choose("FMove_03");
-            Assert.Equal(3, princess.GetInteger("Photo"));
+            Choose("FMove_05");
+            Assert.Equal(5, princess.GetInteger("Photo"));
+            // The pose plays for its clip's length, and pose 5 starts and stops the thumb's effect.
+            Transform thumb = princess.transform.Find("Bip001/Bip001_L_Hand/Bip001_L_Finger0");
+            Player.Run(1f);
+            Assert.True(princess.GetCurrentAnimatorStateInfo(0).IsName("princess_photo5"));
+            Assert.True(thumb.Find("movegfx02").GetComponent<ParticleSystem>().isPlaying);
+            Player.Run(Host.Build.ClipLength - 0.8f);
+            Assert.True(princess.GetCurrentAnimatorStateInfo(0).IsName("princess_idle"));
+            Assert.False(thumb.Find("movegfx02").gameObject.activeSelf);
             Choose("ManMove_02");
             Assert.Equal(2, prince.GetInteger("Photo"));
             Choose("Commove_04");
