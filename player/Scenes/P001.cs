@@ -42,7 +42,9 @@ namespace Host.Scenes
         {
             GameObject root = Host.Build.UIRoot();
             root.GetComponent<Canvas>().sortingOrder = 10;
-            root.transform.Find("Camera").localPosition = new Vector3(0f, 0f, -10f);
+            Transform camera = root.transform.Find("Camera");
+            camera.localPosition = new Vector3(0f, 0f, -10f);
+            root.GetComponent<Canvas>().worldCamera = camera.GetComponent<Camera>();
 
             ScrollContainer list = Prefabs.ScrollList.Container(root, ScrollBase.ScrollContainerType.TakePhoto);
             list.transform.Find("ItemList").gameObject.AddComponent<Canvas>();

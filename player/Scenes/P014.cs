@@ -5,16 +5,20 @@ using UnityEngine.UI;
 namespace Host.Scenes
 {
     /// <summary>
-    /// The nail salon: the UI Root (cameras, scroll list, brushes), and the Art with the camera,
-    /// the tool positions, the camera spots and the hand: five fingers A_1..A_5, each with its
-    /// broken nail and five nail shapes, the nail colliders NailColliderBox_1..5 (layer Nail) in
-    /// a row in front of the camera, the ring and diamond points. Also the tools the states load,
-    /// and the lock panel and get-free panel that the paid scenes (P014, P015) open.
+    /// The nail salon: the UI Root (its screen-space camera, scroll list, brushes), and the Art
+    /// with the camera, the tool positions, the camera spots and the hand: five fingers A_1..A_5,
+    /// each with its broken nail and five nail shapes, the nail colliders NailColliderBox_1..5
+    /// (layer Nail) in a row in front of the camera, the ring and diamond points. Also the tools
+    /// the states load, the gems and their handle, and the lock panel and get-free panel that the
+    /// paid scenes (P014, P015) open.
     /// </summary>
     public static class P014
     {
         /// <summary>Where the hand's nail colliders sit: x of finger n is NailX(n), at y 0, z NailZ.</summary>
         public const float NailZ = 5f;
+
+        /// <summary>Where the nail state's HandCtrl.MoveUp puts the hand (its local position under Art).</summary>
+        static readonly Vector3 HandUp = new Vector3(2.83f, -0.109f, -7.159f);
 
         public static float NailX(int finger)
         {
@@ -28,6 +32,9 @@ namespace Host.Scenes
             Player.RegisterPrefab("UI/P014/P014_PR_Buff", () => Tool("P014_PR_Buff", false));
             Player.RegisterPrefab("UI/Prefabs/LockGame", LockGame);
             Player.RegisterPrefab("UI/Prefabs/GetFreePanel", GetFreePanel);
+            Player.RegisterPrefab("UI/P014/Deco", Deco);
+            // A gem: its collider (off in the hand view) and DiamondData, which adds its drag.
+            Player.RegisterPrefabFolder("Entities/DressUp/Prefab/CH_Diamond_", path => Host.Build.Node(path.Substring(path.LastIndexOf('/') + 1), null, typeof(BoxCollider), typeof(DiamondData)));
         }
 
         static void Build()
@@ -43,9 +50,8 @@ namespace Host.Scenes
 
         static void BuildUI()
         {
-            GameObject root = Host.Build.UIRoot();
+            GameObject root = Host.Build.ScreenUIRoot(false);
             Host.Build.Finger(Prefabs.ScrollList.Container(root, ScrollBase.ScrollContainerType.NailShop).gameObject);
-            Host.Build.UI("ScrollHidePos", root);
 
             // The brushes: brush01..03, each with its tip "collisionPos" and icon "brushCon".
             GameObject brush = Host.Build.UI("Brush", root);
@@ -71,12 +77,12 @@ namespace Host.Scenes
             Host.Build.Node("HandClick", art, typeof(BoxCollider));
             Host.Build.Node("MainBack", art, typeof(BoxCollider), typeof(P001UGUIEventDelegate));
 
-            // The camera's spots: the whole hand where the camera starts, a close-up per finger.
+            // The camera's spots, for the hand moved up: the whole hand as the camera starts, a close-up per finger.
             GameObject spots = Host.Build.Node("CameraPos", art);
-            Host.Build.Node("HandCameraPos", spots);
+            Host.Build.Node("HandCameraPos", spots).transform.position = HandUp;
             for (int i = 0; i < 5; i++)
             {
-                Host.Build.Node("FingerCamera" + i, spots).transform.position = new Vector3(NailX(i + 1), 0f, NailZ - 2f);
+                Host.Build.Node("FingerCamera" + i, spots).transform.position = HandUp + new Vector3(NailX(i + 1), 0f, NailZ - 2f);
             }
 
             GameObject handRoot = Host.Build.Node("CH_Hand", art, typeof(Animator));
@@ -93,6 +99,7 @@ namespace Host.Scenes
                 {
                     GameObject nail = Host.Build.Node("CH_Nails_0" + finger + "_0" + shape, a, typeof(MeshCollider));
                     SkinnedMeshRenderer skin = nail.AddComponent<SkinnedMeshRenderer>();
+                    skin.sharedMesh = NailMesh();
                     skin.sharedMaterials = new[] { NailMaterial(), NailMaterial() };
                 }
             }
@@ -110,6 +117,12 @@ namespace Host.Scenes
             }
             handRoot.AddComponent<HandCtrl>();
             return art;
+        }
+
+        // A nail's mesh (baked into its collider): narrower than the gap between two fingers.
+        static Mesh NailMesh()
+        {
+            return new Mesh { vertices = new[] { new Vector3(-0.15f, -0.15f, 0f), new Vector3(0.15f, 0.15f, 0.01f) } };
         }
 
         // A nail's material: the nail element sizes its saved textures from its _MainTex.
@@ -140,6 +153,17 @@ namespace Host.Scenes
             }
             Host.Build.Finger3D(model, "fingerTip");
             Host.Build.Node("CollisionPos", root);
+            return root;
+        }
+
+        /// <summary>A gem's handle: the scale anchor, the Scale handle and the Close button, each dragged or tapped.</summary>
+        static GameObject Deco()
+        {
+            GameObject root = Host.Build.UI("Deco");
+            Host.Build.UI("ScaleAnchor", root);
+            Host.Build.UI("Scale", root, typeof(Image), typeof(DragObject));
+            Host.Build.UI("Close", root, typeof(Image), typeof(DragObject));
+            root.AddComponent<DiamondDeco>();
             return root;
         }
 

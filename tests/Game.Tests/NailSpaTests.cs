@@ -43,6 +43,41 @@ namespace Game.Tests
             Player.Run(1f);
         }
 
+        // Opens the list's tab and taps the item of that key once the list takes touches again.
+        static void Pick(ScrollContainer list, string type, string key = null)
+        {
+            Assert.True(Player.RunUntil(() => list.CanTouchItem, 3f));
+            if (list.mCurItemType != type)
+            {
+                Click(list.mLocationTypeBoxs[type].gameObject);
+                Player.Run(1f);
+            }
+            if (key != null)
+            {
+                Click(list.LocationScrollItem[type].Find(item => item.itemData.key == key).gameObject);
+                Player.Run(1f);
+            }
+        }
+
+        // Strokes the shown brush over the finger's nail: it follows the pointer there, and the
+        // next drag step paints under its tip.
+        static void Stroke(P014Scene scene, int finger)
+        {
+            GameObject brush = scene.mBrush.originBrush.gameObject;
+            Vector3 nail = scene.mHandCtrl.mFingernailElementArray[finger - 1].ShapeObject.transform.position;
+            PointerEventData data = new PointerEventData(EventSystem.current) { position = Camera.main.WorldToScreenPoint(nail) };
+            ExecuteEvents.Execute(brush, data, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.Execute(brush, data, ExecuteEvents.beginDragHandler);
+            for (int i = 0; i < 2; i++)
+            {
+                ExecuteEvents.Execute(brush, data, ExecuteEvents.dragHandler);
+                Player.Run(0.3f);
+            }
+            ExecuteEvents.Execute(brush, data, ExecuteEvents.endDragHandler);
+            ExecuteEvents.Execute(brush, data, ExecuteEvents.pointerUpHandler);
+            Player.Run(1.5f);
+        }
+
         static Vector3 Nail(int finger)
         {
             return GameObject.Find("NailColliderBox_" + finger).transform.position;
@@ -70,7 +105,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WithTheNailPackBoughtFilingEveryNailMovesOnToTheBuffer()
+        public void WithTheNailPackBoughtTheNailsAreFiledBuffedPaintedAndJewelled()
         {
             EnterScene("P014");
             TORVILOR.Store store = WaitForStore();
@@ -94,6 +129,41 @@ namespace Game.Tests
             Assert.True(Player.RunUntil(() => scene.mFSM.CurrentState == "buffbar", 5f));
             Assert.Equal(0.1f, bar.GetCurProgressBarValue(), 3);
             Assert.True(scissors == null);
+
+            // The buffer polishes every nail; then the hand moves up and the list comes in.
+            Assert.True(Player.RunUntil(() => scene.mToolsRoot.transform.childCount == 1, 2f));
+            Player.Run(1.5f);
+            DragOver(scene.mToolsRoot.transform.GetChild(0).gameObject, Nail(1), Nail(2), Nail(3), Nail(4), Nail(5));
+            Assert.True(Player.RunUntil(() => scene.mFSM.CurrentState == "nail", 5f));
+            Player.Run(3f);
+            var errors = new System.Collections.Generic.List<string>();
+            Player.Log += line => { if (line.StartsWith("Error")) errors.Add(line); };
+
+            // A colour stroke paints the nail it crosses, a paper stroke puts a sticker on another.
+            ScrollContainer list = scene.mScrollContatiner;
+            FingernailElement[] nails = scene.mHandCtrl.mFingernailElementArray;
+            Pick(list, "NailColor");
+            Stroke(scene, 4);
+            Assert.Equal(new[] { false, false, false, true, false }, System.Array.ConvertAll(nails, n => n.FingerCanvas.IsFinishDraw(0.01f)));
+            Assert.Equal(0.3f, bar.GetCurProgressBarValue(), 3);
+            Pick(list, "NailPaper");
+            Stroke(scene, 2);
+            Assert.Equal(new[] { false, true, false, false, false }, System.Array.ConvertAll(nails, n => n.TextureCanvas.IsFinishDraw(0.01f)));
+            Assert.Equal(0.4f, bar.GetCurProgressBarValue(), 3);
+
+            // Zoomed on that nail, a gem goes on it and its handle opens; back on the whole hand,
+            // the same gem again goes on another nail.
+            Pick(list, "NailDiamond", "NailDiamond_03");
+            Assert.Equal("CH_Diamond_02(Clone)", nails[1].DiamondBindObject.transform.GetChild(0).name);
+            Assert.NotNull(Object.FindObjectOfType<DiamondDeco>());
+            Click(GameObject.Find("Art/MainBack"));
+            Player.Run(1f);
+            Assert.True(Object.FindObjectOfType<DiamondDeco>() == null);
+            Pick(list, "NailDiamond", "NailDiamond_03");
+            Assert.Equal(2, System.Array.FindAll(nails, n => n.DiamondBindObject.GetComponentInChildren<DiamondData>() != null).Length);
+            Assert.Equal(2, scene.mHandCtrl.mDiamondWearList.Count);
+            Assert.Equal(0.5f, bar.GetCurProgressBarValue(), 3);
+            Assert.Empty(errors);
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using Host;
 using NativeServices;
 using TORVILOR;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -52,6 +53,21 @@ namespace Game.Tests
         {
             UI("TakePhotoBtn").GetComponent<Button>().onClick.Invoke();
             Assert.True(Player.RunUntil(() => UI("P001SnapshotUI").activeSelf && mList.LocationScrollItem.ContainsKey("Filter") && mList.isMoveComplete, 10f));
+        }
+
+        // Drags the sticker's icon out of the list (across it) and lets go at the photo's point.
+        void Drag(string key, Vector3 world)
+        {
+            Assert.True(Player.RunUntil(() => mList.CanTouchItem, 5f));
+            UIMiniScrollItem item = mList.LocationScrollItem["Picicon"].First(i => i.itemData.key == key);
+            Vector2 at = mScene.mUICamera.WorldToScreenPoint(world);
+            Vector2 from = at + new Vector2(300f, 0f);
+            Send(item.gameObject, from, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.Execute(item.gameObject, Pointer(from - new Vector2(20f, 0f), from), ExecuteEvents.beginDragHandler);
+            ExecuteEvents.Execute(item.gameObject, Pointer(at, from), ExecuteEvents.dragHandler);
+            ExecuteEvents.Execute(item.gameObject, Pointer(at, from), ExecuteEvents.endDragHandler);
+            ExecuteEvents.Execute(item.gameObject, Pointer(at, from), ExecuteEvents.pointerUpHandler);
+            Player.Run(1f);
         }
 
         static void Press(string button)
@@ -125,6 +141,14 @@ namespace Game.Tests
             Enter(5);
             TakePhoto();
             Choose("Picicon_03");
+
+            // A sticker dragged onto the photo is placed where it was let go; one beside it is not.
+            Vector3 spot = UI("P001SnapshotUI/SnapshotBG/Photo").transform.position + new Vector3(2f, 1.5f, 0f);
+            Drag("Picicon_02", spot);
+            Assert.Equal(2, mScene.PiciconList.Count);
+            Assert.True(Vector2.Distance(spot, mScene.PiciconList.Last().transform.position) < 0.01f);
+            Drag("Picicon_02", spot + new Vector3(4f, 0f, 0f));
+            Assert.Equal(2, mScene.PiciconList.Count);
             string paper = GameUtils.GetTextureToPersistentPath("paper");
 
             // The sticker is copied onto the photo quad for the saved picture.
