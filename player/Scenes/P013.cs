@@ -47,9 +47,19 @@ namespace Host.Scenes
         public static void Register()
         {
             Player.RegisterScene("P013", Build);
-            // The body's "MakeUp" states; the face's "Face" states play on layer 1, which the
-            // stand-in's Animator does not drive by a parameter.
-            Player.RegisterAsset("Entities/Character/Animation/PrincessMakeUp", P012.Controller("princess", "MakeUp"));
+            // The body's "MakeUp" states, and the face's "Face" states on layer 1 (inferred from
+            // P013PrincessRole and the scene's checks): 1 closes the eyes and 3 holds them closed,
+            // 2 opens them and 101 is the open idle. The scene reopens the eyes after a closing
+            // stroke only while the face plays princess_eyes01 or princess_eyes02, so the closed
+            // eyes are the closing state held at its end, princess_eyes01 (1 and 3), and the
+            // opening is princess_eyes02. No script gives their lengths or the idle's name: plain ones.
+            RuntimeAnimatorController makeUp = P012.Controller("princess", "MakeUp");
+            foreach (var (state, value, length) in new[] { ("princess_eyes01", 1, Host.Build.ClipLength), ("princess_eyes01", 3, Host.Build.ClipLength),
+                ("princess_eyes02", 2, Host.Build.ClipLength), ("princess_face_idle", 101, Host.Build.IdleLength) })
+            {
+                makeUp.AddState(state, new AnimationClip { name = state, length = length }, "Face", value, 1);
+            }
+            Player.RegisterAsset("Entities/Character/Animation/PrincessMakeUp", makeUp);
             Player.RegisterPrefab(BrushPath, Brush);
         }
 

@@ -81,6 +81,16 @@ namespace Game.Tests
             Assert.False(FacePart("Blusher_r").GetComponent<XMCanvas>().IsFinishDraw(0.01f));
             Assert.Equal(0.1f, Object.FindObjectOfType<HeartProgressBar>().GetCurProgressBarValue(), 3);
             Assert.Contains("Lipcolor_03", scene.mSelectedList);
+
+            // An eye shadow's stroke closes her eyes; at its end they open, for the clip's length,
+            // and only then does she pose.
+            Pick("Eyeshadow", "Eyeshadow_02");
+            Stroke("Eyeshadow_r");
+            P013PrincessRole role = Object.FindObjectOfType<P013PrincessRole>();
+            Assert.True(role.mFaceCustomAnimator.IsPlaying("princess_eyes02", 1));
+            Assert.True(role.mCustomAnimator.IsPlaying("princess_idle"));
+            Player.Run(Host.Build.ClipLength - 0.8f);
+            Assert.False(role.mCustomAnimator.IsPlaying("princess_idle"));
         }
 
         [Fact]

@@ -56,18 +56,19 @@ namespace UnityEngine
 
     public class RuntimeAnimatorController : Object
     {
-        internal readonly List<(string state, AnimationClip clip, string parameter, float value)> mStates =
-            new List<(string, AnimationClip, string, float)>();
+        internal readonly List<(string state, AnimationClip clip, string parameter, float value, int layer)> mStates =
+            new List<(string, AnimationClip, string, float, int)>();
 
         public RuntimeAnimatorController()
         {
         }
 
         // Host side: a state playing `clip`, entered by name (Play/CrossFade) or, if `parameter` is
-        // given, when that parameter is set to `value` (an int as itself, a bool as 1 or 0).
-        public void AddState(string state, AnimationClip clip, string parameter = null, float value = 0f)
+        // given, when that parameter is set to `value` (an int as itself, a bool as 1 or 0), which
+        // then moves the state's `layer`.
+        public void AddState(string state, AnimationClip clip, string parameter = null, float value = 0f, int layer = 0)
         {
-            mStates.Add((state, clip, parameter, value));
+            mStates.Add((state, clip, parameter, value, layer));
         }
 
         // Host side: the state an Animator starts in when given this controller (none if null).
@@ -79,10 +80,10 @@ namespace UnityEngine
             return i >= 0 ? mStates[i].clip : null;
         }
 
-        internal string StateFor(string parameter, float value)
+        internal (string state, int layer) StateFor(string parameter, float value)
         {
             int i = mStates.FindIndex(s => s.parameter == parameter && s.value == value);
-            return i >= 0 ? mStates[i].state : null;
+            return i >= 0 ? (mStates[i].state, mStates[i].layer) : (null, 0);
         }
     }
 
@@ -108,9 +109,9 @@ namespace UnityEngine
         public float speed { get { return mSpeed; } }
     }
 
-    // No state machine: the state is the one played last on the layer, or (on layer 0) the one the
-    // controller maps the parameter's new value to or starts in; its clip's events go to this
-    // GameObject once each as its time passes them.
+    // No state machine: the state is the one played last on the layer, or the one the controller
+    // maps the parameter's new value to on that state's layer, or (on layer 0) starts in; its clip's
+    // events go to this GameObject once each as its time passes them.
     public class Animator : Behaviour, IMediaTicking
     {
         const float StateLength = 1f;
@@ -227,14 +228,14 @@ namespace UnityEngine
             Enter(Math.Max(0, layer), stateName, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
         }
 
-        // A parameter value the controller maps to a state moves layer 0 there, unless it is there already.
+        // A parameter value the controller maps to a state moves that state's layer there, unless it is there already.
         void Drive(string name, float value)
         {
-            string state = runtimeAnimatorController != null ? runtimeAnimatorController.StateFor(name, value) : null;
+            var (state, layer) = runtimeAnimatorController != null ? runtimeAnimatorController.StateFor(name, value) : (null, 0);
             string current;
-            if (state != null && !(D.states.TryGetValue(0, out current) && current == state))
+            if (state != null && !(D.states.TryGetValue(layer, out current) && current == state))
             {
-                Enter(0, state, 0f);
+                Enter(layer, state, 0f);
             }
         }
 
