@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's textures, render textures, webcam texture, sprites and sprite atlases: sizes and settings kept, Texture2D with a real pixel array that encodes to PNG.
+// Stand-in for UnityEngine's textures, render textures, webcam texture, sprites and sprite atlases: sizes and settings kept, Texture2D encoding a real, blank PNG of its size.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -57,9 +57,6 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        Color[] mPixels;
-        Texture2D mPixelsOwner;
-
         public Texture2D()
         {
             format = TextureFormat.RGBA32;
@@ -78,37 +75,13 @@ namespace UnityEngine
 
         public TextureFormat format { get; private set; }
 
-        // The pixel array, made on first use (opaque white), copied if this is a memberwise copy.
-        Color[] Pixels
-        {
-            get
-            {
-                int count = Math.Max(0, width) * Math.Max(0, height);
-                if (mPixels == null || mPixels.Length != count)
-                {
-                    mPixels = new Color[count];
-                    for (int i = 0; i < count; i++)
-                    {
-                        mPixels[i] = new Color(1f, 1f, 1f, 1f);
-                    }
-                    mPixelsOwner = this;
-                }
-                else if (!ReferenceEquals(mPixelsOwner, this))
-                {
-                    mPixels = (Color[])mPixels.Clone();
-                    mPixelsOwner = this;
-                }
-                return mPixels;
-            }
-        }
-
         public void Apply() { }
 
-        // Nothing is ever drawn, so there are no pixels to read back: the texture keeps its own.
+        // Nothing is ever drawn, so there are no pixels to read back.
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
 
-        // Takes the size from PNG or JPEG bytes; the pixels start blank again.
+        // Takes the size from PNG or JPEG bytes.
         public bool LoadImage(byte[] data)
         {
             int w, h;
@@ -119,29 +92,18 @@ namespace UnityEngine
             width = w;
             height = h;
             format = TextureFormat.RGBA32;
-            mPixels = null;
             return true;
         }
 
-        // A real PNG (8-bit RGBA) of the texture's pixels.
+        // A real PNG (8-bit RGBA) of the texture's size; nothing is ever drawn, so every pixel is opaque white.
         public byte[] EncodeToPNG()
         {
             int w = width;
             int h = height;
-            Color[] pixels = Pixels;
             byte[] raw = new byte[h * (1 + w * 4)];
-            int o = 0;
-            for (int row = h - 1; row >= 0; row--)
+            for (int o = 0; o < raw.Length; o++)
             {
-                raw[o++] = 0;
-                for (int x = 0; x < w; x++)
-                {
-                    Color c = pixels[row * w + x];
-                    raw[o++] = ToByte(c.r);
-                    raw[o++] = ToByte(c.g);
-                    raw[o++] = ToByte(c.b);
-                    raw[o++] = ToByte(c.a);
-                }
+                raw[o] = o % (1 + w * 4) == 0 ? (byte)0 : (byte)255;
             }
             byte[] compressed;
             using (MemoryStream ms = new MemoryStream())
@@ -165,11 +127,6 @@ namespace UnityEngine
                 ImageSize.WriteChunk(png, "IEND", new byte[0]);
                 return png.ToArray();
             }
-        }
-
-        static byte ToByte(float v)
-        {
-            return (byte)Math.Round(Math.Clamp(v, 0f, 1f) * 255f);
         }
     }
 
