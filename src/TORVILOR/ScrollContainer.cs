@@ -976,9 +976,11 @@ namespace TORVILOR
         {
             if (lockKey != string.Empty)
             {
-                // The store hands back a tab key. A tab is selected automatically only if its lock
-                // is now purchased.
-                var type = ScrollTypeTemplate.Tem(lockKey).LockType;
+                // The store hands back a tab key or an item key. A tab is selected automatically
+                // only if its lock is now purchased; for an item key the list is refreshed.
+                var tab = ScrollTypeTemplate.Tem(lockKey);
+                if (tab == null) { this.RefreshCurScrollList(); return; }
+                var type = tab.LockType;
                 bool isPurchased = WJUtils.IsInAppPurchased(StoreTemplate.Tem(type).IapId, StoreTemplate.Tem("GetAll").IapId);
                 if (isPurchased)
                 {

@@ -107,15 +107,31 @@ namespace Game.Tests
         public void ACostumePackItemStaysLockedWithoutAPurchase()
         {
             Open("P012");
+            // The locked tab opens the store first; closed, the item's lock opens it again.
             UIMiniScrollItem necklace = Item("Necklace", "Necklace_02");
+            CloseStore();
             Assert.Equal(UIMiniScrollItem.ItemState.Lock, necklace.CurState);
             Tap(necklace);
             Player.Run(1f);
-            TORVILOR.Store store = GameObject.Find("UI Root").GetComponentInChildren<TORVILOR.Store>();
-            Assert.NotNull(store);
+            Assert.NotNull(GameObject.Find("UI Root").GetComponentInChildren<TORVILOR.Store>());
             Assert.Equal(string.Empty, Princess.GetCurDressUpByType("Necklace"));
             Assert.Equal(0f, Bar, 3);
             Assert.Equal(UIMiniScrollItem.ItemState.Lock, necklace.CurState);
+
+            // Closed unbought: nothing is logged and the banner comes back.
+            var errors = new System.Collections.Generic.List<string>();
+            Player.Log += line => { if (line.StartsWith("Error")) errors.Add(line); };
+            CloseStore();
+            Assert.Empty(errors);
+            Assert.True(NativeServices.Ads.BannerVisible);
+            Assert.Equal(UIMiniScrollItem.ItemState.Lock, necklace.CurState);
+        }
+
+        static void CloseStore()
+        {
+            TORVILOR.Store store = GameObject.Find("UI Root").GetComponentInChildren<TORVILOR.Store>();
+            Click(WJUtils.FindGameObjectByNameInAllChildren(store.gameObject, "Close"));
+            Assert.True(Player.RunUntil(() => store == null, 3f));
         }
 
         [Fact]
