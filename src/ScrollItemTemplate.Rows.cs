@@ -43,7 +43,8 @@ public partial class ScrollItemTemplate
     /// <summary>
     /// Each line: Type (its ScrollTypeTemplate list), the number of rows, CanDrag, IsPaintbrush,
     /// LockType (the Store.StoreType pack). Rows of a locked tab are locked as the tab is, except
-    /// the "_01" remove entries the item scripts treat as the empty choice; the sign-in rewards
+    /// the "_01" remove entries the item scripts treat as the empty choice, and the make-up lists,
+    /// which their tab lock covers (P013 hands a tab's "_02" at once); the sign-in rewards
     /// (SignInTemplate day1, day4, day7) are gifts.
     /// </summary>
     static void AddRows()
@@ -85,13 +86,13 @@ public partial class ScrollItemTemplate
         Rows("HairCrown", 11, true, false, "Libby");
         // MakeUp lists
         Rows("Eyebrow", 13, true, true, "Libby");
-        Rows("Eyeline", 11, true, true, "Libby", 2);
+        Rows("Eyeline", 11, true, true, "Libby");
         Rows("Eyeshadow", 11, true, true, "Libby");
         Rows("Eyelash", 13, true, true, "Libby");
-        Rows("Blusher", 11, true, true, "Libby", 2);
+        Rows("Blusher", 11, true, true, "Libby");
         Rows("Facepaint", 16, true, true, "Libby");
         Rows("Lipcolor", 13, true, true, "Libby");
-        Rows("Lipgloss", 13, true, true, "Libby", 2);
+        Rows("Lipgloss", 13, true, true, "Libby");
         // TakePhoto lists. No table gives the number of poses, backdrop effects or stickers;
         // PhotoBg_01..04 and Filter_01..10 are the keys P001Scene reads, Particle_NN loads
         // gfx108_photo0N (one digit), Picicon_01 removes a sticker.

@@ -94,6 +94,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBlusherTabGotFreePaintsWithItsFirstItemAndLocksNoRow()
+        {
+            P013Scene scene = Enter();
+            NativeServices.RewardVideo.MakeReady();
+            Player.Run(1.1f);
+            Click(List().mLocationTypeBoxs["Blusher"].gameObject);
+            Player.Run(1.1f);
+            Assert.Equal("Blusher_02", scene.CurMakeUpItem.itemData.key);
+            Stroke("Blusher_r");
+            Assert.True(FacePart("Blusher_r").GetComponent<XMCanvas>().IsFinishDraw(0.01f));
+            Assert.DoesNotContain(List().LocationScrollItem["Blusher"], item => item.CurState == UIMiniScrollItem.ItemState.Lock);
+        }
+
+        [Fact]
         public void OnlyANewColourThatTouchesTheFaceAddsToTheBar()
         {
             P013Scene scene = Enter();
