@@ -790,9 +790,9 @@ namespace TORVILOR
        protected void OnStoreHide(string _lockKey)
         {
             GameObject go = GameObject.Find("UI Root");
-            // Shows the dialog only when no copy is already open, found by its instantiated
+            // Shows the dialog only when no copy is shown, found (active only) by its instantiated
             // "(Clone)" name; renaming that prefab would let dialogs stack.
-            if (!heartEnough && WJUtils.FindGameObjectByName(go, "HintDialog_ayr_2(Clone)") == null)
+            if (!heartEnough && GameObject.Find("UI Root/HintDialog_ayr_2(Clone)") == null)
             {
                 HintDialog_Store.CreateDialog(this, go,() => {
                     RandomGotoScene();

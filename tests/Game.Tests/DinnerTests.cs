@@ -97,6 +97,15 @@ namespace Game.Tests
             Player.Run(2f);
             Assert.Equal(left, GameProgressData.Instance.GetHeart());
             Assert.Equal(store, GameObject.Find("UI Root").FindGameObjectByNameInAllChildren("HintDialog_ayr_2(Clone)") != null);
+            if (!store) return;
+
+            // The dialog only hides when it opens the store; closed unbought, the store shows it again.
+            GameObject dialog = GameObject.Find("UI Root/HintDialog_ayr_2(Clone)");
+            WJUtils.FindComponent<Button>(dialog, "board_store").onClick.Invoke();
+            TORVILOR.Store shop = WaitForStore();
+            Click(WJUtils.FindGameObjectByNameInAllChildren(shop.gameObject, "Close"));
+            Assert.True(Player.RunUntil(() => shop == null, 3f));
+            Assert.NotNull(GameObject.Find("UI Root/HintDialog_ayr_2(Clone)"));
         }
 
         [Fact]
