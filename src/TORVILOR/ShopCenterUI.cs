@@ -74,15 +74,6 @@ namespace TORVILOR
         public override void Init(params object[] parmas)
         {
             base.Init(parmas);
-        }
-
-        /// <summary>
-        /// 打开这个界面
-        /// </summary>
-        /// <param name="parmas"></param>
-        public override void OpenPage(params object[] parmas)
-        {
-            base.OpenPage(parmas);
 
             // 监听需要的事件.
             mBtnClose.onClick.AddListener(() =>
@@ -97,8 +88,15 @@ namespace TORVILOR
                 // 开始结算.
                 WJUtils.InAppRestore(RESTORE_TAG, OnNotifyIapCallback);
             });
+        }
 
-
+        /// <summary>
+        /// 打开这个界面
+        /// </summary>
+        /// <param name="parmas"></param>
+        public override void OpenPage(params object[] parmas)
+        {
+            base.OpenPage(parmas);
         }
         void OnClickClose()
         {

@@ -108,6 +108,8 @@ namespace Game.Tests
         {
             int purchased = 0;
             ShopCenterUI.OnStorePurchasedCallback += () => purchased++;
+            // Opened twice, one press asks once.
+            PageManager.Instance.OpenPage<ShopCenterUI>();
             PageManager.Instance.OpenPage<ShopCenterUI>();
             ShopCenterUI shop = PageManager.Instance.GetPage<ShopCenterUI>();
 
