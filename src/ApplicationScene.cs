@@ -15,11 +15,11 @@ public class ApplicationScene : MonoBehaviour
 
     void Awake()
     {
-        // LoginTimes is -1 before the first launch and is left at -2 or -3 by the readers that
-        // handled 1 and 2, so the next launch turns it into 1, 2 or 3; any other value stays.
-        if (GameProgressData.AppraiseStart < 0)
+        // LoginTimes is -1 before the first launch, which turns it into 1. The -2 or -3 that the
+        // readers of 1 and 2 leave become 2 or 3 when a heart bar fills (HeartProgressBar).
+        if (GameProgressData.AppraiseStart == -1)
         {
-            GameProgressData.AppraiseStart = -GameProgressData.AppraiseStart;
+            GameProgressData.AppraiseStart = 1;
             PlayerPrefs.Save();
         }
         MonoSingleton<GameManager>.Instance.Startup();

@@ -176,10 +176,11 @@ namespace Game.Tests
             Assert.False(Data.IsPopShowDialog());
         }
 
-        // The second launch, with the seven sign-in days used up: the street opens with the age gate.
+        // A later launch, a bar filled since the first and the seven sign-in days used up: the
+        // street opens with the age gate.
         static AgeDialog AgeGate()
         {
-            PlayerPrefs.SetInt("LoginTimes", -2);
+            PlayerPrefs.SetInt("LoginTimes", 2);
             PlayerPrefs.SetInt("GetSignInCount", 7);
             PlayerPrefs.SetInt("IsFirstClickPlay", 0);
             PlayerPrefs.Save();

@@ -73,9 +73,12 @@ namespace Game.Tests
         public void ALipstickStrokeOverTheLipsPaintsThemAndFillsTheBar()
         {
             P013Scene scene = Enter();
+            GameProgressData.AppraiseStart = -2;
             Pick("Lipcolor", "Lipcolor_03");
             Assert.Equal("Lipcolor_03", scene.CurMakeUpItem.itemData.key);
             Stroke("Lipstick");
+            // Progress moves the launch counter's -2 on to 2.
+            Assert.Equal(2, GameProgressData.AppraiseStart);
 
             Assert.True(FacePart("Lipstick").GetComponent<XMCanvas>().IsFinishDraw(0.01f));
             Assert.False(FacePart("Blusher_r").GetComponent<XMCanvas>().IsFinishDraw(0.01f));

@@ -47,7 +47,7 @@ namespace Game.Tests
         public void TheThirdLaunchAsksForARatingOnceInsteadOfTheVideo()
         {
             PlayerPrefs.SetInt("IsFirstClickPlay", 0);
-            LaterRun(-3);
+            LaterRun(3);
             TitleToHome();
             Assert.Single(Rating.Prompts);
             Assert.Equal(4, GameProgressData.AppraiseStart);

@@ -16,12 +16,12 @@ namespace Game.Tests
             Assert.NotNull(GameObject.Find("PBase").GetComponent<P021Scene>());
             Assert.Equal(1, GameProgressData.AppraiseStart);
 
-            // What MainScene leaves once it has handled the first launch, saved by the next Save.
+            // What MainScene leaves once it has handled the first launch stays until a bar fills.
             GameProgressData.AppraiseStart = -2;
             PlayerPrefs.Save();
             Relaunch();
             BootToTitle();
-            Assert.Equal(2, GameProgressData.AppraiseStart);
+            Assert.Equal(-2, GameProgressData.AppraiseStart);
         }
     }
 }
