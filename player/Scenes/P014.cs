@@ -35,6 +35,8 @@ namespace Host.Scenes
             Player.RegisterPrefab("UI/P014/Deco", Deco);
             // A gem: its collider (off in the hand view) and DiamondData, which adds its drag.
             Player.RegisterPrefabFolder("Entities/DressUp/Prefab/CH_Diamond_", path => Host.Build.Node(path.Substring(path.LastIndexOf('/') + 1), null, typeof(BoxCollider), typeof(DiamondData)));
+            // The rings of the last visit, put back on at the start: blank, named after the file.
+            Player.RegisterPrefabFolder("oldResources/Entities/DressUp/Prefab/", path => Host.Build.Node(path.Substring(path.LastIndexOf('/') + 1)));
         }
 
         static void Build()
@@ -93,8 +95,9 @@ namespace Host.Scenes
             {
                 GameObject a = Host.Build.Node("A_" + finger, hand);
                 a.transform.position = new Vector3(NailX(finger), 0f, NailZ + 1f);
-                // Child 0 is the broken nail the scissors cut.
-                Host.Build.Node("CH_Brokennails_0" + finger, a, typeof(SkinnedMeshRenderer));
+                // Child 0 is the broken nail the scissors cut; the start puts the last visit's
+                // nail picture on its material 1.
+                Host.Build.Node("CH_Brokennails_0" + finger, a, typeof(SkinnedMeshRenderer)).GetComponent<Renderer>().sharedMaterials = new[] { NailMaterial(), NailMaterial() };
                 for (int shape = 1; shape <= 5; shape++)
                 {
                     GameObject nail = Host.Build.Node("CH_Nails_0" + finger + "_0" + shape, a, typeof(MeshCollider));

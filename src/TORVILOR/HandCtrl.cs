@@ -162,6 +162,7 @@ namespace TORVILOR
                             Common.PlaySoundEffect("014:003");
                             ring.transform.localPosition=Vector3.zero;
                             mRingWearList.Add(ring);
+                            GameProgressData.Instance.SetHands("Ring", fingerType, temp[3]);
                             if(tem.EffectName!=string.Empty)
                             {
                                 Common.ShowParticles("Particles/p014_Nailshop/"+tem.EffectName,ring);
@@ -188,6 +189,7 @@ namespace TORVILOR
                     Common.PlaySoundEffect("014:003");
                     ring.transform.localPosition=Vector3.zero;
                     mRingWearList.Add(ring);
+                    GameProgressData.Instance.SetHands("Ring", fingerType, resName.Split('/')[3]);
                     if(tem.EffectName!=string.Empty)
                     {
                         Common.ShowParticles("Particles/p014_Nailshop/"+tem.EffectName,ring);
@@ -572,6 +574,7 @@ namespace TORVILOR
             if (_isRing)
             {
                 mRingWearList.Remove(ringGo);
+                GameProgressData.Instance.SetHands("Ring", Array.FindIndex(mFingernailElementArray, e => e.RingBindObject == ringGo.transform.parent.gameObject), string.Empty);
             }
             else
             {

@@ -232,7 +232,7 @@ namespace TORVILOR
             mToolShowPos = mArt.FindGameObjectByName("ToolShowPos");
             mToolHidePos = mArt.FindGameObjectByName("ToolHidePos");
 
-            GameMenu.AddGameMenu(this);
+            GameMenu.AddGameMenu(this).OnExit += mHandCtrl.SaveFingerMakeUp;
 
             // Points are looked up as "location_01" to "location_05", and ring points with a
             // "_ring" suffix; list index 0 maps to "location_01".
@@ -285,9 +285,9 @@ namespace TORVILOR
                 nailBoxColliderList.Add(hand.FindComponent<BoxCollider>("NailColliderBox_" + (i + 1)));
                 GameObject curObj = hand.transform.GetChild(i).gameObject;
 
-                // Only children named exactly "A_" plus their own index are set up; a reordered
-                // hierarchy silently skips that finger.
-                if (curObj.name == "A_" + i)
+                // Only children named exactly "A_" plus their own 1-based number are set up; a
+                // reordered hierarchy silently skips that finger.
+                if (curObj.name == "A_" + (i + 1))
                 {
                     bool result = true;
                     string tempFileName = MonoSingleton<GameProgressData>.Instance.QueryHands("Chartlet", i);
@@ -664,6 +664,7 @@ namespace TORVILOR
                 // The first press hides the brush, blocks input and waits for the hand animation
                 // before taking the photo; isFirst is cleared only in the delayed callback, so the
                 // next press after the photo moves on to another scene.
+                mHandCtrl.SaveFingerMakeUp();
                 mUIRoot.FindGameObjectByName("Brush").SetActive(false);
                 nextButton.SetEnable(false);
                 SetSceneTouchEnable(false);

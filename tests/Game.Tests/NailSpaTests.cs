@@ -105,7 +105,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WithTheNailPackBoughtTheNailsAreFiledBuffedPaintedAndJewelled()
+        public void WithTheNailPackBoughtTheNailsAreFiledBuffedPaintedJewelledAndKeptForTheNextVisit()
         {
             EnterScene("P014");
             TORVILOR.Store store = WaitForStore();
@@ -164,6 +164,23 @@ namespace Game.Tests
             Assert.Equal(2, scene.mHandCtrl.mDiamondWearList.Count);
             Assert.Equal(0.5f, bar.GetCurProgressBarValue(), 3);
             Assert.Empty(errors);
+
+            // Three rings go on as a drop on a finger does (the host's fingers have no ring
+            // colliders); the list's Ring_01 sends the last one off. Leaving keeps the rings and
+            // the painted nail for the next visit.
+            foreach (int finger in new[] { 1, 3, 4 })
+            {
+                scene.mHandCtrl.ChangeFingernailDeco("Ring", finger, null, DressupTemplate.Tem("Ring_03"));
+            }
+            Pick(list, "Ring", "Ring_01");
+            Click(WJUtils.FindGameObjectByNameInAllChildren(GameObject.Find("GameMenu(Clone)"), "Goback"));
+            Assert.True(System.IO.File.Exists(GameUtils.GetTextureToPersistentPath("Fingernail3")));
+
+            Relaunch();
+            EnterScene("P014");
+            nails = Object.FindObjectOfType<HandCtrl>().mFingernailElementArray;
+            Assert.Equal(new[] { 0, 1, 0, 1, 0 }, System.Array.ConvertAll(nails, e => e.RingBindObject.transform.childCount));
+            Assert.Equal("Fingernail3", GameObject.Find("A_4").transform.GetChild(0).GetComponent<Renderer>().materials[1].GetTexture("_MainTex").name);
         }
 
         [Fact]
