@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Collections.Generic;
+using System.Linq;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -121,6 +122,12 @@ namespace Host
                 controller.AddState(s.state, clip, parameter, s.value);
             }
             return controller;
+        }
+
+        /// <summary>A role's controller: it starts in its idle, which `idleValue` enters, of IdleLength, beside `states`.</summary>
+        public static RuntimeAnimatorController Controller(string parameter, string idle, int idleValue, IEnumerable<(string state, int value, float length, (float, string)[] events)> states)
+        {
+            return Controller(parameter, idle, states.Append((idle, idleValue, IdleLength, null)));
         }
 
         /// <summary>The states role_parameterN (the parameter in lower case) for N from..to, of ClipLength, without events.</summary>

@@ -1,4 +1,3 @@
-using System.Linq;
 using TORVILOR;
 using Spine.Unity;
 using UnityEngine;
@@ -124,7 +123,7 @@ namespace Host.Scenes
         // of the reactions 1..3, then the idle, 100, where it starts.
         static RuntimeAnimatorController Main(string role)
         {
-            return Host.Build.Controller("main", role + "_mainidle", Host.Build.States(role, "main", 1, 3).Append((role + "_mainidle", 100, Host.Build.IdleLength, null)));
+            return Host.Build.Controller("main", role + "_mainidle", 100, Host.Build.States(role, "main", 1, 3));
         }
 
         static void Lock(string name, GameObject building)

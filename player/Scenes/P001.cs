@@ -154,7 +154,7 @@ namespace Host.Scenes
                 .Select(s => s.value == effectPose ? (s.state, s.value, s.length, new[] { (0.5f, "OnPlayEffect"), (2.5f, "OnStopEffect") }) : s)
                 .Concat(Host.Build.States(role, "Photo", 201, 201 + randomMoves))
                 .Concat(Host.Build.States(role, "Photo", 301, 306));
-            return Host.Build.Controller("Photo", role + "_idle", states.Append((role + "_idle", 101, Host.Build.IdleLength, null)));
+            return Host.Build.Controller("Photo", role + "_idle", 101, states);
         }
 
         /// <summary>The princess's model: her animator, the bones (Bip001, with the thumb the poses' effect follows), the dress points and the face the makeup paints.</summary>

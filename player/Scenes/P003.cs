@@ -224,7 +224,7 @@ namespace Host.Scenes
         {
             var states = Host.Build.States(role, "Dance", 1, Dances).Select(s => (s.state, s.value, DanceLength(s.value), s.events))
                 .Concat(new[] { 21, 22, 24, 25, -1, 1001, 1002 }.SelectMany(v => Host.Build.States(role, "Dance", v, v)));
-            return Host.Build.Controller("Dance", role + "_danceidle", states.Append((role + "_danceidle", 100, Host.Build.IdleLength, null)));
+            return Host.Build.Controller("Dance", role + "_danceidle", 100, states);
         }
 
         static void Princess(GameObject parent)

@@ -40,7 +40,7 @@ namespace Host.Scenes
         public static RuntimeAnimatorController Controller(string role, string parameter, params (string, int, float, (float, string)[])[] more)
         {
             var states = Host.Build.States(role, parameter, 1, 4).Concat(Host.Build.States(role, parameter, 301, 306)).Concat(more);
-            return Host.Build.Controller(parameter, role + "_idle", states.Append((role + "_idle", 101, Host.Build.IdleLength, null)));
+            return Host.Build.Controller(parameter, role + "_idle", 101, states);
         }
 
         static void Build()

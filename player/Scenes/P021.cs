@@ -1,4 +1,3 @@
-using System.Linq;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.Playables;
@@ -30,7 +29,7 @@ namespace Host.Scenes
 
         static RuntimeAnimatorController Controller(string role, string parameter, int reactions)
         {
-            return Host.Build.Controller(parameter, role + "_idle", Host.Build.States(role, parameter, 1, reactions).Append((role + "_idle", 101, Host.Build.IdleLength, null)));
+            return Host.Build.Controller(parameter, role + "_idle", 101, Host.Build.States(role, parameter, 1, reactions));
         }
 
         static void Build()

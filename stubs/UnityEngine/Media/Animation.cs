@@ -120,7 +120,6 @@ namespace UnityEngine
         {
             internal Dictionary<string, float> floats = new Dictionary<string, float>();
             internal Dictionary<string, int> ints = new Dictionary<string, int>();
-            internal Dictionary<string, bool> bools = new Dictionary<string, bool>();
             internal Dictionary<int, float> weights = new Dictionary<int, float>();
             internal List<string> layers = new List<string> { "Base Layer" };
             internal Dictionary<int, string> states = new Dictionary<int, string>();
@@ -133,7 +132,6 @@ namespace UnityEngine
                 Data d = new Data();
                 d.floats = new Dictionary<string, float>(floats);
                 d.ints = new Dictionary<string, int>(ints);
-                d.bools = new Dictionary<string, bool>(bools);
                 d.weights = new Dictionary<int, float>(weights);
                 d.layers = new List<string>(layers);
                 d.states = new Dictionary<int, string>(states);
@@ -186,7 +184,7 @@ namespace UnityEngine
         public float GetFloat(string name) { float v; return D.floats.TryGetValue(name, out v) ? v : 0f; }
         public void SetInteger(string name, int value) { D.ints[name] = value; Drive(name, value); }
         public int GetInteger(string name) { int v; return D.ints.TryGetValue(name, out v) ? v : 0; }
-        public void SetBool(string name, bool value) { D.bools[name] = value; Drive(name, value ? 1f : 0f); }
+        public void SetBool(string name, bool value) { Drive(name, value ? 1f : 0f); }
 
         // Layers are known by name only: a new name gets the next index ("Base Layer" is 0).
         public int GetLayerIndex(string layerName)
