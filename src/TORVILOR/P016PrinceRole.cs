@@ -135,13 +135,13 @@ namespace TORVILOR
 
         public void PlayExchangeAni()
         {
-            CancelInvoke("PlayRandomAni");
+            CancelInvoke("PlayRandomDressUpAni");
             int num = WJUtils.RandomInt(4) + 1;
             if (isPlayIdleAnimation())
             {
                 mCustomAnimator.PlayAnimation("DressUp", num, (aa) =>
                 {
-                    InvokeRepeating("PlayRandomAni", 5f, 10f);
+                    InvokeRepeating("PlayRandomDressUpAni", 5f, 10f);
                     mCustomAnimator.PlayAnimation("DressUp", 101);//待机动作
                 });
             }

@@ -139,10 +139,20 @@ namespace Game.Tests
         {
             Open("P016");
             PrinceRole prince = Object.FindObjectOfType<P016Scene>().mPrinceRole;
+            var errors = new System.Collections.Generic.List<string>();
+            Player.Log += line => { if (line.StartsWith("Error")) errors.Add(line); };
             Tap(Item("Mcloth", "Mcloth_03"));
             Assert.Equal("Mcloth_03", prince.GetCurDressUpByType("Mcloth"));
             Assert.Equal(1, Worn(prince.gameObject, "NewCloth"));
             Assert.Equal(0.1f, Bar, 3);
+            // The change plays, then the idle; the random poses start again 5 seconds later.
+            var animator = prince.GetComponent<CustomAnimator>();
+            Assert.False(animator.IsPlaying("prince_idle"));
+            Player.Run(3.5f);
+            Assert.True(animator.IsPlaying("prince_idle"));
+            Player.Run(5f);
+            Assert.False(animator.IsPlaying("prince_idle"));
+            Assert.Empty(errors);
 
             Assert.True(Boot.GotoScene("P021"));
             Assert.Equal("Mcloth_03", Data.QueryDress("Mcloth"));
