@@ -10,7 +10,7 @@ namespace UnityEngine
         internal GameObject m_GameObject;
         internal MessageInfo m_Info;
         internal bool m_Awoken;        // Awake has run
-        internal bool m_Live;          // OnEnable has run and OnDisable not since: active and enabled
+        internal bool m_Live;          // OnEnable has run and it was not deactivated or disabled since
         internal bool m_Started;       // Start has run
 
         internal override string GetName()

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's object registry and life cycle: Awake/OnEnable/OnDisable/OnDestroy, destroying, finding, and the scenes' bookkeeping.
+// Stand-in for the Unity engine's object registry and life cycle: Awake/OnEnable/OnDestroy, destroying, finding, and the scenes' bookkeeping.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
@@ -90,13 +90,10 @@ namespace UnityEngine
             }
         }
 
+        // No game class has OnDisable, so going to sleep only ends the live state.
         static void Sleep(Component c)
         {
-            if (c.m_Live)
-            {
-                c.m_Live = false;
-                MessageInfo.Call(c, c.m_Info.OnDisable);
-            }
+            c.m_Live = false;
             if (c is MonoBehaviour mb)
             {
                 Scheduler.Stop(mb);
@@ -123,7 +120,7 @@ namespace UnityEngine
             }
         }
 
-        // A GameObject became inactive in the hierarchy: OnDisable down the subtree that was active; coroutines stop.
+        // A GameObject became inactive in the hierarchy: the subtree that was active is no longer live; coroutines stop.
         internal static void SleepTree(GameObject go)
         {
             foreach (Component c in go.m_Components.ToArray())
@@ -150,10 +147,9 @@ namespace UnityEngine
             {
                 Wake(b);
             }
-            else if (b.m_Live)
+            else
             {
                 b.m_Live = false;
-                MessageInfo.Call(b, b.m_Info.OnDisable);
             }
         }
 

@@ -13,7 +13,7 @@ namespace UnityEngine
         static readonly Dictionary<Type, MessageInfo> s_Types = new Dictionary<Type, MessageInfo>();
         static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
 
-        public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, OnGUI;
+        public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDestroy, OnGUI;
 
         internal static MessageInfo Get(Type type)
         {
@@ -27,7 +27,6 @@ namespace UnityEngine
                     Update = Find(type, "Update", 0),
                     LateUpdate = Find(type, "LateUpdate", 0),
                     FixedUpdate = Find(type, "FixedUpdate", 0),
-                    OnDisable = Find(type, "OnDisable", 0),
                     OnDestroy = Find(type, "OnDestroy", 0),
                     OnGUI = Find(type, "OnGUI", 0),
                 };

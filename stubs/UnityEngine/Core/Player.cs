@@ -167,7 +167,7 @@ namespace UnityEngine
             return false;
         }
 
-        // Ends the app and starts a fresh one: every object goes silently (no OnDisable/OnDestroy), pending
+        // Ends the app and starts a fresh one: every object goes silently (no OnDestroy), pending
         // destroys, Invokes, coroutines, loads and loaded scenes are dropped, time is back to 0, prefabs will be
         // built again; the registrations stay, the Log and SceneLoaded listeners go. Then Resetting is raised.
         public static void Reset()
