@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's coroutines and yield instructions (WaitForSeconds, WaitForEndOfFrame, AsyncOperation...), with the Invoke timers.
+// Stand-in for UnityEngine's coroutines and yield instructions (WaitForSeconds, AsyncOperation...), with the Invoke timers.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,14 +31,6 @@ namespace UnityEngine
         {
             m_Seconds = seconds;
         }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
     }
 
     // A load or request that finishes later; coroutines can yield on it.
@@ -191,22 +183,10 @@ namespace UnityEngine
             }
         }
 
-        // kind: 0 = after Update, 1 = after FixedUpdate, 2 = end of frame.
-        static bool Ready(Coroutine co, int kind)
+        // Whether the coroutine can go on now; checked once a frame, after Update.
+        static bool Ready(Coroutine co)
         {
             object y = co.m_Wait;
-            if (y is WaitForEndOfFrame)
-            {
-                return kind == 2;
-            }
-            if (y is WaitForFixedUpdate)
-            {
-                return kind == 1 && EngineCore.FrameCount > co.m_YieldFrame;
-            }
-            if (kind != 0)
-            {
-                return false;
-            }
             if (y is Coroutine other)
             {
                 return other.m_Done;
@@ -226,7 +206,7 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void Resume(int kind)
+        internal static void Resume()
         {
             foreach (Coroutine co in s_Running.ToArray())
             {
@@ -239,7 +219,7 @@ namespace UnityEngine
                     co.m_Done = true;
                     continue;
                 }
-                if (Ready(co, kind))
+                if (Ready(co))
                 {
                     co.m_Wait = null;
                     Advance(co);

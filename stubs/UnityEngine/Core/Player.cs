@@ -67,8 +67,7 @@ namespace UnityEngine
         }
 
         // One frame: time; pending scene loads; Start; FixedUpdate; Update; coroutines and Invoke;
-        // Ticked; LateUpdate; OnGUI; end of frame (WaitForEndOfFrame, then Destroy()ed objects go,
-        // then one-frame input expires).
+        // Ticked; LateUpdate; OnGUI; end of frame (Destroy()ed objects go, then one-frame input expires).
         public static void Step()
         {
             if (s_InStep)
@@ -97,15 +96,13 @@ namespace UnityEngine
                     {
                         EngineCore.s_InFixed = false;
                     }
-                    Scheduler.Resume(1);
                 }
                 RunPhase(i => i.Update);
-                Scheduler.Resume(0);
+                Scheduler.Resume();
                 Scheduler.RunInvokes();
                 Ticked?.Invoke(EngineCore.s_DeltaTime);
                 RunPhase(i => i.LateUpdate);
                 RunPhase(i => i.OnGUI);
-                Scheduler.Resume(2);
                 EngineCore.RunPendingDestroys();
                 EndFrameInput();
             }
