@@ -37,8 +37,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         bool m_IsDone;
-        float m_Progress;
-        Action<AsyncOperation> m_Completed;
 
         public AsyncOperation()
         {
@@ -49,26 +47,10 @@ namespace UnityEngine
             get { return m_IsDone; }
         }
 
-        public float progress
-        {
-            get { return m_Progress; }
-            internal set { m_Progress = value; }
-        }
-
-        public bool allowSceneActivation { get; set; } = true;
-
-        // For other stand-ins (and the scene loader): marks the operation finished and raises completed.
+        // For other stand-ins (and the scene loader): marks the operation finished.
         internal void SetDone()
         {
-            if (m_IsDone)
-            {
-                return;
-            }
             m_IsDone = true;
-            m_Progress = 1f;
-            Action<AsyncOperation> handlers = m_Completed;
-            m_Completed = null;
-            handlers?.Invoke(this);
         }
     }
 

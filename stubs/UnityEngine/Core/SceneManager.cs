@@ -101,11 +101,6 @@ namespace UnityEngine.SceneManagement
             for (int i = 0; i < count && s_Pending.Count > 0; i++)
             {
                 PendingLoad p = s_Pending[0];
-                if (!p.Op.allowSceneActivation)
-                {
-                    p.Op.progress = 0.9f;
-                    break;
-                }
                 s_Pending.RemoveAt(0);
                 Load(p.Name, p.Mode);
                 p.Op.SetDone();
