@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's Resources: what the host registered under a path; unregistered art is a blank placeholder, a missing prefab is null.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -24,16 +23,9 @@ namespace UnityEngine
         {
             Type type = systemTypeInstance ?? typeof(Object);
             Object found = Find(path);
-            if (found)
+            if (found && type.IsInstanceOfType(found))
             {
-                if (type.IsInstanceOfType(found))
-                {
-                    return found;
-                }
-                if (found is GameObject go && typeof(Component).IsAssignableFrom(type))
-                {
-                    return go.GetComponent(type);
-                }
+                return found;
             }
             if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
@@ -85,44 +77,18 @@ namespace UnityEngine
             return built;
         }
 
-        // A blank asset of the requested type (a concrete stand-in subclass for an abstract one), named after the path.
+        // A blank asset of the requested type (every type the game loads is concrete), named after the path.
         static Object Placeholder(string path, Type type)
         {
             if (s_Placeholders.TryGetValue((path, type), out Object made) && made)
             {
                 return made;
             }
-            Type concrete = type.IsAbstract ? ConcreteFor(type) : type;
-            if (concrete == null)
-            {
-                return null;
-            }
-            made = (Object)Activator.CreateInstance(concrete, true);
+            made = (Object)Activator.CreateInstance(type, true);
             int slash = path.LastIndexOf('/');
             made.name = slash >= 0 ? path.Substring(slash + 1) : path;
             s_Placeholders[(path, type)] = made;
             return made;
-        }
-
-        static Type ConcreteFor(Type type)
-        {
-            Type best = null;
-            foreach (Type t in type.Assembly.GetTypes())
-            {
-                if (t.IsAbstract || !type.IsAssignableFrom(t) || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
-                {
-                    continue;
-                }
-                if (t.Name == type.Name + "2D")
-                {
-                    return t;
-                }
-                if (best == null || string.CompareOrdinal(t.Name, best.Name) < 0)
-                {
-                    best = t;
-                }
-            }
-            return best;
         }
 
         internal static void Reset()
