@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's object registry and life cycle: Awake/OnEnable/OnDestroy, destroying, finding, and the scenes' bookkeeping.
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -14,10 +13,8 @@ namespace UnityEngine
         static List<GameObject> s_BuildList = new List<GameObject>();
         internal static int s_AssetDepth;
         internal static int s_CloneDepth;
-        internal static SceneData s_Loading;
-        internal static SceneData s_ActiveScene = new SceneData("");
-        internal static readonly List<SceneData> s_LoadedScenes = new List<SceneData> { s_ActiveScene };
-        internal static readonly SceneData DontDestroyScene = new SceneData("DontDestroyOnLoad");
+        internal static bool s_Loading;                  // a scene builder is running
+        internal static string s_ActiveScene = "";       // the active scene's name
 
         // Time, advanced by Player.Step.
         internal static double s_Time, s_FixedTime, s_Unscaled;
@@ -37,7 +34,7 @@ namespace UnityEngine
 
         internal static bool IsLoading
         {
-            get { return s_Loading != null; }
+            get { return s_Loading; }
         }
 
         internal static void LogException(Exception e)
@@ -48,15 +45,14 @@ namespace UnityEngine
         internal static void OnCreated(GameObject go)
         {
             go.m_IsAsset = s_AssetDepth > 0;
-            go.m_Held = go.m_IsAsset || s_Loading != null || s_CloneDepth > 0;
+            go.m_Held = go.m_IsAsset || s_Loading || s_CloneDepth > 0;
             if (go.m_IsAsset)
             {
                 s_Assets.Add(go);
                 return;
             }
-            go.m_Scene = s_Loading ?? s_ActiveScene;
             s_Objects.Add(go);
-            if (s_Loading != null)
+            if (s_Loading)
             {
                 s_BuildList.Add(go);
             }
@@ -154,11 +150,11 @@ namespace UnityEngine
         }
 
         // Scene building: objects made by the builder get Awake/OnEnable after it returns.
-        internal static void BuildScene(SceneData scene, Action build)
+        internal static void BuildScene(Action build)
         {
-            SceneData prevScene = s_Loading;
+            bool prevLoading = s_Loading;
             List<GameObject> prevList = s_BuildList;
-            s_Loading = scene;
+            s_Loading = true;
             s_BuildList = new List<GameObject>();
             List<GameObject> built;
             try
@@ -168,7 +164,7 @@ namespace UnityEngine
             finally
             {
                 built = s_BuildList;
-                s_Loading = prevScene;
+                s_Loading = prevLoading;
                 s_BuildList = prevList;
                 foreach (GameObject go in built)
                 {
@@ -324,12 +320,11 @@ namespace UnityEngine
         {
             foreach (GameObject go in s_Objects.ToArray())
             {
-                if (!go.m_Destroyed && (object)go.m_Transform.m_Parent == null && go.m_Scene != DontDestroyScene)
+                if (!go.m_Destroyed && (object)go.m_Transform.m_Parent == null && !go.m_DontDestroy)
                 {
                     DestroyNow(go, false);
                 }
             }
-            s_LoadedScenes.Clear();
             Compact();
         }
 
@@ -414,11 +409,9 @@ namespace UnityEngine
             s_BuildList = new List<GameObject>();
             s_AssetDepth = 0;
             s_CloneDepth = 0;
-            s_Loading = null;
+            s_Loading = false;
             Scheduler.Clear();
-            s_LoadedScenes.Clear();
-            s_ActiveScene = new SceneData("");
-            s_LoadedScenes.Add(s_ActiveScene);
+            s_ActiveScene = "";
             s_Time = s_FixedTime = s_Unscaled = 0;
             s_DeltaTime = 0f;
             s_TimeScale = 1f;

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's GameObject: components, activation, tags and layers, Find by name or path, SendMessage.
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -10,7 +9,7 @@ namespace UnityEngine
         internal readonly List<Component> m_Components = new List<Component>();
         internal Transform m_Transform;
         internal bool m_ActiveSelf = true;
-        internal SceneData m_Scene;     // meaningful on roots; children take their root's
+        internal bool m_DontDestroy;    // kept by DontDestroyOnLoad; meaningful on roots, children take their root's
         internal bool m_IsAsset;        // a registered prefab (or built inside one): no scene, no messages
         internal bool m_Held;           // messages held back: assets, objects being built by a scene builder or copied
         string m_Tag = "Untagged";

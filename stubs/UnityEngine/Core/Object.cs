@@ -109,7 +109,7 @@ namespace UnityEngine
                 Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
                 return;
             }
-            go.m_Scene = EngineCore.DontDestroyScene;
+            go.m_DontDestroy = true;
         }
 
         // Instantiate: a deep copy of a GameObject hierarchy (or of a component's GameObject), a shallow copy of anything else.

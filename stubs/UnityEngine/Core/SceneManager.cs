@@ -10,48 +10,18 @@ namespace UnityEngine.SceneManagement
         Additive = 1,
     }
 
-    internal sealed class SceneData
-    {
-        internal readonly string name;
-
-        internal SceneData(string name)
-        {
-            this.name = name;
-        }
-    }
-
     public struct Scene
     {
-        readonly SceneData m_Data;
+        readonly string m_Name;
 
-        internal Scene(SceneData data)
+        internal Scene(string name)
         {
-            m_Data = data;
+            m_Name = name;
         }
 
         public string name
         {
-            get { return m_Data?.name; }
-        }
-
-        public static bool operator ==(Scene lhs, Scene rhs)
-        {
-            return lhs.m_Data == rhs.m_Data;
-        }
-
-        public static bool operator !=(Scene lhs, Scene rhs)
-        {
-            return lhs.m_Data != rhs.m_Data;
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Scene s && s == this;
-        }
-
-        public override int GetHashCode()
-        {
-            return m_Data != null ? m_Data.GetHashCode() : 0;
+            get { return m_Name; }
         }
     }
 
@@ -113,13 +83,11 @@ namespace UnityEngine.SceneManagement
             {
                 EngineCore.UnloadScenes();
             }
-            var scene = new SceneData(name);
-            EngineCore.s_LoadedScenes.Add(scene);
             if (mode == LoadSceneMode.Single)
             {
-                EngineCore.s_ActiveScene = scene;
+                EngineCore.s_ActiveScene = name;
             }
-            EngineCore.BuildScene(scene, Player.s_Scenes[name]);
+            EngineCore.BuildScene(Player.s_Scenes[name]);
             Player.RaiseSceneLoaded(name);
         }
 

@@ -77,7 +77,7 @@ namespace UnityEngine
             }
             GameObject go = m_GameObject;
             bool wasActive = go.activeInHierarchy;
-            SceneManagement.SceneData scene = root.m_GameObject.m_Scene;
+            bool dontDestroy = root.m_GameObject.m_DontDestroy;
             Vector3 wp = position;
             Quaternion wr = rotation;
             Vector3 ws = lossyScale;
@@ -92,7 +92,7 @@ namespace UnityEngine
             }
             else
             {
-                go.m_Scene = scene;
+                go.m_DontDestroy = dontDestroy;
             }
             if (worldPositionStays)
             {
