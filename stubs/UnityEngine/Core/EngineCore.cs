@@ -96,6 +96,25 @@ namespace UnityEngine
             }
         }
 
+        // After SetActive or SetParent: if the GameObject's activeInHierarchy is no longer wasActive, wakes or
+        // sleeps its tree, unless its messages are held.
+        internal static void ActiveMaybeChanged(GameObject go, bool wasActive)
+        {
+            bool nowActive = go.activeInHierarchy;
+            if (wasActive == nowActive || go.m_Held)
+            {
+                return;
+            }
+            if (nowActive)
+            {
+                WakeTree(go);
+            }
+            else
+            {
+                SleepTree(go);
+            }
+        }
+
         // A GameObject became active in the hierarchy: Awake (first time) and OnEnable down its active subtree.
         internal static void WakeTree(GameObject go)
         {

@@ -116,18 +116,7 @@ namespace UnityEngine
             }
             bool was = activeInHierarchy;
             m_ActiveSelf = value;
-            bool now = activeInHierarchy;
-            if (was != now && !m_Held)
-            {
-                if (now)
-                {
-                    EngineCore.WakeTree(this);
-                }
-                else
-                {
-                    EngineCore.SleepTree(this);
-                }
-            }
+            EngineCore.ActiveMaybeChanged(this, was);
         }
 
         public static GameObject Find(string name)

@@ -108,18 +108,7 @@ namespace UnityEngine
                     m_LocalScale = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
                 }
             }
-            bool nowActive = go.activeInHierarchy;
-            if (wasActive != nowActive && !go.m_Held)
-            {
-                if (nowActive)
-                {
-                    EngineCore.WakeTree(go);
-                }
-                else
-                {
-                    EngineCore.SleepTree(go);
-                }
-            }
+            EngineCore.ActiveMaybeChanged(go, wasActive);
         }
 
         static float Div(float a, float b)
