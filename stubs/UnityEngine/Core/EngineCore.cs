@@ -218,13 +218,13 @@ namespace UnityEngine
                 s_PendingDestroy.RemoveAll(p => p.time <= s_Time + 1e-6);
                 foreach (var p in due)
                 {
-                    DestroyNow(p.obj, false);
+                    DestroyNow(p.obj);
                 }
             }
             Compact();
         }
 
-        internal static void DestroyNow(Object obj, bool allowAssets)
+        internal static void DestroyNow(Object obj)
         {
             if (obj.m_Destroyed)
             {
@@ -232,7 +232,7 @@ namespace UnityEngine
             }
             if (obj is GameObject go)
             {
-                if (go.m_IsAsset && !allowAssets)
+                if (go.m_IsAsset)
                 {
                     Debug.LogError("Destroying assets is not permitted to avoid data loss.");
                     return;
@@ -245,7 +245,7 @@ namespace UnityEngine
             }
             else if (obj is Component c)
             {
-                if (c.m_GameObject.m_IsAsset && !allowAssets)
+                if (c.m_GameObject.m_IsAsset)
                 {
                     Debug.LogError("Destroying assets is not permitted to avoid data loss.");
                     return;
@@ -331,7 +331,6 @@ namespace UnityEngine
         {
             s_Objects.RemoveAll(o => o.m_Destroyed);
             s_Components.RemoveAll(c => c.m_Destroyed);
-            s_Assets.RemoveAll(o => o.m_Destroyed);
         }
 
         // Unloads every scene object not kept with DontDestroyOnLoad (a single-mode scene load).
@@ -341,7 +340,7 @@ namespace UnityEngine
             {
                 if (!go.m_Destroyed && (object)go.m_Transform.m_Parent == null && !go.m_DontDestroy)
                 {
-                    DestroyNow(go, false);
+                    DestroyNow(go);
                 }
             }
             Compact();

@@ -81,16 +81,11 @@ namespace UnityEngine
 
         public static void DestroyImmediate(Object obj)
         {
-            DestroyImmediate(obj, false);
-        }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
             if (IsNull(obj))
             {
                 return;
             }
-            EngineCore.DestroyNow(obj, allowDestroyingAssets);
+            EngineCore.DestroyNow(obj);
         }
 
         public static void DontDestroyOnLoad(Object target)
