@@ -348,21 +348,13 @@ namespace UnityEngine
 
         // Finding
 
+        // Live components of that type on active GameObjects. The list is read in place: its callers run no
+        // game code while they go through it.
         internal static IEnumerable<Object> FindActive(Type type)
         {
-            if (type == typeof(GameObject))
+            if (typeof(Component).IsAssignableFrom(type))
             {
-                foreach (GameObject go in s_Objects.ToArray())
-                {
-                    if (!go.m_Destroyed && go.activeInHierarchy)
-                    {
-                        yield return go;
-                    }
-                }
-            }
-            else if (typeof(Component).IsAssignableFrom(type))
-            {
-                foreach (Component c in s_Components.ToArray())
+                foreach (Component c in s_Components)
                 {
                     if (!c.m_Destroyed && type.IsInstanceOfType(c) && c.m_GameObject.activeInHierarchy)
                     {
