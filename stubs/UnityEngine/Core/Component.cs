@@ -159,12 +159,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            IEnumerator routine = MessageInfo.CallForEnumerator(this, methodName, value);
+            IEnumerator routine = MessageInfo.CallForEnumerator(this, methodName);
             if (routine == null)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");

@@ -35,7 +35,7 @@ namespace UnityEngine
             return info;
         }
 
-        // The method of that name with that many parameters (-1: 0 or 1) on the most derived class declaring one.
+        // The method of that name with that many parameters on the most derived class declaring one.
         internal static MethodInfo Find(Type type, string name, int parameters)
         {
             var key = (type, name, parameters);
@@ -51,8 +51,7 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    int n = m.GetParameters().Length;
-                    if (parameters >= 0 ? n == parameters : n <= 1)
+                    if (m.GetParameters().Length == parameters)
                     {
                         found = m;
                         break;
@@ -119,15 +118,15 @@ namespace UnityEngine
             return true;
         }
 
-        internal static IEnumerator CallForEnumerator(MonoBehaviour mb, string name, object value)
+        // A named coroutine: a method with no parameters returning an IEnumerator.
+        internal static IEnumerator CallForEnumerator(MonoBehaviour mb, string name)
         {
-            MethodInfo m = Find(mb.GetType(), name, -1);
+            MethodInfo m = Find(mb.GetType(), name, 0);
             if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
             {
                 return null;
             }
-            object[] args = m.GetParameters().Length == 1 ? new[] { value } : null;
-            return Run(mb, m, args, out _) as IEnumerator;
+            return Run(mb, m, null, out _) as IEnumerator;
         }
     }
 }
