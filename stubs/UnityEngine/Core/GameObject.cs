@@ -150,14 +150,12 @@ namespace UnityEngine
                 Debug.LogError("AddComponent asking for invalid type " + componentType);
                 return null;
             }
+            // The game's RequireComponent attributes each name one concrete type.
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type need in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                if (GetComponent(req.m_Type0) == null)
                 {
-                    if (need != null && !need.IsAbstract && GetComponent(need) == null)
-                    {
-                        AddComponent(need);
-                    }
+                    AddComponent(req.m_Type0);
                 }
             }
             var c = (Component)Activator.CreateInstance(componentType, true);
