@@ -90,7 +90,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Dictionary<object, object> map, List<(Component, Component)> pairs, List<GameObject> created)
         {
-            GameObject go = src.m_Transform is RectTransform ? new GameObject(src.name, typeof(RectTransform)) : new GameObject(src.name);
+            GameObject go = new GameObject(src.name, src.m_Transform is RectTransform);
             created.Add(go);
             go.m_ActiveSelf = src.m_ActiveSelf;
             go.layer = src.layer;

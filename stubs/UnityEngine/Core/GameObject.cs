@@ -18,40 +18,16 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name)
+        public GameObject(string name) : this(name, false)
         {
-            Init(name, null);
         }
 
-        public GameObject(string name, params Type[] components)
-        {
-            Init(name, components);
-        }
-
-        void Init(string name, Type[] components)
+        // rect: with a RectTransform from the start (Instantiate's copy of a UI object).
+        internal GameObject(string name, bool rect)
         {
             this.name = name;
-            bool rect = false;
-            if (components != null)
-            {
-                foreach (Type t in components)
-                {
-                    rect |= t == typeof(RectTransform);
-                }
-            }
             EngineCore.OnCreated(this);
-            Transform tr = rect ? new RectTransform() : new Transform();
-            AttachComponent(tr);
-            if (components != null)
-            {
-                foreach (Type t in components)
-                {
-                    if (t != typeof(Transform) && t != typeof(RectTransform))
-                    {
-                        AddComponent(t);
-                    }
-                }
-            }
+            AttachComponent(rect ? new RectTransform() : new Transform());
         }
 
         internal void AttachComponent(Component c)
