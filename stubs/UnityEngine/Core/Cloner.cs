@@ -16,7 +16,7 @@ namespace UnityEngine
         static readonly Dictionary<Type, FieldInfo[]> s_Fields = new Dictionary<Type, FieldInfo[]>();
         static readonly Dictionary<Type, bool> s_Plain = new Dictionary<Type, bool>();
 
-        internal static Object Clone(Object original, Transform parent, bool hasParent, bool worldStays, bool setPose, Vector3 pos, Quaternion rot)
+        internal static Object Clone(Object original, Transform parent, bool worldStays, bool setPose, Vector3 pos, Quaternion rot)
         {
             if ((object)original == null || original.m_Destroyed)
             {
@@ -50,14 +50,14 @@ namespace UnityEngine
                 Transform st = src.m_Transform;
                 if (setPose)
                 {
-                    if (hasParent && parent)
+                    if (parent)
                     {
                         rt.SetParent(parent, false);
                     }
                     rt.position = pos;
                     rt.rotation = rot;
                 }
-                else if (hasParent && parent)
+                else if (parent)
                 {
                     if (worldStays)
                     {

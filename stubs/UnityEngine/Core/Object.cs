@@ -110,22 +110,22 @@ namespace UnityEngine
         // Instantiate: a deep copy of a GameObject hierarchy (or of a component's GameObject), a shallow copy of anything else.
         public static Object Instantiate(Object original)
         {
-            return Cloner.Clone(original, null, false, false, false, default(Vector3), default(Quaternion));
+            return Cloner.Clone(original, null, false, false, default(Vector3), default(Quaternion));
         }
 
         public static Object Instantiate(Object original, Transform parent)
         {
-            return Cloner.Clone(original, parent, true, false, false, default(Vector3), default(Quaternion));
+            return Cloner.Clone(original, parent, false, false, default(Vector3), default(Quaternion));
         }
 
         public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
         {
-            return Cloner.Clone(original, parent, true, instantiateInWorldSpace, false, default(Vector3), default(Quaternion));
+            return Cloner.Clone(original, parent, instantiateInWorldSpace, false, default(Vector3), default(Quaternion));
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            return Cloner.Clone(original, null, false, false, true, position, rotation);
+            return Cloner.Clone(original, null, false, true, position, rotation);
         }
 
         public static T Instantiate<T>(T original) where T : Object
