@@ -201,21 +201,6 @@ namespace UnityEngine
         {
         }
 
-        public static bool operator ==(TrackedReference x, TrackedReference y)
-        {
-            bool xn = (object)x == null, yn = (object)y == null;
-            if (xn || yn)
-            {
-                return xn && yn;
-            }
-            return ReferenceEquals(x, y);
-        }
-
-        public static bool operator !=(TrackedReference x, TrackedReference y)
-        {
-            return !(x == y);
-        }
-
         public static implicit operator bool(TrackedReference exists)
         {
             return exists != null;
