@@ -124,10 +124,7 @@ namespace UnityEngine
             }
             foreach (Component c in go.m_Components.ToArray())
             {
-                if (c.m_GameObject == (object)go)
-                {
-                    Wake(c);
-                }
+                Wake(c);
             }
             foreach (Transform child in go.m_Transform.m_Children.ToArray())
             {
@@ -210,15 +207,23 @@ namespace UnityEngine
         {
             for (int guard = 0; guard < 100; guard++)
             {
-                var due = s_PendingDestroy.FindAll(p => p.time <= s_Time + 1e-6);
+                var due = new List<Object>();
+                s_PendingDestroy.RemoveAll(p =>
+                {
+                    bool isDue = p.time <= s_Time + 1e-6;
+                    if (isDue)
+                    {
+                        due.Add(p.obj);
+                    }
+                    return isDue;
+                });
                 if (due.Count == 0)
                 {
                     break;
                 }
-                s_PendingDestroy.RemoveAll(p => p.time <= s_Time + 1e-6);
-                foreach (var p in due)
+                foreach (Object obj in due)
                 {
-                    DestroyNow(p.obj);
+                    DestroyNow(obj);
                 }
             }
             Compact();
@@ -252,7 +257,7 @@ namespace UnityEngine
                 }
                 if (!c.m_GameObject.m_Held)
                 {
-                    Sleep(c);
+                    c.m_Live = false;
                     if (c.m_Awoken)
                     {
                         MessageInfo.Call(c, c.m_Info.OnDestroy);
@@ -275,9 +280,9 @@ namespace UnityEngine
             {
                 foreach (GameObject g in tree)
                 {
-                    foreach (Component c in g.m_Components.ToArray())
+                    foreach (Component c in g.m_Components)
                     {
-                        Sleep(c);
+                        c.m_Live = false;
                     }
                 }
                 foreach (GameObject g in tree)
@@ -316,6 +321,8 @@ namespace UnityEngine
             }
         }
 
+        // Destroyed: no longer live; a MonoBehaviour's coroutines stop (only here, also for one that
+        // OnDestroy started) and its Invokes are cancelled.
         static void MarkDestroyed(Component c)
         {
             c.m_Destroyed = true;
