@@ -225,14 +225,9 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>()
         {
-            return GetComponentInParent<T>(false);
-        }
-
-        public T GetComponentInParent<T>(bool includeInactive)
-        {
             for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
             {
-                if (includeInactive || t.m_GameObject.activeInHierarchy)
+                if (t.m_GameObject.activeInHierarchy)
                 {
                     T found = t.m_GameObject.GetComponent<T>();
                     if (found != null)

@@ -138,11 +138,7 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            int frames = (int)Math.Ceiling(seconds / FrameTime - 1e-3);
-            for (int i = 0; i < frames; i++)
-            {
-                Step();
-            }
+            RunUntil(() => false, seconds);
         }
 
         // Steps until done() is true (checked before each frame and after it) or maxSeconds have run.
@@ -190,7 +186,6 @@ namespace UnityEngine
         public static float fixedDeltaTime
         {
             get { return EngineCore.s_FixedDelta; }
-            set { EngineCore.s_FixedDelta = value; }
         }
 
         public static float time
