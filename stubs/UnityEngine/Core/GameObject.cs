@@ -252,6 +252,16 @@ namespace UnityEngine
             {
                 return;
             }
+            if (!TrySendMessage(methodName, value) && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            }
+        }
+
+        // Calls the method on every MonoBehaviour here that has one of that name, active or not; whether any had
+        // it. For SendMessage and for other stand-ins (animation events), which log their own error.
+        internal bool TrySendMessage(string methodName, object value)
+        {
             bool received = false;
             foreach (Component c in m_Components.ToArray())
             {
@@ -260,10 +270,7 @@ namespace UnityEngine
                     received |= MessageInfo.SendMessage(c, methodName, value);
                 }
             }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-            }
+            return received;
         }
     }
 }
