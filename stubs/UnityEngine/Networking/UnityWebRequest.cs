@@ -16,15 +16,11 @@ namespace UnityEngine.Networking
         public string text { get { return m_Data == null ? null : Encoding.UTF8.GetString(m_Data); } }
     }
 
-    public class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-    }
-
     public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient s_Client = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
 
-        UnityWebRequestAsyncOperation m_Operation;
+        AsyncOperation m_Operation;
         Task<byte[]> m_Task;
         CancellationTokenSource m_Cancel;
         volatile float m_Progress;
@@ -43,14 +39,14 @@ namespace UnityEngine.Networking
         public string url { get; private set; }
         // Seconds; 0 waits for ever.
         public int timeout { get; set; }
-        public DownloadHandler downloadHandler { get; set; }
+        public DownloadHandler downloadHandler { get; }
         public string error { get; private set; }
         public bool isDone { get { return m_Operation != null && m_Operation.isDone; } }
         public float downloadProgress { get { return isDone && error == null ? 1f : m_Progress; } }
 
-        public UnityWebRequestAsyncOperation SendWebRequest()
+        public AsyncOperation SendWebRequest()
         {
-            m_Operation = new UnityWebRequestAsyncOperation();
+            m_Operation = new AsyncOperation();
             m_Cancel = timeout > 0 ? new CancellationTokenSource(TimeSpan.FromSeconds(timeout)) : new CancellationTokenSource();
             m_Task = Fetch(m_Cancel.Token);
             Player.Ticked += Poll;
