@@ -126,24 +126,9 @@ namespace UnityEngine
             internal Dictionary<int, float> times = new Dictionary<int, float>();
             internal Dictionary<int, AnimationClip> clips = new Dictionary<int, AnimationClip>();
             internal Dictionary<int, int> fired = new Dictionary<int, int>();
-
-            internal Data Copy()
-            {
-                Data d = new Data();
-                d.floats = new Dictionary<string, float>(floats);
-                d.ints = new Dictionary<string, int>(ints);
-                d.weights = new Dictionary<int, float>(weights);
-                d.layers = new List<string>(layers);
-                d.states = new Dictionary<int, string>(states);
-                d.times = new Dictionary<int, float>(times);
-                d.clips = new Dictionary<int, AnimationClip>(clips);
-                d.fired = new Dictionary<int, int>(fired);
-                return d;
-            }
         }
 
         Data mData = new Data();
-        Animator mDataOwner;
 
         RuntimeAnimatorController mController;
 
@@ -162,16 +147,10 @@ namespace UnityEngine
         }
         public float speed { get; set; } = 1f;
 
-        // This animator's own tables (a memberwise copy made by Instantiate gets its own).
         Data D
         {
             get
             {
-                if (!ReferenceEquals(mDataOwner, this))
-                {
-                    mData = mData.Copy();
-                    mDataOwner = this;
-                }
                 if (mData.states.Count > 0)
                 {
                     MediaClock.Add(this);
@@ -374,37 +353,19 @@ namespace UnityEngine
             get { return length > 0f ? time / length : 0f; }
             set { time = value * length; }
         }
-
-        internal AnimationState Copy()
-        {
-            AnimationState s = (AnimationState)MemberwiseClone();
-            return s;
-        }
     }
 
     public class Animation : Behaviour, IMediaTicking
     {
         List<AnimationState> mStates = new List<AnimationState>();
-        Animation mStatesOwner;
 
         public AnimationClip clip { get; set; }
         public WrapMode wrapMode { get; set; }
 
-        // This component's own states (a memberwise copy made by Instantiate gets copies).
         List<AnimationState> States
         {
             get
             {
-                if (!ReferenceEquals(mStatesOwner, this))
-                {
-                    List<AnimationState> copies = new List<AnimationState>();
-                    foreach (AnimationState s in mStates)
-                    {
-                        copies.Add(s.Copy());
-                    }
-                    mStates = copies;
-                    mStatesOwner = this;
-                }
                 foreach (AnimationState s in mStates)
                 {
                     if (s.playing)

@@ -141,45 +141,27 @@ namespace UnityEngine
     {
         internal Renderer owner;
         Dictionary<string, object> mProps = new Dictionary<string, object>();
-        Material mPropsOwner;
 
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = 2000;
 
         public Material()
         {
-            mPropsOwner = this;
         }
 
         public Material(Shader shader)
         {
             this.shader = shader;
-            mPropsOwner = this;
         }
 
         public Material(Material source)
         {
-            mPropsOwner = this;
             if (source != null)
             {
                 shader = source.shader;
                 renderQueue = source.renderQueue;
-                mProps = new Dictionary<string, object>(source.Props);
+                mProps = new Dictionary<string, object>(source.mProps);
                 name = source.name;
-            }
-        }
-
-        // The property table, copied if this material is a memberwise copy of another.
-        Dictionary<string, object> Props
-        {
-            get
-            {
-                if (!ReferenceEquals(mPropsOwner, this))
-                {
-                    mProps = new Dictionary<string, object>(mProps);
-                    mPropsOwner = this;
-                }
-                return mProps;
             }
         }
 
@@ -205,13 +187,13 @@ namespace UnityEngine
 
         public bool HasProperty(string name)
         {
-            return name != null && Props.ContainsKey(name);
+            return name != null && mProps.ContainsKey(name);
         }
 
         T Get<T>(string name, T fallback)
         {
             object value;
-            if (name != null && Props.TryGetValue(name, out value) && value is T)
+            if (name != null && mProps.TryGetValue(name, out value) && value is T)
             {
                 return (T)value;
             }
@@ -222,7 +204,7 @@ namespace UnityEngine
         {
             if (name != null)
             {
-                Props[name] = value;
+                mProps[name] = value;
             }
         }
 

@@ -369,21 +369,14 @@ namespace UnityEngine.U2D
     public class SpriteAtlas : Object
     {
         Dictionary<string, Sprite> mSprites = new Dictionary<string, Sprite>();
-        SpriteAtlas mSpritesOwner;
 
         public SpriteAtlas()
         {
-            mSpritesOwner = this;
         }
 
         // Every name gives a blank sprite named so, the same one each time.
         public Sprite GetSprite(string name)
         {
-            if (!ReferenceEquals(mSpritesOwner, this))
-            {
-                mSprites = new Dictionary<string, Sprite>(mSprites);
-                mSpritesOwner = this;
-            }
             if (name == null)
             {
                 return null;
