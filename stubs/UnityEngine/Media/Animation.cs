@@ -147,28 +147,16 @@ namespace UnityEngine
         }
         public float speed { get; set; } = 1f;
 
-        Data D
-        {
-            get
-            {
-                if (mData.states.Count > 0)
-                {
-                    MediaClock.Add(this);
-                }
-                return mData;
-            }
-        }
-
-        public void SetFloat(string name, float value) { D.floats[name] = value; Drive(name, value); }
-        public float GetFloat(string name) { float v; return D.floats.TryGetValue(name, out v) ? v : 0f; }
-        public void SetInteger(string name, int value) { D.ints[name] = value; Drive(name, value); }
-        public int GetInteger(string name) { int v; return D.ints.TryGetValue(name, out v) ? v : 0; }
+        public void SetFloat(string name, float value) { mData.floats[name] = value; Drive(name, value); }
+        public float GetFloat(string name) { float v; return mData.floats.TryGetValue(name, out v) ? v : 0f; }
+        public void SetInteger(string name, int value) { mData.ints[name] = value; Drive(name, value); }
+        public int GetInteger(string name) { int v; return mData.ints.TryGetValue(name, out v) ? v : 0; }
         public void SetBool(string name, bool value) { Drive(name, value ? 1f : 0f); }
 
         // Layers are known by name only: a new name gets the next index ("Base Layer" is 0).
         public int GetLayerIndex(string layerName)
         {
-            List<string> layers = D.layers;
+            List<string> layers = mData.layers;
             int i = layers.IndexOf(layerName);
             if (i < 0)
             {
@@ -178,12 +166,12 @@ namespace UnityEngine
             return i;
         }
 
-        public void SetLayerWeight(int layerIndex, float weight) { D.weights[layerIndex] = weight; }
+        public void SetLayerWeight(int layerIndex, float weight) { mData.weights[layerIndex] = weight; }
 
         public float GetLayerWeight(int layerIndex)
         {
             float w;
-            if (D.weights.TryGetValue(layerIndex, out w))
+            if (mData.weights.TryGetValue(layerIndex, out w))
             {
                 return w;
             }
@@ -210,7 +198,7 @@ namespace UnityEngine
         {
             var (state, layer) = runtimeAnimatorController != null ? runtimeAnimatorController.StateFor(name, value) : (null, 0);
             string current;
-            if (state != null && !(D.states.TryGetValue(layer, out current) && current == state))
+            if (state != null && !(mData.states.TryGetValue(layer, out current) && current == state))
             {
                 Enter(layer, state, 0f);
             }
@@ -218,7 +206,7 @@ namespace UnityEngine
 
         void Enter(int layer, string stateName, float normalizedTime)
         {
-            Data d = D;
+            Data d = mData;
             AnimationClip clip = runtimeAnimatorController != null ? runtimeAnimatorController.ClipOf(stateName) : null;
             d.states[layer] = stateName;
             d.clips[layer] = clip;
@@ -251,7 +239,7 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            Data d = D;
+            Data d = mData;
             AnimatorStateInfo info = new AnimatorStateInfo();
             string state;
             if (d.states.TryGetValue(layerIndex, out state))
@@ -280,7 +268,7 @@ namespace UnityEngine
         {
             if (MediaClock.IsLive(this))
             {
-                Data d = D;
+                Data d = mData;
                 foreach (int layer in new List<int>(d.times.Keys))
                 {
                     d.times[layer] += deltaTime * speed;
@@ -295,13 +283,13 @@ namespace UnityEngine
         void SendEvents(int layer)
         {
             AnimationClip clip;
-            if (!D.clips.TryGetValue(layer, out clip) || clip == null)
+            if (!mData.clips.TryGetValue(layer, out clip) || clip == null)
             {
                 return;
             }
             while (MediaClock.IsLive(this))
             {
-                Data d = D;
+                Data d = mData;
                 int i = d.fired[layer];
                 if (d.clips[layer] != clip || i >= clip.mEvents.Count || clip.mEvents[i].time > d.times[layer])
                 {
@@ -362,25 +350,18 @@ namespace UnityEngine
         public AnimationClip clip { get; set; }
         public WrapMode wrapMode { get; set; }
 
-        List<AnimationState> States
+        // A copy made by Instantiate of a playing Animation joins the clock when it wakes.
+        void Awake()
         {
-            get
+            if (mStates.Exists(s => s.playing))
             {
-                foreach (AnimationState s in mStates)
-                {
-                    if (s.playing)
-                    {
-                        MediaClock.Add(this);
-                        break;
-                    }
-                }
-                return mStates;
+                MediaClock.Add(this);
             }
         }
 
         public AnimationState this[string name]
         {
-            get { return States.Find(s => s.name == name); }
+            get { return mStates.Find(s => s.name == name); }
         }
 
         public void AddClip(AnimationClip clip, string newName)
@@ -389,7 +370,7 @@ namespace UnityEngine
             {
                 return;
             }
-            List<AnimationState> states = States;
+            List<AnimationState> states = mStates;
             states.RemoveAll(s => s.name == newName);
             AnimationState state = new AnimationState();
             state.name = newName;
@@ -399,7 +380,7 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { return States.Exists(s => s.playing); }
+            get { return mStates.Exists(s => s.playing); }
         }
 
         public bool IsPlaying(string name)
@@ -415,7 +396,7 @@ namespace UnityEngine
             {
                 return false;
             }
-            AnimationState state = States.Find(s => s.clip == clip) ?? this[clip.name];
+            AnimationState state = mStates.Find(s => s.clip == clip) ?? this[clip.name];
             if (state == null)
             {
                 AddClip(clip, clip.name);
@@ -464,7 +445,7 @@ namespace UnityEngine
 
         void StopOthers(AnimationState keep)
         {
-            foreach (AnimationState s in States)
+            foreach (AnimationState s in mStates)
             {
                 if (s != keep && s.playing)
                 {
@@ -476,7 +457,7 @@ namespace UnityEngine
 
         public void Stop()
         {
-            foreach (AnimationState s in States)
+            foreach (AnimationState s in mStates)
             {
                 s.playing = false;
                 s.time = 0f;
@@ -510,7 +491,7 @@ namespace UnityEngine
         {
             bool any = false;
             bool live = MediaClock.IsLive(this);
-            foreach (AnimationState s in States)
+            foreach (AnimationState s in mStates)
             {
                 if (!s.playing)
                 {

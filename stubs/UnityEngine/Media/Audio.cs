@@ -38,13 +38,15 @@ namespace UnityEngine
         // True from Play (or once a PlayDelayed delay has passed) until the clip ends or Stop.
         public bool isPlaying
         {
-            get
+            get { return mPlaying && mDelay <= 0f; }
+        }
+
+        // A copy made by Instantiate of a playing source joins the clock when it wakes.
+        void Awake()
+        {
+            if (mPlaying)
             {
-                if (mPlaying)
-                {
-                    MediaClock.Add(this);
-                }
-                return mPlaying && mDelay <= 0f;
+                MediaClock.Add(this);
             }
         }
 

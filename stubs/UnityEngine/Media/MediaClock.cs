@@ -15,16 +15,18 @@ namespace UnityEngine
         static readonly List<IMediaTicking> items = new List<IMediaTicking>();
         static readonly HashSet<IMediaTicking> members = new HashSet<IMediaTicking>(ReferenceEqualityComparer.Instance);
 
-        // Adds a component that has started playing; safe to call again (a copy made by Instantiate
-        // is added the first time its state is read or changed).
+        // Adds a component that has started playing (or a copy of one, when it wakes); safe to call
+        // again. OnTick is subscribed while there is something to advance.
         internal static void Add(IMediaTicking item)
         {
             if (members.Add(item))
             {
+                if (items.Count == 0)
+                {
+                    Player.Ticked += OnTick;
+                }
                 items.Add(item);
             }
-            Player.Ticked -= OnTick;
-            Player.Ticked += OnTick;
             Player.Resetting -= OnReset;
             Player.Resetting += OnReset;
         }

@@ -15,7 +15,7 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { Keep(); return mPlaying; }
+            get { return mPlaying; }
         }
 
         public bool isStopped
@@ -23,7 +23,8 @@ namespace UnityEngine
             get { return !mPlaying; }
         }
 
-        void Keep()
+        // A copy made by Instantiate of a playing system joins the clock when it wakes.
+        void Awake()
         {
             if (mPlaying)
             {
@@ -75,7 +76,6 @@ namespace UnityEngine
             {
                 if (ps.mPlaying)
                 {
-                    ps.Keep();
                     return true;
                 }
             }
