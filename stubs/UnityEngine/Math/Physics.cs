@@ -249,14 +249,13 @@ namespace UnityEngine
             {
                 ticking = true;
                 Player.Ticked += Tick;
-                Player.Resetting += StopTicking;
             }
         }
 
-        private static void StopTicking()
+        // Called by Player.Reset: the next rigidbody made hooks the handler again.
+        internal static void StopTicking()
         {
             Player.Ticked -= Tick;
-            Player.Resetting -= StopTicking;
             ticking = false;
         }
 

@@ -19,12 +19,16 @@ namespace UnityEngine
             return true;
         }
 
-        // A new app: no input held, prefs read again from the file on next use.
+        // A new app: no input held, prefs read again from the file on next use, nothing playing,
+        // no rigidbody moved, no active render texture.
         private static void ClearHostState()
         {
             Input.Clear();
             GUI.pressed.Clear();
             PlayerPrefs.Unload();
+            MediaClock.Clear();
+            Rigidbody.StopTicking();
+            RenderTexture.active = null;
         }
 
         // Moves the mouse and sets the left button; a change of the button raises its down or up

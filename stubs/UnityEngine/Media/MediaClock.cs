@@ -27,8 +27,6 @@ namespace UnityEngine
                 }
                 items.Add(item);
             }
-            Player.Resetting -= OnReset;
-            Player.Resetting += OnReset;
         }
 
         static void OnTick(float deltaTime)
@@ -49,7 +47,8 @@ namespace UnityEngine
             }
         }
 
-        static void OnReset()
+        // Called by Player.Reset: nothing plays in the new app.
+        internal static void Clear()
         {
             items.Clear();
             members.Clear();

@@ -230,9 +230,6 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        static RenderTexture sActive;
-        static bool sHooked;
-
         public RenderTexture()
         {
         }
@@ -254,19 +251,7 @@ namespace UnityEngine
         // Gamma colour space: render textures are not sRGB.
         public bool sRGB { get { return false; } }
 
-        public static RenderTexture active
-        {
-            get { return sActive; }
-            set
-            {
-                if (!sHooked)
-                {
-                    sHooked = true;
-                    Player.Resetting += () => sActive = null;
-                }
-                sActive = value;
-            }
-        }
+        public static RenderTexture active { get; set; }
 
         public bool Create()
         {
