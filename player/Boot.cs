@@ -43,7 +43,6 @@ namespace Host
             PlayerPrefs.Save();
             Player.Reset();
             ResetStatics(typeof(PBase).Assembly);
-            Player.ReloadPlayerPrefs();
             RegisterAll();
         }
 

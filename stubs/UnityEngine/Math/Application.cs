@@ -124,7 +124,6 @@ namespace UnityEngine
 
         public static void Save()
         {
-            Directory.CreateDirectory(Player.DataPath);
             File.WriteAllText(FilePath, JsonSerializer.Serialize(Data, new JsonSerializerOptions { WriteIndented = true }));
         }
     }

@@ -86,12 +86,6 @@ namespace UnityEngine
             set { streamingAssetsPath = value; }
         }
 
-        // Forgets the prefs in memory; the next read loads PlayerPrefs.json, as a new launch would.
-        public static void ReloadPlayerPrefs()
-        {
-            PlayerPrefs.Unload();
-        }
-
         // Called by the frame driver at the end of each frame: one-frame input flags expire.
         internal static void EndFrameInput()
         {
