@@ -204,21 +204,17 @@ namespace UnityEngine
         public Mesh sharedMesh { get; set; }
         public bool convex { get; set; }
 
-        // Tested by the mesh's bounds when it has vertices, else as a unit box.
+        // Tested by the mesh's bounds (kept by the mesh as its vertices are set) when it has
+        // vertices, else as a unit box.
         internal override void LocalBox(out Vector3 c, out Vector3 s)
         {
-            Vector3[] vertices = sharedMesh != null ? sharedMesh.vertices : null;
-            if (vertices == null || vertices.Length == 0)
+            if (sharedMesh == null || sharedMesh.mVertices.Length == 0)
             {
                 c = Vector3.zero;
                 s = Vector3.one;
                 return;
             }
-            Bounds b = new Bounds(vertices[0], Vector3.zero);
-            for (int i = 1; i < vertices.Length; i++)
-            {
-                b.Encapsulate(vertices[i]);
-            }
+            Bounds b = sharedMesh.bounds;
             c = b.center;
             s = b.size;
         }
@@ -318,8 +314,12 @@ namespace UnityEngine
                 Bounds to = new Bounds(from.center + move, from.size);
                 foreach (Collider other in Object.FindObjectsOfType<Collider>())
                 {
-                    if (other != null && other.enabled && other.gameObject.activeInHierarchy && other.attachedRigidbody == null
-                        && Overlap(to, other.bounds) && Vector3.Dot(move, other.bounds.center - from.center) > 0f)
+                    if (!other.enabled || other.attachedRigidbody != null)
+                    {
+                        continue;
+                    }
+                    Bounds bounds = other.bounds;
+                    if (Overlap(to, bounds) && Vector3.Dot(move, bounds.center - from.center) > 0f)
                     {
                         met.Add(other);
                     }

@@ -224,7 +224,7 @@ namespace UnityEngine
 
     public class Mesh : Object
     {
-        Vector3[] mVertices = new Vector3[0];
+        internal Vector3[] mVertices = new Vector3[0];
         int[] mTriangles = new int[0];
         Vector2[] mUv = new Vector2[0];
 
