@@ -30,7 +30,7 @@ namespace UnityEngine
             {
                 foreach (Camera camera in Object.FindObjectsOfType<Camera>())
                 {
-                    if (camera != null && camera.enabled && camera.gameObject.activeInHierarchy && camera.gameObject.tag == "MainCamera")
+                    if (camera.enabled && camera.gameObject.tag == "MainCamera")
                     {
                         return camera;
                     }

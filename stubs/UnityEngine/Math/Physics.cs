@@ -422,7 +422,7 @@ namespace UnityEngine
             }
             foreach (Collider collider in Object.FindObjectsOfType<Collider>())
             {
-                if (collider == null || !collider.enabled || !collider.gameObject.activeInHierarchy)
+                if (!collider.enabled)
                 {
                     continue;
                 }
