@@ -58,12 +58,12 @@ namespace UnityEngine
         // Whether a component should advance this frame: alive, enabled and in an active hierarchy.
         internal static bool IsLive(Component c)
         {
-            if (c == null || c.gameObject == null || !c.gameObject.activeInHierarchy)
+            if (c == null)
             {
                 return false;
             }
             Behaviour b = c as Behaviour;
-            return b == null || b.enabled;
+            return b != null ? b.isActiveAndEnabled : c.gameObject != null && c.gameObject.activeInHierarchy;
         }
     }
 
