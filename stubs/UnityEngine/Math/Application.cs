@@ -40,7 +40,6 @@ namespace UnityEngine
         private sealed class Store
         {
             public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
         }
 
@@ -68,7 +67,6 @@ namespace UnityEngine
                         if (loaded != null)
                         {
                             store.ints = loaded.ints ?? store.ints;
-                            store.floats = loaded.floats ?? store.floats;
                             store.strings = loaded.strings ?? store.strings;
                         }
                     }
@@ -81,7 +79,6 @@ namespace UnityEngine
         {
             Store s = Data;
             s.ints.Remove(key);
-            s.floats.Remove(key);
             s.strings.Remove(key);
         }
 
@@ -118,7 +115,6 @@ namespace UnityEngine
         {
             Store s = Data;
             s.ints.Clear();
-            s.floats.Clear();
             s.strings.Clear();
         }
 
@@ -182,21 +178,11 @@ namespace UnityEngine
 
         public static string ToJson(object obj)
         {
-            return ToJson(obj, false);
-        }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
             if (obj == null)
             {
                 return string.Empty;
             }
-            JsonSerializerOptions o = options;
-            if (prettyPrint)
-            {
-                o = new JsonSerializerOptions(options) { WriteIndented = true };
-            }
-            return JsonSerializer.Serialize(obj, obj.GetType(), o);
+            return JsonSerializer.Serialize(obj, obj.GetType(), options);
         }
 
         public static T FromJson<T>(string json)

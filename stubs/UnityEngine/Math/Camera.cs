@@ -21,7 +21,6 @@ namespace UnityEngine
         public float depth;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public RenderTexture targetTexture;
-        private float m_Aspect = -1f;
 
         // The first enabled camera on an active object tagged "MainCamera".
         public static Camera main
@@ -65,8 +64,7 @@ namespace UnityEngine
 
         public float aspect
         {
-            get { return m_Aspect > 0f ? m_Aspect : (pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f); }
-            set { m_Aspect = value; }
+            get { return pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f; }
         }
 
         // Half the view's height and width at distance 1 (perspective) or in world units (orthographic).

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Input, Touch, Gyroscope and Screen: touches, mouse, keys and screen size as the host sets them.
+// Stand-in for UnityEngine's Input, Touch, Gyroscope and Screen: mouse and keys as the host sets them; no touches, a still gyroscope and a fixed 1334x750 landscape screen.
 using System;
 using System.Collections.Generic;
 
@@ -41,12 +41,11 @@ namespace UnityEngine
 
     public class Gyroscope
     {
-        public Quaternion attitude { get; internal set; } = Quaternion.identity;
+        public Quaternion attitude { get; } = Quaternion.identity;
     }
 
     public static class Input
     {
-        internal static Touch[] touchList = new Touch[0];
         internal static Vector3 mouse;
         internal static bool mouseHeld;
         internal static bool mouseDown;
@@ -56,16 +55,13 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> keysToRelease = new HashSet<KeyCode>();
         private static readonly Gyroscope gyroscope = new Gyroscope();
 
-        public static int touchCount { get { return touchList.Length; } }
-        public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
+        // The host gives no touches.
+        public static int touchCount { get { return 0; } }
+        public static Touch[] touches { get { return new Touch[0]; } }
 
         public static Touch GetTouch(int index)
         {
-            if (index < 0 || index >= touchList.Length)
-            {
-                throw new ArgumentException("Index out of bounds.");
-            }
-            return touchList[index];
+            throw new ArgumentException("Index out of bounds.");
         }
 
         public static Vector3 mousePosition { get { return mouse; } }
@@ -82,7 +78,6 @@ namespace UnityEngine
 
         internal static void Clear()
         {
-            touchList = new Touch[0];
             mouse = Vector3.zero;
             mouseHeld = mouseDown = mouseUp = false;
             keysDown.Clear();
@@ -107,17 +102,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        internal static int screenWidth = 1334;
-        internal static int screenHeight = 750;
-        internal static ScreenOrientation screenOrientation = ScreenOrientation.LandscapeLeft;
-
-        public static int width { get { return screenWidth; } }
-        public static int height { get { return screenHeight; } }
-
-        public static ScreenOrientation orientation
-        {
-            get { return screenOrientation; }
-            set { screenOrientation = value; }
-        }
+        public static int width { get { return 1334; } }
+        public static int height { get { return 750; } }
+        public static ScreenOrientation orientation { get { return ScreenOrientation.LandscapeLeft; } }
     }
 }

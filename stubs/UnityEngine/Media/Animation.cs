@@ -35,12 +35,6 @@ namespace UnityEngine
 
         // Seconds; 1 unless the host sets it.
         public float length { get; set; } = 1f;
-        public WrapMode wrapMode { get; set; }
-
-        public AnimationEvent[] events
-        {
-            get { return mEvents.ToArray(); }
-        }
 
         // Kept in time order (events at the same time in the order added).
         public void AddEvent(AnimationEvent evt)
@@ -91,8 +85,6 @@ namespace UnityEngine
     {
         internal string mName;
         internal float mLength;
-        internal float mNormalizedTime;
-        internal float mSpeed;
 
         // Matches the state's name, or a "Layer.State" path ending in it.
         public bool IsName(string name)
@@ -105,8 +97,6 @@ namespace UnityEngine
         }
 
         public float length { get { return mLength; } }
-        public float normalizedTime { get { return mNormalizedTime; } }
-        public float speed { get { return mSpeed; } }
     }
 
     // No state machine: the state is the one played last on the layer, or the one the controller
@@ -118,7 +108,6 @@ namespace UnityEngine
 
         class Data
         {
-            internal Dictionary<string, float> floats = new Dictionary<string, float>();
             internal Dictionary<string, int> ints = new Dictionary<string, int>();
             internal Dictionary<int, float> weights = new Dictionary<int, float>();
             internal List<string> layers = new List<string> { "Base Layer" };
@@ -147,8 +136,7 @@ namespace UnityEngine
         }
         public float speed { get; set; } = 1f;
 
-        public void SetFloat(string name, float value) { mData.floats[name] = value; Drive(name, value); }
-        public float GetFloat(string name) { float v; return mData.floats.TryGetValue(name, out v) ? v : 0f; }
+        public void SetFloat(string name, float value) { Drive(name, value); }
         public void SetInteger(string name, int value) { mData.ints[name] = value; Drive(name, value); }
         public int GetInteger(string name) { int v; return mData.ints.TryGetValue(name, out v) ? v : 0; }
         public void SetBool(string name, bool value) { Drive(name, value ? 1f : 0f); }
@@ -180,17 +168,7 @@ namespace UnityEngine
 
         public void Play(string stateName)
         {
-            Play(stateName, -1, float.NegativeInfinity);
-        }
-
-        public void Play(string stateName, int layer)
-        {
-            Play(stateName, layer, float.NegativeInfinity);
-        }
-
-        public void Play(string stateName, int layer, float normalizedTime)
-        {
-            Enter(Math.Max(0, layer), stateName, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
+            Enter(0, stateName, 0f);
         }
 
         // A parameter value the controller maps to a state moves that state's layer there, unless it is there already.
@@ -224,17 +202,7 @@ namespace UnityEngine
         // No blending: the new state starts at once.
         public void CrossFade(string stateName, float transitionDuration)
         {
-            Play(stateName, -1, float.NegativeInfinity);
-        }
-
-        public void CrossFade(string stateName, float transitionDuration, int layer)
-        {
-            Play(stateName, layer, float.NegativeInfinity);
-        }
-
-        public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime)
-        {
-            Play(stateName, layer, normalizedTime);
+            Play(stateName);
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -248,8 +216,6 @@ namespace UnityEngine
                 d.clips.TryGetValue(layerIndex, out clip);
                 info.mName = state;
                 info.mLength = LengthOf(clip);
-                info.mNormalizedTime = d.times[layerIndex] / info.mLength;
-                info.mSpeed = speed;
             }
             return info;
         }
@@ -328,18 +294,10 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public float time { get; set; }
         public WrapMode wrapMode { get; set; }
-        public bool enabled { get { return playing; } set { playing = value; } }
-        public float weight { get; set; } = 1f;
 
         public float length
         {
             get { return clip != null ? clip.length : 0f; }
-        }
-
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
         }
     }
 
@@ -348,7 +306,6 @@ namespace UnityEngine
         List<AnimationState> mStates = new List<AnimationState>();
 
         public AnimationClip clip { get; set; }
-        public WrapMode wrapMode { get; set; }
 
         // A copy made by Instantiate of a playing Animation joins the clock when it wakes.
         void Awake()
@@ -421,11 +378,6 @@ namespace UnityEngine
         }
 
         // No blending: the state takes over at once (continuing if it was already playing).
-        public void CrossFade(string animation)
-        {
-            CrossFade(animation, 0.3f);
-        }
-
         public void CrossFade(string animation, float fadeLength)
         {
             AnimationState state = this[animation];
@@ -464,29 +416,6 @@ namespace UnityEngine
             }
         }
 
-        public void Stop(string name)
-        {
-            AnimationState s = this[name];
-            if (s != null)
-            {
-                s.playing = false;
-                s.time = 0f;
-            }
-        }
-
-        WrapMode ModeOf(AnimationState s)
-        {
-            if (s.wrapMode != WrapMode.Default)
-            {
-                return s.wrapMode;
-            }
-            if (wrapMode != WrapMode.Default)
-            {
-                return wrapMode;
-            }
-            return s.clip != null ? s.clip.wrapMode : WrapMode.Default;
-        }
-
         bool IMediaTicking.Tick(float deltaTime)
         {
             bool any = false;
@@ -503,7 +432,7 @@ namespace UnityEngine
                     continue;
                 }
                 s.time += deltaTime * s.speed;
-                WrapMode mode = ModeOf(s);
+                WrapMode mode = s.wrapMode;
                 // Once/Default stop and rewind at the end; Loop, PingPong and ClampForever go on,
                 // their time running past the length as Unity's does.
                 if ((mode == WrapMode.Once || mode == WrapMode.Default) && s.time >= s.length)

@@ -28,7 +28,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool playOnAwake { get; set; } = true;
         public AudioRolloffMode rolloffMode { get; set; } = AudioRolloffMode.Logarithmic;
         public float minDistance { get; set; } = 1f;
@@ -90,7 +89,7 @@ namespace UnityEngine
                 mDelay = 0f;
             }
             float length = clip != null ? clip.length : 0f;
-            time += deltaTime * Math.Abs(pitch);
+            time += deltaTime;
             if (time >= length)
             {
                 if (loop && length > 0f)

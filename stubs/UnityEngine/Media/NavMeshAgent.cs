@@ -8,10 +8,7 @@ namespace UnityEngine.AI
         Vector3 mDestination;
 
         public float speed { get; set; } = 3.5f;
-        public float stoppingDistance { get; set; }
-        public bool isStopped { get; set; }
         public bool hasPath { get; private set; }
-        public Vector3 velocity { get; private set; }
 
         // Only an enabled agent in an active object takes a destination, as in Unity.
         public bool SetDestination(Vector3 target)
@@ -30,7 +27,6 @@ namespace UnityEngine.AI
         public void ResetPath()
         {
             hasPath = false;
-            velocity = Vector3.zero;
         }
 
         bool IMediaTicking.Tick(float deltaTime)
@@ -45,24 +41,16 @@ namespace UnityEngine.AI
                 ResetPath();
                 return false;
             }
-            if (isStopped)
-            {
-                velocity = Vector3.zero;
-                return true;
-            }
             Vector3 position = transform.position;
             Vector3 toTarget = mDestination - position;
             float distance = toTarget.magnitude;
-            float step = speed * deltaTime;
-            if (distance <= stoppingDistance || distance <= 1e-5f)
+            if (distance <= 1e-5f)
             {
-                velocity = Vector3.zero;
                 return true;
             }
             Vector3 direction = toTarget / distance;
-            float travel = Math.Min(step, distance - stoppingDistance);
+            float travel = Math.Min(speed * deltaTime, distance);
             transform.position = position + direction * travel;
-            velocity = deltaTime > 0f ? direction * (travel / deltaTime) : Vector3.zero;
             return true;
         }
     }

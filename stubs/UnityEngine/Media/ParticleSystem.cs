@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's ParticleSystem: play state and emission settings; a played system that does not loop stops after its duration.
+// Stand-in for UnityEngine's ParticleSystem: play state and emission settings; a played system stops after its duration.
 using System;
 
 namespace UnityEngine
@@ -8,7 +8,6 @@ namespace UnityEngine
         bool mPlaying;
 
         public float duration { get; set; } = 1f;
-        public bool loop { get; set; }
         public float time { get; set; }
         public float emissionRate { get; set; } = 10f;
         public bool enableEmission { get; set; } = true;
@@ -37,14 +36,10 @@ namespace UnityEngine
             return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new ParticleSystem[] { this };
         }
 
+        // Play and Stop take in the systems below this one too, as Unity's do by default.
         public void Play()
         {
-            Play(true);
-        }
-
-        public void Play(bool withChildren)
-        {
-            foreach (ParticleSystem ps in Systems(withChildren))
+            foreach (ParticleSystem ps in Systems(true))
             {
                 if (!ps.mPlaying)
                 {
@@ -57,12 +52,7 @@ namespace UnityEngine
 
         public void Stop()
         {
-            Stop(true);
-        }
-
-        public void Stop(bool withChildren)
-        {
-            foreach (ParticleSystem ps in Systems(withChildren))
+            foreach (ParticleSystem ps in Systems(true))
             {
                 ps.mPlaying = false;
                 ps.time = 0f;
@@ -95,16 +85,9 @@ namespace UnityEngine
             time += deltaTime;
             if (time >= duration)
             {
-                if (loop && duration > 0f)
-                {
-                    time %= duration;
-                }
-                else
-                {
-                    mPlaying = false;
-                    time = 0f;
-                    return false;
-                }
+                mPlaying = false;
+                time = 0f;
+                return false;
             }
             return true;
         }

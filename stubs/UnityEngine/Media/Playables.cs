@@ -22,15 +22,9 @@ namespace UnityEngine
         }
     }
 
-    // Unity's key for exposed references: here the name itself.
-    public struct PropertyName : IEquatable<PropertyName>
+    // Unity's key for exposed references; nothing binds them here, so it holds nothing.
+    public struct PropertyName
     {
-        readonly string mName;
-
-        public bool Equals(PropertyName other) { return (mName ?? string.Empty) == (other.mName ?? string.Empty); }
-        public override bool Equals(object obj) { return obj is PropertyName && Equals((PropertyName)obj); }
-        public override int GetHashCode() { return (mName ?? string.Empty).GetHashCode(); }
-        public override string ToString() { return mName ?? string.Empty; }
     }
 
     public interface IExposedPropertyTable
@@ -70,10 +64,9 @@ namespace UnityEngine.Playables
         None = 2
     }
 
+    // What a frame's callbacks are told; nothing here reads it.
     public struct FrameData
     {
-        public float deltaTime { get; internal set; }
-        public float weight { get; internal set; }
     }
 
     public struct PlayableGraph
@@ -119,7 +112,7 @@ namespace UnityEngine.Playables
 
         PlayableAsset mAsset;
 
-        // A new asset ends what was playing (without the stopped event); Play starts it afresh.
+        // A new asset ends what was playing; Play starts it afresh.
         public PlayableAsset playableAsset
         {
             get { return mAsset; }
@@ -136,16 +129,12 @@ namespace UnityEngine.Playables
                 }
                 mGraphStarted = false;
                 mPlaying = false;
-                time = initialTime;
+                time = 0.0;
                 mAsset = value;
             }
         }
         public DirectorWrapMode extrapolationMode { get; set; } = DirectorWrapMode.Hold;
         public double time { get; set; }
-        public double initialTime { get; set; }
-
-        public event Action<PlayableDirector> played;
-        public event Action<PlayableDirector> stopped;
 
         public double duration
         {
@@ -157,14 +146,6 @@ namespace UnityEngine.Playables
             Playable p = new Playable();
             p.graph.resolver = this;
             return p;
-        }
-
-        FrameData Frame(float deltaTime)
-        {
-            FrameData f = new FrameData();
-            f.deltaTime = deltaTime;
-            f.weight = 1f;
-            return f;
         }
 
         // An asset that is itself a playable behaviour is told of the director's play, pause and stop.
@@ -183,7 +164,7 @@ namespace UnityEngine.Playables
             {
                 return;
             }
-            time = initialTime;
+            time = 0.0;
             mPlaying = true;
             MediaClock.Add(this);
             UnityEngine.Timeline.BasicPlayableBehaviour behaviour = Behaviour;
@@ -194,11 +175,7 @@ namespace UnityEngine.Playables
                     mGraphStarted = true;
                     behaviour.OnGraphStart(Current());
                 }
-                behaviour.OnBehaviourPlay(Current(), Frame(0f));
-            }
-            if (played != null)
-            {
-                played(this);
+                behaviour.OnBehaviourPlay(Current(), new FrameData());
             }
         }
 
@@ -221,20 +198,16 @@ namespace UnityEngine.Playables
                 return;
             }
             mPlaying = false;
-            time = initialTime;
+            time = 0.0;
             UnityEngine.Timeline.BasicPlayableBehaviour behaviour = Behaviour;
             if (behaviour != null)
             {
-                behaviour.OnBehaviourPause(Current(), Frame(0f));
+                behaviour.OnBehaviourPause(Current(), new FrameData());
                 if (mGraphStarted)
                 {
                     mGraphStarted = false;
                     behaviour.OnGraphStop(Current());
                 }
-            }
-            if (stopped != null)
-            {
-                stopped(this);
             }
         }
 
@@ -259,8 +232,8 @@ namespace UnityEngine.Playables
             UnityEngine.Timeline.BasicPlayableBehaviour behaviour = Behaviour;
             if (behaviour != null)
             {
-                behaviour.PrepareFrame(Current(), Frame(deltaTime));
-                behaviour.ProcessFrame(Current(), Frame(deltaTime), null);
+                behaviour.PrepareFrame(Current(), new FrameData());
+                behaviour.ProcessFrame(Current(), new FrameData(), null);
             }
             double length = duration;
             if (time >= length)
