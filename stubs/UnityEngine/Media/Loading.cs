@@ -6,47 +6,26 @@ using System.Text;
 
 namespace UnityEngine
 {
-    // Done as soon as it is made: a file:// URL or a plain path is read from disk; any other URL
-    // fails with an error, as there is no network.
-    public class WWW : IDisposable
+    // Done as soon as it is made: a file:// URL is read from disk; any other URL, or a missing
+    // file, gives no bytes, as there is no network.
+    public class WWW
     {
         byte[] mBytes = new byte[0];
 
         public WWW(string url)
         {
-            this.url = url;
-            string path = null;
             if (url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
-                path = new Uri(url).LocalPath;
-            }
-            else if (url != null && !url.Contains("://"))
-            {
-                path = url;
-            }
-
-            if (path == null)
-            {
-                error = "Cannot connect to destination host";
-            }
-            else if (!File.Exists(path))
-            {
-                error = "Cannot read file: " + path;
-            }
-            else
-            {
-                mBytes = File.ReadAllBytes(path);
+                string path = new Uri(url).LocalPath;
+                if (File.Exists(path))
+                {
+                    mBytes = File.ReadAllBytes(path);
+                }
             }
         }
 
-        public string url { get; private set; }
-        public string error { get; private set; }
         public bool isDone { get { return true; } }
         public byte[] bytes { get { return mBytes; } }
-
-        public void Dispose()
-        {
-        }
     }
 
     public class AssetBundle : Object

@@ -59,7 +59,6 @@ namespace UnityEngine
     {
         public Texture2D()
         {
-            format = TextureFormat.RGBA32;
         }
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
@@ -70,10 +69,7 @@ namespace UnityEngine
         {
             base.width = width;
             base.height = height;
-            this.format = format;
         }
-
-        public TextureFormat format { get; private set; }
 
         public void Apply() { }
 
@@ -91,7 +87,6 @@ namespace UnityEngine
             }
             width = w;
             height = h;
-            format = TextureFormat.RGBA32;
             return true;
         }
 
@@ -242,12 +237,8 @@ namespace UnityEngine
         {
             base.width = width;
             base.height = height;
-            this.depth = depth;
-            this.format = format;
         }
 
-        public int depth { get; set; }
-        public RenderTextureFormat format { get; set; }
         // Gamma colour space: render textures are not sRGB.
         public bool sRGB { get { return false; } }
 
@@ -297,10 +288,6 @@ namespace UnityEngine
 
         public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS)
         {
-            this.deviceName = deviceName;
-            this.requestedWidth = requestedWidth;
-            this.requestedHeight = requestedHeight;
-            this.requestedFPS = requestedFPS;
         }
 
         public static WebCamDevice[] devices
@@ -308,10 +295,6 @@ namespace UnityEngine
             get { return new WebCamDevice[0]; }
         }
 
-        public string deviceName { get; set; }
-        public int requestedWidth { get; set; }
-        public int requestedHeight { get; set; }
-        public float requestedFPS { get; set; }
         public bool isPlaying { get; private set; }
         public int videoRotationAngle { get { return 0; } }
 
@@ -324,26 +307,14 @@ namespace UnityEngine
         public Sprite()
         {
             rect = new Rect(0f, 0f, 100f, 100f);
-            pivot = new Vector2(50f, 50f);
-            pixelsPerUnit = 100f;
         }
 
         public Rect rect { get; internal set; }
-        public Vector2 pivot { get; internal set; }
-        public float pixelsPerUnit { get; internal set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return Create(texture, rect, pivot, 100f);
-        }
-
-        // pivot is given relative to the rect (0..1) and kept in pixels, as Unity reports it.
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-        {
             Sprite sprite = new Sprite();
             sprite.rect = rect;
-            sprite.pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
-            sprite.pixelsPerUnit = pixelsPerUnit;
             return sprite;
         }
     }
