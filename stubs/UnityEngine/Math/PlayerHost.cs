@@ -19,12 +19,16 @@ namespace UnityEngine
             return true;
         }
 
-        // A new app: no input held, prefs read again from the file on next use.
+        // A new app: no input held, prefs read again from the file on next use, nothing playing,
+        // no rigidbody moved, no active render texture.
         private static void ClearHostState()
         {
             Input.Clear();
             GUI.pressed.Clear();
             PlayerPrefs.Unload();
+            MediaClock.Clear();
+            Rigidbody.StopTicking();
+            RenderTexture.active = null;
         }
 
         // Moves the mouse and sets the left button; a change of the button raises its down or up
@@ -80,12 +84,6 @@ namespace UnityEngine
         {
             get { return streamingAssetsPath ?? DataPath + "/StreamingAssets"; }
             set { streamingAssetsPath = value; }
-        }
-
-        // Forgets the prefs in memory; the next read loads PlayerPrefs.json, as a new launch would.
-        public static void ReloadPlayerPrefs()
-        {
-            PlayerPrefs.Unload();
         }
 
         // Called by the frame driver at the end of each frame: one-frame input flags expire.

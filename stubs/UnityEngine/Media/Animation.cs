@@ -35,12 +35,6 @@ namespace UnityEngine
 
         // Seconds; 1 unless the host sets it.
         public float length { get; set; } = 1f;
-        public WrapMode wrapMode { get; set; }
-
-        public AnimationEvent[] events
-        {
-            get { return mEvents.ToArray(); }
-        }
 
         // Kept in time order (events at the same time in the order added).
         public void AddEvent(AnimationEvent evt)
@@ -91,8 +85,6 @@ namespace UnityEngine
     {
         internal string mName;
         internal float mLength;
-        internal float mNormalizedTime;
-        internal float mSpeed;
 
         // Matches the state's name, or a "Layer.State" path ending in it.
         public bool IsName(string name)
@@ -105,8 +97,6 @@ namespace UnityEngine
         }
 
         public float length { get { return mLength; } }
-        public float normalizedTime { get { return mNormalizedTime; } }
-        public float speed { get { return mSpeed; } }
     }
 
     // No state machine: the state is the one played last on the layer, or the one the controller
@@ -118,7 +108,6 @@ namespace UnityEngine
 
         class Data
         {
-            internal Dictionary<string, float> floats = new Dictionary<string, float>();
             internal Dictionary<string, int> ints = new Dictionary<string, int>();
             internal Dictionary<int, float> weights = new Dictionary<int, float>();
             internal List<string> layers = new List<string> { "Base Layer" };
@@ -126,24 +115,9 @@ namespace UnityEngine
             internal Dictionary<int, float> times = new Dictionary<int, float>();
             internal Dictionary<int, AnimationClip> clips = new Dictionary<int, AnimationClip>();
             internal Dictionary<int, int> fired = new Dictionary<int, int>();
-
-            internal Data Copy()
-            {
-                Data d = new Data();
-                d.floats = new Dictionary<string, float>(floats);
-                d.ints = new Dictionary<string, int>(ints);
-                d.weights = new Dictionary<int, float>(weights);
-                d.layers = new List<string>(layers);
-                d.states = new Dictionary<int, string>(states);
-                d.times = new Dictionary<int, float>(times);
-                d.clips = new Dictionary<int, AnimationClip>(clips);
-                d.fired = new Dictionary<int, int>(fired);
-                return d;
-            }
         }
 
         Data mData = new Data();
-        Animator mDataOwner;
 
         RuntimeAnimatorController mController;
 
@@ -162,34 +136,15 @@ namespace UnityEngine
         }
         public float speed { get; set; } = 1f;
 
-        // This animator's own tables (a memberwise copy made by Instantiate gets its own).
-        Data D
-        {
-            get
-            {
-                if (!ReferenceEquals(mDataOwner, this))
-                {
-                    mData = mData.Copy();
-                    mDataOwner = this;
-                }
-                if (mData.states.Count > 0)
-                {
-                    MediaClock.Add(this);
-                }
-                return mData;
-            }
-        }
-
-        public void SetFloat(string name, float value) { D.floats[name] = value; Drive(name, value); }
-        public float GetFloat(string name) { float v; return D.floats.TryGetValue(name, out v) ? v : 0f; }
-        public void SetInteger(string name, int value) { D.ints[name] = value; Drive(name, value); }
-        public int GetInteger(string name) { int v; return D.ints.TryGetValue(name, out v) ? v : 0; }
+        public void SetFloat(string name, float value) { Drive(name, value); }
+        public void SetInteger(string name, int value) { mData.ints[name] = value; Drive(name, value); }
+        public int GetInteger(string name) { int v; return mData.ints.TryGetValue(name, out v) ? v : 0; }
         public void SetBool(string name, bool value) { Drive(name, value ? 1f : 0f); }
 
         // Layers are known by name only: a new name gets the next index ("Base Layer" is 0).
         public int GetLayerIndex(string layerName)
         {
-            List<string> layers = D.layers;
+            List<string> layers = mData.layers;
             int i = layers.IndexOf(layerName);
             if (i < 0)
             {
@@ -199,12 +154,12 @@ namespace UnityEngine
             return i;
         }
 
-        public void SetLayerWeight(int layerIndex, float weight) { D.weights[layerIndex] = weight; }
+        public void SetLayerWeight(int layerIndex, float weight) { mData.weights[layerIndex] = weight; }
 
         public float GetLayerWeight(int layerIndex)
         {
             float w;
-            if (D.weights.TryGetValue(layerIndex, out w))
+            if (mData.weights.TryGetValue(layerIndex, out w))
             {
                 return w;
             }
@@ -213,17 +168,7 @@ namespace UnityEngine
 
         public void Play(string stateName)
         {
-            Play(stateName, -1, float.NegativeInfinity);
-        }
-
-        public void Play(string stateName, int layer)
-        {
-            Play(stateName, layer, float.NegativeInfinity);
-        }
-
-        public void Play(string stateName, int layer, float normalizedTime)
-        {
-            Enter(Math.Max(0, layer), stateName, float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime);
+            Enter(0, stateName, 0f);
         }
 
         // A parameter value the controller maps to a state moves that state's layer there, unless it is there already.
@@ -231,7 +176,7 @@ namespace UnityEngine
         {
             var (state, layer) = runtimeAnimatorController != null ? runtimeAnimatorController.StateFor(name, value) : (null, 0);
             string current;
-            if (state != null && !(D.states.TryGetValue(layer, out current) && current == state))
+            if (state != null && !(mData.states.TryGetValue(layer, out current) && current == state))
             {
                 Enter(layer, state, 0f);
             }
@@ -239,7 +184,7 @@ namespace UnityEngine
 
         void Enter(int layer, string stateName, float normalizedTime)
         {
-            Data d = D;
+            Data d = mData;
             AnimationClip clip = runtimeAnimatorController != null ? runtimeAnimatorController.ClipOf(stateName) : null;
             d.states[layer] = stateName;
             d.clips[layer] = clip;
@@ -257,22 +202,12 @@ namespace UnityEngine
         // No blending: the new state starts at once.
         public void CrossFade(string stateName, float transitionDuration)
         {
-            Play(stateName, -1, float.NegativeInfinity);
-        }
-
-        public void CrossFade(string stateName, float transitionDuration, int layer)
-        {
-            Play(stateName, layer, float.NegativeInfinity);
-        }
-
-        public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime)
-        {
-            Play(stateName, layer, normalizedTime);
+            Play(stateName);
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            Data d = D;
+            Data d = mData;
             AnimatorStateInfo info = new AnimatorStateInfo();
             string state;
             if (d.states.TryGetValue(layerIndex, out state))
@@ -281,8 +216,6 @@ namespace UnityEngine
                 d.clips.TryGetValue(layerIndex, out clip);
                 info.mName = state;
                 info.mLength = LengthOf(clip);
-                info.mNormalizedTime = d.times[layerIndex] / info.mLength;
-                info.mSpeed = speed;
             }
             return info;
         }
@@ -301,7 +234,7 @@ namespace UnityEngine
         {
             if (MediaClock.IsLive(this))
             {
-                Data d = D;
+                Data d = mData;
                 foreach (int layer in new List<int>(d.times.Keys))
                 {
                     d.times[layer] += deltaTime * speed;
@@ -316,13 +249,13 @@ namespace UnityEngine
         void SendEvents(int layer)
         {
             AnimationClip clip;
-            if (!D.clips.TryGetValue(layer, out clip) || clip == null)
+            if (!mData.clips.TryGetValue(layer, out clip) || clip == null)
             {
                 return;
             }
             while (MediaClock.IsLive(this))
             {
-                Data d = D;
+                Data d = mData;
                 int i = d.fired[layer];
                 if (d.clips[layer] != clip || i >= clip.mEvents.Count || clip.mEvents[i].time > d.times[layer])
                 {
@@ -361,65 +294,31 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public float time { get; set; }
         public WrapMode wrapMode { get; set; }
-        public bool enabled { get { return playing; } set { playing = value; } }
-        public float weight { get; set; } = 1f;
 
         public float length
         {
             get { return clip != null ? clip.length : 0f; }
-        }
-
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
-        }
-
-        internal AnimationState Copy()
-        {
-            AnimationState s = (AnimationState)MemberwiseClone();
-            return s;
         }
     }
 
     public class Animation : Behaviour, IMediaTicking
     {
         List<AnimationState> mStates = new List<AnimationState>();
-        Animation mStatesOwner;
 
         public AnimationClip clip { get; set; }
-        public WrapMode wrapMode { get; set; }
 
-        // This component's own states (a memberwise copy made by Instantiate gets copies).
-        List<AnimationState> States
+        // A copy made by Instantiate of a playing Animation joins the clock when it wakes.
+        void Awake()
         {
-            get
+            if (mStates.Exists(s => s.playing))
             {
-                if (!ReferenceEquals(mStatesOwner, this))
-                {
-                    List<AnimationState> copies = new List<AnimationState>();
-                    foreach (AnimationState s in mStates)
-                    {
-                        copies.Add(s.Copy());
-                    }
-                    mStates = copies;
-                    mStatesOwner = this;
-                }
-                foreach (AnimationState s in mStates)
-                {
-                    if (s.playing)
-                    {
-                        MediaClock.Add(this);
-                        break;
-                    }
-                }
-                return mStates;
+                MediaClock.Add(this);
             }
         }
 
         public AnimationState this[string name]
         {
-            get { return States.Find(s => s.name == name); }
+            get { return mStates.Find(s => s.name == name); }
         }
 
         public void AddClip(AnimationClip clip, string newName)
@@ -428,7 +327,7 @@ namespace UnityEngine
             {
                 return;
             }
-            List<AnimationState> states = States;
+            List<AnimationState> states = mStates;
             states.RemoveAll(s => s.name == newName);
             AnimationState state = new AnimationState();
             state.name = newName;
@@ -438,7 +337,7 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { return States.Exists(s => s.playing); }
+            get { return mStates.Exists(s => s.playing); }
         }
 
         public bool IsPlaying(string name)
@@ -454,7 +353,7 @@ namespace UnityEngine
             {
                 return false;
             }
-            AnimationState state = States.Find(s => s.clip == clip) ?? this[clip.name];
+            AnimationState state = mStates.Find(s => s.clip == clip) ?? this[clip.name];
             if (state == null)
             {
                 AddClip(clip, clip.name);
@@ -479,11 +378,6 @@ namespace UnityEngine
         }
 
         // No blending: the state takes over at once (continuing if it was already playing).
-        public void CrossFade(string animation)
-        {
-            CrossFade(animation, 0.3f);
-        }
-
         public void CrossFade(string animation, float fadeLength)
         {
             AnimationState state = this[animation];
@@ -503,7 +397,7 @@ namespace UnityEngine
 
         void StopOthers(AnimationState keep)
         {
-            foreach (AnimationState s in States)
+            foreach (AnimationState s in mStates)
             {
                 if (s != keep && s.playing)
                 {
@@ -515,41 +409,18 @@ namespace UnityEngine
 
         public void Stop()
         {
-            foreach (AnimationState s in States)
+            foreach (AnimationState s in mStates)
             {
                 s.playing = false;
                 s.time = 0f;
             }
-        }
-
-        public void Stop(string name)
-        {
-            AnimationState s = this[name];
-            if (s != null)
-            {
-                s.playing = false;
-                s.time = 0f;
-            }
-        }
-
-        WrapMode ModeOf(AnimationState s)
-        {
-            if (s.wrapMode != WrapMode.Default)
-            {
-                return s.wrapMode;
-            }
-            if (wrapMode != WrapMode.Default)
-            {
-                return wrapMode;
-            }
-            return s.clip != null ? s.clip.wrapMode : WrapMode.Default;
         }
 
         bool IMediaTicking.Tick(float deltaTime)
         {
             bool any = false;
             bool live = MediaClock.IsLive(this);
-            foreach (AnimationState s in States)
+            foreach (AnimationState s in mStates)
             {
                 if (!s.playing)
                 {
@@ -561,7 +432,7 @@ namespace UnityEngine
                     continue;
                 }
                 s.time += deltaTime * s.speed;
-                WrapMode mode = ModeOf(s);
+                WrapMode mode = s.wrapMode;
                 // Once/Default stop and rewind at the end; Loop, PingPong and ClampForever go on,
                 // their time running past the length as Unity's does.
                 if ((mode == WrapMode.Once || mode == WrapMode.Default) && s.time >= s.length)

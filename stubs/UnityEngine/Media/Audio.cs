@@ -28,7 +28,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool playOnAwake { get; set; } = true;
         public AudioRolloffMode rolloffMode { get; set; } = AudioRolloffMode.Logarithmic;
         public float minDistance { get; set; } = 1f;
@@ -38,13 +37,15 @@ namespace UnityEngine
         // True from Play (or once a PlayDelayed delay has passed) until the clip ends or Stop.
         public bool isPlaying
         {
-            get
+            get { return mPlaying && mDelay <= 0f; }
+        }
+
+        // A copy made by Instantiate of a playing source joins the clock when it wakes.
+        void Awake()
+        {
+            if (mPlaying)
             {
-                if (mPlaying)
-                {
-                    MediaClock.Add(this);
-                }
-                return mPlaying && mDelay <= 0f;
+                MediaClock.Add(this);
             }
         }
 
@@ -88,7 +89,7 @@ namespace UnityEngine
                 mDelay = 0f;
             }
             float length = clip != null ? clip.length : 0f;
-            time += deltaTime * Math.Abs(pitch);
+            time += deltaTime;
             if (time >= length)
             {
                 if (loop && length > 0f)

@@ -15,18 +15,18 @@ namespace UnityEngine
         static readonly List<IMediaTicking> items = new List<IMediaTicking>();
         static readonly HashSet<IMediaTicking> members = new HashSet<IMediaTicking>(ReferenceEqualityComparer.Instance);
 
-        // Adds a component that has started playing; safe to call again (a copy made by Instantiate
-        // is added the first time its state is read or changed).
+        // Adds a component that has started playing (or a copy of one, when it wakes); safe to call
+        // again. OnTick is subscribed while there is something to advance.
         internal static void Add(IMediaTicking item)
         {
             if (members.Add(item))
             {
+                if (items.Count == 0)
+                {
+                    Player.Ticked += OnTick;
+                }
                 items.Add(item);
             }
-            Player.Ticked -= OnTick;
-            Player.Ticked += OnTick;
-            Player.Resetting -= OnReset;
-            Player.Resetting += OnReset;
         }
 
         static void OnTick(float deltaTime)
@@ -47,7 +47,8 @@ namespace UnityEngine
             }
         }
 
-        static void OnReset()
+        // Called by Player.Reset: nothing plays in the new app.
+        internal static void Clear()
         {
             items.Clear();
             members.Clear();
@@ -57,12 +58,12 @@ namespace UnityEngine
         // Whether a component should advance this frame: alive, enabled and in an active hierarchy.
         internal static bool IsLive(Component c)
         {
-            if (c == null || c.gameObject == null || !c.gameObject.activeInHierarchy)
+            if (c == null)
             {
                 return false;
             }
             Behaviour b = c as Behaviour;
-            return b == null || b.enabled;
+            return b != null ? b.isActiveAndEnabled : c.gameObject != null && c.gameObject.activeInHierarchy;
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's ParticleSystem: play state and emission settings; a played system that does not loop stops after its duration.
+// Stand-in for UnityEngine's ParticleSystem: play state and emission settings; a played system stops after its duration.
 using System;
 
 namespace UnityEngine
@@ -8,14 +8,13 @@ namespace UnityEngine
         bool mPlaying;
 
         public float duration { get; set; } = 1f;
-        public bool loop { get; set; }
         public float time { get; set; }
         public float emissionRate { get; set; } = 10f;
         public bool enableEmission { get; set; } = true;
 
         public bool isPlaying
         {
-            get { Keep(); return mPlaying; }
+            get { return mPlaying; }
         }
 
         public bool isStopped
@@ -23,7 +22,8 @@ namespace UnityEngine
             get { return !mPlaying; }
         }
 
-        void Keep()
+        // A copy made by Instantiate of a playing system joins the clock when it wakes.
+        void Awake()
         {
             if (mPlaying)
             {
@@ -36,14 +36,10 @@ namespace UnityEngine
             return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new ParticleSystem[] { this };
         }
 
+        // Play and Stop take in the systems below this one too, as Unity's do by default.
         public void Play()
         {
-            Play(true);
-        }
-
-        public void Play(bool withChildren)
-        {
-            foreach (ParticleSystem ps in Systems(withChildren))
+            foreach (ParticleSystem ps in Systems(true))
             {
                 if (!ps.mPlaying)
                 {
@@ -56,12 +52,7 @@ namespace UnityEngine
 
         public void Stop()
         {
-            Stop(true);
-        }
-
-        public void Stop(bool withChildren)
-        {
-            foreach (ParticleSystem ps in Systems(withChildren))
+            foreach (ParticleSystem ps in Systems(true))
             {
                 ps.mPlaying = false;
                 ps.time = 0f;
@@ -75,7 +66,6 @@ namespace UnityEngine
             {
                 if (ps.mPlaying)
                 {
-                    ps.Keep();
                     return true;
                 }
             }
@@ -95,16 +85,9 @@ namespace UnityEngine
             time += deltaTime;
             if (time >= duration)
             {
-                if (loop && duration > 0f)
-                {
-                    time %= duration;
-                }
-                else
-                {
-                    mPlaying = false;
-                    time = 0f;
-                    return false;
-                }
+                mPlaying = false;
+                time = 0f;
+                return false;
             }
             return true;
         }

@@ -59,7 +59,6 @@ namespace UnityEngine
     {
         public Texture2D()
         {
-            format = TextureFormat.RGBA32;
         }
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true)
@@ -70,10 +69,7 @@ namespace UnityEngine
         {
             base.width = width;
             base.height = height;
-            this.format = format;
         }
-
-        public TextureFormat format { get; private set; }
 
         public void Apply() { }
 
@@ -91,7 +87,6 @@ namespace UnityEngine
             }
             width = w;
             height = h;
-            format = TextureFormat.RGBA32;
             return true;
         }
 
@@ -230,9 +225,6 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        static RenderTexture sActive;
-        static bool sHooked;
-
         public RenderTexture()
         {
         }
@@ -245,28 +237,12 @@ namespace UnityEngine
         {
             base.width = width;
             base.height = height;
-            this.depth = depth;
-            this.format = format;
         }
 
-        public int depth { get; set; }
-        public RenderTextureFormat format { get; set; }
         // Gamma colour space: render textures are not sRGB.
         public bool sRGB { get { return false; } }
 
-        public static RenderTexture active
-        {
-            get { return sActive; }
-            set
-            {
-                if (!sHooked)
-                {
-                    sHooked = true;
-                    Player.Resetting += () => sActive = null;
-                }
-                sActive = value;
-            }
-        }
+        public static RenderTexture active { get; set; }
 
         public bool Create()
         {
@@ -312,10 +288,6 @@ namespace UnityEngine
 
         public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS)
         {
-            this.deviceName = deviceName;
-            this.requestedWidth = requestedWidth;
-            this.requestedHeight = requestedHeight;
-            this.requestedFPS = requestedFPS;
         }
 
         public static WebCamDevice[] devices
@@ -323,10 +295,6 @@ namespace UnityEngine
             get { return new WebCamDevice[0]; }
         }
 
-        public string deviceName { get; set; }
-        public int requestedWidth { get; set; }
-        public int requestedHeight { get; set; }
-        public float requestedFPS { get; set; }
         public bool isPlaying { get; private set; }
         public int videoRotationAngle { get { return 0; } }
 
@@ -339,26 +307,14 @@ namespace UnityEngine
         public Sprite()
         {
             rect = new Rect(0f, 0f, 100f, 100f);
-            pivot = new Vector2(50f, 50f);
-            pixelsPerUnit = 100f;
         }
 
         public Rect rect { get; internal set; }
-        public Vector2 pivot { get; internal set; }
-        public float pixelsPerUnit { get; internal set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return Create(texture, rect, pivot, 100f);
-        }
-
-        // pivot is given relative to the rect (0..1) and kept in pixels, as Unity reports it.
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-        {
             Sprite sprite = new Sprite();
             sprite.rect = rect;
-            sprite.pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
-            sprite.pixelsPerUnit = pixelsPerUnit;
             return sprite;
         }
     }
@@ -369,21 +325,14 @@ namespace UnityEngine.U2D
     public class SpriteAtlas : Object
     {
         Dictionary<string, Sprite> mSprites = new Dictionary<string, Sprite>();
-        SpriteAtlas mSpritesOwner;
 
         public SpriteAtlas()
         {
-            mSpritesOwner = this;
         }
 
         // Every name gives a blank sprite named so, the same one each time.
         public Sprite GetSprite(string name)
         {
-            if (!ReferenceEquals(mSpritesOwner, this))
-            {
-                mSprites = new Dictionary<string, Sprite>(mSprites);
-                mSpritesOwner = this;
-            }
             if (name == null)
             {
                 return null;
