@@ -31,17 +31,17 @@ namespace DG.Tweening
 
         public static Tweener To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
         {
-            return Register(new ValueTweener<Vector2>(getter, setter, endValue, duration, Lerps.V2, Lerps.AddV2));
+            return Register(new ValueTweener<Vector2>(getter, setter, endValue, duration, Lerps.V2, (a, b) => a + b));
         }
 
         public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
         {
-            return Register(new ValueTweener<Vector3>(getter, setter, endValue, duration, Lerps.V3, Lerps.AddV3));
+            return Register(new ValueTweener<Vector3>(getter, setter, endValue, duration, Vector3.LerpUnclamped, (a, b) => a + b));
         }
 
         public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
         {
-            return Register(new ValueTweener<Color>(getter, setter, endValue, duration, Lerps.C, Lerps.AddC));
+            return Register(new ValueTweener<Color>(getter, setter, endValue, duration, Lerps.C, (a, b) => a + b));
         }
 
         // Rotation given as Euler angles; takes the shortest way on each axis.
@@ -53,7 +53,7 @@ namespace DG.Tweening
         internal static Tweener Rotation(DOGetter<Quaternion> getter, DOSetter<Quaternion> setter, Vector3 endValue, float duration, RotateMode mode)
         {
             return Register(new ValueTweener<Vector3>(() => getter().eulerAngles, v => setter(Quaternion.Euler(v)), endValue, duration,
-                Lerps.V3, Lerps.AddV3, mode == RotateMode.Fast ? Lerps.ShortestEuler : (Func<Vector3, Vector3, Vector3>)null));
+                Vector3.LerpUnclamped, (a, b) => a + b, mode == RotateMode.Fast ? Lerps.ShortestEuler : (Func<Vector3, Vector3, Vector3>)null));
         }
 
         // Tweens only the alpha of a color; the other channels are read back each step.
@@ -297,13 +297,13 @@ namespace DG.Tweening
         public static Tweener DOLocalRotateQuaternion(this Transform target, Quaternion endValue, float duration)
         {
             return On(DOTween.Register(new ValueTweener<Quaternion>(() => target.localRotation, q => target.localRotation = q,
-                endValue, duration, Lerps.Slerp, (a, b) => a * b)), target);
+                endValue, duration, Quaternion.SlerpUnclamped, (a, b) => a * b)), target);
         }
 
         public static Tweener DORotateQuaternion(this Transform target, Quaternion endValue, float duration)
         {
             return On(DOTween.Register(new ValueTweener<Quaternion>(() => target.rotation, q => target.rotation = q,
-                endValue, duration, Lerps.Slerp, (a, b) => a * b)), target);
+                endValue, duration, Quaternion.SlerpUnclamped, (a, b) => a * b)), target);
         }
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)

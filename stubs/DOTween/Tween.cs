@@ -383,7 +383,7 @@ namespace DG.Tweening
             }
             float seg = lengths[i] - lengths[i - 1];
             float f = seg > 0f ? (d - lengths[i - 1]) / seg : 1f;
-            transform.position = Lerps.V3(points[i - 1], points[i], f);
+            transform.position = Vector3.LerpUnclamped(points[i - 1], points[i], f);
         }
     }
 
@@ -655,29 +655,9 @@ namespace DG.Tweening
             return new Vector2(F(a.x, b.x, t), F(a.y, b.y, t));
         }
 
-        internal static Vector3 V3(Vector3 a, Vector3 b, float t)
-        {
-            return new Vector3(F(a.x, b.x, t), F(a.y, b.y, t), F(a.z, b.z, t));
-        }
-
         internal static Color C(Color a, Color b, float t)
         {
             return new Color(F(a.r, b.r, t), F(a.g, b.g, t), F(a.b, b.b, t), F(a.a, b.a, t));
-        }
-
-        internal static Vector2 AddV2(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x + b.x, a.y + b.y);
-        }
-
-        internal static Vector3 AddV3(Vector3 a, Vector3 b)
-        {
-            return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-        }
-
-        internal static Color AddC(Color a, Color b)
-        {
-            return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
         }
 
         // Shortest way per axis: each end angle is moved within 180 degrees of the start angle.
@@ -698,34 +678,6 @@ namespace DG.Tweening
                 d += 360f;
             }
             return d;
-        }
-
-        // Spherical interpolation that keeps going past 0..1 and takes the shorter arc.
-        internal static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-        {
-            float dot = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-            float sign = 1f;
-            if (dot < 0f)
-            {
-                dot = -dot;
-                sign = -1f;
-            }
-            float wa, wb;
-            if (dot > 0.9995f)
-            {
-                wa = 1f - t;
-                wb = t * sign;
-            }
-            else
-            {
-                double angle = Math.Acos(dot);
-                double sin = Math.Sin(angle);
-                wa = (float)(Math.Sin((1f - t) * angle) / sin);
-                wb = (float)(Math.Sin(t * angle) / sin) * sign;
-            }
-            float x = wa * a.x + wb * b.x, y = wa * a.y + wb * b.y, z = wa * a.z + wb * b.z, w = wa * a.w + wb * b.w;
-            float n = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
-            return n > 0f ? new Quaternion(x / n, y / n, z / n, w / n) : b;
         }
     }
 }
