@@ -196,7 +196,7 @@ namespace DG.Tweening
 
         public static Sequence Append(this Sequence s, Tween t)
         {
-            s.Add(s.End, t);
+            s.Add(s.LoopDuration, t);
             return s;
         }
 
@@ -208,7 +208,7 @@ namespace DG.Tweening
 
         public static Sequence AppendCallback(this Sequence s, TweenCallback callback)
         {
-            s.AddCallback(s.End, callback);
+            s.AddCallback(s.LoopDuration, callback);
             return s;
         }
     }
@@ -232,12 +232,6 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        private static Tweener On(Tweener t, object target)
-        {
-            t.target = target;
-            return t;
-        }
-
         private static Vector3 Snap(Vector3 v, bool snapping)
         {
             return snapping ? new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z)) : v;
@@ -250,12 +244,12 @@ namespace DG.Tweening
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            return On(DOTween.To(() => target.position, v => target.position = Snap(v, snapping), endValue, duration), target);
+            return DOTween.To(() => target.position, v => target.position = Snap(v, snapping), endValue, duration).SetTarget(target);
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            return On(DOTween.To(() => target.localPosition, v => target.localPosition = Snap(v, snapping), endValue, duration), target);
+            return DOTween.To(() => target.localPosition, v => target.localPosition = Snap(v, snapping), endValue, duration).SetTarget(target);
         }
 
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
@@ -281,34 +275,34 @@ namespace DG.Tweening
         // The single-axis tweens leave the other axes to whatever else moves them.
         private static Tweener DOAxis(Transform target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, int axis, float endValue, float duration, bool snapping)
         {
-            return On(DOTween.To(() => getter()[axis], v =>
+            return DOTween.To(() => getter()[axis], v =>
             {
                 Vector3 p = getter();
                 p[axis] = Snap(v, snapping);
                 setter(p);
-            }, endValue, duration), target);
+            }, endValue, duration).SetTarget(target);
         }
 
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            return On(DOTween.Rotation(() => target.localRotation, q => target.localRotation = q, endValue, duration, mode), target);
+            return DOTween.Rotation(() => target.localRotation, q => target.localRotation = q, endValue, duration, mode).SetTarget(target);
         }
 
         public static Tweener DOLocalRotateQuaternion(this Transform target, Quaternion endValue, float duration)
         {
-            return On(DOTween.Register(new ValueTweener<Quaternion>(() => target.localRotation, q => target.localRotation = q,
-                endValue, duration, Quaternion.SlerpUnclamped, (a, b) => a * b)), target);
+            return DOTween.Register(new ValueTweener<Quaternion>(() => target.localRotation, q => target.localRotation = q,
+                endValue, duration, Quaternion.SlerpUnclamped, (a, b) => a * b)).SetTarget(target);
         }
 
         public static Tweener DORotateQuaternion(this Transform target, Quaternion endValue, float duration)
         {
-            return On(DOTween.Register(new ValueTweener<Quaternion>(() => target.rotation, q => target.rotation = q,
-                endValue, duration, Quaternion.SlerpUnclamped, (a, b) => a * b)), target);
+            return DOTween.Register(new ValueTweener<Quaternion>(() => target.rotation, q => target.rotation = q,
+                endValue, duration, Quaternion.SlerpUnclamped, (a, b) => a * b)).SetTarget(target);
         }
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            return On(DOTween.To(() => target.localScale, v => target.localScale = v, endValue, duration), target);
+            return DOTween.To(() => target.localScale, v => target.localScale = v, endValue, duration).SetTarget(target);
         }
 
         public static Tweener DOScale(this Transform target, float endValue, float duration)
@@ -325,17 +319,17 @@ namespace DG.Tweening
         public static Tweener DOPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear,
             PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
         {
-            return On(DOTween.Register(new PathTweener(target, path, duration)), target);
+            return DOTween.Register(new PathTweener(target, path, duration)).SetTarget(target);
         }
 
         public static Tweener DOColor(this Material target, Color endValue, float duration)
         {
-            return On(DOTween.To(() => target.color, c => target.color = c, endValue, duration), target);
+            return DOTween.To(() => target.color, c => target.color = c, endValue, duration).SetTarget(target);
         }
 
         public static Tweener DOFade(this Material target, float endValue, float duration)
         {
-            return On(DOTween.ToAlpha(() => target.color, c => target.color = c, endValue, duration), target);
+            return DOTween.ToAlpha(() => target.color, c => target.color = c, endValue, duration).SetTarget(target);
         }
 
         public static int DOKill(this Component target, bool complete = false)
