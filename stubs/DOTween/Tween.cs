@@ -44,7 +44,6 @@ namespace DG.Tweening
         internal AnimationCurve easeCurve;
         internal bool useCurve;
         internal bool isRelative;
-        internal bool autoKill = true;
         internal TweenCallback onStart, onUpdate, onComplete;
 
         // State.
@@ -148,7 +147,7 @@ namespace DG.Tweening
             complete = true;
             playing = false;
             Fire(onComplete);
-            if (autoKill && active)
+            if (active)
             {
                 Kill(false);
             }
@@ -441,11 +440,6 @@ namespace DG.Tweening
         internal override bool TargetGone
         {
             get { return base.TargetGone || items.Exists(it => it.tween != null && it.tween.TargetGone); }
-        }
-
-        internal float End
-        {
-            get { return duration; }
         }
 
         internal override void Startup()
