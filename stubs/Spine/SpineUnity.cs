@@ -1,6 +1,5 @@
 // Stand-in for spine-unity: the skeleton data asset and the skeleton components, whose animation state runs on UnityEngine.Player.Ticked.
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 namespace Spine.Unity
@@ -19,41 +18,39 @@ namespace Spine.Unity
         }
     }
 
-    // The live skeleton and animation state of one component. Kept outside the component's fields
-    // so that a copy made by Instantiate builds its own, as Unity rebuilds them on Awake.
+    // The live skeleton and animation state of one component. Held in a field of the component that
+    // Instantiate does not copy (this type is not serializable), so a copy builds its own, as Unity
+    // rebuilds them on Awake.
     internal sealed class SpineRuntime
     {
-        private static readonly ConditionalWeakTable<MonoBehaviour, SpineRuntime> table = new ConditionalWeakTable<MonoBehaviour, SpineRuntime>();
-
         internal Skeleton skeleton;
         internal AnimationState state;
         private Action<float> tick;
 
-        internal static SpineRuntime Get(MonoBehaviour owner, SkeletonDataAsset asset, Action<SpineRuntime> onCreate)
+        // Returns runtime, building it first if the component has none yet.
+        internal static SpineRuntime Get(ref SpineRuntime runtime, MonoBehaviour owner, SkeletonDataAsset asset, Action<SpineRuntime> onCreate)
         {
-            SpineRuntime rt;
-            if (table.TryGetValue(owner, out rt))
+            if (runtime != null)
             {
-                return rt;
+                return runtime;
             }
-            rt = new SpineRuntime();
+            SpineRuntime rt = new SpineRuntime();
             SkeletonData data = asset != null ? asset.GetSkeletonData(false) : new SkeletonData();
             rt.skeleton = new Skeleton(data);
             rt.state = new AnimationState(data);
-            SpineRuntime self = rt;
             rt.tick = dt =>
             {
                 if (owner == null)
                 {
-                    Player.Ticked -= self.tick;
+                    Player.Ticked -= rt.tick;
                     return;
                 }
                 if (owner.enabled && owner.gameObject.activeInHierarchy)
                 {
-                    self.state.Update(dt);
+                    rt.state.Update(dt);
                 }
             };
-            table.Add(owner, rt);
+            runtime = rt;
             Player.Ticked += rt.tick;
             if (onCreate != null)
             {
@@ -66,6 +63,7 @@ namespace Spine.Unity
     public class SkeletonRenderer : MonoBehaviour
     {
         public SkeletonDataAsset skeletonDataAsset;
+        private SpineRuntime runtime;
 
         internal virtual void OnRuntimeCreated(SpineRuntime rt)
         {
@@ -73,7 +71,7 @@ namespace Spine.Unity
 
         internal SpineRuntime Runtime
         {
-            get { return SpineRuntime.Get(this, skeletonDataAsset, OnRuntimeCreated); }
+            get { return SpineRuntime.Get(ref runtime, this, skeletonDataAsset, OnRuntimeCreated); }
         }
 
         public Skeleton Skeleton
@@ -141,10 +139,11 @@ namespace Spine.Unity
     public class SkeletonGraphic : MonoBehaviour
     {
         public SkeletonDataAsset skeletonDataAsset;
+        private SpineRuntime runtime;
 
         internal SpineRuntime Runtime
         {
-            get { return SpineRuntime.Get(this, skeletonDataAsset, null); }
+            get { return SpineRuntime.Get(ref runtime, this, skeletonDataAsset, null); }
         }
 
         public AnimationState AnimationState
