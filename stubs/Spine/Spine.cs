@@ -33,7 +33,7 @@ namespace Spine
     }
 
     // The data of one skeleton. Animations and skins have no source file here: asking for a name
-    // creates it (animations last DefaultDuration seconds); the host sizes them with AddAnimation.
+    // creates it (animations last DefaultDuration seconds).
     public class SkeletonData
     {
         public const float DefaultDuration = 1f;
@@ -47,26 +47,19 @@ namespace Spine
             get { return slots; }
         }
 
-        // Adds the animation, or sets the duration of the one with that name.
-        public Animation AddAnimation(string name, float duration)
-        {
-            Animation a = animations.Find(x => x.name == name);
-            if (a == null)
-            {
-                a = new Animation(name, duration);
-                animations.Add(a);
-            }
-            a.duration = duration;
-            return a;
-        }
-
         public Animation FindAnimation(string animationName)
         {
             if (string.IsNullOrEmpty(animationName))
             {
                 return null;
             }
-            return animations.Find(x => x.name == animationName) ?? AddAnimation(animationName, DefaultDuration);
+            Animation a = animations.Find(x => x.name == animationName);
+            if (a == null)
+            {
+                a = new Animation(animationName, DefaultDuration);
+                animations.Add(a);
+            }
+            return a;
         }
 
         public Skin FindSkin(string skinName)
@@ -143,8 +136,6 @@ namespace Spine
     {
         public delegate void TrackEntryDelegate(TrackEntry trackEntry);
 
-        public event TrackEntryDelegate Start;
-        public event TrackEntryDelegate End;
         public event TrackEntryDelegate Complete;
 
         private readonly SkeletonData data;
@@ -178,10 +169,6 @@ namespace Spine
             }
             TrackEntry entry = new TrackEntry(animation, loop);
             Replace(trackIndex, entry);
-            if (Start != null)
-            {
-                Start(entry);
-            }
             return entry;
         }
 
@@ -196,12 +183,7 @@ namespace Spine
             {
                 tracks.Add(null);
             }
-            TrackEntry old = tracks[trackIndex];
             tracks[trackIndex] = entry;
-            if (old != null && End != null)
-            {
-                End(old);
-            }
         }
 
         public void Update(float delta)
