@@ -16,36 +16,13 @@ namespace Spine
         }
     }
 
-    public class Skin
-    {
-        public Skin(string name)
-        {
-            Name = name;
-        }
-
-        public string Name { get; private set; }
-    }
-
-    public class SlotData
-    {
-        public string Name { get; private set; }
-        public Attachment SetupAttachment { get; set; }
-    }
-
-    // The data of one skeleton. Animations and skins have no source file here: asking for a name
-    // creates it (animations last DefaultDuration seconds).
+    // The data of one skeleton. Animations have no source file here: asking for a name creates it,
+    // lasting DefaultDuration seconds.
     public class SkeletonData
     {
         public const float DefaultDuration = 1f;
 
         private readonly List<Animation> animations = new List<Animation>();
-        private readonly List<Skin> skins = new List<Skin>();
-        private readonly List<SlotData> slots = new List<SlotData>();
-
-        public List<SlotData> Slots
-        {
-            get { return slots; }
-        }
 
         public Animation FindAnimation(string animationName)
         {
@@ -61,58 +38,35 @@ namespace Spine
             }
             return a;
         }
-
-        public Skin FindSkin(string skinName)
-        {
-            Skin s = skins.Find(x => x.Name == skinName);
-            if (s == null)
-            {
-                s = new Skin(skinName);
-                skins.Add(s);
-            }
-            return s;
-        }
     }
 
     public class Slot
     {
-        public Slot(SlotData data)
-        {
-            Data = data;
-            Attachment = data.SetupAttachment;
-        }
-
-        public SlotData Data { get; private set; }
         public Attachment Attachment { get; set; }
     }
 
     public class Skeleton
     {
         public float a = 1f;
-        private readonly List<Slot> slots = new List<Slot>();
 
         public Skeleton(SkeletonData data)
         {
             Data = data;
-            foreach (SlotData s in data.Slots)
-            {
-                slots.Add(new Slot(s));
-            }
         }
 
         public SkeletonData Data { get; private set; }
-        public Skin Skin { get; set; }
 
         public float A { get { return a; } set { a = value; } }
 
+        // No slot data is loaded here, so the skeleton has no slots to find.
         public Slot FindSlot(string slotName)
         {
-            return slots.Find(s => s.Data.Name == slotName);
+            return null;
         }
 
+        // Skins change only what is drawn, which the stand-in does not draw.
         public void SetSkin(string skinName)
         {
-            Skin = Data.FindSkin(skinName);
         }
     }
 
@@ -236,15 +190,10 @@ namespace Spine
         }
 
         public object RendererObject { get; set; }
-        public float[] UVs { get; private set; } = new float[8];
 
-        // Texture coordinates of the four corners (bottom-left, top-left, top-right, bottom-right);
-        // a rotated region is stored turned a quarter.
+        // Texture coordinates only shape drawing, which the stand-in does not do.
         public void SetUVs(float u, float v, float u2, float v2, bool rotate)
         {
-            UVs = rotate
-                ? new[] { u2, v2, u, v2, u, v, u2, v }
-                : new[] { u, v2, u, v, u2, v, u2, v2 };
         }
     }
 
@@ -277,7 +226,6 @@ namespace Spine
         public float RegionU2 { get; set; }
         public float RegionV2 { get; set; }
         public float[] RegionUVs { get; set; }
-        public float[] UVs { get; private set; }
 
         public int[] Triangles
         {
@@ -285,26 +233,9 @@ namespace Spine
             set { triangles = value; }
         }
 
-        // Maps RegionUVs (0..1 inside the region) to texture coordinates of the region's bounds.
+        // Texture coordinates only shape drawing, which the stand-in does not do.
         public void UpdateUVs()
         {
-            float[] src = RegionUVs ?? new float[0];
-            float[] uvs = new float[src.Length];
-            float w = RegionU2 - RegionU, h = RegionV2 - RegionV;
-            for (int i = 0; i + 1 < src.Length; i += 2)
-            {
-                if (RegionRotate)
-                {
-                    uvs[i] = RegionU + src[i + 1] * w;
-                    uvs[i + 1] = RegionV + h - src[i] * h;
-                }
-                else
-                {
-                    uvs[i] = RegionU + src[i] * w;
-                    uvs[i + 1] = RegionV + src[i + 1] * h;
-                }
-            }
-            UVs = uvs;
         }
     }
 
