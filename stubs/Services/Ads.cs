@@ -13,12 +13,25 @@ namespace NativeServices
         // Whether the game asked for the banner to be shown (and has not hidden it since).
         public static bool BannerVisible { get; private set; }
 
-        // Size in pixels of the loaded banner; zero: no banner was received (the default).
-        public static Vector2 BannerSize { get; set; }
+        // Size in pixels of the loaded banner: always zero, as no banner is received.
+        public static Vector2 BannerSize
+        {
+            get { return Vector2.zero; }
+        }
 
-        // Raised by the test hooks below, as the ad network would report them.
-        public static event Action<int> Clicked;
-        public static event Action InterstitialStopped;
+        // Never raised: no ad is shown, so none is tapped (1 banner, 2 interstitial, 3 video) and
+        // no interstitial ends.
+        public static event Action<int> Clicked
+        {
+            add { }
+            remove { }
+        }
+
+        public static event Action InterstitialStopped
+        {
+            add { }
+            remove { }
+        }
 
         static Ads()
         {
@@ -26,7 +39,6 @@ namespace NativeServices
             {
                 Calls.Clear();
                 BannerVisible = false;
-                BannerSize = Vector2.zero;
             };
         }
 
@@ -62,26 +74,6 @@ namespace NativeServices
         public static void ShowCrossPromotion()
         {
             Record("ShowCrossPromotion()");
-        }
-
-        // Test-only: the user taps an ad (1 banner, 2 interstitial, 3 video).
-        public static void Click(int kind)
-        {
-            Debug.Log("[Ads] clicked " + kind);
-            if (Clicked != null)
-            {
-                Clicked(kind);
-            }
-        }
-
-        // Test-only: the interstitial being shown ends.
-        public static void StopInterstitial()
-        {
-            Debug.Log("[Ads] interstitial stopped");
-            if (InterstitialStopped != null)
-            {
-                InterstitialStopped();
-            }
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the phone's billing service (in-app purchases, restores, the store's product list): it answers unpaid; only a test's own call completes a purchase or a restore.
+// Stand-in for the phone's billing service (in-app purchases, restores, the store's product list): it answers unpaid; only a test's own call completes a purchase, and a restore finds nothing.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,14 +11,12 @@ namespace NativeServices
         public readonly bool IsRestore;
         public readonly string ProductId;
         internal readonly Action<string> OnPurchased;
-        internal readonly Action<string[]> OnRestored;
 
-        internal BillingRequest(bool isRestore, string productId, Action<string> onPurchased, Action<string[]> onRestored)
+        internal BillingRequest(bool isRestore, string productId, Action<string> onPurchased)
         {
             IsRestore = isRestore;
             ProductId = productId;
             OnPurchased = onPurchased;
-            OnRestored = onRestored;
         }
 
         public override string ToString()
@@ -36,6 +34,7 @@ namespace NativeServices
         // "productPrice" and optionally "productDescription". Empty: the list has not loaded.
         public static readonly List<object> Products = new List<object>();
 
+        // The purchases not yet completed.
         static readonly List<BillingRequest> sPending = new List<BillingRequest>();
 
         static Billing()
@@ -51,30 +50,28 @@ namespace NativeServices
         // The game asks to buy a product; it stays pending: nothing is paid.
         public static void Purchase(string productId, Action<string> onPurchased)
         {
-            BillingRequest request = new BillingRequest(false, productId, onPurchased, null);
+            BillingRequest request = new BillingRequest(false, productId, onPurchased);
             Requests.Add(request);
             sPending.Add(request);
             Debug.Log("[Billing] purchase requested: " + productId + " (pending, unpaid)");
         }
 
-        // The game asks to restore earlier purchases; it stays pending: nothing is found.
+        // The game asks to restore earlier purchases; nothing is found, so onRestored is never raised.
         public static void Restore(Action<string[]> onRestored)
         {
-            BillingRequest request = new BillingRequest(true, null, null, onRestored);
-            Requests.Add(request);
-            sPending.Add(request);
+            Requests.Add(new BillingRequest(true, null, null));
             Debug.Log("[Billing] restore requested (pending, nothing found)");
         }
 
         public static bool IsPending(string productId)
         {
-            return sPending.Exists(r => !r.IsRestore && r.ProductId == productId);
+            return sPending.Exists(r => r.ProductId == productId);
         }
 
         // Test-only: the oldest pending purchase of productId completes. False if none is pending.
         public static bool CompletePurchase(string productId)
         {
-            BillingRequest request = sPending.Find(r => !r.IsRestore && r.ProductId == productId);
+            BillingRequest request = sPending.Find(r => r.ProductId == productId);
             if (request == null)
             {
                 Debug.Log("[Billing] no pending purchase of " + productId);
@@ -83,22 +80,6 @@ namespace NativeServices
             sPending.Remove(request);
             Debug.Log("[Billing] purchase completed: " + productId);
             request.OnPurchased(productId);
-            return true;
-        }
-
-        // Test-only: the oldest pending restore finds these products. False if no restore is
-        // pending or no product is given.
-        public static bool CompleteRestore(params string[] productIds)
-        {
-            BillingRequest request = sPending.Find(r => r.IsRestore);
-            if (request == null || productIds == null || productIds.Length == 0)
-            {
-                Debug.Log("[Billing] no pending restore, or nothing to restore");
-                return false;
-            }
-            sPending.Remove(request);
-            Debug.Log("[Billing] restore completed: " + string.Join(", ", productIds));
-            request.OnRestored((string[])productIds.Clone());
             return true;
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for the maker's native side (numbered actions, more-games, award and for-parents dialogs, the gift-code dialog): each call is recorded and logged; a gift code is redeemed only by a test's own call.
+// Stand-in for the maker's native side (numbered actions, more-games, award and for-parents dialogs, the gift-code dialog): each call is recorded and logged; no gift code is redeemed.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -10,15 +10,9 @@ namespace NativeServices
         // e.g. "CallAction_Void(16, )", "ShowMoreGameDialog(bundle, url)", "OpenGiftCode()".
         public static readonly List<string> Calls = new List<string>();
 
-        static readonly List<Action> sGiftCodes = new List<Action>();
-
         static NativeActions()
         {
-            Player.Resetting += () =>
-            {
-                Calls.Clear();
-                sGiftCodes.Clear();
-            };
+            Player.Resetting += () => Calls.Clear();
         }
 
         public static void Call(string name, params object[] args)
@@ -28,28 +22,10 @@ namespace NativeServices
             Debug.Log("[NativeActions] " + call);
         }
 
-        // The gift-code dialog opens; onRedeemed is raised only if a test redeems a code.
+        // The gift-code dialog opens; no code is entered, so onRedeemed is never raised.
         public static void OpenGiftCode(Action onRedeemed)
         {
             Call("OpenGiftCode");
-            sGiftCodes.Add(onRedeemed);
-        }
-
-        // Test-only: the open gift-code dialog accepts a code. False if none is open.
-        public static bool RedeemGiftCode()
-        {
-            if (sGiftCodes.Count == 0)
-            {
-                return false;
-            }
-            Action onRedeemed = sGiftCodes[0];
-            sGiftCodes.RemoveAt(0);
-            Debug.Log("[NativeActions] gift code redeemed");
-            if (onRedeemed != null)
-            {
-                onRedeemed();
-            }
-            return true;
         }
     }
 }
