@@ -1,24 +1,13 @@
-// Stand-in for the phone's photo album: each image saved is recorded (file and title) and logged.
+// Stand-in for the phone's photo album: each image saved is recorded (its file) and logged with its title.
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace NativeServices
 {
-    public sealed class AlbumImage
-    {
-        public readonly string Path;
-        public readonly string Title;
-
-        internal AlbumImage(string path, string title)
-        {
-            Path = path;
-            Title = title;
-        }
-    }
-
     public static class Album
     {
-        public static readonly List<AlbumImage> Saved = new List<AlbumImage>();
+        // The files of the images saved, in order.
+        public static readonly List<string> Saved = new List<string>();
 
         static Album()
         {
@@ -28,7 +17,7 @@ namespace NativeServices
         // Adds the image file at path to the album under title.
         public static void SaveImage(string path, string title)
         {
-            Saved.Add(new AlbumImage(path, title));
+            Saved.Add(path);
             Debug.Log("[Album] saved " + path + " as \"" + title + "\"");
         }
     }

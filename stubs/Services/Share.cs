@@ -7,14 +7,10 @@ namespace NativeServices
     public sealed class SharedPhoto
     {
         public readonly string Path;
-        public readonly string Text;
-        public readonly string AppId;
 
-        internal SharedPhoto(string path, string text, string appId)
+        internal SharedPhoto(string path)
         {
             Path = path;
-            Text = text;
-            AppId = appId;
         }
     }
 
@@ -29,7 +25,7 @@ namespace NativeServices
 
         public static void SharePhoto(string path, string text, string appId)
         {
-            Photos.Add(new SharedPhoto(path, text, appId));
+            Photos.Add(new SharedPhoto(path));
             Debug.Log("[Share] photo " + path + " (" + appId + ")");
         }
     }
