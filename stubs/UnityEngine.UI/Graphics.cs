@@ -175,7 +175,6 @@ namespace UnityEngine.UI
             Camera cam = eventCamera;
             // Children are drawn in hierarchy order, so the last one is on top.
             Graphic[] graphics = c.GetComponentsInChildren<Graphic>();
-            int index = resultAppendList.Count;
             for (int i = graphics.Length - 1; i >= 0; i--)
             {
                 Graphic g = graphics[i];
@@ -187,21 +186,7 @@ namespace UnityEngine.UI
                 {
                     continue;
                 }
-                float distance = 0f;
-                if (cam != null)
-                {
-                    distance = Vector3.Distance(cam.transform.position, g.transform.position);
-                }
-                resultAppendList.Add(new RaycastResult
-                {
-                    gameObject = g.gameObject,
-                    module = this,
-                    distance = distance,
-                    index = index++,
-                    depth = i,
-                    screenPosition = eventData.position,
-                    worldPosition = g.transform.position
-                });
+                resultAppendList.Add(new RaycastResult { gameObject = g.gameObject, module = this });
             }
         }
     }
