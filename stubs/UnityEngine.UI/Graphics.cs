@@ -12,11 +12,7 @@ namespace UnityEngine.UI
 
         public RectTransform rectTransform
         {
-            get
-            {
-                RectTransform rt = transform as RectTransform;
-                return rt != null ? rt : GetComponent<RectTransform>();
-            }
+            get { return transform as RectTransform; }
         }
 
         // Sizes the rect to the content's own pixel size; nothing to size for a plain graphic.
@@ -24,8 +20,8 @@ namespace UnityEngine.UI
         {
         }
 
-        // Whether a pointer at sp hits this graphic: inside its rect, inside every enabled Mask above
-        // it, and no CanvasGroup above it blocks raycasts.
+        // Whether a pointer at sp hits this graphic: inside its rect, and no CanvasGroup above it
+        // blocks raycasts.
         public virtual bool Raycast(Vector2 sp, Camera eventCamera)
         {
             if (!ContainsScreenPoint(rectTransform, sp, eventCamera))
@@ -36,11 +32,6 @@ namespace UnityEngine.UI
             {
                 CanvasGroup group = t.GetComponent<CanvasGroup>();
                 if (group != null && !group.blocksRaycasts)
-                {
-                    return false;
-                }
-                Mask mask = t.GetComponent<Mask>();
-                if (mask != null && mask.IsActive() && !ContainsScreenPoint(t as RectTransform, sp, eventCamera))
                 {
                     return false;
                 }
@@ -138,7 +129,7 @@ namespace UnityEngine.UI
         }
     }
 
-    // Clips its children: only used by the raycast here (points outside the mask's rect miss them).
+    // Clips its children when drawn; nothing is drawn here.
     public class Mask : UIBehaviour
     {
     }

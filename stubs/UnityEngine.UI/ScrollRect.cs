@@ -46,8 +46,7 @@ namespace UnityEngine.UI
                 {
                     return m_Viewport;
                 }
-                RectTransform rt = transform as RectTransform;
-                return rt != null ? rt : GetComponent<RectTransform>();
+                return transform as RectTransform;
             }
         }
 
