@@ -1,20 +1,13 @@
 // Stand-in for UnityEngine.UI's ScrollRect: drags move the content inside the viewport (clamped), normalized positions computed from the rects.
 using System;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
-        [Serializable]
-        public class ScrollRectEvent : UnityEvent<Vector2>
-        {
-        }
-
         private RectTransform m_Content;
         private RectTransform m_Viewport;
-        private ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
         private bool m_Dragging;
         private Vector2 m_DragStartCursor;
         private Vector2 m_DragStartContentMin;
@@ -31,11 +24,8 @@ namespace UnityEngine.UI
             set { m_Viewport = value; }
         }
 
-        public bool horizontal { get; set; } = true;
+        // Content moves horizontally always, vertically only while this is on.
         public bool vertical { get; set; } = true;
-
-        // No inertia runs here: it is zeroed when a drag starts and otherwise keeps what is set.
-        public Vector2 velocity { get; set; }
 
         // The rect the content scrolls in: the viewport, or the scroll rect's own rect without one.
         protected RectTransform viewRect
@@ -73,11 +63,6 @@ namespace UnityEngine.UI
             set { SetNormalized(1, value); }
         }
 
-        public virtual void OnInitializePotentialDrag(PointerEventData eventData)
-        {
-            velocity = Vector2.zero;
-        }
-
         public virtual void OnBeginDrag(PointerEventData eventData)
         {
             if (!IsActive() || m_Content == null)
@@ -93,7 +78,6 @@ namespace UnityEngine.UI
             ContentBounds(out min, out max);
             m_DragStartCursor = cursor;
             m_DragStartContentMin = min;
-            velocity = Vector2.zero;
             m_Dragging = true;
         }
 
@@ -114,10 +98,7 @@ namespace UnityEngine.UI
             ContentBounds(out min, out max);
             ViewBounds(out viewMin, out viewMax);
             Vector2 step = Vector2.zero;
-            if (horizontal)
-            {
-                step.x = ClampedMin(m_DragStartContentMin.x + moved.x, min.x, max.x - min.x, viewMin.x, viewMax.x) - min.x;
-            }
+            step.x = ClampedMin(m_DragStartContentMin.x + moved.x, min.x, max.x - min.x, viewMin.x, viewMax.x) - min.x;
             if (vertical)
             {
                 step.y = ClampedMin(m_DragStartContentMin.y + moved.y, min.y, max.y - min.y, viewMin.y, viewMax.y) - min.y;
@@ -213,7 +194,7 @@ namespace UnityEngine.UI
             }
         }
 
-        // Moves the content by a step given in the view rect's local space, then reports the new position.
+        // Moves the content by a step given in the view rect's local space.
         private void MoveContent(Vector2 step)
         {
             if (step.x == 0f && step.y == 0f)
@@ -226,7 +207,6 @@ namespace UnityEngine.UI
             Transform parent = m_Content.parent;
             Vector3 d = parent != null ? parent.InverseTransformPoint(to) - parent.InverseTransformPoint(from) : to - from;
             m_Content.localPosition += new Vector3(d.x, d.y, 0f);
-            m_OnValueChanged.Invoke(normalizedPosition);
         }
     }
 }
