@@ -58,9 +58,6 @@ namespace UnityEngine.UI
         {
         }
 
-        private float m_MinValue = 0f;
-        private float m_MaxValue = 1f;
-        private bool m_WholeNumbers;
         private float m_Value;
         private SliderEvent m_OnValueChanged = new SliderEvent();
 
@@ -70,30 +67,19 @@ namespace UnityEngine.UI
             set { m_OnValueChanged = value; }
         }
 
-        // Clamped to [minValue, maxValue] (rounded when wholeNumbers); onValueChanged is raised
-        // only when the stored value actually changes.
+        // Clamped to [0, 1], the default range; onValueChanged is raised only when the stored
+        // value actually changes.
         public virtual float value
         {
             get { return m_Value; }
-            set { Set(value, true); }
-        }
-
-        protected virtual void Set(float input, bool sendCallback)
-        {
-            float lo = Math.Min(m_MinValue, m_MaxValue);
-            float hi = Math.Max(m_MinValue, m_MaxValue);
-            float v = Math.Clamp(input, lo, hi);
-            if (m_WholeNumbers)
+            set
             {
-                v = (float)Math.Round(v);
-            }
-            if (v == m_Value)
-            {
-                return;
-            }
-            m_Value = v;
-            if (sendCallback)
-            {
+                float v = Mathf.Clamp01(value);
+                if (v == m_Value)
+                {
+                    return;
+                }
+                m_Value = v;
                 m_OnValueChanged.Invoke(v);
             }
         }
