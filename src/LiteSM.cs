@@ -25,20 +25,10 @@ public class LiteSM
     readonly Dictionary<string, LiteState> mStates = new Dictionary<string, LiteState>();
     readonly Dictionary<string, GameObject> mParams = new Dictionary<string, GameObject>();
     LiteState mCurrent;
-    string mNextState;
-    bool mHasNextState;
 
-    // The state to switch to at the next Update; a name under which nothing was added leaves no
-    // state current.
-    public string NextState
-    {
-        get { return mNextState; }
-        set
-        {
-            mNextState = value;
-            mHasNextState = true;
-        }
-    }
+    // The state to switch to at the next Update, or null for no switch; a name under which
+    // nothing was added leaves no state current.
+    public string NextState { get; set; }
 
     // The name of the current state, or null.
     public string CurrentState { get; private set; }
@@ -62,17 +52,16 @@ public class LiteSM
 
     public void Update(float deltaTime)
     {
-        if (mHasNextState)
+        if (NextState != null)
         {
-            string next = mNextState;
-            mHasNextState = false;
-            mNextState = null;
+            string next = NextState;
+            NextState = null;
             if (mCurrent != null)
             {
                 mCurrent.OnNotifyExit();
             }
             LiteState state;
-            mCurrent = next != null && mStates.TryGetValue(next, out state) ? state : null;
+            mCurrent = mStates.TryGetValue(next, out state) ? state : null;
             CurrentState = mCurrent != null ? next : null;
             if (mCurrent != null)
             {
