@@ -280,9 +280,10 @@ public static class WJUtils
         return Capture(isCapFullScreen);
     }
 
+    // The capture is a blank texture of the capture size; the watermark texture is not drawn on
+    // it, so its path goes unused.
     public static Texture2D CaptureScreenWithWaterMark3DIsCapFullScreen(string watermarkTexturePath, bool isCapFullScreen)
     {
-        Resources.Load<Texture2D>(watermarkTexturePath);
         return Capture(isCapFullScreen);
     }
 
