@@ -87,22 +87,13 @@ namespace TORVILOR
         }
 
         /// <summary>
-        /// Instantiates prefab under parent, keeping the prefab's local transform and layer.
+        /// Instantiates prefab under parent (as WJUtils.AddChild does), named as the prefab.
         /// </summary>
         public static GameObject AddChild(GameObject parent, GameObject prefab)
         {
             GameObject go = UnityEngine.Object.Instantiate(prefab);
             go.name = prefab.name;
-            if (parent != null)
-            {
-                Transform t = go.transform;
-                t.SetParent(parent.transform, false);
-                t.localPosition = prefab.transform.localPosition;
-                t.localRotation = prefab.transform.localRotation;
-                t.localScale = prefab.transform.localScale;
-                go.layer = parent.layer;
-            }
-            return go;
+            return WJUtils.AddChild(parent, go);
         }
 
         /// <summary>
