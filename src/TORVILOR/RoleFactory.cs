@@ -19,20 +19,18 @@ namespace TORVILOR
         private const string PrefabPath = "Entities/Character/Prefab/";
 
         /// <summary>
-        /// Instantiates "Entities/Character/Prefab/Princess" or ".../Prince" as a child of parent and
-        /// names it name, or the type's name when name is empty (P001 looks the model up as the
-        /// root's child named "Princess"). Returns null when the prefab is missing.
+        /// Instantiates "Entities/Character/Prefab/Princess" or ".../Prince" as a child of parent
+        /// (through WJUtils.InstantiatePrefab) and names it name, or the type's name when name is
+        /// empty (P001 looks the model up as the root's child named "Princess"). Returns null when
+        /// the prefab is missing.
         /// </summary>
         public static GameObject CreateActor(ActorType type, GameObject parent, string name)
         {
-            GameObject prefab = Resources.Load<GameObject>(PrefabPath + type.ToString());
-            if (prefab == null)
+            GameObject role = WJUtils.InstantiatePrefab(PrefabPath + type.ToString(), parent);
+            if (role != null)
             {
-                Debug.LogError("RoleFactory: no prefab at " + PrefabPath + type.ToString());
-                return null;
+                role.name = string.IsNullOrEmpty(name) ? type.ToString() : name;
             }
-            GameObject role = Object.Instantiate(prefab, parent != null ? parent.transform : null);
-            role.name = string.IsNullOrEmpty(name) ? type.ToString() : name;
             return role;
         }
     }
