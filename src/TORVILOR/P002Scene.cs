@@ -915,10 +915,13 @@ namespace TORVILOR
             go.gameObject.SetActive(false);
             go.gameObject.SetActive(true);
             go.name = prefabname;
-            // The new dish takes the old one's place in FoodTypeDic, so CheckFood never reads a destroyed one.
-            foreach (List<FoodItem> list in FoodTypeDic.Values)
+            // The new dish takes the old one's place in FoodTypeDic (in its type's list), so CheckFood
+            // never reads a destroyed one.
+            FoodItem oldFood = foodGo.GetComponent<FoodItem>();
+            List<FoodItem> list;
+            if (FoodTypeDic.TryGetValue(oldFood.foodType.ToString(), out list))
             {
-                int i = list.IndexOf(foodGo.GetComponent<FoodItem>());
+                int i = list.IndexOf(oldFood);
                 if (i >= 0)
                 {
                     list[i] = go.GetComponent<FoodItem>();
