@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using NativeServices;
 using TORVILOR;
 using UnityEngine;
@@ -18,8 +17,8 @@ namespace Game.Tests
             PopupMenu menu = Host.Build.UI<PopupMenu>(root, "PopupMenu");
             GameObject horizontal = Host.Build.UI("Horizontal", menu.gameObject);
             GameObject vertical = Host.Build.UI("Vertical", menu.gameObject);
-            SetField(menu, "parentHorizontal", horizontal.transform);
-            SetField(menu, "parentVertical", vertical.transform);
+            Host.Build.Set(menu, "parentHorizontal", horizontal.transform);
+            Host.Build.Set(menu, "parentVertical", vertical.transform);
             Button[] buttons =
             {
                 Host.Build.UI<Button>(horizontal, "CameraBtn"),
@@ -29,11 +28,6 @@ namespace Game.Tests
             };
             Player.Step();
             return buttons;
-        }
-
-        static void SetField(object target, string field, object value)
-        {
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
         }
 
         static bool Shown<T>() where T : APageBase
