@@ -55,13 +55,12 @@ namespace Game.Tests
             Player.Run(2f);
         }
 
-        [Theory]
-        [InlineData(5, 2, false)]
-        public void EnteringTakesThreeHeartsOrOffersTheStore(int hearts, int left, bool store)
+        [Fact]
+        public void EnteringTakesThreeHearts()
         {
-            Enter(hearts);
-            Assert.Equal(left, GameProgressData.Instance.GetHeart());
-            Assert.Equal(store, GameObject.Find("UI Root").FindGameObjectByNameInAllChildren("HintDialog_ayr_2(Clone)") != null);
+            Enter(5);
+            Assert.Equal(2, GameProgressData.Instance.GetHeart());
+            Assert.False(GameObject.Find("UI Root").FindGameObjectByNameInAllChildren("HintDialog_ayr_2(Clone)") != null);
         }
 
         [Fact]
