@@ -49,7 +49,6 @@ namespace Game.Tests
             Player.Run(2f);
         }
 
-        // The street with today's sign-in done, once its opening pan is over.
         [Fact]
         public void TheLockedNailSalonOpensTheStoreAtTheNailPackAndAnUnpaidTapUnlocksNothing()
         {
