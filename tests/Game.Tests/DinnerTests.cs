@@ -103,8 +103,7 @@ namespace Game.Tests
             GameObject dialog = GameObject.Find("UI Root/HintDialog_ayr_2(Clone)");
             WJUtils.FindComponent<Button>(dialog, "board_store").onClick.Invoke();
             TORVILOR.Store shop = WaitForStore();
-            Click(WJUtils.FindGameObjectByNameInAllChildren(shop.gameObject, "Close"));
-            Assert.True(Player.RunUntil(() => shop == null, 3f));
+            CloseStore(shop);
             Assert.NotNull(GameObject.Find("UI Root/HintDialog_ayr_2(Clone)"));
         }
 

@@ -109,7 +109,7 @@ namespace Game.Tests
             Open("P012");
             // The locked tab opens the store first; closed, the item's lock opens it again.
             UIMiniScrollItem necklace = Item("Necklace", "Necklace_02");
-            CloseStore();
+            CloseStore(GameObject.Find("UI Root").GetComponentInChildren<TORVILOR.Store>());
             Assert.Equal(UIMiniScrollItem.ItemState.Lock, necklace.CurState);
             Tap(necklace);
             Player.Run(1f);
@@ -121,17 +121,10 @@ namespace Game.Tests
             // Closed unbought: nothing is logged and the banner comes back.
             var errors = new System.Collections.Generic.List<string>();
             Player.Log += line => { if (line.StartsWith("Error")) errors.Add(line); };
-            CloseStore();
+            CloseStore(GameObject.Find("UI Root").GetComponentInChildren<TORVILOR.Store>());
             Assert.Empty(errors);
             Assert.True(NativeServices.Ads.BannerVisible);
             Assert.Equal(UIMiniScrollItem.ItemState.Lock, necklace.CurState);
-        }
-
-        static void CloseStore()
-        {
-            TORVILOR.Store store = GameObject.Find("UI Root").GetComponentInChildren<TORVILOR.Store>();
-            Click(WJUtils.FindGameObjectByNameInAllChildren(store.gameObject, "Close"));
-            Assert.True(Player.RunUntil(() => store == null, 3f));
         }
 
         [Fact]

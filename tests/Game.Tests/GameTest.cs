@@ -122,6 +122,13 @@ namespace Game.Tests
             return UnityEngine.Object.FindObjectOfType<TORVILOR.Store>();
         }
 
+        /// <summary>Presses the store's Close and runs until the store is gone.</summary>
+        protected static void CloseStore(TORVILOR.Store store)
+        {
+            Click(WJUtils.FindGameObjectByNameInAllChildren(store.gameObject, "Close"));
+            Assert.True(Player.RunUntil(() => store == null, 3f));
+        }
+
         /// <summary>Buys the pack through the game's purchase call, no store opened.</summary>
         protected static void Purchase(string pack)
         {

@@ -127,7 +127,7 @@ namespace Game.Tests
             Assert.Equal(TORVILOR.Store.StoreType.Date, shop.mCurStoreType);
 
             // Closed unbought, the store gives way to the heart dialog again.
-            Click(WJUtils.FindGameObjectByNameInAllChildren(shop.gameObject, "Close"));
+            CloseStore(shop);
             HintDialog_Store again = Shown<HintDialog_Store>();
             Press(again, "board_close");
             Assert.Equal("P000", Requested());

@@ -9,12 +9,6 @@ namespace Game.Tests
 {
     public class NailSpaTests : GameTest
     {
-        static void CloseStore(TORVILOR.Store store)
-        {
-            Click(WJUtils.FindGameObjectByNameInAllChildren(store.gameObject, "Close"));
-            Assert.True(Player.RunUntil(() => store == null, 3f));
-        }
-
         static Button LockButton(string name)
         {
             return WJUtils.FindComponent<Button>(Object.FindObjectOfType<SceneLockPanel>().gameObject, name);
