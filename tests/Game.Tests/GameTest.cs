@@ -137,11 +137,17 @@ namespace Game.Tests
             Assert.True(Billing.CompletePurchase(id));
         }
 
-        /// <summary>Presses the open store's full pack and completes its purchase.</summary>
+        /// <summary>Presses the open store's item of that pack and completes its purchase.</summary>
+        protected static void BuyFromStore(string pack)
+        {
+            WJUtils.FindComponent<Button>(UnityEngine.Object.FindObjectOfType<TORVILOR.Store>().gameObject, pack).onClick.Invoke();
+            Assert.True(Billing.CompletePurchase(StoreTemplate.Tem(pack).IapId));
+        }
+
+        /// <summary>Buys the open store's full pack and runs the 3 s its purchase takes to play out.</summary>
         protected static void BuyAll()
         {
-            WJUtils.FindComponent<Button>(GameObject.Find("UI Root"), "GetAll").onClick.Invoke();
-            Assert.True(Billing.CompletePurchase(StoreTemplate.Tem("GetAll").IapId));
+            BuyFromStore("GetAll");
             Player.Run(3f);
         }
 

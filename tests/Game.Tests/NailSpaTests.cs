@@ -103,9 +103,7 @@ namespace Game.Tests
         {
             EnterScene("P014");
             TORVILOR.Store store = WaitForStore();
-            StoreItem nail = System.Array.Find(store.GetComponentsInChildren<StoreItem>(), item => item.name == "Nail");
-            nail.GetComponent<Button>().onClick.Invoke();
-            Assert.True(Billing.CompletePurchase(StoreTemplate.Tem("Nail").IapId));
+            BuyFromStore("Nail");
             Assert.True(Common.IsNailPurchased());
             Assert.True(Player.RunUntil(() => store == null && Object.FindObjectOfType<SceneLockPanel>() == null, 5f));
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NativeServices;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -73,9 +72,7 @@ namespace Game.Tests
         {
             EnterScene("P015");
             TORVILOR.Store store = WaitForStore();
-            StoreItem spa = System.Array.Find(store.GetComponentsInChildren<StoreItem>(), item => item.name == "Spa");
-            spa.GetComponent<Button>().onClick.Invoke();
-            Assert.True(Billing.CompletePurchase(StoreTemplate.Tem("Spa").IapId));
+            BuyFromStore("Spa");
             Assert.True(Player.RunUntil(() => store == null && Object.FindObjectOfType<SceneLockPanel>() == null, 5f));
             GameObject bathtub = Art("P015_PR_Bathtub");
             Assert.True(Player.RunUntil(() => bathtub.activeSelf, 10f));
