@@ -107,6 +107,14 @@ namespace Game.Tests
             Send(target, ExecuteEvents.pointerClickHandler);
         }
 
+        /// <summary>A tap (down, up, click) on target at the screen point.</summary>
+        protected static void Tap(GameObject target, Vector2 screen)
+        {
+            Send(target, screen, ExecuteEvents.pointerDownHandler);
+            Send(target, screen, ExecuteEvents.pointerUpHandler);
+            Send(target, screen, ExecuteEvents.pointerClickHandler);
+        }
+
         /// <summary>The scene the game handed to LoadingScene, once its loading flow has started.</summary>
         protected static string Requested(float seconds = 15f)
         {

@@ -47,16 +47,6 @@ namespace Game.Tests
             Player.Run(0.5f);
         }
 
-        // A tap on what the street camera shows of target, through the street's touch catcher.
-        static void TapOnStreet(string target)
-        {
-            GameObject touch = GameObject.Find("MainTouch");
-            Vector2 at = Camera.main.WorldToScreenPoint(GameObject.Find(target).transform.position);
-            Send(touch, at, ExecuteEvents.pointerDownHandler);
-            Send(touch, at, ExecuteEvents.pointerUpHandler);
-            Send(touch, at, ExecuteEvents.pointerClickHandler);
-        }
-
         [Fact]
         public void AfterTheFirstLetterAFullBarWithThreeHeartsOffersTheNextDate()
         {
@@ -110,7 +100,8 @@ namespace Game.Tests
                 Assert.True(Boot.GotoScene("P000"));
                 Assert.True(Player.RunUntil(() => !MainScene.isFirstMove, 10f));
                 Player.Run(0.5f);
-                TapOnStreet("PrinceRoot");
+                // A tap on the prince as the street camera shows him, through the street's touch catcher.
+                Tap(GameObject.Find("MainTouch"), Camera.main.WorldToScreenPoint(GameObject.Find("PrinceRoot").transform.position));
                 asked.Add(Requested());
                 Assert.True(Boot.RunUntilLoaded(asked[i]));
             }

@@ -35,11 +35,8 @@ namespace Game.Tests
         // shows of it.
         static void Tap(string target, bool onStreet = true)
         {
-            GameObject go = GameObject.Find(onStreet ? "MainTouch" : target);
             Vector3 screen = onStreet ? Camera.main.WorldToScreenPoint(GameObject.Find(target).transform.position) : Vector3.zero;
-            Send(go, ExecuteEvents.pointerDownHandler, screen, Vector2.zero);
-            Send(go, ExecuteEvents.pointerUpHandler, screen, Vector2.zero);
-            Send(go, ExecuteEvents.pointerClickHandler, screen, Vector2.zero);
+            Tap(GameObject.Find(onStreet ? "MainTouch" : target), screen);
         }
 
         [Fact]
