@@ -21,23 +21,6 @@ namespace Game.Tests
             Player.Run(2f);
         }
 
-        static ScrollContainer List
-        {
-            get { return GameObject.Find("UI Root").GetComponentInChildren<ScrollContainer>(); }
-        }
-
-        /// <summary>An item of a tab, the tab opened first as the user would.</summary>
-        static UIMiniScrollItem Item(string type, string key)
-        {
-            ScrollTypeBox tab = List.mLocationTypeBoxs[type];
-            if (tab.CurTypeBoxState != ScrollTypeBox.E_TypeBoxState.Selected)
-            {
-                Click(tab.gameObject);
-                Player.Run(0.5f);
-            }
-            return List.LocationScrollItem[type].Single(item => item.itemData.key == key);
-        }
-
         static float Bar
         {
             get { return GameObject.Find("UI Root").GetComponentInChildren<HeartProgressBar>().GetCurProgressBarValue(); }
@@ -46,16 +29,6 @@ namespace Game.Tests
         static void Send<T>(GameObject target, PointerEventData data, ExecuteEvents.EventFunction<T> handler) where T : IEventSystemHandler
         {
             ExecuteEvents.Execute(target, data, handler);
-        }
-
-        /// <summary>A tap on an item: down, up, click.</summary>
-        static void Tap(UIMiniScrollItem item)
-        {
-            PointerEventData data = new PointerEventData(EventSystem.current);
-            Send(item.gameObject, data, ExecuteEvents.pointerDownHandler);
-            Send(item.gameObject, data, ExecuteEvents.pointerUpHandler);
-            Send(item.gameObject, data, ExecuteEvents.pointerClickHandler);
-            Player.Run(0.5f);
         }
 
         static PrincessRole Princess

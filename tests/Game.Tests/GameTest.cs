@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Host;
 using NativeServices;
@@ -113,6 +114,31 @@ namespace Game.Tests
             Send(target, screen, ExecuteEvents.pointerDownHandler);
             Send(target, screen, ExecuteEvents.pointerUpHandler);
             Send(target, screen, ExecuteEvents.pointerClickHandler);
+        }
+
+        /// <summary>The scene's item list.</summary>
+        protected static ScrollContainer List
+        {
+            get { return GameObject.Find("UI Root").GetComponentInChildren<ScrollContainer>(); }
+        }
+
+        /// <summary>An item of a tab, the tab opened first as the user would.</summary>
+        protected static UIMiniScrollItem Item(string type, string key)
+        {
+            ScrollTypeBox tab = List.mLocationTypeBoxs[type];
+            if (tab.CurTypeBoxState != ScrollTypeBox.E_TypeBoxState.Selected)
+            {
+                Click(tab.gameObject);
+                Player.Run(0.5f);
+            }
+            return List.LocationScrollItem[type].Single(item => item.itemData.key == key);
+        }
+
+        /// <summary>A tap on a list item (down, up, click), then half a second.</summary>
+        protected static void Tap(UIMiniScrollItem item)
+        {
+            Tap(item.gameObject, Vector2.zero);
+            Player.Run(0.5f);
         }
 
         /// <summary>The scene the game handed to LoadingScene, once its loading flow has started.</summary>

@@ -5,7 +5,6 @@ using Host;
 using NativeServices;
 using TORVILOR;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -31,22 +30,6 @@ namespace Game.Tests
             Array.Find(dialog.GetComponentsInChildren<Button>(true), b => b.name == button && b.gameObject.activeInHierarchy).onClick.Invoke();
         }
 
-        // A tap (down, up, click) on an item of the prince's list, its tab opened first.
-        static void TapItem(string type, string key)
-        {
-            ScrollContainer list = GameObject.Find("UI Root").GetComponentInChildren<ScrollContainer>();
-            if (list.mLocationTypeBoxs[type].CurTypeBoxState != ScrollTypeBox.E_TypeBoxState.Selected)
-            {
-                Click(list.mLocationTypeBoxs[type].gameObject);
-                Player.Run(0.5f);
-            }
-            GameObject item = list.LocationScrollItem[type].Single(i => i.itemData.key == key).gameObject;
-            Send(item, ExecuteEvents.pointerDownHandler);
-            Send(item, ExecuteEvents.pointerUpHandler);
-            Send(item, ExecuteEvents.pointerClickHandler);
-            Player.Run(0.5f);
-        }
-
         [Fact]
         public void AfterTheFirstLetterAFullBarWithThreeHeartsOffersTheNextDate()
         {
@@ -55,7 +38,7 @@ namespace Game.Tests
             Player.Run(2f);
             foreach (string key in new[] { "Mshirt_02", "Mshirt_03", "Mshirt_04", "Mshirt_05", "Mshirt_06", "Mcloth_02", "Mcloth_03", "Mcloth_04", "Mcloth_05", "Mcloth_06" })
             {
-                TapItem(key.Substring(0, key.IndexOf('_')), key);
+                Tap(Item(key.Substring(0, key.IndexOf('_')), key));
             }
 
             HintDialog_ayr hearts = Shown<HintDialog_ayr>();

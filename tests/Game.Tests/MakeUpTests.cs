@@ -19,15 +19,10 @@ namespace Game.Tests
             return scene;
         }
 
-        static ScrollContainer List()
-        {
-            return WJUtils.FindComponent<ScrollContainer>(GameObject.Find("UI Root"), "ScrollContainer");
-        }
-
         // Opens the tab and taps the item of that key.
         static void Pick(string type, string key)
         {
-            ScrollContainer list = List();
+            ScrollContainer list = List;
             Click(list.mLocationTypeBoxs[type].gameObject);
             Player.Run(1f);
             Click(list.LocationScrollItem[type].Find(item => item.itemData.key == key).gameObject);
@@ -102,12 +97,12 @@ namespace Game.Tests
             P013Scene scene = Enter();
             NativeServices.RewardVideo.MakeReady();
             Player.Run(1.1f);
-            Click(List().mLocationTypeBoxs["Blusher"].gameObject);
+            Click(List.mLocationTypeBoxs["Blusher"].gameObject);
             Player.Run(1.1f);
             Assert.Equal("Blusher_02", scene.CurMakeUpItem.itemData.key);
             Stroke("Blusher_r");
             Assert.True(FacePart("Blusher_r").GetComponent<XMCanvas>().IsFinishDraw(0.01f));
-            Assert.DoesNotContain(List().LocationScrollItem["Blusher"], item => item.CurState == UIMiniScrollItem.ItemState.Lock);
+            Assert.DoesNotContain(List.LocationScrollItem["Blusher"], item => item.CurState == UIMiniScrollItem.ItemState.Lock);
         }
 
         [Fact]
@@ -162,7 +157,7 @@ namespace Game.Tests
             for (int i = 2; i <= 11; i++)
             {
                 string key = "Lipcolor_" + i.ToString("00");
-                Click(List().LocationScrollItem["Lipcolor"].Find(item => item.itemData.key == key).gameObject);
+                Click(List.LocationScrollItem["Lipcolor"].Find(item => item.itemData.key == key).gameObject);
                 Player.Run(0.5f);
                 Stroke("Lipstick");
             }

@@ -22,11 +22,6 @@ namespace Game.Tests
             return WJUtils.FindGameObjectByNameInAllChildren(GameObject.Find("UI Root"), name);
         }
 
-        static ScrollContainer List
-        {
-            get { return GameObject.Find("UI Root").GetComponentInChildren<ScrollContainer>(); }
-        }
-
         static ScrollTypeBox Tab(string type)
         {
             return List.mLocationTypeBoxs[type];
