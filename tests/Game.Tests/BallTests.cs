@@ -46,12 +46,7 @@ namespace Game.Tests
         void Drop(int dance, Vector2 to)
         {
             GameObject item = Object.FindObjectOfType<ActionScrollLayer>().GetComponentsInChildren<P003ScrollItem>()[dance].gameObject;
-            Vector2 from = OnScreen(item.transform);
-            Send(item, from, ExecuteEvents.pointerDownHandler);
-            ExecuteEvents.Execute(item, Pointer(from + new Vector2(100f, 0f), from), ExecuteEvents.beginDragHandler);
-            ExecuteEvents.Execute(item, Pointer(to, from), ExecuteEvents.dragHandler);
-            ExecuteEvents.Execute(item, Pointer(to, from), ExecuteEvents.endDragHandler);
-            ExecuteEvents.Execute(item, Pointer(to, from), ExecuteEvents.pointerUpHandler);
+            DragOut(item, OnScreen(item.transform), to, 100f);
             Player.Run(2f);
         }
 

@@ -2,7 +2,6 @@ using System.Linq;
 using Host;
 using TORVILOR;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -24,11 +23,6 @@ namespace Game.Tests
         static float Bar
         {
             get { return GameObject.Find("UI Root").GetComponentInChildren<HeartProgressBar>().GetCurProgressBarValue(); }
-        }
-
-        static void Send<T>(GameObject target, PointerEventData data, ExecuteEvents.EventFunction<T> handler) where T : IEventSystemHandler
-        {
-            ExecuteEvents.Execute(target, data, handler);
         }
 
         static PrincessRole Princess
@@ -133,17 +127,7 @@ namespace Game.Tests
         static void Drop(UIMiniScrollItem item, Vector3 world)
         {
             Vector2 at = Camera.main.WorldToScreenPoint(world);
-            Vector2 from = at + new Vector2(300, 0);
-            PointerEventData data = new PointerEventData(EventSystem.current) { pressPosition = from, position = from };
-            Send(item.gameObject, data, ExecuteEvents.pointerDownHandler);
-            data.position = from - new Vector2(20, 0);
-            data.delta = new Vector2(-20, 0);
-            Send(item.gameObject, data, ExecuteEvents.beginDragHandler);
-            data.position = at;
-            data.delta = at - from;
-            Send(item.gameObject, data, ExecuteEvents.dragHandler);
-            Send(item.gameObject, data, ExecuteEvents.endDragHandler);
-            Send(item.gameObject, data, ExecuteEvents.pointerUpHandler);
+            DragOut(item.gameObject, at + new Vector2(300, 0), at, -20f);
             Player.Run(0.5f);
         }
 

@@ -141,6 +141,19 @@ namespace Game.Tests
             Player.Run(0.5f);
         }
 
+        /// <summary>
+        /// Drags a list item's icon out of the list: pressed at from, the drag begun that many
+        /// pixels sideways of it (across the list), then moved, ended and let go at to.
+        /// </summary>
+        protected static void DragOut(GameObject item, Vector2 from, Vector2 to, float sideways)
+        {
+            Send(item, from, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.Execute(item, Pointer(from + new Vector2(sideways, 0f), from), ExecuteEvents.beginDragHandler);
+            ExecuteEvents.Execute(item, Pointer(to, from), ExecuteEvents.dragHandler);
+            ExecuteEvents.Execute(item, Pointer(to, from), ExecuteEvents.endDragHandler);
+            ExecuteEvents.Execute(item, Pointer(to, from), ExecuteEvents.pointerUpHandler);
+        }
+
         /// <summary>The scene the game handed to LoadingScene, once its loading flow has started.</summary>
         protected static string Requested(float seconds = 15f)
         {

@@ -4,7 +4,6 @@ using Host;
 using NativeServices;
 using TORVILOR;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -61,12 +60,7 @@ namespace Game.Tests
             Assert.True(Player.RunUntil(() => mList.CanTouchItem, 5f));
             UIMiniScrollItem item = mList.LocationScrollItem["Picicon"].First(i => i.itemData.key == key);
             Vector2 at = mScene.mUICamera.WorldToScreenPoint(world);
-            Vector2 from = at + new Vector2(300f, 0f);
-            Send(item.gameObject, from, ExecuteEvents.pointerDownHandler);
-            ExecuteEvents.Execute(item.gameObject, Pointer(from - new Vector2(20f, 0f), from), ExecuteEvents.beginDragHandler);
-            ExecuteEvents.Execute(item.gameObject, Pointer(at, from), ExecuteEvents.dragHandler);
-            ExecuteEvents.Execute(item.gameObject, Pointer(at, from), ExecuteEvents.endDragHandler);
-            ExecuteEvents.Execute(item.gameObject, Pointer(at, from), ExecuteEvents.pointerUpHandler);
+            DragOut(item.gameObject, at + new Vector2(300f, 0f), at, -20f);
             Player.Run(1f);
         }
 
