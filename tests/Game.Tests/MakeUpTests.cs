@@ -197,8 +197,7 @@ namespace Game.Tests
             Assert.True(File.Exists(GameUtils.GetTextureToPersistentPath("Lipstick")));
             Assert.False(LoadingScene.IsLoading);
             Assert.True(Player.RunUntil(() => LBSnapshot.Current != null && LBSnapshot.Current.transform.Find("SnapshotBG").gameObject.activeSelf, 8f));
-            Player.Run(1f);
-            System.Array.Find(LBSnapshot.Current.GetComponentsInChildren<Button>(true), b => b.name == "ButtonClose").onClick.Invoke();
+            CloseSnapshot();
             string nextScene = Requested();
             Assert.StartsWith("P01", nextScene);
             Assert.NotEqual("P013", nextScene);
