@@ -73,7 +73,14 @@ namespace Game.Tests
         protected static void EnterStreet()
         {
             Data.SetSignInTime(SignInDate(DateTime.Today));
-            EnterScene("P000");
+            BootToTitle();
+            GotoStreet();
+        }
+
+        /// <summary>Goes to the street as the game does and runs until its opening pan is over.</summary>
+        protected static void GotoStreet()
+        {
+            Assert.True(Boot.GotoScene("P000"));
             Assert.True(Player.RunUntil(() => !MainScene.isFirstMove, 10f));
         }
 

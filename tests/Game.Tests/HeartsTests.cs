@@ -80,8 +80,7 @@ namespace Game.Tests
             List<string> asked = new List<string>();
             for (int i = 0; i < 4; i++)
             {
-                Assert.True(Boot.GotoScene("P000"));
-                Assert.True(Player.RunUntil(() => !MainScene.isFirstMove, 10f));
+                GotoStreet();
                 Player.Run(0.5f);
                 // A tap on the prince as the street camera shows him, through the street's touch catcher.
                 Tap(GameObject.Find("MainTouch"), Camera.main.WorldToScreenPoint(GameObject.Find("PrinceRoot").transform.position));
