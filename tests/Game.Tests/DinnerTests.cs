@@ -123,8 +123,7 @@ namespace Game.Tests
         public void ADrinkIsDrunkAndPutBackAndAnEatenDishIsClearedAndReplaced()
         {
             Enter(5);
-            var errors = new System.Collections.Generic.List<string>();
-            Player.Log += line => { if (line.StartsWith("Error")) errors.Add(line); };
+            var errors = CollectErrors();
 
             // The clip's events: OnDrinkBegin puts the cup in his hand, OnDrinkEnd back in the glass.
             GameObject drink = Dishes("P002_PR_Food_03")[0];

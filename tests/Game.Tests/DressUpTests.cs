@@ -86,8 +86,7 @@ namespace Game.Tests
             Assert.Equal(UIMiniScrollItem.ItemState.Lock, necklace.CurState);
 
             // Closed unbought: nothing is logged and the banner comes back.
-            var errors = new System.Collections.Generic.List<string>();
-            Player.Log += line => { if (line.StartsWith("Error")) errors.Add(line); };
+            var errors = CollectErrors();
             CloseStore(GameObject.Find("UI Root").GetComponentInChildren<TORVILOR.Store>());
             Assert.Empty(errors);
             Assert.True(NativeServices.Ads.BannerVisible);
@@ -99,8 +98,7 @@ namespace Game.Tests
         {
             Open("P016");
             PrinceRole prince = Object.FindObjectOfType<P016Scene>().mPrinceRole;
-            var errors = new System.Collections.Generic.List<string>();
-            Player.Log += line => { if (line.StartsWith("Error")) errors.Add(line); };
+            var errors = CollectErrors();
             Tap(Item("Mcloth", "Mcloth_03"));
             Assert.Equal("Mcloth_03", prince.GetCurDressUpByType("Mcloth"));
             Assert.Equal(1, Worn(prince.gameObject, "NewCloth"));

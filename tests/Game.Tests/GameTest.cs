@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -82,6 +83,14 @@ namespace Game.Tests
         {
             Assert.True(Boot.GotoScene("P000"));
             Assert.True(Player.RunUntil(() => !MainScene.isFirstMove, 10f));
+        }
+
+        /// <summary>The lines logged from now on that start with "Error" or contain one of the extra words.</summary>
+        protected static List<string> CollectErrors(params string[] alsoContaining)
+        {
+            List<string> errors = new List<string>();
+            Player.Log += line => { if (line.StartsWith("Error") || alsoContaining.Any(line.Contains)) errors.Add(line); };
+            return errors;
         }
 
         /// <summary>The day as the sign-in records it.</summary>

@@ -190,8 +190,7 @@ namespace Game.Tests
         {
             Open();
             // The wash ends with the shower let go at 6-20 bubbles; its finger hint goes with it.
-            var errors = new List<string>();
-            Player.Log += line => { if (line.StartsWith("Error") || line.Contains("MissingReference")) errors.Add(line); };
+            var errors = CollectErrors("MissingReference");
             StyleThroughToTheList();
 
             Assert.Empty(errors);

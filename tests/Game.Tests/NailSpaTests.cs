@@ -128,8 +128,7 @@ namespace Game.Tests
             DragOver(scene.mToolsRoot.transform.GetChild(0).gameObject, Nail(1), Nail(2), Nail(3), Nail(4), Nail(5));
             Assert.True(Player.RunUntil(() => scene.mFSM.CurrentState == "nail", 5f));
             Player.Run(3f);
-            var errors = new System.Collections.Generic.List<string>();
-            Player.Log += line => { if (line.StartsWith("Error")) errors.Add(line); };
+            var errors = CollectErrors();
 
             // A colour stroke paints the nail it crosses, a paper stroke puts a sticker on another.
             ScrollContainer list = scene.mScrollContatiner;
