@@ -29,11 +29,6 @@ namespace Game.Tests
                 && EventSystem.current.enabled, 30f));
         }
 
-        float Bar
-        {
-            get { return Object.FindObjectOfType<HeartProgressBar>().GetCurProgressBarValue(); }
-        }
-
         static GameObject[] Dishes(string name)
         {
             return GameObject.Find("Art/Food").GetComponentsInChildren<FoodItem>(true)

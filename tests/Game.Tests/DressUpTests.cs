@@ -20,11 +20,6 @@ namespace Game.Tests
             Player.Run(2f);
         }
 
-        static float Bar
-        {
-            get { return GameObject.Find("UI Root").GetComponentInChildren<HeartProgressBar>().GetCurProgressBarValue(); }
-        }
-
         static PrincessRole Princess
         {
             get { return Object.FindObjectOfType<P012Scene>().mPrincessRole; }

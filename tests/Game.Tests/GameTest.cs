@@ -45,6 +45,12 @@ namespace Game.Tests
             get { return MonoSingleton<GameProgressData>.Instance; }
         }
 
+        /// <summary>The value the scene's heart bar shows.</summary>
+        protected static float Bar
+        {
+            get { return UnityEngine.Object.FindObjectOfType<HeartProgressBar>().GetCurProgressBarValue(); }
+        }
+
         /// <summary>Starts the app and runs until the title scene P021 has loaded.</summary>
         protected static void BootToTitle()
         {

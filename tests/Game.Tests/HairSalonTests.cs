@@ -35,7 +35,8 @@ namespace Game.Tests
             }
         }
 
-        float Bar
+        // The scene's own progress, which unlike the heart bar's shown value is not clamped to 1.
+        new float Bar
         {
             get { return (float)typeof(P011Scene).GetField("progressValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mScene); }
         }

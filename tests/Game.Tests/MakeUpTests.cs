@@ -77,7 +77,7 @@ namespace Game.Tests
 
             Assert.True(FacePart("Lipstick").GetComponent<XMCanvas>().IsFinishDraw(0.01f));
             Assert.False(FacePart("Blusher_r").GetComponent<XMCanvas>().IsFinishDraw(0.01f));
-            Assert.Equal(0.1f, Object.FindObjectOfType<HeartProgressBar>().GetCurProgressBarValue(), 3);
+            Assert.Equal(0.1f, Bar, 3);
             Assert.Contains("Lipcolor_03", scene.mSelectedList);
 
             // An eye shadow's stroke closes her eyes; at its end they open, for the clip's length,
@@ -109,25 +109,24 @@ namespace Game.Tests
         public void OnlyANewColourThatTouchesTheFaceAddsToTheBar()
         {
             P013Scene scene = Enter();
-            HeartProgressBar bar = Object.FindObjectOfType<HeartProgressBar>();
             Pick("Lipcolor", "Lipcolor_03");
             Stroke("Lipstick");
             Stroke("Lipstick");
-            Assert.Equal(0.1f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.1f, Bar, 3);
 
             // A stroke that misses the lips, then the eraser, then an earlier colour again.
             Pick("Lipcolor", "Lipcolor_04");
             Stroke("Blusher_r");
-            Assert.Equal(0.1f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.1f, Bar, 3);
             Pick("Lipcolor", "Lipcolor_01");
             Stroke("Lipstick");
             Pick("Lipcolor", "Lipcolor_03");
             Stroke("Lipstick");
-            Assert.Equal(0.1f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.1f, Bar, 3);
 
             Pick("Lipcolor", "Lipcolor_04");
             Stroke("Lipstick");
-            Assert.Equal(0.2f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.2f, Bar, 3);
             Assert.Equal(new[] { "Lipcolor_03", "Lipcolor_04" }, scene.mSelectedList);
         }
 
@@ -169,7 +168,7 @@ namespace Game.Tests
             Enter();
             Pick("Lipcolor", "Lipcolor_02");
             PaintTenLipsticks();
-            Assert.Equal(1f, Object.FindObjectOfType<HeartProgressBar>().GetCurProgressBarValue(), 3);
+            Assert.Equal(1f, Bar, 3);
 
             HintDialog_message letter = null;
             Assert.True(Player.RunUntil(() => (letter = Object.FindObjectOfType<HintDialog_message>()) != null, 10f));

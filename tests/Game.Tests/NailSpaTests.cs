@@ -117,9 +117,8 @@ namespace Game.Tests
             DragOver(scissors, Nail(1), Nail(2), Nail(3), Nail(4));
             Assert.Equal("manicure", scene.mFSM.CurrentState);
             DragOver(scissors, Nail(5));
-            HeartProgressBar bar = Object.FindObjectOfType<HeartProgressBar>();
             Assert.True(Player.RunUntil(() => scene.mFSM.CurrentState == "buffbar", 5f));
-            Assert.Equal(0.1f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.1f, Bar, 3);
             Assert.True(scissors == null);
 
             // The buffer polishes every nail; then the hand moves up and the list comes in.
@@ -136,11 +135,11 @@ namespace Game.Tests
             Pick(list, "NailColor");
             Stroke(scene, 4);
             Assert.Equal(new[] { false, false, false, true, false }, System.Array.ConvertAll(nails, n => n.FingerCanvas.IsFinishDraw(0.01f)));
-            Assert.Equal(0.3f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.3f, Bar, 3);
             Pick(list, "NailPaper");
             Stroke(scene, 2);
             Assert.Equal(new[] { false, true, false, false, false }, System.Array.ConvertAll(nails, n => n.TextureCanvas.IsFinishDraw(0.01f)));
-            Assert.Equal(0.4f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.4f, Bar, 3);
 
             // Zoomed on that nail, a gem goes on it and its handle opens; back on the whole hand,
             // the same gem again goes on another nail.
@@ -153,7 +152,7 @@ namespace Game.Tests
             Pick(list, "NailDiamond", "NailDiamond_03");
             Assert.Equal(2, System.Array.FindAll(nails, n => n.DiamondBindObject.GetComponentInChildren<DiamondData>() != null).Length);
             Assert.Equal(2, scene.mHandCtrl.mDiamondWearList.Count);
-            Assert.Equal(0.5f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.5f, Bar, 3);
             Assert.Empty(errors);
 
             // Three rings go on as a drop on a finger does (the host's fingers have no ring

@@ -102,8 +102,7 @@ namespace Game.Tests
             DragOver(Drag("clean"), scene.HeadCamera, wipe.ToArray());
             Assert.True(Player.RunUntil(() => scene.headFinish, 10f));
             Assert.True(Player.RunUntil(() => Art("P015_PR_Labelarm").activeSelf, 10f));
-            HeartProgressBar bar = Object.FindObjectOfType<HeartProgressBar>();
-            Assert.Equal(0.65f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.65f, Bar, 3);
             Assert.Null(Object.FindObjectOfType<HintDialog_message>());
 
             // The arm: scrub the stains, then shower them away.
@@ -121,7 +120,7 @@ namespace Game.Tests
 
             Assert.True(Player.RunUntil(() => Object.FindObjectOfType<HintDialog_message>() != null, 15f));
             Assert.True(scene.armFinish);
-            Assert.Equal(0.9f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.9f, Bar, 3);
             Assert.True(Object.FindObjectOfType<NextButton>().gameObject.activeSelf);
         }
     }
