@@ -46,22 +46,16 @@ namespace Game.Tests
         void Drop(int dance, Vector2 to)
         {
             GameObject item = Object.FindObjectOfType<ActionScrollLayer>().GetComponentsInChildren<P003ScrollItem>()[dance].gameObject;
-            Vector2 from = OnScreen(item.transform);
-            Send(item, from, ExecuteEvents.pointerDownHandler);
-            ExecuteEvents.Execute(item, Pointer(from + new Vector2(100f, 0f), from), ExecuteEvents.beginDragHandler);
-            ExecuteEvents.Execute(item, Pointer(to, from), ExecuteEvents.dragHandler);
-            ExecuteEvents.Execute(item, Pointer(to, from), ExecuteEvents.endDragHandler);
-            ExecuteEvents.Execute(item, Pointer(to, from), ExecuteEvents.pointerUpHandler);
+            DragOut(item, OnScreen(item.transform), to, 100f);
             Player.Run(2f);
         }
 
-        [Theory]
-        [InlineData(5, 2, false)]
-        public void EnteringTakesThreeHeartsOrOffersTheStore(int hearts, int left, bool store)
+        [Fact]
+        public void EnteringTakesThreeHearts()
         {
-            Enter(hearts);
-            Assert.Equal(left, GameProgressData.Instance.GetHeart());
-            Assert.Equal(store, GameObject.Find("UI Root").FindGameObjectByNameInAllChildren("HintDialog_ayr_2(Clone)") != null);
+            Enter(5);
+            Assert.Equal(2, GameProgressData.Instance.GetHeart());
+            Assert.False(GameObject.Find("UI Root").FindGameObjectByNameInAllChildren("HintDialog_ayr_2(Clone)") != null);
         }
 
         [Fact]

@@ -29,11 +29,6 @@ namespace Game.Tests
                 && EventSystem.current.enabled, 30f));
         }
 
-        float Bar
-        {
-            get { return Object.FindObjectOfType<HeartProgressBar>().GetCurProgressBarValue(); }
-        }
-
         static GameObject[] Dishes(string name)
         {
             return GameObject.Find("Art/Food").GetComponentsInChildren<FoodItem>(true)
@@ -103,8 +98,7 @@ namespace Game.Tests
             GameObject dialog = GameObject.Find("UI Root/HintDialog_ayr_2(Clone)");
             WJUtils.FindComponent<Button>(dialog, "board_store").onClick.Invoke();
             TORVILOR.Store shop = WaitForStore();
-            Click(WJUtils.FindGameObjectByNameInAllChildren(shop.gameObject, "Close"));
-            Assert.True(Player.RunUntil(() => shop == null, 3f));
+            CloseStore(shop);
             Assert.NotNull(GameObject.Find("UI Root/HintDialog_ayr_2(Clone)"));
         }
 
@@ -124,8 +118,7 @@ namespace Game.Tests
         public void ADrinkIsDrunkAndPutBackAndAnEatenDishIsClearedAndReplaced()
         {
             Enter(5);
-            var errors = new System.Collections.Generic.List<string>();
-            Player.Log += line => { if (line.StartsWith("Error")) errors.Add(line); };
+            var errors = CollectErrors();
 
             // The clip's events: OnDrinkBegin puts the cup in his hand, OnDrinkEnd back in the glass.
             GameObject drink = Dishes("P002_PR_Food_03")[0];

@@ -2,7 +2,6 @@ using System.Linq;
 using Host;
 using TORVILOR;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -19,43 +18,6 @@ namespace Game.Tests
             EnterScene(scene);
             // The list's tabs and items are built in the first second.
             Player.Run(2f);
-        }
-
-        static ScrollContainer List
-        {
-            get { return GameObject.Find("UI Root").GetComponentInChildren<ScrollContainer>(); }
-        }
-
-        /// <summary>An item of a tab, the tab opened first as the user would.</summary>
-        static UIMiniScrollItem Item(string type, string key)
-        {
-            ScrollTypeBox tab = List.mLocationTypeBoxs[type];
-            if (tab.CurTypeBoxState != ScrollTypeBox.E_TypeBoxState.Selected)
-            {
-                Click(tab.gameObject);
-                Player.Run(0.5f);
-            }
-            return List.LocationScrollItem[type].Single(item => item.itemData.key == key);
-        }
-
-        static float Bar
-        {
-            get { return GameObject.Find("UI Root").GetComponentInChildren<HeartProgressBar>().GetCurProgressBarValue(); }
-        }
-
-        static void Send<T>(GameObject target, PointerEventData data, ExecuteEvents.EventFunction<T> handler) where T : IEventSystemHandler
-        {
-            ExecuteEvents.Execute(target, data, handler);
-        }
-
-        /// <summary>A tap on an item: down, up, click.</summary>
-        static void Tap(UIMiniScrollItem item)
-        {
-            PointerEventData data = new PointerEventData(EventSystem.current);
-            Send(item.gameObject, data, ExecuteEvents.pointerDownHandler);
-            Send(item.gameObject, data, ExecuteEvents.pointerUpHandler);
-            Send(item.gameObject, data, ExecuteEvents.pointerClickHandler);
-            Player.Run(0.5f);
         }
 
         static PrincessRole Princess
@@ -109,7 +71,7 @@ namespace Game.Tests
             Open("P012");
             // The locked tab opens the store first; closed, the item's lock opens it again.
             UIMiniScrollItem necklace = Item("Necklace", "Necklace_02");
-            CloseStore();
+            CloseStore(GameObject.Find("UI Root").GetComponentInChildren<TORVILOR.Store>());
             Assert.Equal(UIMiniScrollItem.ItemState.Lock, necklace.CurState);
             Tap(necklace);
             Player.Run(1f);
@@ -119,19 +81,11 @@ namespace Game.Tests
             Assert.Equal(UIMiniScrollItem.ItemState.Lock, necklace.CurState);
 
             // Closed unbought: nothing is logged and the banner comes back.
-            var errors = new System.Collections.Generic.List<string>();
-            Player.Log += line => { if (line.StartsWith("Error")) errors.Add(line); };
-            CloseStore();
+            var errors = CollectErrors();
+            CloseStore(GameObject.Find("UI Root").GetComponentInChildren<TORVILOR.Store>());
             Assert.Empty(errors);
             Assert.True(NativeServices.Ads.BannerVisible);
             Assert.Equal(UIMiniScrollItem.ItemState.Lock, necklace.CurState);
-        }
-
-        static void CloseStore()
-        {
-            TORVILOR.Store store = GameObject.Find("UI Root").GetComponentInChildren<TORVILOR.Store>();
-            Click(WJUtils.FindGameObjectByNameInAllChildren(store.gameObject, "Close"));
-            Assert.True(Player.RunUntil(() => store == null, 3f));
         }
 
         [Fact]
@@ -139,8 +93,7 @@ namespace Game.Tests
         {
             Open("P016");
             PrinceRole prince = Object.FindObjectOfType<P016Scene>().mPrinceRole;
-            var errors = new System.Collections.Generic.List<string>();
-            Player.Log += line => { if (line.StartsWith("Error")) errors.Add(line); };
+            var errors = CollectErrors();
             Tap(Item("Mcloth", "Mcloth_03"));
             Assert.Equal("Mcloth_03", prince.GetCurDressUpByType("Mcloth"));
             Assert.Equal(1, Worn(prince.gameObject, "NewCloth"));
@@ -167,17 +120,7 @@ namespace Game.Tests
         static void Drop(UIMiniScrollItem item, Vector3 world)
         {
             Vector2 at = Camera.main.WorldToScreenPoint(world);
-            Vector2 from = at + new Vector2(300, 0);
-            PointerEventData data = new PointerEventData(EventSystem.current) { pressPosition = from, position = from };
-            Send(item.gameObject, data, ExecuteEvents.pointerDownHandler);
-            data.position = from - new Vector2(20, 0);
-            data.delta = new Vector2(-20, 0);
-            Send(item.gameObject, data, ExecuteEvents.beginDragHandler);
-            data.position = at;
-            data.delta = at - from;
-            Send(item.gameObject, data, ExecuteEvents.dragHandler);
-            Send(item.gameObject, data, ExecuteEvents.endDragHandler);
-            Send(item.gameObject, data, ExecuteEvents.pointerUpHandler);
+            DragOut(item.gameObject, at + new Vector2(300, 0), at, -20f);
             Player.Run(0.5f);
         }
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Host;
 using NativeServices;
@@ -43,6 +45,12 @@ namespace Game.Tests
             get { return MonoSingleton<GameProgressData>.Instance; }
         }
 
+        /// <summary>The value the scene's heart bar shows.</summary>
+        protected static float Bar
+        {
+            get { return UnityEngine.Object.FindObjectOfType<HeartProgressBar>().GetCurProgressBarValue(); }
+        }
+
         /// <summary>Starts the app and runs until the title scene P021 has loaded.</summary>
         protected static void BootToTitle()
         {
@@ -72,8 +80,23 @@ namespace Game.Tests
         protected static void EnterStreet()
         {
             Data.SetSignInTime(SignInDate(DateTime.Today));
-            EnterScene("P000");
+            BootToTitle();
+            GotoStreet();
+        }
+
+        /// <summary>Goes to the street as the game does and runs until its opening pan is over.</summary>
+        protected static void GotoStreet()
+        {
+            Assert.True(Boot.GotoScene("P000"));
             Assert.True(Player.RunUntil(() => !MainScene.isFirstMove, 10f));
+        }
+
+        /// <summary>The lines logged from now on that start with "Error" or contain one of the extra words.</summary>
+        protected static List<string> CollectErrors(params string[] alsoContaining)
+        {
+            List<string> errors = new List<string>();
+            Player.Log += line => { if (line.StartsWith("Error") || alsoContaining.Any(line.Contains)) errors.Add(line); };
+            return errors;
         }
 
         /// <summary>The day as the sign-in records it.</summary>
@@ -107,6 +130,52 @@ namespace Game.Tests
             Send(target, ExecuteEvents.pointerClickHandler);
         }
 
+        /// <summary>A tap (down, up, click) on target at the screen point.</summary>
+        protected static void Tap(GameObject target, Vector2 screen)
+        {
+            Send(target, screen, ExecuteEvents.pointerDownHandler);
+            Send(target, screen, ExecuteEvents.pointerUpHandler);
+            Send(target, screen, ExecuteEvents.pointerClickHandler);
+        }
+
+        /// <summary>The scene's item list.</summary>
+        protected static ScrollContainer List
+        {
+            get { return GameObject.Find("UI Root").GetComponentInChildren<ScrollContainer>(); }
+        }
+
+        /// <summary>An item of a tab, the tab opened first as the user would.</summary>
+        protected static UIMiniScrollItem Item(string type, string key)
+        {
+            ScrollTypeBox tab = List.mLocationTypeBoxs[type];
+            if (tab.CurTypeBoxState != ScrollTypeBox.E_TypeBoxState.Selected)
+            {
+                Click(tab.gameObject);
+                Player.Run(0.5f);
+            }
+            return List.LocationScrollItem[type].Single(item => item.itemData.key == key);
+        }
+
+        /// <summary>A tap on a list item (down, up, click), then half a second.</summary>
+        protected static void Tap(UIMiniScrollItem item)
+        {
+            Tap(item.gameObject, Vector2.zero);
+            Player.Run(0.5f);
+        }
+
+        /// <summary>
+        /// Drags a list item's icon out of the list: pressed at from, the drag begun that many
+        /// pixels sideways of it (across the list), then moved, ended and let go at to.
+        /// </summary>
+        protected static void DragOut(GameObject item, Vector2 from, Vector2 to, float sideways)
+        {
+            Send(item, from, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.Execute(item, Pointer(from + new Vector2(sideways, 0f), from), ExecuteEvents.beginDragHandler);
+            ExecuteEvents.Execute(item, Pointer(to, from), ExecuteEvents.dragHandler);
+            ExecuteEvents.Execute(item, Pointer(to, from), ExecuteEvents.endDragHandler);
+            ExecuteEvents.Execute(item, Pointer(to, from), ExecuteEvents.pointerUpHandler);
+        }
+
         /// <summary>The scene the game handed to LoadingScene, once its loading flow has started.</summary>
         protected static string Requested(float seconds = 15f)
         {
@@ -122,6 +191,13 @@ namespace Game.Tests
             return UnityEngine.Object.FindObjectOfType<TORVILOR.Store>();
         }
 
+        /// <summary>Presses the store's Close and runs until the store is gone.</summary>
+        protected static void CloseStore(TORVILOR.Store store)
+        {
+            Click(WJUtils.FindGameObjectByNameInAllChildren(store.gameObject, "Close"));
+            Assert.True(Player.RunUntil(() => store == null, 3f));
+        }
+
         /// <summary>Buys the pack through the game's purchase call, no store opened.</summary>
         protected static void Purchase(string pack)
         {
@@ -130,11 +206,17 @@ namespace Game.Tests
             Assert.True(Billing.CompletePurchase(id));
         }
 
-        /// <summary>Presses the open store's full pack and completes its purchase.</summary>
+        /// <summary>Presses the open store's item of that pack and completes its purchase.</summary>
+        protected static void BuyFromStore(string pack)
+        {
+            WJUtils.FindComponent<Button>(UnityEngine.Object.FindObjectOfType<TORVILOR.Store>().gameObject, pack).onClick.Invoke();
+            Assert.True(Billing.CompletePurchase(StoreTemplate.Tem(pack).IapId));
+        }
+
+        /// <summary>Buys the open store's full pack and runs the 3 s its purchase takes to play out.</summary>
         protected static void BuyAll()
         {
-            WJUtils.FindComponent<Button>(GameObject.Find("UI Root"), "GetAll").onClick.Invoke();
-            Assert.True(Billing.CompletePurchase(StoreTemplate.Tem("GetAll").IapId));
+            BuyFromStore("GetAll");
             Player.Run(3f);
         }
 

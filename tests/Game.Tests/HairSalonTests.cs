@@ -35,7 +35,8 @@ namespace Game.Tests
             }
         }
 
-        float Bar
+        // The scene's own progress, which unlike the heart bar's shown value is not clamped to 1.
+        new float Bar
         {
             get { return (float)typeof(P011Scene).GetField("progressValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mScene); }
         }
@@ -190,8 +191,7 @@ namespace Game.Tests
         {
             Open();
             // The wash ends with the shower let go at 6-20 bubbles; its finger hint goes with it.
-            var errors = new List<string>();
-            Player.Log += line => { if (line.StartsWith("Error") || line.Contains("MissingReference")) errors.Add(line); };
+            var errors = CollectErrors("MissingReference");
             StyleThroughToTheList();
 
             Assert.Empty(errors);

@@ -5,7 +5,6 @@ using Host;
 using NativeServices;
 using TORVILOR;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -31,32 +30,6 @@ namespace Game.Tests
             Array.Find(dialog.GetComponentsInChildren<Button>(true), b => b.name == button && b.gameObject.activeInHierarchy).onClick.Invoke();
         }
 
-        // A tap (down, up, click) on an item of the prince's list, its tab opened first.
-        static void TapItem(string type, string key)
-        {
-            ScrollContainer list = GameObject.Find("UI Root").GetComponentInChildren<ScrollContainer>();
-            if (list.mLocationTypeBoxs[type].CurTypeBoxState != ScrollTypeBox.E_TypeBoxState.Selected)
-            {
-                Click(list.mLocationTypeBoxs[type].gameObject);
-                Player.Run(0.5f);
-            }
-            GameObject item = list.LocationScrollItem[type].Single(i => i.itemData.key == key).gameObject;
-            Send(item, ExecuteEvents.pointerDownHandler);
-            Send(item, ExecuteEvents.pointerUpHandler);
-            Send(item, ExecuteEvents.pointerClickHandler);
-            Player.Run(0.5f);
-        }
-
-        // A tap on what the street camera shows of target, through the street's touch catcher.
-        static void TapOnStreet(string target)
-        {
-            GameObject touch = GameObject.Find("MainTouch");
-            Vector2 at = Camera.main.WorldToScreenPoint(GameObject.Find(target).transform.position);
-            Send(touch, at, ExecuteEvents.pointerDownHandler);
-            Send(touch, at, ExecuteEvents.pointerUpHandler);
-            Send(touch, at, ExecuteEvents.pointerClickHandler);
-        }
-
         [Fact]
         public void AfterTheFirstLetterAFullBarWithThreeHeartsOffersTheNextDate()
         {
@@ -65,7 +38,7 @@ namespace Game.Tests
             Player.Run(2f);
             foreach (string key in new[] { "Mshirt_02", "Mshirt_03", "Mshirt_04", "Mshirt_05", "Mshirt_06", "Mcloth_02", "Mcloth_03", "Mcloth_04", "Mcloth_05", "Mcloth_06" })
             {
-                TapItem(key.Substring(0, key.IndexOf('_')), key);
+                Tap(Item(key.Substring(0, key.IndexOf('_')), key));
             }
 
             HintDialog_ayr hearts = Shown<HintDialog_ayr>();
@@ -107,10 +80,10 @@ namespace Game.Tests
             List<string> asked = new List<string>();
             for (int i = 0; i < 4; i++)
             {
-                Assert.True(Boot.GotoScene("P000"));
-                Assert.True(Player.RunUntil(() => !MainScene.isFirstMove, 10f));
+                GotoStreet();
                 Player.Run(0.5f);
-                TapOnStreet("PrinceRoot");
+                // A tap on the prince as the street camera shows him, through the street's touch catcher.
+                Tap(GameObject.Find("MainTouch"), Camera.main.WorldToScreenPoint(GameObject.Find("PrinceRoot").transform.position));
                 asked.Add(Requested());
                 Assert.True(Boot.RunUntilLoaded(asked[i]));
             }
@@ -127,7 +100,7 @@ namespace Game.Tests
             Assert.Equal(TORVILOR.Store.StoreType.Date, shop.mCurStoreType);
 
             // Closed unbought, the store gives way to the heart dialog again.
-            Click(WJUtils.FindGameObjectByNameInAllChildren(shop.gameObject, "Close"));
+            CloseStore(shop);
             HintDialog_Store again = Shown<HintDialog_Store>();
             Press(again, "board_close");
             Assert.Equal("P000", Requested());

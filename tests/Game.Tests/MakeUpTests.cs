@@ -19,15 +19,10 @@ namespace Game.Tests
             return scene;
         }
 
-        static ScrollContainer List()
-        {
-            return WJUtils.FindComponent<ScrollContainer>(GameObject.Find("UI Root"), "ScrollContainer");
-        }
-
         // Opens the tab and taps the item of that key.
         static void Pick(string type, string key)
         {
-            ScrollContainer list = List();
+            ScrollContainer list = List;
             Click(list.mLocationTypeBoxs[type].gameObject);
             Player.Run(1f);
             Click(list.LocationScrollItem[type].Find(item => item.itemData.key == key).gameObject);
@@ -82,7 +77,7 @@ namespace Game.Tests
 
             Assert.True(FacePart("Lipstick").GetComponent<XMCanvas>().IsFinishDraw(0.01f));
             Assert.False(FacePart("Blusher_r").GetComponent<XMCanvas>().IsFinishDraw(0.01f));
-            Assert.Equal(0.1f, Object.FindObjectOfType<HeartProgressBar>().GetCurProgressBarValue(), 3);
+            Assert.Equal(0.1f, Bar, 3);
             Assert.Contains("Lipcolor_03", scene.mSelectedList);
 
             // An eye shadow's stroke closes her eyes; at its end they open, for the clip's length,
@@ -102,37 +97,36 @@ namespace Game.Tests
             P013Scene scene = Enter();
             NativeServices.RewardVideo.MakeReady();
             Player.Run(1.1f);
-            Click(List().mLocationTypeBoxs["Blusher"].gameObject);
+            Click(List.mLocationTypeBoxs["Blusher"].gameObject);
             Player.Run(1.1f);
             Assert.Equal("Blusher_02", scene.CurMakeUpItem.itemData.key);
             Stroke("Blusher_r");
             Assert.True(FacePart("Blusher_r").GetComponent<XMCanvas>().IsFinishDraw(0.01f));
-            Assert.DoesNotContain(List().LocationScrollItem["Blusher"], item => item.CurState == UIMiniScrollItem.ItemState.Lock);
+            Assert.DoesNotContain(List.LocationScrollItem["Blusher"], item => item.CurState == UIMiniScrollItem.ItemState.Lock);
         }
 
         [Fact]
         public void OnlyANewColourThatTouchesTheFaceAddsToTheBar()
         {
             P013Scene scene = Enter();
-            HeartProgressBar bar = Object.FindObjectOfType<HeartProgressBar>();
             Pick("Lipcolor", "Lipcolor_03");
             Stroke("Lipstick");
             Stroke("Lipstick");
-            Assert.Equal(0.1f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.1f, Bar, 3);
 
             // A stroke that misses the lips, then the eraser, then an earlier colour again.
             Pick("Lipcolor", "Lipcolor_04");
             Stroke("Blusher_r");
-            Assert.Equal(0.1f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.1f, Bar, 3);
             Pick("Lipcolor", "Lipcolor_01");
             Stroke("Lipstick");
             Pick("Lipcolor", "Lipcolor_03");
             Stroke("Lipstick");
-            Assert.Equal(0.1f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.1f, Bar, 3);
 
             Pick("Lipcolor", "Lipcolor_04");
             Stroke("Lipstick");
-            Assert.Equal(0.2f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.2f, Bar, 3);
             Assert.Equal(new[] { "Lipcolor_03", "Lipcolor_04" }, scene.mSelectedList);
         }
 
@@ -162,7 +156,7 @@ namespace Game.Tests
             for (int i = 2; i <= 11; i++)
             {
                 string key = "Lipcolor_" + i.ToString("00");
-                Click(List().LocationScrollItem["Lipcolor"].Find(item => item.itemData.key == key).gameObject);
+                Click(List.LocationScrollItem["Lipcolor"].Find(item => item.itemData.key == key).gameObject);
                 Player.Run(0.5f);
                 Stroke("Lipstick");
             }
@@ -174,7 +168,7 @@ namespace Game.Tests
             Enter();
             Pick("Lipcolor", "Lipcolor_02");
             PaintTenLipsticks();
-            Assert.Equal(1f, Object.FindObjectOfType<HeartProgressBar>().GetCurProgressBarValue(), 3);
+            Assert.Equal(1f, Bar, 3);
 
             HintDialog_message letter = null;
             Assert.True(Player.RunUntil(() => (letter = Object.FindObjectOfType<HintDialog_message>()) != null, 10f));
@@ -202,8 +196,7 @@ namespace Game.Tests
             Assert.True(File.Exists(GameUtils.GetTextureToPersistentPath("Lipstick")));
             Assert.False(LoadingScene.IsLoading);
             Assert.True(Player.RunUntil(() => LBSnapshot.Current != null && LBSnapshot.Current.transform.Find("SnapshotBG").gameObject.activeSelf, 8f));
-            Player.Run(1f);
-            System.Array.Find(LBSnapshot.Current.GetComponentsInChildren<Button>(true), b => b.name == "ButtonClose").onClick.Invoke();
+            CloseSnapshot();
             string nextScene = Requested();
             Assert.StartsWith("P01", nextScene);
             Assert.NotEqual("P013", nextScene);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NativeServices;
 using TORVILOR;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -73,9 +72,7 @@ namespace Game.Tests
         {
             EnterScene("P015");
             TORVILOR.Store store = WaitForStore();
-            StoreItem spa = System.Array.Find(store.GetComponentsInChildren<StoreItem>(), item => item.name == "Spa");
-            spa.GetComponent<Button>().onClick.Invoke();
-            Assert.True(Billing.CompletePurchase(StoreTemplate.Tem("Spa").IapId));
+            BuyFromStore("Spa");
             Assert.True(Player.RunUntil(() => store == null && Object.FindObjectOfType<SceneLockPanel>() == null, 5f));
             GameObject bathtub = Art("P015_PR_Bathtub");
             Assert.True(Player.RunUntil(() => bathtub.activeSelf, 10f));
@@ -105,8 +102,7 @@ namespace Game.Tests
             DragOver(Drag("clean"), scene.HeadCamera, wipe.ToArray());
             Assert.True(Player.RunUntil(() => scene.headFinish, 10f));
             Assert.True(Player.RunUntil(() => Art("P015_PR_Labelarm").activeSelf, 10f));
-            HeartProgressBar bar = Object.FindObjectOfType<HeartProgressBar>();
-            Assert.Equal(0.65f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.65f, Bar, 3);
             Assert.Null(Object.FindObjectOfType<HintDialog_message>());
 
             // The arm: scrub the stains, then shower them away.
@@ -124,7 +120,7 @@ namespace Game.Tests
 
             Assert.True(Player.RunUntil(() => Object.FindObjectOfType<HintDialog_message>() != null, 15f));
             Assert.True(scene.armFinish);
-            Assert.Equal(0.9f, bar.GetCurProgressBarValue(), 3);
+            Assert.Equal(0.9f, Bar, 3);
             Assert.True(Object.FindObjectOfType<NextButton>().gameObject.activeSelf);
         }
     }
