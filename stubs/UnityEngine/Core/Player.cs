@@ -104,7 +104,7 @@ namespace UnityEngine
                 RunPhase(i => i.LateUpdate);
                 RunPhase(i => i.OnGUI);
                 EngineCore.RunPendingDestroys();
-                EndFrameInput();
+                Input.EndFrame();
             }
             finally
             {

@@ -86,12 +86,6 @@ namespace UnityEngine
             set { streamingAssetsPath = value; }
         }
 
-        // Called by the frame driver at the end of each frame: one-frame input flags expire.
-        internal static void EndFrameInput()
-        {
-            Input.EndFrame();
-        }
-
         internal static void WriteLog(string line)
         {
             Console.WriteLine(line);

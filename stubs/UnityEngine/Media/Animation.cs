@@ -263,15 +263,7 @@ namespace UnityEngine
                 }
                 d.fired[layer] = i + 1;
                 AnimationEvent e = clip.mEvents[i];
-                bool received = false;
-                foreach (Component c in gameObject.m_Components.ToArray())
-                {
-                    if (c is MonoBehaviour && !c.m_Destroyed)
-                    {
-                        received |= MessageInfo.SendMessage(c, e.functionName, null);
-                    }
-                }
-                if (!received)
+                if (!gameObject.TrySendMessage(e.functionName, null))
                 {
                     Debug.LogError("'" + gameObject.name + "' AnimationEvent '" + e.functionName + "' on animation '" + clip.name
                         + "' has no receiver! Are you missing a component?");
