@@ -75,13 +75,7 @@ namespace Host.Scenes
             {
                 Host.Build.Node(outfit, prince);
             }
-            GameObject ayr = Host.Build.Node("CH_Ayr", prince, typeof(Animator), typeof(P021PrinceRole));
-            Host.Build.Node("Bip002", ayr);
-            Host.Build.Node("location_hair", ayr);
-            // The body mesh: its head renderer takes the head texture and the skin texture twice.
-            GameObject body = Host.Build.Node("CH_Ayr", ayr);
-            SkinnedMeshRenderer head = Host.Build.Add<SkinnedMeshRenderer>(body, "CH_Ayr_head");
-            head.sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null), new Material((Shader)null) };
+            Prefabs.Roles.PrinceBody(prince, "CH_Ayr", Prefabs.Roles.PrinceHead, typeof(P021PrinceRole));
 
             GameObject princess = Host.Build.Node("princess (4)", b10);
             Host.Build.Node("CH_Dress_11", princess);
