@@ -79,10 +79,10 @@ namespace Host
             return root;
         }
 
-        /// <summary>The Art's main camera, at eye.</summary>
-        public static Camera MainCamera(GameObject art, Vector3 eye)
+        /// <summary>The Art's main camera, at eye: tagged MainCamera, named "Camera" unless the scene's scripts look for another name.</summary>
+        public static Camera MainCamera(GameObject art, Vector3 eye, string name = "Camera")
         {
-            Camera camera = Add<Camera>(art, "Camera");
+            Camera camera = Add<Camera>(art, name);
             camera.gameObject.tag = "MainCamera";
             camera.transform.localPosition = eye;
             return camera;

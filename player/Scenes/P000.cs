@@ -1,7 +1,6 @@
 using TORVILOR;
 using Spine.Unity;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.Playables;
 using UnityEngine.UI;
 
@@ -45,9 +44,7 @@ namespace Host.Scenes
         static void BuildArt()
         {
             GameObject art = Host.Build.Node("Art");
-            Camera camera = Host.Build.Add<Camera>(art, "Camera");
-            camera.gameObject.tag = "MainCamera";
-            camera.transform.localPosition = new Vector3(-6.26f, 0, -5.3f);
+            Host.Build.MainCamera(art, new Vector3(-6.26f, 0, -5.3f));
 
             GameObject items = Host.Build.Node("ItemList", art);
             for (int i = 0; i < ItemX.Length; i++)
@@ -134,12 +131,8 @@ namespace Host.Scenes
 
         static void BuildUI()
         {
-            GameObject root = Host.Build.UI("UI Root");
-            Canvas canvas = root.AddComponent<Canvas>();
-            Camera camera = Host.Build.Add<Camera>(root, "Camera");
-            camera.orthographic = true;
-            canvas.worldCamera = camera;
-            Host.Build.Node("EventSystem", root, typeof(EventSystem));
+            GameObject root = Host.Build.UIRoot();
+            root.GetComponent<Canvas>().worldCamera = root.GetComponentInChildren<Camera>();
             Host.Build.UI("MainTouch", root, typeof(Image), typeof(MainTouch));
             Host.Build.UI<Text>(root, "heartCount");
 

@@ -157,9 +157,7 @@ namespace Host.Scenes
         static GameObject BuildArt(GameObject templates)
         {
             GameObject art = Host.Build.Node("Art");
-            Camera main = Host.Build.Add<Camera>(art, "Main Camera");
-            main.gameObject.tag = "MainCamera";
-            main.transform.localPosition = new Vector3(0f, 1.5f, -10f);
+            Host.Build.MainCamera(art, new Vector3(0f, 1.5f, -10f), "Main Camera");
 
             CustomAnimatorNode(art, "Fireworks_light");
             Host.Build.Node("Entrance", art).SetActive(false);

@@ -126,8 +126,7 @@ namespace Host.Scenes
         static void BuildArt()
         {
             GameObject art = Host.Build.Node("Art");
-            GameObject main = Host.Build.Node("MainCamera", art, typeof(Camera));
-            main.tag = "MainCamera";
+            Host.Build.MainCamera(art, Vector3.zero, "MainCamera");
             // The close-up cameras stand 5 in front of where the prince ends his walk (2, 0, 5):
             // his face and arm, placed below, fall in their views.
             foreach (string close in new[] { "headCamera", "armCamera" })
