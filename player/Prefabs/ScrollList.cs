@@ -32,8 +32,8 @@ namespace Host.Prefabs
             ScrollRect tabs = Build.UI<ScrollRect>(root, "TypeScrollView");
             Content(tabs);
             GameObject takeBack = Build.UI("TakeBackBtn", root);
-            Build.UI("arrow_show", takeBack, typeof(Image), typeof(Button));
-            Build.UI("arrow_hide", takeBack, typeof(Image), typeof(Button));
+            Common.Button(takeBack, "arrow_show");
+            Common.Button(takeBack, "arrow_hide");
             Build.UI("TakeBackCollider", root, typeof(Image), typeof(Canvas));
             ScrollContainer container = root.AddComponent<ScrollContainer>();
             container.mScrollContainerType = type;

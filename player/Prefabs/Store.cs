@@ -43,8 +43,8 @@ namespace Host.Prefabs
             GameObject root = Popup("Store", out content);
             Build.UI("Image_cn", content, typeof(Image)).SetActive(false);
             Build.UI("Image_eng", content, typeof(Image)).SetActive(false);
-            Build.UI("Close", content, typeof(Image), typeof(Button));
-            Build.UI("Restore", content, typeof(Image), typeof(Button));
+            Common.Button(content, "Close");
+            Common.Button(content, "Restore");
             // The packs slide along a horizontal list: the full pack, then the six slots.
             GameObject list = Build.UI("ScrollView", content);
             ScrollRect scrollRect = list.AddComponent<ScrollRect>();
@@ -69,7 +69,7 @@ namespace Host.Prefabs
         /// </summary>
         static GameObject Item(string name, GameObject parent, bool fullPack)
         {
-            GameObject item = Build.UI(name, parent, typeof(Image), typeof(Button));
+            GameObject item = Common.Button(parent, name).gameObject;
             Build.UI("Price", item, typeof(Text));
             Build.UI("originPrice", item, typeof(Text));
             Build.UI("Purchased", item, typeof(Image)).SetActive(false);
@@ -93,8 +93,8 @@ namespace Host.Prefabs
             GameObject content;
             GameObject root = Popup("SpecStore", out content);
             Build.UI("LeftTime", content, typeof(Text));
-            Build.UI("Close", content, typeof(Image), typeof(Button));
-            GameObject getAll = Build.UI("GetAll", content, typeof(Image), typeof(Button));
+            Common.Button(content, "Close");
+            GameObject getAll = Common.Button(content, "GetAll").gameObject;
             Build.UI("originPrice", getAll, typeof(Text));
             Build.UI("Price", getAll, typeof(Text));
             GameObject purchased = Build.UI("Purchased", getAll, typeof(Image));
@@ -116,7 +116,7 @@ namespace Host.Prefabs
             GameObject timeline = Build.UI("infoframe_timeline", content, typeof(PlayableDirector), typeof(TimelineManager));
             foreach (string button in new[] { "buttonclose", "buttonlikeUs", "buttonContactUs", "buttonrateUs", "buttonhuawei" })
             {
-                Build.UI(button, timeline, typeof(Image), typeof(Button));
+                Common.Button(timeline, button);
             }
             GameObject likeUs = timeline.transform.Find("buttonlikeUs").gameObject;
             Build.UI("info-LikeUs-Ch", likeUs, typeof(Image));

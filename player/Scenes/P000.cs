@@ -147,15 +147,15 @@ namespace Host.Scenes
             GameObject v = Host.Build.UI("V", menu);
             foreach (string name in new[] { "homeBtn", "voiceBtn", "photoBtn" })
             {
-                Host.Build.UI(name, h, typeof(Image), typeof(Button));
+                Prefabs.Common.Button(h, name);
             }
             foreach (string name in new[] { "storeBtn", "infoBtn" })
             {
-                Host.Build.UI(name, v, typeof(Image), typeof(Button));
+                Prefabs.Common.Button(v, name);
             }
             foreach (string name in new[] { "showBtn", "moreGameBtn", "mianBtn" })
             {
-                Host.Build.UI(name, menu, typeof(Image), typeof(Button));
+                Prefabs.Common.Button(menu, name);
             }
             MainMenu mainMenu = menu.AddComponent<MainMenu>();
             mainMenu.buttonPosition = new Vector2(100, 80);
@@ -185,7 +185,7 @@ namespace Host.Scenes
                 GameObject item = Host.Build.UI("day" + day, scene);
                 GameObject x = Host.Build.UI("x_" + day, item, typeof(PlayableDirector));
                 Host.Build.UI("Back", x, typeof(Image));
-                GameObject button = Host.Build.UI("NormalButton", x, typeof(Image), typeof(Button));
+                GameObject button = Prefabs.Common.Button(x, "NormalButton").gameObject;
                 Host.Build.UI("p023_gift0" + day, button, typeof(Image));
                 Host.Build.UI("cant_gift", button, typeof(Image));
                 Host.Build.UI<Image>(x, "Mark_got");

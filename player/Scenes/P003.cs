@@ -91,8 +91,8 @@ namespace Host.Scenes
             GameObject go = Host.Build.UI(name, root);
             Host.Build.UI("ItemList", go);
             GameObject takeBack = Host.Build.UI("TakeBackBtn", go);
-            Host.Build.UI("arrow_show", takeBack, typeof(Image), typeof(Button));
-            Host.Build.UI("arrow_hide", takeBack, typeof(Image), typeof(Button));
+            Prefabs.Common.Button(takeBack, "arrow_show");
+            Prefabs.Common.Button(takeBack, "arrow_hide");
             Host.Build.UI("TakeBackCollider", go, typeof(Image));
             Host.Build.Finger(go);
             T layer = go.AddComponent<T>();

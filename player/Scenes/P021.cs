@@ -45,7 +45,7 @@ namespace Host.Scenes
             Host.Build.UI("healthProtrait", root);
             foreach (string name in new[] { "button_speed", "button_forparent", "button_info", "button_store", "button_pri", "button_voice" })
             {
-                Host.Build.UI(name, root, typeof(Image), typeof(Button));
+                Prefabs.Common.Button(root, name);
             }
             // The Play button plays its born, idle and click timelines on its own director.
             Host.Build.UI("button_play", root, typeof(Image), typeof(Button), typeof(PlayableDirector), typeof(TimelineManager));
