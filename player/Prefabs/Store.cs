@@ -28,19 +28,10 @@ namespace Host.Prefabs
             Player.RegisterPrefab("UI/Prefabs/InfoDialog", InfoDialog);
         }
 
-        /// <summary>A popup's root: PopupBoxBase needs the children "mask" and "content", each with a CanvasGroup.</summary>
-        static GameObject Popup(string name, out GameObject content)
-        {
-            GameObject root = Build.UI(name);
-            Build.UI("mask", root, typeof(CanvasGroup), typeof(Image));
-            content = Build.UI("content", root, typeof(CanvasGroup));
-            return root;
-        }
-
         static GameObject MainStore()
         {
-            GameObject content;
-            GameObject root = Popup("Store", out content);
+            GameObject root = Common.Dialog("Store", null);
+            GameObject content = root.transform.Find("content").gameObject;
             Build.UI("Image_cn", content, typeof(Image)).SetActive(false);
             Build.UI("Image_eng", content, typeof(Image)).SetActive(false);
             Common.Button(content, "Close");
@@ -90,8 +81,8 @@ namespace Host.Prefabs
 
         static GameObject SpecStore()
         {
-            GameObject content;
-            GameObject root = Popup("SpecStore", out content);
+            GameObject root = Common.Dialog("SpecStore", null);
+            GameObject content = root.transform.Find("content").gameObject;
             Build.UI("LeftTime", content, typeof(Text));
             Common.Button(content, "Close");
             GameObject getAll = Common.Button(content, "GetAll").gameObject;
@@ -109,8 +100,8 @@ namespace Host.Prefabs
         /// </summary>
         static GameObject InfoDialog()
         {
-            GameObject content;
-            GameObject root = Popup("InfoDialog", out content);
+            GameObject root = Common.Dialog("InfoDialog", null);
+            GameObject content = root.transform.Find("content").gameObject;
             Build.UI("info-Title-Eng", content, typeof(Image));
             Build.UI("info-Title-Ch", content, typeof(Image));
             GameObject timeline = Build.UI("infoframe_timeline", content, typeof(PlayableDirector), typeof(TimelineManager));
