@@ -116,7 +116,7 @@ namespace Host.Prefabs
             GameObject button = Button(root, "Button").gameObject;
             button.AddComponent<PlayableDirector>();
             button.AddComponent<TimelineManager>();
-            Build.Node("finger", root, typeof(MeshRenderer), typeof(SkeletonAnimation), typeof(FingerTip));
+            Build.Finger(root);
             return root;
         }
 
