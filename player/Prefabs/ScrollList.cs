@@ -81,9 +81,11 @@ namespace Host.Prefabs
             return root;
         }
 
-        // Viewport/Content under a ScrollRect; the content is longer than the viewport, so the
-        // lists can centre an item.
-        static void Content(ScrollRect scrollRect)
+        /// <summary>
+        /// Viewport/Content under a ScrollRect; the content is longer than the viewport, so the
+        /// lists can centre an item.
+        /// </summary>
+        internal static void Content(ScrollRect scrollRect)
         {
             RectTransform viewport = Build.UI<RectTransform>(scrollRect.gameObject, "Viewport");
             RectTransform content = Build.UI<RectTransform>(viewport.gameObject, "Content");

@@ -142,13 +142,7 @@ namespace Host.Scenes
         static GameObject ScrollView()
         {
             GameObject root = Host.Build.UI("ActiveScrollView");
-            ScrollRect scrollRect = root.AddComponent<ScrollRect>();
-            RectTransform viewport = Host.Build.UI<RectTransform>(root, "Viewport");
-            RectTransform content = Host.Build.UI<RectTransform>(viewport.gameObject, "Content");
-            viewport.sizeDelta = new Vector2(200, 800);
-            content.sizeDelta = new Vector2(200, 2000);
-            scrollRect.viewport = viewport;
-            scrollRect.content = content;
+            Prefabs.ScrollList.Content(root.AddComponent<ScrollRect>());
             return root;
         }
 
