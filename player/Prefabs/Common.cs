@@ -98,16 +98,22 @@ namespace Host.Prefabs
             GameObject bg = Timeline(root, "SnapshotBG").gameObject;
             GameObject border = Build.UI("SnapBorder", bg);
             Build.UI<RawImage>(border, "SnapTexture").rectTransform.sizeDelta = new Vector2(800, 600);
-            Button(bg, "ButtonClose");
+            SnapshotButtons(bg);
+            return root;
+        }
+
+        /// <summary>A snapshot panel's buttons: ButtonClose and the Chinese and English sets of the four export buttons.</summary>
+        public static void SnapshotButtons(GameObject parent)
+        {
+            Button(parent, "ButtonClose");
             foreach (string group in new[] { "BottonButtonsCn", "BottonButtonsEng" })
             {
-                GameObject buttons = Build.UI(group, bg);
+                GameObject buttons = Build.UI(group, parent);
                 foreach (string button in new[] { "ButtonShare", "ButtonEmail", "ButtonPhotos", "ButtonShow" })
                 {
                     Button(buttons, button);
                 }
             }
-            return root;
         }
 
         static GameObject NextButton()

@@ -68,15 +68,7 @@ namespace Host.Scenes
             GameObject bg = Prefabs.Common.Timeline(panel, "SnapshotBG").gameObject;
             Host.Build.Node("Photo", bg, typeof(MeshRenderer), typeof(MeshCollider)).transform.localScale = new Vector3(8f, 6f, 1f);
             Host.Build.UI("PhotoEvent", bg, typeof(Image), typeof(P001UGUIEventDelegate));
-            Prefabs.Common.Button(bg, "ButtonClose");
-            foreach (string group in new[] { "BottonButtonsCn", "BottonButtonsEng" })
-            {
-                GameObject buttons = Host.Build.UI(group, bg);
-                foreach (string button in new[] { "ButtonShare", "ButtonEmail", "ButtonPhotos", "ButtonShow" })
-                {
-                    Prefabs.Common.Button(buttons, button);
-                }
-            }
+            Prefabs.Common.SnapshotButtons(bg);
         }
 
         static void BuildArt()
