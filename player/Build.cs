@@ -8,7 +8,7 @@ using UnityEngine.EventSystems;
 
 namespace Host
 {
-    /// <summary>Small helpers for the builders: named objects under a parent, with components, and the roles' animator controllers.</summary>
+    /// <summary>Small helpers for the builders: named objects under a parent, with components, box meshes, and the roles' animator controllers.</summary>
     public static class Build
     {
         public static GameObject Node(string name, GameObject parent = null, params Type[] components)
@@ -86,6 +86,14 @@ namespace Host
             camera.gameObject.tag = "MainCamera";
             camera.transform.localPosition = eye;
             return camera;
+        }
+
+        /// <summary>A mesh whose bounds are a box of the given size about its origin.</summary>
+        public static Mesh Box(Vector3 size)
+        {
+            Mesh mesh = new Mesh();
+            mesh.vertices = new[] { size * -0.5f, size * 0.5f };
+            return mesh;
         }
 
         /// <summary>The finger hint of a UI list or button.</summary>

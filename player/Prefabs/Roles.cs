@@ -5,7 +5,7 @@ using UnityEngine;
 namespace Host.Prefabs
 {
     /// <summary>
-    /// The couple's bodies as the scenes share them, and what stands at a role's feet. Each scene
+    /// The couple's bodies as the scenes share them, the princess's mounts, and what stands at a role's feet. Each scene
     /// adds its own bones, points and role script to what these return.
     /// </summary>
     public static class Roles
@@ -56,6 +56,15 @@ namespace Host.Prefabs
             Build.Node("Bip002", ayr);
             Build.Node("location_hair", ayr);
             return ayr;
+        }
+
+        /// <summary>The princess's mounts the hair, mask, necklace and wing go on, under the given bone.</summary>
+        public static void Mounts(GameObject bone)
+        {
+            foreach (string point in new[] { "location_hair", "location_mask", "location_necklace", "location_wing" })
+            {
+                Build.Node(point, bone);
+            }
         }
 
         static GameObject Body(GameObject parent, string name, Type[] components)

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Host.Prefabs
 {
-    /// <summary>Prefabs several scenes load: the outfit parts, the roles' shadow and the screen fade.</summary>
+    /// <summary>Prefabs several scenes load: the outfit parts, the roles' shadow and the screen fade; and the hairs' crown mounts.</summary>
     public static class Shared
     {
         public static void Register()
@@ -16,6 +16,16 @@ namespace Host.Prefabs
                 Build.Node("_ScreenFade", root, typeof(MeshFilter), typeof(MeshRenderer));
                 return root;
             });
+        }
+
+        /// <summary>A hair's crown mounts: location_crown with the spots _00 .. _11 a crown goes on.</summary>
+        public static void CrownMounts(GameObject hair)
+        {
+            GameObject crown = Build.Node("location_crown", hair);
+            for (int i = 0; i < 12; i++)
+            {
+                Build.Node("_" + i.ToString("00"), crown);
+            }
         }
     }
 }

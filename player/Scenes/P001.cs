@@ -155,10 +155,7 @@ namespace Host.Scenes
             GameObject libby = Prefabs.Roles.PrincessBody(null, "Princess");
             GameObject bones = libby.transform.Find("Bip001").gameObject;
             Host.Build.Node("Bip001_L_Finger0", Host.Build.Node("Bip001_L_Hand", bones));
-            foreach (string point in new[] { "location_hair", "location_mask", "location_necklace", "location_wing" })
-            {
-                Host.Build.Node(point, bones);
-            }
+            Prefabs.Roles.Mounts(bones);
             return libby;
         }
 

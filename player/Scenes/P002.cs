@@ -216,7 +216,7 @@ namespace Host.Scenes
         {
             GameObject root = Host.Build.Node(name, null, typeof(MeshRenderer), typeof(MeshCollider), typeof(Rigidbody), typeof(DragRigidBody));
             // Its collider is a dish's size, as wide as the gap between dishes (no mesh is a unit box).
-            root.GetComponent<MeshCollider>().sharedMesh = new Mesh { vertices = new[] { Vector3.one * -0.06f, Vector3.one * 0.06f } };
+            root.GetComponent<MeshCollider>().sharedMesh = Host.Build.Box(Vector3.one * 0.12f);
             root.layer = LayerMask.NameToLayer("Food");
             Host.Build.Node("Collision", root);
             return root;

@@ -148,7 +148,7 @@ namespace Host.Scenes
                 GameObject plane = Host.Build.Node(name, art);
                 plane.transform.position = Hair + new Vector3(0, 0, -1);
                 MeshCollider collider = plane.AddComponent<MeshCollider>();
-                collider.sharedMesh = Box(new Vector3(4, 4, 0.01f));
+                collider.sharedMesh = Host.Build.Box(new Vector3(4, 4, 0.01f));
                 collider.enabled = false;
             }
             Host.Build.Node("showerpoint", art);
@@ -188,19 +188,11 @@ namespace Host.Scenes
 
         // ------------------------------------------------------------------ prefabs
 
-        // A mesh whose bounds are a box of the given size about its origin.
-        static Mesh Box(Vector3 size)
-        {
-            Mesh mesh = new Mesh();
-            mesh.vertices = new[] { size * -0.5f, size * 0.5f };
-            return mesh;
-        }
-
         // The hair's mesh: the first Renderer under the hair, named as the scripts' rays expect.
         static GameObject HairMesh(GameObject hair, string name)
         {
             GameObject mesh = Host.Build.Node(name, hair);
-            mesh.AddComponent<SkinnedMeshRenderer>().sharedMesh = Box(new Vector3(0.5f, 0.5f, 0.5f));
+            mesh.AddComponent<SkinnedMeshRenderer>().sharedMesh = Host.Build.Box(new Vector3(0.5f, 0.5f, 0.5f));
             return mesh;
         }
 
@@ -226,7 +218,7 @@ namespace Host.Scenes
                 lockObj.transform.localPosition = new Vector3(-0.25f + 0.1f * (i - 1), 0.1f, -0.3f);
                 GameObject strand = Host.Build.Node("mischair", lockObj, typeof(MeshRenderer));
                 strand.tag = "mischair";
-                strand.AddComponent<MeshCollider>().sharedMesh = Box(new Vector3(0.08f, 0.2f, 0.05f));
+                strand.AddComponent<MeshCollider>().sharedMesh = Host.Build.Box(new Vector3(0.08f, 0.2f, 0.05f));
                 Host.Build.Node("general_PR_Circle", lockObj, typeof(MeshRenderer));
             }
             GameObject bubbles = Host.Build.Node("bubbleRoot", hair);
@@ -236,7 +228,7 @@ namespace Host.Scenes
                 bubble.transform.localPosition = new Vector3(0, 0, -0.2f);
                 bubble.tag = "foam";
                 bubble.AddComponent<MeshRenderer>().enabled = false;
-                bubble.AddComponent<MeshCollider>().sharedMesh = Box(new Vector3(0.1f, 0.1f, 0.1f));
+                bubble.AddComponent<MeshCollider>().sharedMesh = Host.Build.Box(new Vector3(0.1f, 0.1f, 0.1f));
                 bubble.AddComponent<BoxCollider>().size = new Vector3(0.1f, 0.1f, 0.1f);
                 bubble.AddComponent<BoxCollider>().size = new Vector3(0.1f, 0.1f, 0.1f);
                 bubble.AddComponent<P011Bubble>();
@@ -263,11 +255,7 @@ namespace Host.Scenes
             GameObject hair = HairRoot(name);
             GameObject mesh = HairMesh(hair, name);
             mesh.AddComponent<MeshCollider>().sharedMesh = mesh.GetComponent<SkinnedMeshRenderer>().sharedMesh;
-            GameObject crown = Host.Build.Node("location_crown", hair);
-            for (int i = 0; i < 12; i++)
-            {
-                Host.Build.Node("_" + i.ToString("00"), crown);
-            }
+            Prefabs.Shared.CrownMounts(hair);
             return hair;
         }
 

@@ -72,10 +72,7 @@ namespace Host.Scenes
             GameObject libby = Prefabs.Roles.PrincessBody(root, "Princess");
             GameObject head = Host.Build.Node("Bip001_Head", libby.transform.Find("Bip001").gameObject);
             head.transform.localPosition = new Vector3(0, 1.45f, 0);
-            foreach (string point in new[] { "location_hair", "location_mask", "location_necklace", "location_wing" })
-            {
-                Host.Build.Node(point, head);
-            }
+            Prefabs.Roles.Mounts(head);
             libby.AddComponent<P012PrincessRole>();
         }
 
@@ -83,11 +80,7 @@ namespace Host.Scenes
         {
             GameObject hair = Host.Build.Node(name);
             Host.Build.Node(name, hair, typeof(SkinnedMeshRenderer));
-            GameObject crown = Host.Build.Node("location_crown", hair);
-            for (int i = 0; i < 12; i++)
-            {
-                Host.Build.Node("_" + i.ToString("00"), crown);
-            }
+            Prefabs.Shared.CrownMounts(hair);
             return hair;
         }
     }

@@ -17,15 +17,15 @@ namespace Host.Scenes
         /// <summary>The main camera looks along +z from Eye at the face.</summary>
         public static readonly Vector3 Eye = new Vector3(0, 1.4f, -2);
 
-        /// <summary>The painted face parts: name and place on the face (the princess faces the camera).</summary>
-        public static readonly (string name, Vector3 at)[] Face =
+        /// <summary>The place on the face (the princess faces the camera) of each painted face part, in the order of Roles.Face.</summary>
+        public static readonly Vector3[] FaceAt =
         {
-            ("Eyebrow_r", new Vector3(-0.06f, 1.5f, -0.1f)), ("Eyebrow_l", new Vector3(0.06f, 1.5f, -0.1f)),
-            ("Eyeline_r", new Vector3(-0.06f, 1.46f, -0.1f)), ("Eyeline_l", new Vector3(0.06f, 1.46f, -0.1f)),
-            ("Eyeshadow_r", new Vector3(-0.06f, 1.47f, -0.11f)), ("Eyeshadow_l", new Vector3(0.06f, 1.47f, -0.11f)),
-            ("Eyelash_l", new Vector3(0.06f, 1.45f, -0.12f)), ("Eyelash_r", new Vector3(-0.06f, 1.45f, -0.12f)),
-            ("Blusher_r", new Vector3(-0.08f, 1.4f, -0.1f)), ("Blusher_l", new Vector3(0.08f, 1.4f, -0.1f)),
-            ("Facepaint", new Vector3(0f, 1.43f, -0.09f)), ("Lipstick", new Vector3(0f, 1.34f, -0.1f)),
+            new Vector3(-0.06f, 1.5f, -0.1f), new Vector3(0.06f, 1.5f, -0.1f),      // Eyebrow_r, Eyebrow_l
+            new Vector3(-0.06f, 1.46f, -0.1f), new Vector3(0.06f, 1.46f, -0.1f),    // Eyeline_r, Eyeline_l
+            new Vector3(-0.06f, 1.47f, -0.11f), new Vector3(0.06f, 1.47f, -0.11f),  // Eyeshadow_r, Eyeshadow_l
+            new Vector3(0.06f, 1.45f, -0.12f), new Vector3(-0.06f, 1.45f, -0.12f),  // Eyelash_l, Eyelash_r
+            new Vector3(-0.08f, 1.4f, -0.1f), new Vector3(0.08f, 1.4f, -0.1f),      // Blusher_r, Blusher_l
+            new Vector3(0f, 1.43f, -0.09f), new Vector3(0f, 1.34f, -0.1f),          // Facepaint, Lipstick
         };
 
         static readonly string[] Tips =
@@ -101,16 +101,13 @@ namespace Host.Scenes
 
             GameObject princess = Host.Build.Node("Princess", princessRoot, typeof(Animator));
             GameObject bones = Host.Build.Node("Bip001", princess);
-            foreach (string point in new[] { "location_hair", "location_mask", "location_necklace", "location_wing" })
-            {
-                Host.Build.Node(point, bones);
-            }
+            Prefabs.Roles.Mounts(bones);
             // Each face part is a skinned mesh (baked into its collider) with a main texture the
             // saved make-up takes its size from.
-            foreach (var part in Face)
+            for (int i = 0; i < FaceAt.Length; i++)
             {
-                GameObject face = Host.Build.Node(part.name, princess);
-                face.transform.position = part.at;
+                GameObject face = Host.Build.Node(Prefabs.Roles.Face[i], princess);
+                face.transform.position = FaceAt[i];
                 Mesh mesh = new Mesh();
                 mesh.vertices = new[] { new Vector3(-0.04f, -0.015f, 0), new Vector3(0.04f, 0.015f, 0.01f) };
                 SkinnedMeshRenderer skin = face.AddComponent<SkinnedMeshRenderer>();
