@@ -22,8 +22,9 @@ namespace Host.Prefabs
 
         /// <summary>
         /// A ScrollContainer of the given type under parent, with the children its scripts find:
-        /// ItemList, TypeScrollView/Viewport/Content, TakeBackBtn with its two arrows, and
-        /// TakeBackCollider. For scene builders: the inspector fields are set before Awake.
+        /// ItemList, TypeScrollView/Viewport/Content, TakeBackBtn with its two arrows,
+        /// TakeBackCollider and the finger hint. For scene builders: the inspector fields are set
+        /// before Awake.
         /// </summary>
         public static ScrollContainer Container(GameObject parent, ScrollBase.ScrollContainerType type, string name = "ScrollContainer")
         {
@@ -39,6 +40,7 @@ namespace Host.Prefabs
             container.mScrollContainerType = type;
             container.mScrollInAni = new DoTweenParam { duration = 0.3f };
             container.mScrollOutAni = new DoTweenParam { duration = 0.3f };
+            Build.Finger(root);
             return container;
         }
 

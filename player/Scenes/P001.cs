@@ -49,7 +49,6 @@ namespace Host.Scenes
             ScrollContainer list = Prefabs.ScrollList.Container(root, ScrollBase.ScrollContainerType.TakePhoto);
             list.transform.Find("ItemList").gameObject.AddComponent<Canvas>();
             list.transform.Find("TypeScrollView/Viewport/Content").gameObject.AddComponent<GridLayoutGroup>();
-            Host.Build.Finger(list.gameObject);
             Host.Build.UI("ScrollHidePos", root);
 
             Host.Build.UI("UIPiciconContainer", root);

@@ -127,7 +127,6 @@ namespace Host.Scenes
         static ScrollContainer ScrollContainer(GameObject uiRoot)
         {
             ScrollContainer container = Host.Prefabs.ScrollList.Container(uiRoot, ScrollBase.ScrollContainerType.HairCut);
-            Host.Build.Finger(container.gameObject);
             container.gameObject.SetActive(false);
             return container;
         }

@@ -56,11 +56,14 @@ namespace Host.Scenes
             scene.mPrincessMovePos = new Vector3(-0.5f, 0, 0);
         }
 
-        /// <summary>The UI Root of the dress-up scenes: the screen-space UI Root and the ScrollContainer with its finger hint.</summary>
-        public static GameObject UIRoot(ScrollBase.ScrollContainerType type)
+        /// <summary>
+        /// The UI Root of the dress-up scenes: the screen-space UI Root (with the list's shown spot
+        /// if showPos) and the ScrollContainer with its finger hint.
+        /// </summary>
+        public static GameObject UIRoot(ScrollBase.ScrollContainerType type, bool showPos = true)
         {
-            GameObject root = Host.Build.ScreenUIRoot(true);
-            Host.Build.Finger(Host.Prefabs.ScrollList.Container(root, type).gameObject);
+            GameObject root = Host.Build.ScreenUIRoot(showPos);
+            Host.Prefabs.ScrollList.Container(root, type);
             return root;
         }
 

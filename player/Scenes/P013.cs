@@ -73,7 +73,7 @@ namespace Host.Scenes
 
         static void BuildUI()
         {
-            GameObject root = Host.Build.ScreenUIRoot(false);
+            GameObject root = P012.UIRoot(ScrollBase.ScrollContainerType.MakeUp, false);
             Host.Build.UI("TargetObj", root);
             foreach (string point in Points)
             {
@@ -86,8 +86,6 @@ namespace Host.Scenes
             Host.Build.Pulse(brushRoot).enabled = false;
             Host.Build.UI("OriginPos", brushRoot);
             Host.Build.Finger3D(brushRoot);
-
-            Host.Build.Finger(Host.Prefabs.ScrollList.Container(root, ScrollBase.ScrollContainerType.MakeUp).gameObject);
         }
 
         static void BuildArt()

@@ -52,8 +52,7 @@ namespace Host.Scenes
 
         static void BuildUI()
         {
-            GameObject root = Host.Build.ScreenUIRoot(false);
-            Host.Build.Finger(Prefabs.ScrollList.Container(root, ScrollBase.ScrollContainerType.NailShop).gameObject);
+            GameObject root = P012.UIRoot(ScrollBase.ScrollContainerType.NailShop, false);
 
             // The brushes: brush01..03, each with its tip "collisionPos" and icon "brushCon".
             GameObject brush = Host.Build.UI("Brush", root);
