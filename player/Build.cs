@@ -33,13 +33,7 @@ namespace Host
         /// <summary>A UI object: its Transform is a RectTransform.</summary>
         public static GameObject UI(string name, GameObject parent = null, params Type[] components)
         {
-            GameObject go = Node(name, parent);
-            go.AddComponent<RectTransform>();
-            foreach (Type type in components)
-            {
-                go.AddComponent(type);
-            }
-            return go;
+            return Node(name, parent, components.Prepend(typeof(RectTransform)).ToArray());
         }
 
         public static T UI<T>(GameObject parent, string name) where T : Component
@@ -50,11 +44,7 @@ namespace Host
         /// <summary>A scene's UI Root: the canvas (with the given components), its orthographic Camera and the EventSystem.</summary>
         public static GameObject UIRoot(params Type[] components)
         {
-            GameObject root = UI("UI Root", null, typeof(Canvas));
-            foreach (Type type in components)
-            {
-                root.AddComponent(type);
-            }
+            GameObject root = UI("UI Root", null, components.Prepend(typeof(Canvas)).ToArray());
             Add<Camera>(root, "Camera").orthographic = true;
             Add<EventSystem>(root, "EventSystem");
             return root;

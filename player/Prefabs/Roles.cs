@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using TORVILOR;
 using UnityEngine;
 
@@ -69,12 +70,7 @@ namespace Host.Prefabs
 
         static GameObject Body(GameObject parent, string name, Type[] components)
         {
-            GameObject root = Build.Node(name, parent, typeof(Animator));
-            foreach (Type type in components)
-            {
-                root.AddComponent(type);
-            }
-            return root;
+            return Build.Node(name, parent, components.Prepend(typeof(Animator)).ToArray());
         }
 
         /// <summary>The turning arrow at the feet: its two renderers fade in and out.</summary>
