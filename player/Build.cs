@@ -8,7 +8,7 @@ using UnityEngine.EventSystems;
 
 namespace Host
 {
-    /// <summary>Small helpers for the builders: named objects under a parent, with components, box meshes, and the roles' animator controllers.</summary>
+    /// <summary>Small helpers for the builders: named objects under a parent, with components, box meshes, file names of prefab paths, and the roles' animator controllers.</summary>
     public static class Build
     {
         public static GameObject Node(string name, GameObject parent = null, params Type[] components)
@@ -23,6 +23,12 @@ namespace Host
                 go.AddComponent(type);
             }
             return go;
+        }
+
+        /// <summary>A resource path's last part, the file name a prefab folder's builder names its object after.</summary>
+        public static string FileName(string path)
+        {
+            return path.Substring(path.LastIndexOf('/') + 1);
         }
 
         public static T Add<T>(GameObject parent, string name) where T : Component

@@ -52,7 +52,7 @@ namespace Host.Prefabs
 
         static GameObject Particle(string path)
         {
-            return Build.Node(path.Substring(path.LastIndexOf('/') + 1), null, typeof(ParticleSystem));
+            return Build.Node(Build.FileName(path), null, typeof(ParticleSystem));
         }
 
         /// <summary>A button with the Image whose raycastTarget the scripts switch.</summary>

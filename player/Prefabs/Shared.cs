@@ -8,7 +8,7 @@ namespace Host.Prefabs
         public static void Register()
         {
             // An outfit part (dress, shoes, hair...) is a blank object named after its file.
-            Player.RegisterPrefabFolder("Entities/DressUp/Prefab/", path => Build.Node(path.Substring(path.LastIndexOf('/') + 1)));
+            Player.RegisterPrefabFolder("Entities/DressUp/Prefab/", path => Build.Node(Build.FileName(path)));
             Player.RegisterPrefab("Entities/Items/Prefab/shadow", () => Build.Node("shadow", null, typeof(MeshRenderer)));
             Player.RegisterPrefab("UI/Prefabs/_CameraScreenFade", () =>
             {

@@ -34,9 +34,9 @@ namespace Host.Scenes
             Player.RegisterPrefab("UI/Prefabs/GetFreePanel", GetFreePanel);
             Player.RegisterPrefab("UI/P014/Deco", Deco);
             // A gem: its collider (off in the hand view) and DiamondData, which adds its drag.
-            Player.RegisterPrefabFolder("Entities/DressUp/Prefab/CH_Diamond_", path => Host.Build.Node(path.Substring(path.LastIndexOf('/') + 1), null, typeof(BoxCollider), typeof(DiamondData)));
+            Player.RegisterPrefabFolder("Entities/DressUp/Prefab/CH_Diamond_", path => Host.Build.Node(Host.Build.FileName(path), null, typeof(BoxCollider), typeof(DiamondData)));
             // The rings of the last visit, put back on at the start: blank, named after the file.
-            Player.RegisterPrefabFolder("oldResources/Entities/DressUp/Prefab/", path => Host.Build.Node(path.Substring(path.LastIndexOf('/') + 1)));
+            Player.RegisterPrefabFolder("oldResources/Entities/DressUp/Prefab/", path => Host.Build.Node(Host.Build.FileName(path)));
         }
 
         static void Build()

@@ -23,7 +23,7 @@ namespace Host.Scenes
             Player.RegisterScene("P017", Build);
             Player.RegisterPrefabFolder("UI/P017/", path =>
             {
-                string name = path.Substring("UI/P017/".Length);
+                string name = Host.Build.FileName(path);
                 return name.StartsWith("P017_PR_Crown_") ? CrownModel(name) : Host.Build.Node(name, null, typeof(MeshRenderer));
             });
         }
