@@ -8,7 +8,7 @@ using UnityEngine.EventSystems;
 
 namespace Host
 {
-    /// <summary>Small helpers for the builders: named objects under a parent, with components, and the roles' animator controllers.</summary>
+    /// <summary>Small helpers for the builders: named objects under a parent, with components, box meshes, file names of prefab paths, and the roles' animator controllers.</summary>
     public static class Build
     {
         public static GameObject Node(string name, GameObject parent = null, params Type[] components)
@@ -25,6 +25,12 @@ namespace Host
             return go;
         }
 
+        /// <summary>A resource path's last part, the file name a prefab folder's builder names its object after.</summary>
+        public static string FileName(string path)
+        {
+            return path.Substring(path.LastIndexOf('/') + 1);
+        }
+
         public static T Add<T>(GameObject parent, string name) where T : Component
         {
             return Node(name, parent).AddComponent<T>();
@@ -33,13 +39,7 @@ namespace Host
         /// <summary>A UI object: its Transform is a RectTransform.</summary>
         public static GameObject UI(string name, GameObject parent = null, params Type[] components)
         {
-            GameObject go = Node(name, parent);
-            go.AddComponent<RectTransform>();
-            foreach (Type type in components)
-            {
-                go.AddComponent(type);
-            }
-            return go;
+            return Node(name, parent, components.Prepend(typeof(RectTransform)).ToArray());
         }
 
         public static T UI<T>(GameObject parent, string name) where T : Component
@@ -50,11 +50,7 @@ namespace Host
         /// <summary>A scene's UI Root: the canvas (with the given components), its orthographic Camera and the EventSystem.</summary>
         public static GameObject UIRoot(params Type[] components)
         {
-            GameObject root = UI("UI Root", null, typeof(Canvas));
-            foreach (Type type in components)
-            {
-                root.AddComponent(type);
-            }
+            GameObject root = UI("UI Root", null, components.Prepend(typeof(Canvas)).ToArray());
             Add<Camera>(root, "Camera").orthographic = true;
             Add<EventSystem>(root, "EventSystem");
             return root;
@@ -79,13 +75,21 @@ namespace Host
             return root;
         }
 
-        /// <summary>The Art's main camera, at eye.</summary>
-        public static Camera MainCamera(GameObject art, Vector3 eye)
+        /// <summary>The Art's main camera, at eye: tagged MainCamera, named "Camera" unless the scene's scripts look for another name.</summary>
+        public static Camera MainCamera(GameObject art, Vector3 eye, string name = "Camera")
         {
-            Camera camera = Add<Camera>(art, "Camera");
+            Camera camera = Add<Camera>(art, name);
             camera.gameObject.tag = "MainCamera";
             camera.transform.localPosition = eye;
             return camera;
+        }
+
+        /// <summary>A mesh whose bounds are a box of the given size about its origin.</summary>
+        public static Mesh Box(Vector3 size)
+        {
+            Mesh mesh = new Mesh();
+            mesh.vertices = new[] { size * -0.5f, size * 0.5f };
+            return mesh;
         }
 
         /// <summary>The finger hint of a UI list or button.</summary>

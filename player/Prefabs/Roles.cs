@@ -1,11 +1,12 @@
 using System;
+using System.Linq;
 using TORVILOR;
 using UnityEngine;
 
 namespace Host.Prefabs
 {
     /// <summary>
-    /// The couple's bodies as the scenes share them, and what stands at a role's feet. Each scene
+    /// The couple's bodies as the scenes share them, the princess's mounts, and what stands at a role's feet. Each scene
     /// adds its own bones, points and role script to what these return.
     /// </summary>
     public static class Roles
@@ -58,14 +59,18 @@ namespace Host.Prefabs
             return ayr;
         }
 
+        /// <summary>The princess's mounts the hair, mask, necklace and wing go on, under the given bone.</summary>
+        public static void Mounts(GameObject bone)
+        {
+            foreach (string point in new[] { "location_hair", "location_mask", "location_necklace", "location_wing" })
+            {
+                Build.Node(point, bone);
+            }
+        }
+
         static GameObject Body(GameObject parent, string name, Type[] components)
         {
-            GameObject root = Build.Node(name, parent, typeof(Animator));
-            foreach (Type type in components)
-            {
-                root.AddComponent(type);
-            }
-            return root;
+            return Build.Node(name, parent, components.Prepend(typeof(Animator)).ToArray());
         }
 
         /// <summary>The turning arrow at the feet: its two renderers fade in and out.</summary>

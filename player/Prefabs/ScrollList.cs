@@ -22,8 +22,9 @@ namespace Host.Prefabs
 
         /// <summary>
         /// A ScrollContainer of the given type under parent, with the children its scripts find:
-        /// ItemList, TypeScrollView/Viewport/Content, TakeBackBtn with its two arrows, and
-        /// TakeBackCollider. For scene builders: the inspector fields are set before Awake.
+        /// ItemList, TypeScrollView/Viewport/Content, TakeBackBtn with its two arrows,
+        /// TakeBackCollider and the finger hint. For scene builders: the inspector fields are set
+        /// before Awake.
         /// </summary>
         public static ScrollContainer Container(GameObject parent, ScrollBase.ScrollContainerType type, string name = "ScrollContainer")
         {
@@ -32,13 +33,14 @@ namespace Host.Prefabs
             ScrollRect tabs = Build.UI<ScrollRect>(root, "TypeScrollView");
             Content(tabs);
             GameObject takeBack = Build.UI("TakeBackBtn", root);
-            Build.UI("arrow_show", takeBack, typeof(Image), typeof(Button));
-            Build.UI("arrow_hide", takeBack, typeof(Image), typeof(Button));
+            Common.Button(takeBack, "arrow_show");
+            Common.Button(takeBack, "arrow_hide");
             Build.UI("TakeBackCollider", root, typeof(Image), typeof(Canvas));
             ScrollContainer container = root.AddComponent<ScrollContainer>();
             container.mScrollContainerType = type;
             container.mScrollInAni = new DoTweenParam { duration = 0.3f };
             container.mScrollOutAni = new DoTweenParam { duration = 0.3f };
+            Build.Finger(root);
             return container;
         }
 
@@ -81,9 +83,11 @@ namespace Host.Prefabs
             return root;
         }
 
-        // Viewport/Content under a ScrollRect; the content is longer than the viewport, so the
-        // lists can centre an item.
-        static void Content(ScrollRect scrollRect)
+        /// <summary>
+        /// Viewport/Content under a ScrollRect; the content is longer than the viewport, so the
+        /// lists can centre an item.
+        /// </summary>
+        internal static void Content(ScrollRect scrollRect)
         {
             RectTransform viewport = Build.UI<RectTransform>(scrollRect.gameObject, "Viewport");
             RectTransform content = Build.UI<RectTransform>(viewport.gameObject, "Content");

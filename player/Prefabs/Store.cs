@@ -28,23 +28,14 @@ namespace Host.Prefabs
             Player.RegisterPrefab("UI/Prefabs/InfoDialog", InfoDialog);
         }
 
-        /// <summary>A popup's root: PopupBoxBase needs the children "mask" and "content", each with a CanvasGroup.</summary>
-        static GameObject Popup(string name, out GameObject content)
-        {
-            GameObject root = Build.UI(name);
-            Build.UI("mask", root, typeof(CanvasGroup), typeof(Image));
-            content = Build.UI("content", root, typeof(CanvasGroup));
-            return root;
-        }
-
         static GameObject MainStore()
         {
-            GameObject content;
-            GameObject root = Popup("Store", out content);
+            GameObject root = Common.Dialog("Store", null);
+            GameObject content = root.transform.Find("content").gameObject;
             Build.UI("Image_cn", content, typeof(Image)).SetActive(false);
             Build.UI("Image_eng", content, typeof(Image)).SetActive(false);
-            Build.UI("Close", content, typeof(Image), typeof(Button));
-            Build.UI("Restore", content, typeof(Image), typeof(Button));
+            Common.Button(content, "Close");
+            Common.Button(content, "Restore");
             // The packs slide along a horizontal list: the full pack, then the six slots.
             GameObject list = Build.UI("ScrollView", content);
             ScrollRect scrollRect = list.AddComponent<ScrollRect>();
@@ -69,7 +60,7 @@ namespace Host.Prefabs
         /// </summary>
         static GameObject Item(string name, GameObject parent, bool fullPack)
         {
-            GameObject item = Build.UI(name, parent, typeof(Image), typeof(Button));
+            GameObject item = Common.Button(parent, name).gameObject;
             Build.UI("Price", item, typeof(Text));
             Build.UI("originPrice", item, typeof(Text));
             Build.UI("Purchased", item, typeof(Image)).SetActive(false);
@@ -90,11 +81,11 @@ namespace Host.Prefabs
 
         static GameObject SpecStore()
         {
-            GameObject content;
-            GameObject root = Popup("SpecStore", out content);
+            GameObject root = Common.Dialog("SpecStore", null);
+            GameObject content = root.transform.Find("content").gameObject;
             Build.UI("LeftTime", content, typeof(Text));
-            Build.UI("Close", content, typeof(Image), typeof(Button));
-            GameObject getAll = Build.UI("GetAll", content, typeof(Image), typeof(Button));
+            Common.Button(content, "Close");
+            GameObject getAll = Common.Button(content, "GetAll").gameObject;
             Build.UI("originPrice", getAll, typeof(Text));
             Build.UI("Price", getAll, typeof(Text));
             GameObject purchased = Build.UI("Purchased", getAll, typeof(Image));
@@ -109,14 +100,14 @@ namespace Host.Prefabs
         /// </summary>
         static GameObject InfoDialog()
         {
-            GameObject content;
-            GameObject root = Popup("InfoDialog", out content);
+            GameObject root = Common.Dialog("InfoDialog", null);
+            GameObject content = root.transform.Find("content").gameObject;
             Build.UI("info-Title-Eng", content, typeof(Image));
             Build.UI("info-Title-Ch", content, typeof(Image));
             GameObject timeline = Build.UI("infoframe_timeline", content, typeof(PlayableDirector), typeof(TimelineManager));
             foreach (string button in new[] { "buttonclose", "buttonlikeUs", "buttonContactUs", "buttonrateUs", "buttonhuawei" })
             {
-                Build.UI(button, timeline, typeof(Image), typeof(Button));
+                Common.Button(timeline, button);
             }
             GameObject likeUs = timeline.transform.Find("buttonlikeUs").gameObject;
             Build.UI("info-LikeUs-Ch", likeUs, typeof(Image));

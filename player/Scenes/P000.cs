@@ -1,7 +1,6 @@
 using TORVILOR;
 using Spine.Unity;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.Playables;
 using UnityEngine.UI;
 
@@ -45,9 +44,7 @@ namespace Host.Scenes
         static void BuildArt()
         {
             GameObject art = Host.Build.Node("Art");
-            Camera camera = Host.Build.Add<Camera>(art, "Camera");
-            camera.gameObject.tag = "MainCamera";
-            camera.transform.localPosition = new Vector3(-6.26f, 0, -5.3f);
+            Host.Build.MainCamera(art, new Vector3(-6.26f, 0, -5.3f));
 
             GameObject items = Host.Build.Node("ItemList", art);
             for (int i = 0; i < ItemX.Length; i++)
@@ -134,12 +131,8 @@ namespace Host.Scenes
 
         static void BuildUI()
         {
-            GameObject root = Host.Build.UI("UI Root");
-            Canvas canvas = root.AddComponent<Canvas>();
-            Camera camera = Host.Build.Add<Camera>(root, "Camera");
-            camera.orthographic = true;
-            canvas.worldCamera = camera;
-            Host.Build.Node("EventSystem", root, typeof(EventSystem));
+            GameObject root = Host.Build.UIRoot();
+            root.GetComponent<Canvas>().worldCamera = root.GetComponentInChildren<Camera>();
             Host.Build.UI("MainTouch", root, typeof(Image), typeof(MainTouch));
             Host.Build.UI<Text>(root, "heartCount");
 
@@ -154,15 +147,15 @@ namespace Host.Scenes
             GameObject v = Host.Build.UI("V", menu);
             foreach (string name in new[] { "homeBtn", "voiceBtn", "photoBtn" })
             {
-                Host.Build.UI(name, h, typeof(Image), typeof(Button));
+                Prefabs.Common.Button(h, name);
             }
             foreach (string name in new[] { "storeBtn", "infoBtn" })
             {
-                Host.Build.UI(name, v, typeof(Image), typeof(Button));
+                Prefabs.Common.Button(v, name);
             }
             foreach (string name in new[] { "showBtn", "moreGameBtn", "mianBtn" })
             {
-                Host.Build.UI(name, menu, typeof(Image), typeof(Button));
+                Prefabs.Common.Button(menu, name);
             }
             MainMenu mainMenu = menu.AddComponent<MainMenu>();
             mainMenu.buttonPosition = new Vector2(100, 80);
@@ -192,7 +185,7 @@ namespace Host.Scenes
                 GameObject item = Host.Build.UI("day" + day, scene);
                 GameObject x = Host.Build.UI("x_" + day, item, typeof(PlayableDirector));
                 Host.Build.UI("Back", x, typeof(Image));
-                GameObject button = Host.Build.UI("NormalButton", x, typeof(Image), typeof(Button));
+                GameObject button = Prefabs.Common.Button(x, "NormalButton").gameObject;
                 Host.Build.UI("p023_gift0" + day, button, typeof(Image));
                 Host.Build.UI("cant_gift", button, typeof(Image));
                 Host.Build.UI<Image>(x, "Mark_got");

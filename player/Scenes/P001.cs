@@ -49,7 +49,6 @@ namespace Host.Scenes
             ScrollContainer list = Prefabs.ScrollList.Container(root, ScrollBase.ScrollContainerType.TakePhoto);
             list.transform.Find("ItemList").gameObject.AddComponent<Canvas>();
             list.transform.Find("TypeScrollView/Viewport/Content").gameObject.AddComponent<GridLayoutGroup>();
-            Host.Build.Finger(list.gameObject);
             Host.Build.UI("ScrollHidePos", root);
 
             Host.Build.UI("UIPiciconContainer", root);
@@ -68,15 +67,7 @@ namespace Host.Scenes
             GameObject bg = Prefabs.Common.Timeline(panel, "SnapshotBG").gameObject;
             Host.Build.Node("Photo", bg, typeof(MeshRenderer), typeof(MeshCollider)).transform.localScale = new Vector3(8f, 6f, 1f);
             Host.Build.UI("PhotoEvent", bg, typeof(Image), typeof(P001UGUIEventDelegate));
-            Prefabs.Common.Button(bg, "ButtonClose");
-            foreach (string group in new[] { "BottonButtonsCn", "BottonButtonsEng" })
-            {
-                GameObject buttons = Host.Build.UI(group, bg);
-                foreach (string button in new[] { "ButtonShare", "ButtonEmail", "ButtonPhotos", "ButtonShow" })
-                {
-                    Prefabs.Common.Button(buttons, button);
-                }
-            }
+            Prefabs.Common.SnapshotButtons(bg);
         }
 
         static void BuildArt()
@@ -163,10 +154,7 @@ namespace Host.Scenes
             GameObject libby = Prefabs.Roles.PrincessBody(null, "Princess");
             GameObject bones = libby.transform.Find("Bip001").gameObject;
             Host.Build.Node("Bip001_L_Finger0", Host.Build.Node("Bip001_L_Hand", bones));
-            foreach (string point in new[] { "location_hair", "location_mask", "location_necklace", "location_wing" })
-            {
-                Host.Build.Node(point, bones);
-            }
+            Prefabs.Roles.Mounts(bones);
             return libby;
         }
 

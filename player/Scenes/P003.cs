@@ -91,8 +91,8 @@ namespace Host.Scenes
             GameObject go = Host.Build.UI(name, root);
             Host.Build.UI("ItemList", go);
             GameObject takeBack = Host.Build.UI("TakeBackBtn", go);
-            Host.Build.UI("arrow_show", takeBack, typeof(Image), typeof(Button));
-            Host.Build.UI("arrow_hide", takeBack, typeof(Image), typeof(Button));
+            Prefabs.Common.Button(takeBack, "arrow_show");
+            Prefabs.Common.Button(takeBack, "arrow_hide");
             Host.Build.UI("TakeBackCollider", go, typeof(Image));
             Host.Build.Finger(go);
             T layer = go.AddComponent<T>();
@@ -142,13 +142,7 @@ namespace Host.Scenes
         static GameObject ScrollView()
         {
             GameObject root = Host.Build.UI("ActiveScrollView");
-            ScrollRect scrollRect = root.AddComponent<ScrollRect>();
-            RectTransform viewport = Host.Build.UI<RectTransform>(root, "Viewport");
-            RectTransform content = Host.Build.UI<RectTransform>(viewport.gameObject, "Content");
-            viewport.sizeDelta = new Vector2(200, 800);
-            content.sizeDelta = new Vector2(200, 2000);
-            scrollRect.viewport = viewport;
-            scrollRect.content = content;
+            Prefabs.ScrollList.Content(root.AddComponent<ScrollRect>());
             return root;
         }
 
@@ -157,9 +151,7 @@ namespace Host.Scenes
         static GameObject BuildArt(GameObject templates)
         {
             GameObject art = Host.Build.Node("Art");
-            Camera main = Host.Build.Add<Camera>(art, "Main Camera");
-            main.gameObject.tag = "MainCamera";
-            main.transform.localPosition = new Vector3(0f, 1.5f, -10f);
+            Host.Build.MainCamera(art, new Vector3(0f, 1.5f, -10f), "Main Camera");
 
             CustomAnimatorNode(art, "Fireworks_light");
             Host.Build.Node("Entrance", art).SetActive(false);

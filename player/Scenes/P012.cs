@@ -56,11 +56,14 @@ namespace Host.Scenes
             scene.mPrincessMovePos = new Vector3(-0.5f, 0, 0);
         }
 
-        /// <summary>The UI Root of the dress-up scenes: the screen-space UI Root and the ScrollContainer with its finger hint.</summary>
-        public static GameObject UIRoot(ScrollBase.ScrollContainerType type)
+        /// <summary>
+        /// The UI Root of the dress-up scenes: the screen-space UI Root (with the list's shown spot
+        /// if showPos) and the ScrollContainer with its finger hint.
+        /// </summary>
+        public static GameObject UIRoot(ScrollBase.ScrollContainerType type, bool showPos = true)
         {
-            GameObject root = Host.Build.ScreenUIRoot(true);
-            Host.Build.Finger(Host.Prefabs.ScrollList.Container(root, type).gameObject);
+            GameObject root = Host.Build.ScreenUIRoot(showPos);
+            Host.Prefabs.ScrollList.Container(root, type);
             return root;
         }
 
@@ -72,10 +75,7 @@ namespace Host.Scenes
             GameObject libby = Prefabs.Roles.PrincessBody(root, "Princess");
             GameObject head = Host.Build.Node("Bip001_Head", libby.transform.Find("Bip001").gameObject);
             head.transform.localPosition = new Vector3(0, 1.45f, 0);
-            foreach (string point in new[] { "location_hair", "location_mask", "location_necklace", "location_wing" })
-            {
-                Host.Build.Node(point, head);
-            }
+            Prefabs.Roles.Mounts(head);
             libby.AddComponent<P012PrincessRole>();
         }
 
@@ -83,11 +83,7 @@ namespace Host.Scenes
         {
             GameObject hair = Host.Build.Node(name);
             Host.Build.Node(name, hair, typeof(SkinnedMeshRenderer));
-            GameObject crown = Host.Build.Node("location_crown", hair);
-            for (int i = 0; i < 12; i++)
-            {
-                Host.Build.Node("_" + i.ToString("00"), crown);
-            }
+            Prefabs.Shared.CrownMounts(hair);
             return hair;
         }
     }
