@@ -128,8 +128,8 @@ public class AutoFollowingCamera : MonoBehaviour {
         // first single-finger drag.
         mUIRoot = UGUITools.GetUIRootSrc<Canvas>();
 
-        // This also finds a Camera on this same object, not only on children, so the UI raycast
-        // may use the main camera itself.
+        // This also finds a Camera on this same object, not only on children, so it may be the
+        // main camera itself.
         mUICamera = this.gameObject.GetComponentInChildren<Camera>();
 
         // Snapping once on Start skips the smoothing in LateUpdate so the first frame does not
@@ -334,7 +334,7 @@ public class AutoFollowingCamera : MonoBehaviour {
                     Ray ray = mUICamera.ScreenPointToRay(inputScreen);
                     // Any collider hit through the UI camera counts as blocking, with no layer
                     // filter.
-                    mIsObstacleTouched = Physics.Raycast(ray);
+                    mIsObstacleTouched = mUICamera != this.GetComponent<Camera>() && Physics.Raycast(ray);
                     if (!mIsObstacleTouched)
                     {
                         //主摄像机阻挡物检查
