@@ -14,12 +14,16 @@ public class CheckUGUI : MonoBehaviour
     public static bool CheckGuiRaycastObjects(EventSystem eventSystem, BaseRaycaster graphicRayCaster)
     {
         PointerEventData eventData = new PointerEventData(eventSystem);
-        // With no touch the event data keeps its default position, so on desktop the raycast does
-        // not follow the mouse.
+        // With no touch the mouse position is used, so on desktop the raycast follows the mouse.
         if (Input.touchCount > 0)
         {
             eventData.pressPosition = Input.GetTouch(0).position;
             eventData.position = Input.GetTouch(0).position;
+        }
+        else
+        {
+            eventData.pressPosition = Input.mousePosition;
+            eventData.position = Input.mousePosition;
         }
 
         List<RaycastResult> results = new List<RaycastResult>();
@@ -35,6 +39,11 @@ public class CheckUGUI : MonoBehaviour
         {
             eventData.pressPosition = Input.GetTouch(0).position;
             eventData.position = Input.GetTouch(0).position;
+        }
+        else
+        {
+            eventData.pressPosition = Input.mousePosition;
+            eventData.position = Input.mousePosition;
         }
 
         List<RaycastResult> results = new List<RaycastResult>();
