@@ -45,8 +45,9 @@ public class CircleEffect : MonoBehaviour {
 		if(isEnable) {
 			TipTweenSequence.Restart();
 			mat.color = new Color(mat.color.r,mat.color.g,mat.color.b,1);
-			// Start builds a new looping sequence on top of the restarted one, so each enable adds
-			// another running sequence.
+			// The previous sequence is killed before Start builds a new looping one, so only one
+			// sequence runs at a time.
+			TipTweenSequence.Kill();
 			Start();
 		} else {
 			TipTweenSequence.Pause();

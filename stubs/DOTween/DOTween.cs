@@ -228,6 +228,11 @@ namespace DG.Tweening
         {
             t.Restart(includeDelay, changeDelayTo);
         }
+
+        public static void Kill(this Tween t, bool complete = false)
+        {
+            t.Kill(complete);
+        }
     }
 
     public static class ShortcutExtensions
