@@ -92,8 +92,8 @@ public class DiamondDeco : MonoBehaviour
 
             // The gem turns the opposite way with a 90° offset, since its frame differs from the
             // UI handle's.
-            mDiamond.transform.localRotation = Quaternion.Euler(0,0,- rotation + 90);
-            mDeco.rotation = Quaternion.Euler(0,0,rotation);
+            mDiamond.transform.localRotation = Quaternion.Euler(0,0,lastDegrees - rotation + 360);
+            mDeco.rotation = Quaternion.Euler(0,0,rotation + 90 - lastDegrees);
 
             lastMousePos = data.position;
         } 
