@@ -164,9 +164,9 @@ public class DragObject : MonoBehaviour
     {
         mIsGobackEnd = true;
         mStartPos = Vector3.zero;
-        // An all-zero quaternion is not a valid rotation. SaveCurrentTransform below replaces it
+        // Starts from the current local rotation. SaveCurrentTransform below replaces it
         // only when the object sits more than 0.1 from the origin.
-        mStartRotation = new Quaternion(0, 0, 0, 0);
+        mStartRotation = this.transform.localRotation;
         mStartScale = Vector3.one;
         currentScale = this.transform.localScale;
         // Objects under a Canvas are dragged on the UI plane and toggle their Graphic. All others
