@@ -52,7 +52,7 @@ public class Entity : MonoBehaviour {
             mAnimationSpeed = value;
             // Setting the speed before any clip has played looks up the empty name and only stores
             // the value.
-            if (this.GetComponent<Animation>()[mCurrentAnimationName]!=null)
+            if (this.GetComponent<Animation>() != null && this.GetComponent<Animation>()[mCurrentAnimationName]!=null)
             {
                 this.GetComponent<Animation>()[mCurrentAnimationName].speed = mAnimationSpeed;
             }
@@ -86,9 +86,9 @@ public class Entity : MonoBehaviour {
         {
             if (mIsCompleted)
             {
-                // A completed clip is rearmed once it wraps to zero or runs past its length, so
-                // looping clips report each loop.
-                if (animState.time == 0 || animState.time > animState.length)
+                // A completed clip that is still playing is rearmed once it wraps to zero or runs
+                // past its length, so looping clips report each loop.
+                if (GetComponent<Animation>().IsPlaying(mCurrentAnimationName) && (animState.time == 0 || animState.time > animState.length))
                 {
                     animState.time = 0;
                     mIsCompleted = false;
