@@ -33,7 +33,7 @@ public class LoadingCameraFade : LoadingFade
 	public override void FadeIn(float duration, ED_Void callback)
 	{
 		mMat.DOKill();
-		mMat.DOColor(new Color(1, 1, 1, 0), duration * 2f).OnComplete(delegate
+		mMat.DOColor(new Color(1, 1, 1, 1), duration * 2f).OnComplete(delegate
 		{
 			// After fade-in finishes the camera blits without the material, so the image is passed
 			// through unchanged while loading.
