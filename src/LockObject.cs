@@ -303,7 +303,8 @@ public class LockObject : DirtyObject
 		else if (NeedGetFree && WJUtils.IsGetFreeRewardVideoReady())
 		{
 			mCurState = State.WaitGetFree;
-			GetFreeObj.SetActive(true);
+			if (GetFreeObj)
+				GetFreeObj.SetActive(true);
 		}
 		else
 		{
