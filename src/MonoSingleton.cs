@@ -49,21 +49,32 @@ public abstract class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T
     ///   even after stopping playing the Application. Really bad!
     /// So, this was made to be sure we're not creating that buggy ghost object.
     /// </summary>
+    private void OnApplicationQuit()
+    {
+        applicationIsQuitting = true;
+    }
+
     public void OnDestroy()
     {
-        // Any singleton being destroyed sets this shared flag for its type, after which Instance
-        // no longer creates new objects.
-        applicationIsQuitting = true;
+        // Destroying the current singleton clears the reference so Instance can find or build a new one.
+        if (mInstance == this)
+        {
+            mInstance = null;
+        }
     }
 
 
     void Awake()
     {
-        // The first instance to wake up is kept. A later duplicate still runs Init and is marked
-        // persistent.
+        // The first instance to wake up is kept. A later duplicate is destroyed.
         if (mInstance == null)
         {
             mInstance = this as T;
+        }
+        else if (mInstance != this)
+        {
+            Destroy(gameObject);
+            return;
         }
         DontDestroyOnLoad(gameObject);
         Init();
