@@ -94,7 +94,7 @@ public class MorePointTouch : ScrollRect
                 float minMoveX = -limitX;
                 float limitY = content.rect.height * magnification / 2f - viewRect.rect.height / 2f;
                 float minMoveY = -limitY;
-                Vector3 pos = currectTra.position * changeTimes;
+                Vector3 pos = currectTra.localPosition * changeTimes;
 
                 if (pos.x > limitX)
                     pos.x = limitX;
@@ -106,7 +106,7 @@ public class MorePointTouch : ScrollRect
                 else if (pos.y < minMoveY)
                     pos.y = minMoveY;
 
-                currectTra.position = pos;
+                currectTra.localPosition = pos;
             }
 
             preX = tmpX;
