@@ -327,7 +327,7 @@ public class P003LockObject : DirtyObject
         else if (this.NeedGetFree && WJUtils.IsGetFreeRewardVideoReady())
         {
             this.mCurState = State.WaitGetFree;
-            GetFreeObj.SetActive(true);
+            if (GetFreeObj) GetFreeObj.SetActive(true);
         }
         else
         {
