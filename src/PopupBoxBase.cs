@@ -254,7 +254,11 @@ public class PopupBoxBase : MonoBehaviour
 		}
 		DOTween.Kill(mContent.transform);
 		mContent.transform.DOLocalMove(-Vector3.up * 220f, 0.6f).SetEase(Ease.InOutSine)
-			.SetRelative(true);
+			.SetRelative(true)
+			.OnComplete(delegate
+			{
+				mContent.transform.localPosition += Vector3.up * 220f;
+			});
 		mContent.transform.DOLocalRotate(new Vector3(0f, 0f, -5f), 0.3f).SetEase(Ease.InOutSine)
 			.SetDelay(0.3f)
 			.OnComplete(delegate
