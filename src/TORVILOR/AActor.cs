@@ -25,6 +25,11 @@ namespace TORVILOR
             SuperDestroy();
         }
 
+        private void OnDestroy()
+        {
+            SuperDestroy();
+        }
+
         public void Init()
         {
 
