@@ -53,8 +53,7 @@ namespace TORVILOR
         }
         public void LateUpdate()
         {
-            if (OpenSmooth)
-                MoveCamera();
+            MoveCamera();
         }
         void MoveCamera()
         {
@@ -200,15 +199,14 @@ namespace TORVILOR
             }
             if (animationOption.useDis.Maximum)
             {
-                // The end value adds the range Maximum of Distance, not its current Value, unlike
-                // the start value and the angle end value.
-                animationOption.distance.Maximum = animationOption.distance.Maximum + Distance.Maximum;
+                // The end value adds the current Value of Distance, like the start value and the
+                // angle end value.
+                animationOption.distance.Maximum = animationOption.distance.Maximum + Distance.Value;
             }
             if (animationOption.useHeight.Maximum)
             {
-                // Like distance, the height end value adds Height.Maximum rather than the current
-                // height.
-                animationOption.height.Maximum = animationOption.height.Maximum + Height.Maximum;
+                // Like distance, the height end value adds the current height.
+                animationOption.height.Maximum = animationOption.height.Maximum + Height.Value;
             }
             if (animationOption.useOffect.Maximum)
             {
