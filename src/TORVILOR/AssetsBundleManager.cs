@@ -94,7 +94,9 @@ namespace TORVILOR{
             UnloadBundles();
             // Bundles are unloaded before their folder is deleted so no loaded bundle still points
             // at removed files.
-            System.IO.Directory.Delete(AssetsBundlePathSetting.AssetsBundleRootPath, true);
+            if(System.IO.Directory.Exists(AssetsBundlePathSetting.AssetsBundleRootPath)){
+                System.IO.Directory.Delete(AssetsBundlePathSetting.AssetsBundleRootPath, true);
+            }
         }
         void _UpdateBundleFromStreamingAssets(EventAssetsBundleDownload processCallback, EventAssetsBundlePredownload predownloadCallback, EventAssetsBundleUpdateFinish onFinishCallback){
             // Every update path unloads all bundles first, so objects loaded from them are
