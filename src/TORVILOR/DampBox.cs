@@ -52,8 +52,9 @@ public class DampBox : ICheck
     {
         base.Open();
         Debug.Log("打开表情Item");
-        // Open lowers totalNum once more before the schedule runs, so the first tick uses totalNum
-        // minus one.
+        // Open restores totalNum and lowers it once before the schedule runs, so the first tick uses
+        // the full count minus one.
+        totalNum = savedNum;
         totalNum--;
 
         Schedule.stopAllSchedule(gameObject);
