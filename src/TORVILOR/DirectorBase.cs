@@ -284,14 +284,13 @@ namespace TORVILOR
         #region Variable
 
         /// <summary>
-        /// followCameraAni is null, so the comparison holds only when followCamera has no
-        /// CustomAnimator; the method therefore always returns null.
+        /// Returns the CustomAnimator on followCamera, or null when followCamera has none.
         /// </summary>
         protected CustomAnimator GetCameraCtrl()
         {
             CustomAnimator followCameraAni = null;
 
-            if (followCameraAni == followCamera.GetComponent<CustomAnimator>())
+            if ((followCameraAni = followCamera.GetComponent<CustomAnimator>()) != null)
             {
                 return followCameraAni;
             }
