@@ -589,14 +589,15 @@ namespace TORVILOR
 					
 				}
 
-				// The pointer is not over this slot. This check runs on every loop pass, so the
-				// hover state resets if the pointer leaves the slots.
-				if (currentMark && state != CollitionState.NOMARK)
-				{
-					state = CollitionState.NOMARK;
-					SetNullMark();
-					RunBack();
-				}
+			}
+
+			// The pointer is over no slot. This check runs once after the loop, so the
+			// hover state resets if the pointer leaves the slots.
+			if (currentMark && state != CollitionState.NOMARK)
+			{
+				state = CollitionState.NOMARK;
+				SetNullMark();
+				RunBack();
 			}
 			return null;
 		}
@@ -673,7 +674,7 @@ namespace TORVILOR
 			Debug.Log("Moving Icon(Clone)");
 			RunToTouchPos(obj);
 			BarItem mark = GetMarkByNode(obj.gameObject);
-			if (mark && CheckUGUI.OnePointColliderObject(eventData, gameObject, mark.markName) != null)
+			if (mark && CheckUGUI.OnePointColliderObject(eventData, gameObject, mark.markName) == null)
 			{
 				// Once the item leaves its own slot, it is removed from the list and its Tag
 				// becomes its type. From then on it is dropped as a new placement.
@@ -810,9 +811,10 @@ namespace TORVILOR
 		bool doAni;
 
 		// Use this for initialization
-		void start()
+		void Start()
 		{
-			thumb.gameObject.SetActive(false);
+			if (thumb)
+				thumb.gameObject.SetActive(false);
 
 			if (useThumb)
 			{
