@@ -92,7 +92,7 @@ namespace TORVILOR
 				Vector3 dis = mTargetPointWorld - mTouchPointWorld;
 				// Depth movement per step is capped at 0.1 units either way, before MoveScale is
 				// applied.
-				dis.z = Mathf.Abs(dis.z) > 0.1f ? 0.1f : dis.z;
+				dis.z = Mathf.Clamp(dis.z, -0.1f, 0.1f);
 				mTargetPointWorld = mTouchPointWorld + new Vector3(dis.x * MoveScale.x, dis.y * MoveScale.y, dis.z * MoveScale.z);
 				
 				Vector3 forceAnchorWorld, deltaVelocity;
