@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using TORVILOR;
 
 namespace TORVILOR
@@ -112,9 +113,8 @@ public class EmotionBox : ICheck
     //点击Item事件
     protected void OnClickItem(EmotionItem sender)
     {
-        // Index is the part of the item name after the first '0'; a name without '0' throws, and a
-        // name with another '0' before the digits gives the wrong part.
-        int index = int.Parse(sender.name.Split('0')[1]);
+        // Index is the last run of digits in the item name.
+        int index = int.Parse(Regex.Match(sender.name, @"\d+", RegexOptions.RightToLeft).Value);
         Debug.Log("<color=red> index </color>" + index);
         if (clickCall != null) clickCall(index);
     }
