@@ -315,6 +315,14 @@ namespace TORVILOR
                             mCurScene.MFDressUpDic[itemType] = itemKey;
                             PrincessRole.E_DressUpType dressEnum = mPrincessRole.ConversionDressUpToEnum(item.itemData.Type);
 
+                            if (itemKey == "Mask_01")
+                            {
+                                Common.PlaySoundEffect("general:004");
+                                mPrincessRole.PutonDressUp(dressEnum, string.Empty);
+                                mScrollContainer.RefreshCurScrollList();
+                                return;
+                            }
+
                             mCurScene.PlayExchangeAni(item);
                             mPrincessRole.PutonDressUp(dressEnum, item.itemData.key);
 
@@ -338,6 +346,12 @@ namespace TORVILOR
                     {
                         if (item.CurState != ItemState.Selected)
                         {
+                            if (itemKey == "Necklace_01")
+                            {
+                                OnClickNormal(item);
+                                mScrollContainer.RefreshCurScrollList();
+                                return;
+                            }
                             Debug.Log("拖拽切换衣服 ++++++++++++++++++++++++++++++++++++++++++++++");
                             mCurScene.MFDressUpDic[itemType] = itemKey;
                             PrincessRole.E_DressUpType dressEnum = mPrincessRole.ConversionDressUpToEnum(item.itemData.Type);
@@ -362,6 +376,12 @@ namespace TORVILOR
                     {
                         if (item.CurState != ItemState.Selected)
                         {
+                            if (itemKey == "Necklace_01")
+                            {
+                                OnClickNormal(item);
+                                mScrollContainer.RefreshCurScrollList();
+                                return;
+                            }
                             Debug.Log("拖拽切换衣服 ++++++++++++++++++++++++++++++++++++++++++++++");
                             mCurScene.MFDressUpDic[itemType] = itemKey;
                             PrincessRole.E_DressUpType dressEnum = mPrincessRole.ConversionDressUpToEnum(item.itemData.Type);
