@@ -19,8 +19,8 @@ namespace TORVILOR
         void Awake()
         {
             water = this.GetComponent<LBFluidWave>();
-            // Starts empty so Pour can animate the level up from zero to height.
-            water.BaseHeight = 0;
+            // Starts empty when fromZero, so Pour can animate the level up from zero to height.
+            water.BaseHeight = fromZero ? 0 : height;
             water.Color = waterColor;
             if (fromZero)
             {
