@@ -133,9 +133,10 @@ public class HeartProgressBar : MonoBehaviour{
             if(AddValue !=null){
                 AddValue();
             }
-            // GameObject.Find returns null when no PBase object exists, and calling GetComponent
-            // on it then throws before the null check.
-            PBase pBase = GameObject.Find("PBase").GetComponent<PBase>();
+            // GameObject.Find returns null when no PBase object exists, so GetComponent is only
+            // called when the object is found.
+            GameObject pBaseObj = GameObject.Find("PBase");
+            PBase pBase = pBaseObj != null ? pBaseObj.GetComponent<PBase>() : null;
             if(pBase != null){
                 pBase.QueryCurrentPage();
             }
