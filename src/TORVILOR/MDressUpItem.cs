@@ -274,6 +274,12 @@ public class MDressUpItem : UIMiniScrollItem
 			{
 				if(hit.collider.name.Contains("UpperCollider") && item.CurState != ItemState.Selected)
 				{
+					if(key == "Mcravat_01" || key == "Mcloth_01")
+					{
+						OnClickNormal(item);
+						mScrollContainer.RefreshCurScrollList();
+						return;
+					}
 					PrinceRole.E_DressUpType curEnum = mPrinceRole.ConversionDressUpToEnum(item.itemData.Type);
 					
 					if(mPrinceRole.IsNeedPlayAni())
