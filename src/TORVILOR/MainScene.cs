@@ -437,6 +437,7 @@ namespace TORVILOR{
 
 		protected void ShowGameBubble(){
 			// Set first, so dragging the camera can't start the bubble sequence a second time.
+			if (isBubbleShow) return;
 			isBubbleShow = true;
 			ShowHeart ();
 			for (int i = 0; i < bubbleList.Count; i++) {
@@ -449,8 +450,7 @@ namespace TORVILOR{
 						bubble.gameObject.GetComponent<TweenScale>().enabled = true;
 						GameObject part = Common.ShowParticles ("Particles/p000_Main/gfx10_" + bubble.gameObject.name, bubble).gameObject;
 					}, DirectorWrapMode.None);
-					// The click handler is added only after the bubble appears. Every call to
-					// ShowGameBubble adds it again.
+					// The click handler is added only after the bubble appears, once per scene.
 					bubble.gameObject.GetComponent<MainTouchEventDelegate>().OnClickObj += OnClickBubbleGame;
 				};
 			}
