@@ -38,6 +38,10 @@ namespace TORVILOR
             script.mCurScene = _curScene;
             script.callBack = callback;
             script.mStrength = _strength;
+            if (script.isActiveAndEnabled)
+            {
+                script.PlayTimeline();
+            }
             return script;
         }
 
