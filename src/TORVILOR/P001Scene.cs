@@ -957,6 +957,7 @@ namespace TORVILOR
                 {
                     backGround1.gameObject.SetActive(false);
                     backGround2.gameObject.SetActive(false);
+                    backGround3.gameObject.SetActive(false);
                     mCamDeviceController.gameObject.SetActive(true);
                     mCamDeviceController.ShowWebCamera(CamDeviceController.E_CamDeviceType.eRear);
                 }
@@ -1651,13 +1652,13 @@ namespace TORVILOR
             DOTween.To(() => { return arrow.GetComponent<Renderer>().material.color; }, (color) =>
             {
                 arrow.GetComponent<Renderer>().material.color = color;
-            }, new Color(1, 1, 1, 1), 0.5f).SetLoops(-1, LoopType.Yoyo).SetId(arrow.GetComponent<Renderer>().material.color);
+            }, new Color(1, 1, 1, 1), 0.5f).SetLoops(-1, LoopType.Yoyo).SetId(arrow);
         }
 
         public void ArrowHide(GameObject arrow)
         {
             // Alpha returns to 0 before hiding, so the next ArrowShow starts from invisible.
-            DOTween.Kill(arrow.GetComponent<Renderer>().material.color);
+            DOTween.Kill(arrow);
             arrow.GetComponent<Renderer>().material.color = new Color(1, 1, 1, 0);
             arrow.SetActive(false);
         }

@@ -121,9 +121,10 @@ namespace Game.Tests
             GameObject camera = art.transform.Find("CameraPanel").gameObject;
             Choose("PhotoBg_03");
             Assert.Equal(new[] { false, true, false }, new[] { 1, 2, 3 }.Select(i => art.transform.Find("P001_BackGround_0" + i).gameObject.activeSelf));
+            Choose("PhotoBg_04");
             Choose("PhotoBg_01");
             Assert.True(camera.activeSelf);
-            Assert.False(art.transform.Find("P001_BackGround_02").gameObject.activeSelf);
+            Assert.Equal(new[] { false, false, false }, new[] { 1, 2, 3 }.Select(i => art.transform.Find("P001_BackGround_0" + i).gameObject.activeSelf));
             Choose("PhotoBg_02");
             Assert.False(camera.activeSelf);
             Assert.True(art.transform.Find("P001_BackGround_01").gameObject.activeSelf);
