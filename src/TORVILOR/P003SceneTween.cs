@@ -135,12 +135,13 @@ namespace TORVILOR
         void FlyOver()
         {
         
+            GameObject boom = null;
             if (particleBoom)
             {
-                // particleBoom is overwritten with the spawned instance, so the next burst clones
-                // that instance rather than the prefab.
-                particleBoom = Instantiate(particleBoom, gameObject.transform.parent) as GameObject;
-                particleBoom.transform.position = targetPosition;
+                // The burst is spawned as a separate instance, so particleBoom keeps the prefab
+                // for the next burst.
+                boom = Instantiate(particleBoom, gameObject.transform.parent) as GameObject;
+                boom.transform.position = targetPosition;
             }
 
             if (playSound)
@@ -148,9 +149,9 @@ namespace TORVILOR
                 Common.PlaySoundEffect("003:003_" + UnityEngine.Random.Range(1, 4));
                 // The extra delayed sound plays only for bursts whose instance name begins with
                 // "particleBoom".
-                if (particleBoom.name.StartsWith("particleBoom"))
+                if (boom && boom.name.StartsWith("particleBoom"))
                 {
-                    Schedule.scheduleOnce(particleBoom, (a) =>
+                    Schedule.scheduleOnce(boom, (a) =>
                     {
                         Common.PlaySoundEffect("003:005");
                     }, 0.2f);
@@ -170,7 +171,7 @@ namespace TORVILOR
             }
             // Only the first trail decides cleanup: with an auto-destruct component, the carrier
             // is destroyed or deactivated once that component has finished.
-            if (tempPly[0])
+            if (tempPly.Count > 0 && tempPly[0])
             {
                 AutoDestructParticleSystem comp2 = tempPly[0].GetComponent<AutoDestructParticleSystem>();
                 if (comp2)
@@ -187,10 +188,6 @@ namespace TORVILOR
                 {
                     tempPly[0].SetActive(false);
                 }
-            }
-            else
-            {
-                tempPly[0].SetActive(false);
             }
         }
     }
