@@ -270,7 +270,7 @@ namespace TORVILOR
             }
             // On release the threshold is 20 bubbles instead of the 5 used while dragging. isTouch
             // is reset to 0 so this block runs only once per release.
-            if (isTouch == 2 && mBubbleRoot.transform.childCount <= 20)
+            if (isTouch == 2 && !isFinish && mBubbleRoot.transform.childCount <= 20)
             {
                 foreach (Transform item in mBubbleRoot.transform)
                 {
