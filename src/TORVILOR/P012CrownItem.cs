@@ -202,8 +202,8 @@ namespace TORVILOR
 
 			RaycastHit hit;
 
-			// Applies only over the head collider. Dropping the no-crown entry records it but
-			// changes nothing visible.
+			// Applies only over the head collider. Dropping the no-crown entry records it and
+			// removes the worn crown.
 			if (Physics.Raycast(ray, out hit, 10000, 1 << LayerMask.NameToLayer("Player")))
 			{
 				if (hit.collider.name.Contains("HeadCollider"))
@@ -225,6 +225,11 @@ namespace TORVILOR
 								mCurScene.HeartProgressBarChangeValue();
 							}
 
+							mScrollContainer.RefreshCurScrollList();
+						}
+						else
+						{
+							mPrincessRole.PutonDressUp(PrincessRole.E_DressUpType.Crown, string.Empty);
 							mScrollContainer.RefreshCurScrollList();
 						}
 
