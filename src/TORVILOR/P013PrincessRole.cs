@@ -387,8 +387,8 @@ namespace TORVILOR
             for (int i = 0; i < _renderers.Length; i++)
             {
                 Material _material = _renderers[i].material;
-                // Same pattern as the face tips at full alpha. Cleanup relies on deactivating the
-                // circle object, not on the stored sequence.
+                // Same pattern as the face tips at full alpha. Cleanup kills these through the
+                // "CircleTipAnimation" id in StopCicleTips, not through the stored sequence.
                 mCircleTipTweenSequence = DOTween.Sequence();
                 mCircleTipTweenSequence.Append(_material.DOColor(new Color(1f, 1f, 1f, 1f), .8f));
                 mCircleTipTweenSequence.AppendInterval(.8f);
@@ -409,6 +409,8 @@ namespace TORVILOR
 
         public void StopCicleTips()
         {
+            DOTween.Kill("CircleTipAnimation", false);
+
             for (int i = 0; i < 8; i++)
             {
                 E_MakeUpType _makeUpType = (E_MakeUpType)i;
