@@ -410,7 +410,7 @@ namespace TORVILOR
 
             // When a stroke zoomed in from the hand view, lifting the brush returns the camera to
             // the hand and then plays a random hand animation.
-            if (mCurSelectedCameraState == E_SelectedCameraState.HandCamera && mCurCameraFingerAniType != E_CameraFingerAniType.None)
+            if (mCurSelectedCameraState == E_SelectedCameraState.FingerCamera && mCurCameraFingerAniType != E_CameraFingerAniType.None)
             {
                 mCurCameraFingerAniType = E_CameraFingerAniType.None;
                 CameraMove("HandCameraPos", () => { mHandCtrl.PlayRandomAni(); });
@@ -455,11 +455,11 @@ namespace TORVILOR
                 {
                     GameObject fBox = hitInfo.collider.gameObject;
                     // The collider name must hold a digit after its first underscore, as in
-                    // "NailColliderBox_3" giving 3; that number is cast straight to the finger
-                    // enum, so 3 selects FingerCamera3 and the camera target "FingerCamera3". A
+                    // "NailColliderBox_3" giving 3; one less than that number is cast to the finger
+                    // enum, so 3 selects FingerCamera2 and the camera target "FingerCamera2". A
                     // name without a numeric second part throws here.
                     int tempIndex = int.Parse(fBox.name.Split('_')[1]);
-                    mCurCameraFingerAniType = (E_CameraFingerAniType)tempIndex;
+                    mCurCameraFingerAniType = (E_CameraFingerAniType)(tempIndex - 1);
                 }
             }
             // runOnlyOne limits the zoom to one camera move per stroke; it is reset on touch end,

@@ -140,9 +140,13 @@ namespace Game.Tests
             Stroke(scene, 2);
             Assert.Equal(new[] { false, true, false, false, false }, System.Array.ConvertAll(nails, n => n.TextureCanvas.IsFinishDraw(0.01f)));
             Assert.Equal(0.4f, Bar, 3);
+            // Each stroke zooms onto the nail it paints and goes back to the hand when lifted.
+            Assert.Equal(-1, scene.CameraFingerIndex);
 
-            // Zoomed on that nail, a gem goes on it and its handle opens; back on the whole hand,
-            // the same gem again goes on another nail.
+            // Zoomed on a tapped nail, a gem goes on it and its handle opens; back on the whole
+            // hand, the same gem again goes on another nail.
+            Click(GameObject.Find("NailColliderBox_2"));
+            Player.Run(1f);
             Pick(list, "NailDiamond", "NailDiamond_03");
             Assert.Equal("CH_Diamond_02(Clone)", nails[1].DiamondBindObject.transform.GetChild(0).name);
             Assert.NotNull(Object.FindObjectOfType<DiamondDeco>());
