@@ -108,19 +108,26 @@ namespace TORVILOR
                     listToCopy.Add(item);
             }
 
+            int start = replacementList.List.Count;
+
             for (int i = 0; i < listToCopy.Count; i++)
             {
                 // Entries are appended, so any replacements from the Inspector come first and
-                // shift these indexes against listToCopy.
+                // these indexes are offset by start against listToCopy.
                 replacementList.List.Add(new Replacement());
-                replacementList.List[i].replaceMaterial = new Material[listToCopy[i].materials.Length];
+                replacementList.List[start + i].replaceMaterial = new Material[listToCopy[i].materials.Length];
             }
 
             int j = 0;
   
             foreach (var item in replacementList.List)
             {
-                item.render = listToCopy[j];
+                if (j < start)
+                {
+                    ++j;
+                    continue;
+                }
+                item.render = listToCopy[j - start];
                 for (int n = 0; n < item.replaceMaterial.Length;n++) {
                     item.replaceMaterial[n] = targetMaterial;
                 }
