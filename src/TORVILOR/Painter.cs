@@ -155,7 +155,7 @@ namespace TORVILOR
             //从鼠标位置发射射线
             Ray _ray = rayCamera.ScreenPointToRay(Input.mousePosition);
             RaycastHit hitInfo;
-            if (Physics.Raycast(_ray, out hitInfo, (1 << LayerMask.NameToLayer("Player"))))
+            if (Physics.Raycast(_ray, out hitInfo, Mathf.Infinity, (1 << LayerMask.NameToLayer("Player"))))
             {
                 Vector2 drawUV = Vector2.zero;
 
