@@ -446,6 +446,11 @@ namespace TORVILOR
                     }
                     break;
                 case E_DressUpType.Mcloth:
+                    if (mClothEffect != null)
+                    {
+                        Destroy(mClothEffect.gameObject);
+                        mClothEffect = null;
+                    }
                     if (mCloth != null)
                     {
                         Destroy(mCloth);
