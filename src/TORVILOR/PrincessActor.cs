@@ -103,6 +103,13 @@ namespace TORVILOR
                 Destroy(mHair);
             }
 
+            mHair = SwanpPrefab(mHairPath + hairName, mModelPoint);
+            mRenderHairMeshTrans = null;
+            if (mHair == null)
+            {
+                return;
+            }
+
             // Caches the hair renderer's transform for SetHairColor; a MeshRenderer wins over a
             // SkinnedMeshRenderer.
             var renderMesh = mHair.GetComponentInChildren<MeshRenderer>();
@@ -211,6 +218,10 @@ namespace TORVILOR
         public void SetHairColor(Color c)
         {
             Renderer render = null;
+            if (mHair == null)
+            {
+                return;
+            }
             // Uses the cached hair renderer transform when set; otherwise a MeshRenderer is
             // preferred over a SkinnedMeshRenderer, the same order ChangeHair uses.
             if (mRenderHairMeshTrans == null)
