@@ -46,9 +46,9 @@ namespace TORVILOR
                         OnTrigger();
                     }
                 }                
-                // Adds the fixed step every frame rather than the frame time, so the real delay
-                // depends on frame rate.
-                currentTime += Time.fixedDeltaTime;
+                // Adds the frame time every frame, so the delay is measured in seconds
+                // regardless of frame rate.
+                currentTime += Time.deltaTime;
             } 
         }
     }
