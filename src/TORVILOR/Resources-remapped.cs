@@ -645,10 +645,13 @@ namespace TORVILOR {
         }
 
         /// <summary>
-        /// Clicking cancels the timer and plays one animation. The 5 s / 15 s cycle restarts from
+        /// Clicking while idle cancels the timer and plays one animation. The 5 s / 15 s cycle restarts from
         /// that animation's completion.
         /// </summary>
         protected bool OnDragClick(DragObject sender) {
+            if (!mCustomAnimator.IsPlaying("horse_idle", 0)) {
+                return false;
+            }
             CancelInvoke("PlayRandomAni");
             UnityEngine.Debug.Log("点击小马");
             PlayRandomAni(() => {
@@ -757,6 +760,9 @@ namespace TORVILOR {
         /// The timer restarts from the end of the click-triggered animation, not from the click.
         /// </summary>
         protected bool OnDragClick(DragObject sender) {
+            if (!mCustomAnimator.IsPlaying("prince_idle", 0)) {
+                return false;
+            }
             CancelInvoke("PlayRandomAni");
             UnityEngine.Debug.Log("点击男主");
             PlayRandomAni(() => {
