@@ -25,19 +25,19 @@ namespace TORVILOR
 		{
 			rorateCount = _ratateCount;
 			CompleteCallback = callback;
+			index = 0;
 			// Invoke with zero delay starts the first turn on a later frame, after the alphas
 			// below are reset to zero.
 			Invoke("ArrowRotate", 0);
 			arrowmat1.color = new Color(1, 1, 1, 0);
 			arrowmat2.color = new Color(1, 1, 1, 0);
-			DOTween.ToAlpha(() => arrowmat1.color, color => arrowmat1.color = color, 1, mShowDuration).SetDelay(0);
-			DOTween.ToAlpha(() => arrowmat2.color, color => arrowmat2.color = color, 1, mShowDuration).SetDelay(0);
+			DOTween.ToAlpha(() => arrowmat1.color, color => arrowmat1.color = color, 1, mShowDuration).SetDelay(0).SetTarget(arrowmat1);
+			DOTween.ToAlpha(() => arrowmat2.color, color => arrowmat2.color = color, 1, mShowDuration).SetDelay(0).SetTarget(arrowmat2);
 		}
 
 		protected void ArrowRotate()
 		{
-			// index is never reset, so a second ArrowShowTween on the same object ends as soon as
-			// the earlier count has been reached.
+			// index counts finished turns and is reset by each ArrowShowTween.
 			if(index >= rorateCount)
 			{
 				if(CompleteCallback != null)  CompleteCallback();
@@ -52,24 +52,24 @@ namespace TORVILOR
 						// the end of a turn changes nothing.
 						if(arrowmat1.color.a == 1)
 						{
-							DOTween.ToAlpha(() => arrowmat1.color, color => arrowmat1.color = color, 0, mHideDuration);
-							DOTween.ToAlpha(() => arrowmat2.color, color => arrowmat2.color = color, 0, mHideDuration);
+							DOTween.ToAlpha(() => arrowmat1.color, color => arrowmat1.color = color, 0, mHideDuration).SetTarget(arrowmat1);
+							DOTween.ToAlpha(() => arrowmat2.color, color => arrowmat2.color = color, 0, mHideDuration).SetTarget(arrowmat2);
 						}
 						else if(arrowmat1.color.a == 0)
 						{
-							DOTween.ToAlpha(() => arrowmat1.color, color => arrowmat1.color = color, 1, mShowDuration);
-							DOTween.ToAlpha(() => arrowmat2.color, color => arrowmat2.color = color, 1, mShowDuration);
+							DOTween.ToAlpha(() => arrowmat1.color, color => arrowmat1.color = color, 1, mShowDuration).SetTarget(arrowmat1);
+							DOTween.ToAlpha(() => arrowmat2.color, color => arrowmat2.color = color, 1, mShowDuration).SetTarget(arrowmat2);
 						}
 						index++;
 						ArrowRotate();
-					}).SetEase(Ease.Linear);
+					}).SetEase(Ease.Linear).SetTarget(transform);
 		}
 
 		public void ArrowHideTween()
 		{
 			CancelInvoke("ArrowRotate");
-			// Tweens built with DOTween.To and ToAlpha have no target set, so these kills may not
-			// reach them.
+			// Tweens built with DOTween.To and ToAlpha are given these objects as targets, so these
+			// kills reach them.
 			transform.DOKill();
 			arrowmat1.DOKill();
 			arrowmat2.DOKill();
