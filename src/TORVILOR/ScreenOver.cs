@@ -10,12 +10,12 @@ namespace TORVILOR
     {
         public static void TransitionScreenShow(Camera camera, Color color, ED_Void callBack)
         {
-            // Any existing overlay component is removed before a new overlay prefab is created
+            // Any existing overlay is removed before a new overlay prefab is created
             // under the camera.
             var scrOver = camera.GetComponentInChildren<ScreenOver>();
             if (scrOver)
             {
-                MonoBehaviour.Destroy(scrOver);
+                MonoBehaviour.Destroy(scrOver.gameObject);
             }
             scrOver = WJUtils.InstantiatePrefab("UI/P015/ScreenOver", camera.gameObject).GetComponent<ScreenOver>();
             // A z of 1 places the overlay just in front of the camera.
@@ -36,7 +36,10 @@ namespace TORVILOR
                 1).OnUpdate( () => {
                     mat.SetColor("_Color", color);
             }).SetEase(Ease.InSine).OnComplete( () => {
-                Destroy(scrOver.gameObject);
+                if (scrOver)
+                {
+                    Destroy(scrOver.gameObject);
+                }
                 if (callBack != null)
                 {
                     callBack();
@@ -50,7 +53,7 @@ namespace TORVILOR
             var scrOver = camera.GetComponentInChildren<ScreenOver>();
             if (scrOver)
             {
-                MonoBehaviour.Destroy(scrOver);
+                MonoBehaviour.Destroy(scrOver.gameObject);
             }
             scrOver = WJUtils.InstantiatePrefab("UI/P015/ScreenOver", camera.gameObject).GetComponent<ScreenOver>();
             scrOver.transform.localPosition = new Vector3(0, 0, 1);
@@ -72,7 +75,10 @@ namespace TORVILOR
                 {
                     callBack();
                 }
-                Destroy(scrOver.gameObject);
+                if (scrOver)
+                {
+                    Destroy(scrOver.gameObject);
+                }
             });
         }
     }
