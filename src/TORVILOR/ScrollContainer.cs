@@ -453,9 +453,9 @@ namespace TORVILOR
             
             RefreshCurTypeBox();
             RefreshCurScrollList();
-            if (mCurItemType != null){
+            if (mCurItemType != null && mLocationScrollItem.ContainsKey(mCurItemType)){
                 // RefrshItem indexes mLocationScrollItem directly, unlike ResetItemState, so it
-                // throws if this tab's items have not been built yet.
+                // is called only once this tab's items have been built.
                 RefrshItem(mCurItemType);
             }
 
