@@ -212,7 +212,11 @@ namespace TORVILOR
                 //这儿开始传数据了
                 
                 SetScript(type, item, data[i], i);
-                items.Add(item.GetComponent<UIMiniScrollItem>());
+                UIMiniScrollItem itemScript = item.GetComponent<UIMiniScrollItem>();
+                if (itemScript != null)
+                {
+                    items.Add(itemScript);
+                }
                 // New items start with their new mark cleared; ResetItemState sets it again for
                 // locked, ad and gift items.
                 SetIsNewSign(data[i].key, false);
@@ -275,7 +279,7 @@ namespace TORVILOR
 
             switch (type) {
                 // These types and any unknown type get no item script, so their items are left
-                // without handlers and are also added to the list as null.
+                // without handlers and are not added to the list.
                 case "Mask":
                 case "Necklace":
                 case "Maxiskirt":
