@@ -128,10 +128,13 @@ public class SignInManager : MonoBehaviour
 		MonoSingleton<GameProgressData>.Instance.SetSignInTime(signInTime);
 	}
 
+	protected bool mHidAds;
+
 	public void Show()
 	{
 		if (WJUtils.IsAdsVisible())
 		{
+			mHidAds = true;
 			WJUtils.HideAds();
 		}
 	}
@@ -145,7 +148,7 @@ public class SignInManager : MonoBehaviour
         {
 			onCloseSignIn();
         }
-        if (WJUtils.IsAdsVisible())
+        if (mHidAds && !WJUtils.IsAdsVisible())
 		{
 			Common.ShowAdsLastPos();
 		}
