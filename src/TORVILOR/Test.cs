@@ -11,6 +11,7 @@ namespace TORVILOR
         // Use this for initialization
         void Start()
         {
+            mAnimator = GetComponentInChildren<Animator>();
             // GameObject.Find returns null when no active object named "UI Root" exists.
             Loading.Start(GameObject.Find("UI Root"), null);
         }
