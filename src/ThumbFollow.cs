@@ -66,8 +66,10 @@ public class ThumbFollow : MonoBehaviour {
             }
         }
         else {
-            // Without a particle, stopping or playing simply hides the thumb.
-            gameObject.SetActive(false);
+            // Without a particle, stopping simply hides the thumb.
+            if (!play) {
+                gameObject.SetActive(false);
+            }
         }
     }
 
