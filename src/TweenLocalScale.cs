@@ -24,7 +24,7 @@ public class TweenLocalScale : MonoBehaviour
         DOTween.To(() => transform.localScale, (sc) =>
         {
             transform.localScale = sc;
-        }, to, duration).SetDelay(delay).SetLoops(loopTimes, style).OnComplete(()=> {
+        }, to, duration).SetTarget(transform).SetDelay(delay).SetLoops(loopTimes, style).OnComplete(()=> {
             if (callBack != null)
             {
                 callBack();
