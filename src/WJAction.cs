@@ -79,7 +79,7 @@ public class WJAction : MonoBehaviour
                     Run = false;
                 }
 
-                time += Time.fixedDeltaTime / duration;
+                time = time < 1 ? Mathf.Min(time + Time.fixedDeltaTime / duration, 1) : time + Time.fixedDeltaTime / duration;
             }
             else
             {
