@@ -402,11 +402,11 @@ namespace TORVILOR
 					string nameStr = hit.collider.name;
 					if (nameStr.Contains ("NailColliderBox")) {
 						GameObject hitCollider = hit.collider.gameObject;
-						// The second part of the collider name becomes the camera finger state.
-						// For example, "NailColliderBox_3" selects value 3 of
+						// One less than the second part of the collider name becomes the camera
+						// finger state. For example, "NailColliderBox_3" selects FingerCamera2 of
 						// E_CameraFingerAniType.
 						int fingerNum = int.Parse (hitCollider.name.Split ('_') [1]);
-						mCurScene.mCurCameraFingerAniType = (P014Scene.E_CameraFingerAniType)fingerNum;
+						mCurScene.mCurCameraFingerAniType = (P014Scene.E_CameraFingerAniType)(fingerNum - 1);
 					}
 				}
 
@@ -515,7 +515,7 @@ namespace TORVILOR
 
 			// If the camera had zoomed to a finger, the finger state is cleared and the camera
 			// goes back to the hand view. The random hand animation starts once it arrives.
-			if (mCurScene.mCurSelectedCameraState == P014Scene.E_SelectedCameraState.HandCamera && mCurScene.mCurCameraFingerAniType != P014Scene.E_CameraFingerAniType.None) 
+			if (mCurScene.mCurSelectedCameraState == P014Scene.E_SelectedCameraState.FingerCamera && mCurScene.mCurCameraFingerAniType != P014Scene.E_CameraFingerAniType.None) 
 			{
 					mCurScene.mCurCameraFingerAniType = P014Scene.E_CameraFingerAniType.None;
 
