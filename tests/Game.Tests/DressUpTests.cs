@@ -124,6 +124,21 @@ namespace Game.Tests
             Player.Run(0.5f);
         }
 
+        [Theory]
+        [InlineData("Mask", "Mask", "Mask_02", "Mask_01")]
+        [InlineData("P012crown", "Crown", "P012crown_02", "P012crown_01")]
+        public void TheEmptyEntryDraggedOntoTheHeadTakesThePieceOffAndAddsNothing(string list, string type, string piece, string empty)
+        {
+            Open("P012");
+            Tap(Item(list, piece));
+            Assert.Equal(piece, Princess.GetCurDressUpByType(type));
+            Assert.Equal(0.1f, Bar, 3);
+            Transform head = Princess.transform.parent.Find("HeadCollider");
+            Drop(Item(list, empty), head.position);
+            Assert.Equal(string.Empty, Princess.GetCurDressUpByType(type));
+            Assert.Equal(0.1f, Bar, 3);
+        }
+
         [Fact]
         public void ANewGemOnTheCrownAddsToTheBarAndTheSameGemAgainAddsNothing()
         {
