@@ -904,6 +904,11 @@ namespace TORVILOR
             switch (dressType)
             {
                 case E_DressUpType.Mask:
+                    if (mMaskEffect != null)
+                    {
+                        Destroy(mMaskEffect.gameObject);
+                        mMaskEffect = null;
+                    }
                     if (mMask != null)
                     {
                         // Unity's Destroy is deferred to the end of the frame, so the old object
@@ -918,6 +923,11 @@ namespace TORVILOR
                     }
                     break;
                 case E_DressUpType.Maxiskirt:
+                    if (mMaxiskirtEffect != null)
+                    {
+                        Destroy(mMaxiskirtEffect.gameObject);
+                        mMaxiskirtEffect = null;
+                    }
                     if (mMaxiskirt != null)
                     {
                         Destroy(mMaxiskirt);
