@@ -56,6 +56,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TakingOffASparklingDressTakesItsSparklesOffToo()
+        {
+            Open("P012");
+            Tap(Item("Maxiskirt", "Maxiskirt_02"));
+            Assert.Equal(1, Worn(Princess.gameObject, "NewMaxiskirtEffect"));
+            // A second tap on the worn dress takes it off.
+            Tap(Item("Maxiskirt", "Maxiskirt_02"));
+            Player.Run(0.5f);
+            Assert.Equal(string.Empty, Princess.GetCurDressUpByType("Maxiskirt"));
+            Assert.Equal(0, Worn(Princess.gameObject, "NewMaxiskirtEffect"));
+        }
+
+        [Fact]
         public void TheHairTabsSalonItemAsksToGoToTheHairSalonAndOkGoesThere()
         {
             Open("P012");
