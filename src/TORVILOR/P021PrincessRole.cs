@@ -58,6 +58,10 @@ namespace TORVILOR
 
 		protected bool OnDragClick(DragObject sender)
 		{
+			if (!this.mCustomAnimator.IsPlaying("princess_idle", 0))
+			{
+				return false;
+			}
 			Debug.Log("点击女主");
 			// Stops the repeating timer so a tap does not overlap with a scheduled greeting; the
 			// callback restarts it 3 seconds later.
@@ -73,8 +77,8 @@ namespace TORVILOR
 
 		public void PlayRandomAni(ED_Void callBack)
 		{
-			// Only interrupts the idle loop, so taps during a greeting are ignored and the timer
-			// is not restarted.
+			// Only interrupts the idle loop; OnDragClick ignores taps during a greeting, so the
+			// timer keeps running.
 			if (this.mCustomAnimator.IsPlaying("princess_idle", 0))
 			{
 				// RandomInt(3) is used as an offset of 0 to 2, picking animation index 1, 2 or 3
