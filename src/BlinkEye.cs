@@ -63,9 +63,8 @@ public class BlinkEye : MonoBehaviour
                     mAnimator.SetLayerWeight(mAnimator.GetLayerIndex("Face"), 1f);
                 }
             }
-            // Counts with the fixed step rather than the frame time, so the timing follows the
-            // physics step and not the real frame rate.
-            currentTime += Time.fixedDeltaTime;
+            // Counts with the frame time, so the timing is in seconds whatever the frame rate.
+            currentTime += Time.deltaTime;
         }
     }
 }
