@@ -42,8 +42,8 @@ public class FingerTip : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// Time advances by fixedDeltaTime every frame, so the cycle length follows frame count rather
-	/// than real time when the frame rate differs from the fixed step.
+	/// Time advances by the frame time every frame, so the cycle length is in seconds whatever
+	/// the frame rate.
 	/// </summary>
 	void Update () {
         if (tipRun)
@@ -64,7 +64,7 @@ public class FingerTip : MonoBehaviour {
                     mTipFinger.Skeleton.a = 1f;
                 }
             }
-            currentTime += Time.fixedDeltaTime;
+            currentTime += Time.deltaTime;
         }
 	}
 }
