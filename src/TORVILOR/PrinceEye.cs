@@ -75,9 +75,9 @@ namespace TORVILOR
                     time = 0;
                 }
             }
-            // The timer advances by the fixed step, not the frame time, so blink timing follows
-            // the physics step rate rather than the real frame rate.
-            time += Time.fixedDeltaTime;
+            // The timer advances by the frame time, so blink timing is in seconds whatever the
+            // frame rate.
+            time += Time.deltaTime;
         }
 
         public static void SaySomething(string soundKey)
