@@ -141,9 +141,8 @@ namespace TORVILOR
             if (mFSM != null)
             {
                 mFSM.Update(Time.deltaTime);
-                // It counts with fixedDeltaTime while mFSM uses deltaTime, so the 2 s here is not
-                // wall-clock time.
-                currentTime += Time.fixedDeltaTime;
+                // It counts with deltaTime, as mFSM does, so the 2 s here are seconds of game time.
+                currentTime += Time.deltaTime;
                 if (currentTime > 2 && canToolIn)
                 {
                     canToolIn = false;
