@@ -101,5 +101,19 @@ namespace Game.Tests
                 Assert.True(GameObject.Find("Art/B/B10/" + path).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(idle), idle);
             }
         }
+
+        [Fact]
+        public void ATapOnTheHorseDuringARandomReactionKeepsTheReactionsComing()
+        {
+            Title();
+            Button("button_speed").onClick.Invoke();
+            Animator horse = GameObject.Find("Art/B/B10/Horse (2)/CH_Horse").GetComponent<Animator>();
+            // The first random reaction comes after 5 s, then one every 15 s.
+            Player.Run(6f);
+            Assert.False(horse.GetCurrentAnimatorStateInfo(0).IsName("horse_idle"));
+            Click(horse.gameObject);
+            Player.Run(15f);
+            Assert.False(horse.GetCurrentAnimatorStateInfo(0).IsName("horse_idle"));
+        }
     }
 }
