@@ -56,6 +56,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TakingOffASparklingDressTakesItsSparklesOffToo()
+        {
+            Open("P012");
+            Tap(Item("Maxiskirt", "Maxiskirt_02"));
+            Assert.Equal(1, Worn(Princess.gameObject, "NewMaxiskirtEffect"));
+            // A second tap on the worn dress takes it off.
+            Tap(Item("Maxiskirt", "Maxiskirt_02"));
+            Player.Run(0.5f);
+            Assert.Equal(string.Empty, Princess.GetCurDressUpByType("Maxiskirt"));
+            Assert.Equal(0, Worn(Princess.gameObject, "NewMaxiskirtEffect"));
+        }
+
+        [Fact]
         public void TheHairTabsSalonItemAsksToGoToTheHairSalonAndOkGoesThere()
         {
             Open("P012");
@@ -122,6 +135,21 @@ namespace Game.Tests
             Vector2 at = Camera.main.WorldToScreenPoint(world);
             DragOut(item.gameObject, at + new Vector2(300, 0), at, -20f);
             Player.Run(0.5f);
+        }
+
+        [Theory]
+        [InlineData("Mask", "Mask", "Mask_02", "Mask_01")]
+        [InlineData("P012crown", "Crown", "P012crown_02", "P012crown_01")]
+        public void TheEmptyEntryDraggedOntoTheHeadTakesThePieceOffAndAddsNothing(string list, string type, string piece, string empty)
+        {
+            Open("P012");
+            Tap(Item(list, piece));
+            Assert.Equal(piece, Princess.GetCurDressUpByType(type));
+            Assert.Equal(0.1f, Bar, 3);
+            Transform head = Princess.transform.parent.Find("HeadCollider");
+            Drop(Item(list, empty), head.position);
+            Assert.Equal(string.Empty, Princess.GetCurDressUpByType(type));
+            Assert.Equal(0.1f, Bar, 3);
         }
 
         [Fact]
