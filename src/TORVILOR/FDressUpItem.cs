@@ -317,8 +317,7 @@ namespace TORVILOR
 
                             if (itemKey == "Mask_01")
                             {
-                                Common.PlaySoundEffect("general:004");
-                                mPrincessRole.PutonDressUp(dressEnum, string.Empty);
+                                OnClickNormal(item);
                                 mScrollContainer.RefreshCurScrollList();
                                 return;
                             }
