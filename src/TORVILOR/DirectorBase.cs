@@ -87,10 +87,9 @@ namespace TORVILOR
 
             if (roleXML.saveType.orderList.Count > 0)
             {
-                // Both characters are placed from the prince's container, because GetTarget
-                // defaults isPrince to true.
+                // Each character is placed at the dance spot in its own container.
                 prince.SetPosition(GetTarget("dancePos"));
-                princess.SetPosition(GetTarget("dancePos"));
+                princess.SetPosition(GetTarget("dancePos", false));
                 RandomAnimation();
                 schedule.Run = true;
                 Dance(roleXML.saveType.orderList[princessDanceIndex], false);

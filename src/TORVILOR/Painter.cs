@@ -221,9 +221,12 @@ namespace TORVILOR
 
             // The brush shader receives the hit UV in _UV and draws the stroke there.
             _brush.brushMatarial.SetVector("_UV", _uv);
-            // Source and destination are the same texture, so the brush material blends onto what
-            // is already painted.
-            Graphics.Blit(_texture, _texture, _brush.brushMatarial);
+            // The brush material blends onto what is already painted, through a temporary texture:
+            // a blit with the same texture as source and destination is undefined.
+            RenderTexture temp = RenderTexture.GetTemporary(_texture.width, _texture.height, 0, drawTextureFormat);
+            Graphics.Blit(_texture, temp, _brush.brushMatarial);
+            Graphics.Blit(temp, _texture);
+            RenderTexture.ReleaseTemporary(temp);
         }
 
 
@@ -270,7 +273,11 @@ namespace TORVILOR
             }
             else
             {
-                Graphics.Blit(drawTexture, drawTexture, InitColorMat);
+                // Through a temporary texture, as in SetPixel.
+                RenderTexture temp = RenderTexture.GetTemporary(drawTexture.width, drawTexture.height, 0, drawTextureFormat);
+                Graphics.Blit(drawTexture, temp, InitColorMat);
+                Graphics.Blit(temp, drawTexture);
+                RenderTexture.ReleaseTemporary(temp);
             }
         }
 

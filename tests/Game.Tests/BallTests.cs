@@ -144,10 +144,16 @@ namespace Game.Tests
                 }
                 return ended;
             };
+            // Each dancer has a dance spot of its own.
+            Transform spots = GameObject.Find("Art/PositionContainer").transform;
+            spots.Find("Princess/dancePos").localPosition = Vector3.right;
+            spots.Find("Prince/dancePos").localPosition = -Vector3.right;
             mNext.NextBtn.onClick.Invoke();
             // Once the dance starts the effect list comes in: a tap during the last move plays an effect.
             EffectScrollLayer effects = GameObject.Find("UI Root").GetComponentsInChildren<EffectScrollLayer>(true).Single();
             Assert.True(Player.RunUntil(() => !recorded() && danced.Count == 4 && effects.GetComponentsInChildren<P003ScrollItem>().Length == 6, 60f));
+            Assert.Equal(Vector3.right, GameObject.Find("Role/Manual/PrincessController").transform.localPosition);
+            Assert.Equal(-Vector3.right, GameObject.Find("Role/Manual/PrinceController").transform.localPosition);
             Click(effects.GetComponentsInChildren<P003ScrollItem>()[0].gameObject);
             Transform particles = GameObject.Find("Art/ParticleRoot").transform;
             Assert.Equal("gfx113_hall01(Clone)", particles.GetChild(0).name);
