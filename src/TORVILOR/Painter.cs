@@ -221,10 +221,16 @@ namespace TORVILOR
 
             // The brush shader receives the hit UV in _UV and draws the stroke there.
             _brush.brushMatarial.SetVector("_UV", _uv);
-            // The brush material blends onto what is already painted, through a temporary texture:
-            // a blit with the same texture as source and destination is undefined.
+            // The brush material blends onto what is already painted.
+            BlitOnto(_texture, _brush.brushMatarial);
+        }
+
+        // Blits the texture through the material back onto itself by way of a temporary texture:
+        // a blit with the same texture as source and destination is undefined.
+        private void BlitOnto(RenderTexture _texture, Material mat)
+        {
             RenderTexture temp = RenderTexture.GetTemporary(_texture.width, _texture.height, 0, drawTextureFormat);
-            Graphics.Blit(_texture, temp, _brush.brushMatarial);
+            Graphics.Blit(_texture, temp, mat);
             Graphics.Blit(temp, _texture);
             RenderTexture.ReleaseTemporary(temp);
         }
@@ -273,11 +279,7 @@ namespace TORVILOR
             }
             else
             {
-                // Through a temporary texture, as in SetPixel.
-                RenderTexture temp = RenderTexture.GetTemporary(drawTexture.width, drawTexture.height, 0, drawTextureFormat);
-                Graphics.Blit(drawTexture, temp, InitColorMat);
-                Graphics.Blit(temp, drawTexture);
-                RenderTexture.ReleaseTemporary(temp);
+                BlitOnto(drawTexture, InitColorMat);
             }
         }
 
